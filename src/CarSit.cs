@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CarSit : MonoBehaviour {
+	public MAFIA.CharType type;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ChallengeConstValue
+{
+	public const int maxLoseCount = 3;
+}

@@ -1,0 +1,6 @@
+namespace DefsAchievementNamespace
+{
+	public class DefsAchievement
+	{
+	}
+}

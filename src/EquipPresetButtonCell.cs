@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class EquipPresetButtonCell : GridCellBase
+{
+	public UIButton button;
+
+	protected override void UpdateCellData(object data)
+	{
+	}
+}

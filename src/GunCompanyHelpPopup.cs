@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// No behaviour of its own beyond PopupBase.
+/// </summary>
+public class GunCompanyHelpPopup : PopupBase
+{
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Behaviour comes from PopupBase; the prefab holds the help content.
+/// </summary>
+public class HelpPopup_MemberCollection : PopupBase
+{
+}

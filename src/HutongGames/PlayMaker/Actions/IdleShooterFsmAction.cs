@@ -1,0 +1,42 @@
+namespace HutongGames.PlayMaker.Actions
+{
+    using Singleton;
+    using UnityEngine;
+
+    /// <summary>
+    /// Sets the shooter to IDLE. Data is looked up once and cached, and the state is written only
+    /// when an animator is bound.
+    /// </summary>
+    [ActionCategoryAttribute("Shooter State")]
+    [TooltipAttribute("Shooter의 Sub State의 값을 변경하고 Idle state action을 정의합니다.")]
+    public class IdleShooterFsmAction : FsmStateAction
+    {
+        //public
+        public FsmGameObject obj;
+
+        //private
+        ShooterStateData _data;
+
+        public override void OnEnter()
+        {
+            _InitStateData();
+            _SetState();
+        }
+
+        private void _InitStateData()
+        {
+            if (_data == null)
+            {
+                _data = obj.Value.GetComponent<ShooterStateCommander>().shooterStateData;
+            }
+        }
+
+        private void _SetState()
+        {
+            if (_data != null && _data.animator != null)
+            {
+                _data.state = SHOOTER_STATE.IDLE;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LeagueMarkAnimator : MonoBehaviour
+{
+	public System.Action animationEndCallback;
+	public void AnimationEnd()
+	{
+		if (animationEndCallback != null) //콜백 있을 시
+			animationEndCallback();
+	}
+}

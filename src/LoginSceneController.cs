@@ -1,0 +1,11 @@
+using UnityEngine;
+using Singleton;
+
+public class LoginSceneController : MonoBehaviour
+{
+	// Use this for initialization
+	void Start()
+	{
+		Singleton<PlatformController>.Instance.StartLoginPrepare();
+	}
+}

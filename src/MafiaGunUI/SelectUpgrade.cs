@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MafiaGunUI
+{
+    /// <summary>
+    /// Empty component; it adds no behaviour of its own.
+    /// </summary>
+    public class SelectUpgrade : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// OnEnable does nothing.
+/// </summary>
+public class MenuLockChecker : MonoBehaviour 
+{
+	void OnEnable ()
+    {
+	
+	}
+}

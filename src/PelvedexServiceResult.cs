@@ -1,0 +1,7 @@
+/// <summary>
+/// Base type that JSON replies are parsed into.
+/// </summary>
+public abstract class PelvedexServiceResult
+{
+    
+}  

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for a box guarantee.
+/// </summary>
+public class PrefabBoxGuarantee : PrefabTemplate<BoxGuarantee>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for a gacha box maker.
+/// </summary>
+public class PrefabGachaBoxMaker : PrefabTemplate<GachaBoxMaker>
+{
+}

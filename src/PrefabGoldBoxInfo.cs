@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for gold box info.
+/// </summary>
+public class PrefabGoldBoxInfo : PrefabTemplate<GoldBoxInfo>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for a gun add-on card.
+/// </summary>
+public class PrefabGunAddonCard : PrefabTemplate<GunAddOnCard>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for a gun icon.
+/// </summary>
+public class PrefabGunIcon : PrefabTemplate<GunIcon>
+{
+}

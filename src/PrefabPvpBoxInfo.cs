@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Prefab holder for PvP box info.
+/// </summary>
+public class PrefabPvpBoxInfo : PrefabTemplate<PvpBoxInfo>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for a reward card.
+/// </summary>
+public class PrefabRewardCard : PrefabTemplate<RewardCard>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for sponsor box info.
+/// </summary>
+public class PrefabSponsorBoxInfo : PrefabTemplate<SponsorBoxInfo>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for star box info.
+/// </summary>
+public class PrefabStarBoxInfo : PrefabTemplate<StarBoxInfo>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Prefab holder for story box info.
+/// </summary>
+public class PrefabStoryBoxInfo : PrefabTemplate<StoryBoxInfo>
+{
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using RAIN.Core;
+using RAIN.Action;
+using RAIN.Motion;
+using RAIN.Perception.Sensors;
+using RAIN.Representation;
+using RAIN.Navigation;
+using RAIN.Navigation.Graph;
+using RAIN.Navigation.NavMesh;
+using RAIN.BehaviorTrees;
+using RAIN.Serialization;
+using RAIN.Memory;
+using MafiaDebug;
+using MAFIA;
+using StoneShooter.Script.net;
+
+[RAINAction("Shooter/Check stand")]
+public class ShooterCheckStandAction : RAINAction{
+
+	bool		_init = false; 
+	private bool _endSkill = false;
+	
+	private     Shooter             _myUnit;
+	private     ShooterAI           _myAI;
+	private     BTBinder_ShooterAI  _btBind;
+	private     float               bulletRatio;
+	private ActionResult ret = ActionResult.FAILURE; 
+    
+	public ShooterCheckStandAction(){
+
+    }
+
+
+	public override ActionResult Execute(RAIN.Core.AI ai){
+		if(!_init)
+		{
+			_Init(ai);
+		}
+        ActionResult new_ret = ActionResult.FAILURE;
+        if( SHOOTER_STATE.STAND != _myUnit.commander.stateData.state ) {
+            new_ret = ActionResult.FAILURE;
+        } else {
+            new_ret = ActionResult.SUCCESS;       
+        }
+        return new_ret;     
+	}
+	
+	private void _Init(RAIN.Core.AI ai)
+	{
+        _init = true;
+
+		_myUnit     = ai.Body.GetComponent<Shooter> ();
+
+		if (_myUnit != null) 
+		{
+			_myAI   = _myUnit.AI as ShooterAI;
+		}
+
+		if (_myUnit != null) {
+			_btBind  = _myAI.behaviorTreeBinder;
+		}
+
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using RAIN.Core;
+using RAIN.Action;
+using RAIN.Perception;
+using RAIN.BehaviorTrees;
+using RAIN.Representation;
+using RAIN.Navigation;
+using RAIN.Memory;
+using RAIN.Serialization;
+using RAIN.Minds;
+using RAIN.Entities;
+using RAIN.Animation;
+using RAIN.Manager;
+
+/// <summary>
+/// Caches the Shooter component on the first tick and always reports SUCCESS.
+/// </summary>
+[RAINAction("Shooter/Update Shooter")]
+public class ShooterUpdateAction : RAINAction
+{
+    Shooter myUnit;
+
+    public ShooterUpdateAction() : base()
+    {
+    }
+
+
+    public override ActionResult Execute(AI ai)
+    {
+        // GetComponent runs only until a Shooter is found; if the body has none, it is retried on
+        // every tick.
+        if (myUnit == null)
+        {
+            myUnit = ai.Body.GetComponent<Shooter>();
+        }
+
+        return ActionResult.SUCCESS;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to SkillStateBase.
+/// </summary>
+public class SkillActionBase : SkillStateBase
+{ 
+    
+}

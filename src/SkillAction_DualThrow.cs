@@ -1,0 +1,148 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Throws one projectile per target, switching hands each time and starting from the left hand if
+/// left is set first.
+/// </summary>
+public class SkillAction_DualThrow : SkillActionBase 
+{
+	[HideInInspector]
+    public Transform target;	 	
+    public Thrower thrower;
+    public ExplosionThowableObj throwableObj;    
+	
+	public MafiaAnimationType animationType;
+	
+	Transform leftHandTransform;
+	Transform rightHandTransform;
+	
+	bool orderLeft;
+	
+	public bool leftFirst = true;
+	
+	public float endTime;	
+	public MAFIA.SKILL_END_TYPE endType = MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK;
+	
+	void _InitEndCondition()
+	{
+		if( endType == MAFIA.SKILL_END_TYPE.TIME )
+		{
+			StartCoroutine(CheckTime());
+		}		
+	}
+	
+	IEnumerator CheckTime()
+	{
+		yield return new WaitForSeconds(endTime);
+		_End();
+	}
+
+	public override void OnStartState()
+	{	
+		_SetPaketData();
+		_InitEndCondition();				
+				
+        if (packetData.targets.Count <= 0)
+        {			
+			// Without targets the skill is cancelled, but the code below still runs.
+			CancleSkill();
+		}
+		
+		orderLeft = leftFirst;
+		
+		_StartAnimation();
+		
+		// With the animation-end type, firing waits for the action callback of the animation.
+		if( endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK )
+		{
+			_Fire();	
+		}
+		
+		if( endType == MAFIA.SKILL_END_TYPE.MANUAL )
+			_End();
+	}
+	
+	bool _StartAnimation()
+	{
+		if( OwnerBehaviour.mafiaAnimator != null && animationType != MafiaAnimationType.NONE )
+		{
+			OwnerBehaviour.mafiaAnimator.SetCustomAnimationNum(animationType);	
+			OwnerBehaviour.mafiaAnimator.actionAnimationCallback += _Fire;
+			
+			if( endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK )
+			{
+				OwnerBehaviour.mafiaAnimator.endCustomAnimationCallback += _End;
+			}
+			
+			return true;
+		}
+		
+		return false;
+	}
+	
+	void _EndAnimation()
+	{
+		if( OwnerBehaviour.mafiaAnimator != null )
+		{			
+			OwnerBehaviour.mafiaAnimator.actionAnimationCallback -= _Fire;
+			
+			if( endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK )
+			{
+				OwnerBehaviour.mafiaAnimator.endCustomAnimationCallback -= _End;
+			}
+		}
+	}
+	
+	void _Fire()
+	{
+		for( int i = 0; i < packetData.targets.Count; i++ )
+		{
+			// Each target is looked up by unit id; the target unit isn't null-checked.
+			int targetID = System.Convert.ToInt32(packetData.targets[i].unitId);
+			
+			Unit target = Singleton.Singleton<BattlePlayerManager>.Instance.GetUnit(targetID);
+			
+			Transform hand;
+			
+			if( orderLeft == true )
+			{
+				hand = OwnerBehaviour.mafiaAnimator.weaponBone_left;
+			}
+			else
+			{
+				hand = OwnerBehaviour.mafiaAnimator.weaponBone;			
+			}
+			
+			mfObjectPoolElement createObj = Singleton.Singleton<mfObjectPoolManager>.Instance.Spawn(throwableObj.gameObject);									
+			
+			if ( createObj != null )
+		    {				
+				createObj.Despawn(5.0f);
+				
+				ExplosionThowableObj myThrowable = createObj.GetComponent<ExplosionThowableObj>();						
+				
+				myThrowable.packetData.CloneData(ref packetData);												
+				
+				PluginUtil.InitLocalTransform(myThrowable.transform);
+				
+				// The projectile follows the target and explodes on the target's layer.
+				myThrowable.followTarget = target.transform;			
+				myThrowable.explosionLayerMaskNum = target.gameObject.layer;			
+				myThrowable.follow = true;
+				
+				thrower.hand = hand;
+				thrower.throwableObj = myThrowable;	
+				thrower.Throw();			
+			};
+			
+			orderLeft = !orderLeft;
+		}
+	}
+	
+	void _End()
+	{
+		_EndAnimation();		
+		EndState(null);
+	}
+}

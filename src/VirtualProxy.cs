@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+using Nettention.Proud;
+using NettyMessageWriteDelegate = System.Action<Nettention.Proud.Message>;
+
+
+public class VirtualProxy : ProxyInterface
+{
+};

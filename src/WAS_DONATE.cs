@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Donate request using default retries, and erased once the response is handled.
+/// </summary>
+public class WAS_DONATE : WASPacketBase 
+{
+	public WASPacket.REQ_DONATE reqData = new WASPacket.REQ_DONATE ();
+
+	public WAS_DONATE()
+		: base()
+	{
+	}
+
+	override public void Init()
+	{
+		reqData.api_id = WASPacket.WASAPI.DONATE;
+		InitReqDataUserInfo (reqData);
+	}
+
+	override public void Send(bool loadingIndicator = true)
+	{
+		requestData = reqData;
+		base.Send (loadingIndicator);
+	}
+
+	override public void Recv()
+	{
+		base.Recv ();
+
+		EraseMe ();
+	}
+}

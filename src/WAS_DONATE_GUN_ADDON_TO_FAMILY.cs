@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Gun add-on donation to the family, using the default retry count.
+/// </summary>
+public class WAS_DONATE_GUN_ADDON_TO_FAMILY : WASPacketBase
+{
+	public WASPacket.REQ_DONATE_GUN_ADDON_TO_FAMILY reqData = new WASPacket.REQ_DONATE_GUN_ADDON_TO_FAMILY ();
+
+	public WAS_DONATE_GUN_ADDON_TO_FAMILY()
+		: base()
+	{
+	}
+
+	override public void Init()
+	{
+		reqData.api_id = WASPacket.WASAPI.DONATE_GUN_ADDON_TO_FAMILY;
+		InitReqDataUserInfo (reqData);
+	}
+
+	override public void Send(bool loadingIndicator = true)
+	{
+		requestData = reqData;
+		base.Send (loadingIndicator);
+	}
+
+	override public void Recv()
+	{
+		base.Recv ();
+
+		EraseMe ();
+	}
+
+	/// <summary>
+	/// Currency listeners are notified after success so the displayed balances match the server.
+	/// </summary>
+	override public void PostSuccess()
+	{
+		RadioStation.CurrencyUpdated ();
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Request for the GET_LOCAL_RANK call. Init sets the api id, then fills user info into reqData.
+/// </summary>
+public class WAS_GET_LOCAL_RANK : WASPacketBase 
+{
+    public REQ_GET_LOCAL_RANK reqData = new REQ_GET_LOCAL_RANK();
+    
+    public WAS_GET_LOCAL_RANK()
+        : base()
+    { 
+    }
+    
+    public override void Init() 
+    {
+        reqData.api_id = WASPacket.WASAPI.GET_LOCAL_RANK;
+
+        InitReqDataUserInfo(reqData);
+    }
+
+    public override void Send(bool loadingIndicator = true) 
+    {
+        requestData = reqData;
+        base.Send(loadingIndicator);
+    }
+
+    public override void Recv() 
+    {
+        base.Recv();
+        // Runs after base.Recv, so this packet is released only once the reply is handled.
+        EraseMe();
+    }
+}

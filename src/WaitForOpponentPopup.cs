@@ -1,0 +1,37 @@
+using System.Collections;
+using UnityEngine;
+
+public class WaitForOpponentPopup : PopupBase
+{
+	public GameObject messagePivot;
+
+	public override void OnOpenEnter(object data, System.Action callback)
+	{
+		// Open data must be a boxed float, the slide-in delay in seconds.
+		Hashtable hashtable = new Hashtable();
+		hashtable.Add("delay", (float)data);
+		hashtable.Add("ease", LeanTweenType.easeOutBack);
+		// LeanTween's estimated time lets the slide run even when the time scale is 0.
+		hashtable.Add("useEstimatedTime", true);
+		// Any running slide is cancelled so that two tweens do not fight over the pivot.
+		LeanTween.cancel(messagePivot);
+		LeanTween.moveLocalY(messagePivot, 100f, 0.5f, hashtable);
+		base.OnOpenEnter(data, callback);
+	}
+
+	public override void Close()
+	{
+		Hashtable hashtable = new Hashtable();
+		hashtable.Add("ease", LeanTweenType.easeInQuart);
+		hashtable.Add("useEstimatedTime", true);
+		LeanTween.cancel(messagePivot);
+		LeanTween.moveLocalY(messagePivot, 0f, 0.3f, hashtable);
+		// The delay matches the 0.3 s slide-out, so the popup closes once the slide finishes.
+		Invoke("_CloseEnd", 0.3f);
+	}
+
+	private void _CloseEnd()
+	{
+		base.Close();
+	}
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Adds no members, so iOS keeps the SDK's default behaviour.
+/// </summary>
+public class mfGLinkIOS : GLinkiOS {
+}
