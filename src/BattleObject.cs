@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public struct BattleObjectIdSet {
+public partial struct BattleObjectIdSet {
 
 	//! MafiaPlayer 또는 MafiaNpc
 	public UInt32 ownerIdx;

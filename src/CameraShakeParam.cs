@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum CameraAnimation
-{
-	Fire = 0,
-	Walking,
-}
-
 [System.Serializable]
 public class CameraShakeParam
 {

@@ -8,14 +8,8 @@ using Singleton;
 /// Input for CharacterDetailLevelPopup: which character to show, the level it has now, and the
 /// highest level the player may raise it to.
 /// </summary>
-public class CharacterDetailLevelPopupData
+public partial class CharacterDetailLevelPopupData
 {
-    public uint masterID;
-    public uint level;
-    public uint maxLevel;
-
-    public bool isMine;
-
     /// <summary>
     /// Builds data for a character the player owns, so isMine is set to true.
     /// </summary>

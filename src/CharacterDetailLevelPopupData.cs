@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CharacterDetailLevelPopupData
+public partial class CharacterDetailLevelPopupData
 {
     public uint masterID;
     public uint level;

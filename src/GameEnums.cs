@@ -161,7 +161,7 @@ public enum BackProcessType
     CUSTOM = 4,
 }
 
-public struct BattleObjectIdSet
+public partial struct BattleObjectIdSet
 {
     public int player_id;
     public int unit_id;
@@ -327,13 +327,6 @@ public enum CharacterType
 {
     Shooter = 0,
     Driver = 1,
-}
-
-public enum CompanyButtonType
-{
-    MyEquippedGunsAndCompany = 0,
-    MyAllGuns = 1,
-    MyGuns = 2,
 }
 
 /// <summary>
@@ -667,12 +660,6 @@ public enum GunStatType
     MAX_SPREAD_RADIUS = 24,
     ZOOM_TIME = 25,
     Count = 26,
-}
-
-public enum HEALTHSYS_BIND_TYPE
-{
-    AUTO = 0,
-    MANUAL = 1,
 }
 
 public enum JukeBoxType

@@ -53,7 +53,7 @@ public class GunList : MonoBehaviour, ISelectObject<GunListGridCell>
 	}
 	void	UpdateGunList()
 	{
-		if ( _currentCompanyButtonType == CompanyButtonType.MyInfo )
+		if ( _currentCompanyButtonType == CompanyButtonType.MyEquippedGunsAndCompany )
 		{
 			objectMyEquippedGunAndCompany.SetActive( true );
 			objectGunList.SetActive( false );

@@ -8,7 +8,7 @@ using MafiaDebug;
 using ProudNetClient;
 using Singleton;
 
-public class cSkillInfo
+public partial class cSkillInfo
 {
     // 스킬키
     public uint skillKeyId;
@@ -19,34 +19,13 @@ public class cSkillInfo
     // 스킬 내용
     public string SkillDesc;
 
-    // 스킬 ID
-    public uint skillId;
-
     public uint skillGroupId;
 
     // 스킬 ICON
     public string SkillIconName;
 
-    // 스킬 BT
-    public string SkillBTName;
-
-    // 스킬 AssetBundle 이름
-    public enAssetBundleName Skill_AssetBundleName;
-
     // 사운드 이름
     public string[] Skill_CueName;
-
-    // 스킬 쿨타임
-    public float coolTime;
-
-    // 스킬 사용 조건
-    public SKILL_USE_CONDITION conditionToUse;
-
-    // 스킬 동작 타입
-    public SKILL_ACTION_TYPE skillType;
-
-    // StatusEffect 정보
-    public Dictionary<uint, cSatausEffectInfo> statusEffectInfos;
 
     // 스킬 액션 정보
     public Dictionary<uint, cSkillBehaviorInfo> skillBehaviorInfos;
@@ -72,12 +51,6 @@ public class cSkillInfo
     // UI 이펙트
     public string Skill_UI_EffectPrefabName;
 
-    // Cool 타입
-    public SKILL_COOL_TYPE skillCoolType;
-
-    // 차지형 관련
-    public uint maxChargeCount;
-
     // 채력 관련
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt durabilityMaximum;
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt durabilityBarscreate;
@@ -89,12 +62,6 @@ public class cSkillInfo
 
     // OtherCharacter Animation Type
     public ANIRESOURCE_TYPE_TYPE           otherCharacterAniType;
-
-    // BehaviourName
-    public string behaviourName;
-
-    // 버튼 위치
-    public MAFIA.SKILL_BUTTON_POSITION BTNPosition;
 
     // 젬 쓰는지
     public bool UseGem;
