@@ -8,65 +8,6 @@ using MafiaDebug;
 using ProudNetClient;
 using Singleton;
 
-public partial class cSkillInfo
-{
-    // 스킬키
-    public uint skillKeyId;
-
-    // 스킬 이름
-    public string SkillName;
-
-    // 스킬 내용
-    public string SkillDesc;
-
-    public uint skillGroupId;
-
-    // 스킬 ICON
-    public string SkillIconName;
-
-    // 사운드 이름
-    public string[] Skill_CueName;
-
-    // 스킬 액션 정보
-    public Dictionary<uint, cSkillBehaviorInfo> skillBehaviorInfos;
-
-    // 스킬 애니메이션 타입
-    public SKILL_AMIMATION_TYPE skillAnimationType;
-
-    // 스킬 애니메이션 이름
-    public string animationStateName;
-
-    // 스킬의 총알 이펙트 생성 타입 (탄착군형성, 마이크로 2연발)
-    public SPECIFIC_SKILL_TYPE specificSkillType;
-
-    // 이펙트 생상에 관련된 StatusEffect ID
-    public uint CreateEffect_SE_ID;
-
-    // 나의 이펙트
-    public string Skill_EffectPrefabName;
-
-    // 적의 이펙트
-    public string Skill_Enemy_EffectPrefabName;
-
-    // UI 이펙트
-    public string Skill_UI_EffectPrefabName;
-
-    // 채력 관련
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt durabilityMaximum;
-    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt durabilityBarscreate;
-
-    public string describeVariable;
-
-    // MyCharacter Animation Type
-    public ANIRESOURCE_TYPE_TYPE           myCharacterAniType;
-
-    // OtherCharacter Animation Type
-    public ANIRESOURCE_TYPE_TYPE           otherCharacterAniType;
-
-    // 젬 쓰는지
-    public bool UseGem;
-}
-
 public class mfSkillBase : MonoBehaviour
 {
     public mfSkillKeyId skillKeyId;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// source record.
 /// </summary>
 [Serializable]
-public partial class cSkillInfo {
+public class cSkillInfo {
     public uint skillId = 0;
     public uint skillTypeID = 0;
     public uint skillGroupID = 0;
