@@ -116,15 +116,14 @@ namespace Nettention.Proud
             if (m_state != ConnectionState.ConnectionState_Disconnected)
                 return false;
 
-            int connection = ++m_connection;
-            m_state = ConnectionState.Connecting;
             if (string.IsNullOrEmpty(param.serverIP))
             {
-                m_state = ConnectionState.ConnectionState_Disconnected;
                 RaiseJoinComplete(ErrorType.ErrorType_TCPConnectFailure, "No server address was given.");
                 return true;
             }
 
+            int connection = ++m_connection;
+            m_state = ConnectionState.Connecting;
             StandInServer server = StandInServer.At(param.serverIP, param.serverPort);
             m_events.Enqueue(() =>
             {
