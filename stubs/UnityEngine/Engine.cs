@@ -130,6 +130,7 @@ namespace UnityEngine
 					if (!b.m_destroyed)
 						Send(b, MessagesOf(b).OnApplicationQuit);
 				}
+				PlayerPrefs.SaveIfLoaded();
 			}
 
 			s_gameObjects.RemoveAll(go => go.m_destroyed);

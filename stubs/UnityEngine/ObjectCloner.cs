@@ -127,7 +127,7 @@ namespace UnityEngine
 				return false;
 			if (type.IsValueType)
 				return type.Namespace == "UnityEngine" || type.IsDefined(typeof(SerializableAttribute), false);
-			return type.IsDefined(typeof(SerializableAttribute), false) && type.Namespace != null && !type.Namespace.StartsWith("System");
+			return type.IsDefined(typeof(SerializableAttribute), false) && (type.Namespace == null || !type.Namespace.StartsWith("System"));
 		}
 
 		static bool IsSerializableElement(Type type)
