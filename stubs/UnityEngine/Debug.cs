@@ -56,6 +56,10 @@ namespace UnityEngine
 			Write("Exception", exception);
 		}
 
+		public static void DrawLine(Vector3 start, Vector3 end)
+		{
+		}
+
 		public static void Break()
 		{
 		}

@@ -284,10 +284,34 @@ namespace UnityEngine
 			}
 			if (typeof(Transform).IsAssignableFrom(type))
 				return go.m_transform;
+			foreach (Type required in RequiredComponents(type))
+			{
+				if (go.GetComponent(required) == null)
+					AddComponent(go, required);
+			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			go.AttachComponent(c);
 			SyncActivation(go, false);
 			return c;
+		}
+
+		// The types named by [RequireComponent(...)] on the class or its bases, read by name so the attribute's own fields don't matter.
+		static IEnumerable<Type> RequiredComponents(Type type)
+		{
+			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				foreach (CustomAttributeData a in t.GetCustomAttributesData())
+				{
+					if (a.AttributeType.Name != "RequireComponent" && a.AttributeType.Name != "RequireComponentAttribute")
+						continue;
+					foreach (CustomAttributeTypedArgument arg in a.ConstructorArguments)
+					{
+						Type required = arg.Value as Type;
+						if (required != null && required != type)
+							yield return required;
+					}
+				}
+			}
 		}
 
 		/// <summary>Brings Awake/OnEnable/OnDisable up to date with activeInHierarchy and enabled, for go (and its children).</summary>
