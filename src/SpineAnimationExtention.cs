@@ -2,6 +2,7 @@ using Spine;
 using Spine.Unity;
 using System.Collections.Generic;
 using UnityEngine;
+using AnimationState = Spine.AnimationState;
 
 /// <summary>
 /// Plays every animation of the skeleton in order, one after another on track 0, and raises sound
