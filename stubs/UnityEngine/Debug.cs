@@ -60,6 +60,10 @@ namespace UnityEngine
 		{
 		}
 
+		public static void DrawLine(Vector3 start, Vector3 end, Color color)
+		{
+		}
+
 		public static void Break()
 		{
 		}
