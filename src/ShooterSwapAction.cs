@@ -1,16 +1,13 @@
 using UnityEngine;
 using RAIN.Core;
 using RAIN.Action;
-using RAIN.Perception;
 using RAIN.BehaviorTrees;
 using RAIN.Representation;
 using RAIN.Navigation;
 using RAIN.Memory;
 using RAIN.Serialization;
 using RAIN.Minds;
-using RAIN.Entities;
 using RAIN.Animation;
-using RAIN.Manager;
 
 /// <summary>
 /// Two-phase action: the first tick that finds the selected gun IDLE starts packing it toward the

@@ -1,16 +1,13 @@
 using UnityEngine;
 using RAIN.Core;
 using RAIN.Action;
-using RAIN.Perception;
 using RAIN.BehaviorTrees;
 using RAIN.Representation;
 using RAIN.Navigation;
 using RAIN.Memory;
 using RAIN.Serialization;
 using RAIN.Minds;
-using RAIN.Entities;
 using RAIN.Animation;
-using RAIN.Manager;
 
 /// <summary>
 /// Only resolves the Shooter and its ShooterAI, then returns SUCCESS every tick. The state, time

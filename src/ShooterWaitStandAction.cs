@@ -8,7 +8,6 @@ using RAIN.Core;
 
 using RAIN.Action;
 
-using RAIN.Perception;
 
 using RAIN.BehaviorTrees;
 
@@ -22,11 +21,9 @@ using RAIN.Serialization;
 
 using RAIN.Minds;
 
-using RAIN.Entities;
 
 using RAIN.Animation;
 
-using RAIN.Manager;
 
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Stat;
 using RAIN.Core;
 using MafiaDebug;
-using RAIN.Navigation.NavMesh;
 using RAIN.Animation;
 using MAFIA;
 

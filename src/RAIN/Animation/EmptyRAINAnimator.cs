@@ -4,7 +4,6 @@ using RAIN.Action;
 using RAIN.Core;
 using RAIN.Motion;
 using RAIN.Navigation;
-using RAIN.Perception;
 using RAIN.Memory;
 using RAIN.Animation;
 using RAIN.Serialization;

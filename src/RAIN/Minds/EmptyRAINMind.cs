@@ -5,7 +5,6 @@ using RAIN.Motion;
 using RAIN.Navigation;
 using RAIN.Memory;
 using RAIN.Animation;
-using RAIN.Perception;
 using RAIN.Serialization;
 
 namespace RAIN.Minds

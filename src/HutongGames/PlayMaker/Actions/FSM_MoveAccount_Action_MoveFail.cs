@@ -2,7 +2,6 @@ using MafiaDebug;
 using UnityEngine;
 using MasterData;
 using HutongGames.PlayMaker;
-using PlayMaker;
 using Debug = MafiaDebug.Debug;
 
 namespace HutongGames.PlayMaker.Actions

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using MasterData;
 using HutongGames.PlayMaker;
-using PlayMaker;
 using Debug = MafiaDebug.Debug;
 
 namespace HutongGames.PlayMaker.Actions

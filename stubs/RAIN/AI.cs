@@ -1,0 +1,18 @@
+// Stand-in for RAIN AI (RAIN.Core): AI, the body and working memory a behaviour tree acts on.
+using RAIN.Memory;
+using UnityEngine;
+
+namespace RAIN.Core
+{
+	public class AI
+	{
+		public GameObject Body { get; set; }
+
+		public RAINMemory WorkingMemory { get; } = new BasicMemory();
+
+		public float DeltaTime
+		{
+			get { return Time.deltaTime; }
+		}
+	}
+}
