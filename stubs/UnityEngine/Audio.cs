@@ -3,94 +3,98 @@ using UnityEngine.Audio;
 
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-        public float length { get; internal set; }
-    }
+	public class AudioClip : Object
+	{
+		AudioClip()
+		{
+		}
 
-    public class AudioSource : Behaviour
-    {
-        bool m_Playing;
-        float m_StartTime;
-        float m_StartOffset;
-        float m_Pitch = 1f;
+		public float length { get; internal set; }
+	}
 
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public AudioMixerGroup outputAudioMixerGroup { get; set; }
+	public class AudioSource : Behaviour
+	{
+		bool m_Playing;
+		float m_StartTime;
+		float m_StartOffset;
+		float m_Pitch = 1f;
 
-        public float pitch
-        {
-            get { return m_Pitch; }
-            set
-            {
-                float t = time;
-                m_Pitch = value;
-                Restart(t);
-            }
-        }
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public AudioMixerGroup outputAudioMixerGroup { get; set; }
 
-        public float time
-        {
-            get
-            {
-                if (!m_Playing || clip == null || clip.length <= 0f)
-                {
-                    return m_StartOffset;
-                }
-                float t = m_StartOffset + (Time.time - m_StartTime) * m_Pitch;
-                if (loop)
-                {
-                    return t % clip.length;
-                }
-                return t < clip.length ? t : clip.length;
-            }
-            set { Restart(value); }
-        }
+		public float pitch
+		{
+			get { return m_Pitch; }
+			set
+			{
+				float t = time;
+				m_Pitch = value;
+				Restart(t);
+			}
+		}
 
-        public bool isPlaying
-        {
-            get
-            {
-                if (!m_Playing || clip == null)
-                {
-                    return false;
-                }
-                return loop || m_StartOffset + (Time.time - m_StartTime) * m_Pitch < clip.length;
-            }
-        }
+		public float time
+		{
+			get
+			{
+				if (!m_Playing || clip == null || clip.length <= 0f)
+				{
+					return m_StartOffset;
+				}
+				float t = m_StartOffset + (Time.time - m_StartTime) * m_Pitch;
+				if (loop)
+				{
+					return t % clip.length;
+				}
+				return t < clip.length ? t : clip.length;
+			}
+			set { Restart(value); }
+		}
 
-        void Restart(float offset)
-        {
-            m_StartOffset = offset;
-            m_StartTime = Time.time;
-        }
+		public bool isPlaying
+		{
+			get
+			{
+				if (!m_Playing || clip == null)
+				{
+					return false;
+				}
+				return loop || m_StartOffset + (Time.time - m_StartTime) * m_Pitch < clip.length;
+			}
+		}
 
-        public void Play()
-        {
-            m_Playing = clip != null;
-            Restart(0f);
-        }
+		void Restart(float offset)
+		{
+			m_StartOffset = offset;
+			m_StartTime = Time.time;
+		}
 
-        public void Stop()
-        {
-            m_Playing = false;
-            m_StartOffset = 0f;
-        }
+		public void Play()
+		{
+			m_Playing = clip != null;
+			Restart(0f);
+		}
 
-        public void PlayOneShot(AudioClip clip)
-        {
-        }
+		public void Stop()
+		{
+			m_Playing = false;
+			m_StartOffset = 0f;
+		}
 
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-        }
-    }
+		public void PlayOneShot(AudioClip clip)
+		{
+		}
 
-    public class AudioListener : Behaviour
-    {
-    }
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+		}
+	}
+
+	public class AudioListener : Behaviour
+	{
+	}
 }

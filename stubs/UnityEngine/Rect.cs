@@ -1,50 +1,50 @@
 // Stand-in for Unity's engine (UnityEngine): Rect, computing for real.
 namespace UnityEngine
 {
-    public struct Rect
-    {
-        float m_XMin;
-        float m_YMin;
-        float m_Width;
-        float m_Height;
+	public struct Rect
+	{
+		float m_XMin;
+		float m_YMin;
+		float m_Width;
+		float m_Height;
 
-        public Rect(float x, float y, float width, float height)
-        {
-            m_XMin = x;
-            m_YMin = y;
-            m_Width = width;
-            m_Height = height;
-        }
+		public Rect(float x, float y, float width, float height)
+		{
+			m_XMin = x;
+			m_YMin = y;
+			m_Width = width;
+			m_Height = height;
+		}
 
-        public float x { get { return m_XMin; } set { m_XMin = value; } }
-        public float y { get { return m_YMin; } set { m_YMin = value; } }
-        public float width { get { return m_Width; } set { m_Width = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
-        public float xMin { get { return m_XMin; } }
-        public float yMin { get { return m_YMin; } }
-        public float xMax { get { return m_XMin + m_Width; } }
-        public float yMax { get { return m_YMin + m_Height; } }
+		public float x { get { return m_XMin; } set { m_XMin = value; } }
+		public float y { get { return m_YMin; } set { m_YMin = value; } }
+		public float width { get { return m_Width; } set { m_Width = value; } }
+		public float height { get { return m_Height; } set { m_Height = value; } }
+		public float xMin { get { return m_XMin; } }
+		public float yMin { get { return m_YMin; } }
+		public float xMax { get { return m_XMin + m_Width; } }
+		public float yMax { get { return m_YMin + m_Height; } }
 
-        public bool Contains(Vector2 point)
-        {
-            return Contains(point.x, point.y);
-        }
+		public bool Contains(Vector2 point)
+		{
+			return Contains(point.x, point.y);
+		}
 
-        public bool Contains(Vector3 point)
-        {
-            return Contains(point.x, point.y);
-        }
+		public bool Contains(Vector3 point)
+		{
+			return Contains(point.x, point.y);
+		}
 
-        bool Contains(float px, float py)
-        {
-            float x0 = System.Math.Min(xMin, xMax), x1 = System.Math.Max(xMin, xMax);
-            float y0 = System.Math.Min(yMin, yMax), y1 = System.Math.Max(yMin, yMax);
-            return px >= x0 && px < x1 && py >= y0 && py < y1;
-        }
+		bool Contains(float px, float py)
+		{
+			float x0 = System.Math.Min(xMin, xMax), x1 = System.Math.Max(xMin, xMax);
+			float y0 = System.Math.Min(yMin, yMax), y1 = System.Math.Max(yMin, yMax);
+			return px >= x0 && px < x1 && py >= y0 && py < y1;
+		}
 
-        public override string ToString()
-        {
-            return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
-        }
-    }
+		public override string ToString()
+		{
+			return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+		}
+	}
 }

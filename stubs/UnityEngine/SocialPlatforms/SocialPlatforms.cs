@@ -3,45 +3,45 @@ using System;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ISocialPlatform
-    {
-    }
+	public interface ISocialPlatform
+	{
+	}
 
-    public interface IUserProfile
-    {
-        string id { get; }
-    }
+	public interface IUserProfile
+	{
+		string id { get; }
+	}
 
-    public interface ILocalUser : IUserProfile
-    {
-        bool authenticated { get; }
+	public interface ILocalUser : IUserProfile
+	{
+		bool authenticated { get; }
 
-        void Authenticate(Action<bool> callback);
-    }
+		void Authenticate(Action<bool> callback);
+	}
 
-    public interface IAchievement
-    {
-        string id { get; }
-        double percentCompleted { get; }
-    }
+	public interface IAchievement
+	{
+		string id { get; }
+		double percentCompleted { get; }
+	}
 
-    internal class SignedOutUser : ILocalUser
-    {
-        public string id { get { return string.Empty; } }
+	internal class SignedOutUser : ILocalUser
+	{
+		public string id { get { return string.Empty; } }
 
-        public bool authenticated { get { return false; } }
+		public bool authenticated { get { return false; } }
 
-        public void Authenticate(Action<bool> callback)
-        {
-            if (callback != null)
-            {
-                callback(false);
-            }
-        }
-    }
+		public void Authenticate(Action<bool> callback)
+		{
+			if (callback != null)
+			{
+				callback(false);
+			}
+		}
+	}
 
-    internal class SignedOutPlatform : ISocialPlatform
-    {
-        public readonly ILocalUser localUser = new SignedOutUser();
-    }
+	internal class SignedOutPlatform : ISocialPlatform
+	{
+		public readonly ILocalUser localUser = new SignedOutUser();
+	}
 }

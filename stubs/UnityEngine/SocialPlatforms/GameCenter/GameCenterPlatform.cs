@@ -3,14 +3,14 @@ using System;
 
 namespace UnityEngine.SocialPlatforms.GameCenter
 {
-    public class GameCenterPlatform : ISocialPlatform
-    {
-        public static void ResetAllAchievements(Action<bool> callback)
-        {
-            if (callback != null)
-            {
-                callback(false);
-            }
-        }
-    }
+	public class GameCenterPlatform : ISocialPlatform
+	{
+		public static void ResetAllAchievements(Action<bool> callback)
+		{
+			if (callback != null)
+			{
+				callback(false);
+			}
+		}
+	}
 }
