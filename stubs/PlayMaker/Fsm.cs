@@ -9,12 +9,16 @@ namespace HutongGames.PlayMaker
 	{
 		const string FinishedEventName = "FINISHED";
 
+		[field: SerializeField]
 		public FsmState[] States { get; set; } = new FsmState[0];
 
+		[field: SerializeField]
 		public string StartState { get; set; }
 
+		[field: SerializeField]
 		public FsmTransition[] GlobalTransitions { get; set; } = new FsmTransition[0];
 
+		[field: SerializeField]
 		public FsmVariables Variables { get; set; } = new FsmVariables();
 
 		public FsmState ActiveState { get; private set; }
@@ -86,7 +90,7 @@ namespace HutongGames.PlayMaker
 		public void Event(FsmEvent fsmEvent)
 		{
 			FsmState state = ActiveState;
-			if (fsmEvent == null || state == null)
+			if (fsmEvent == null || string.IsNullOrEmpty(fsmEvent.Name) || state == null)
 				return;
 
 			foreach (FsmStateAction action in state.Actions)

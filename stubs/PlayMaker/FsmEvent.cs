@@ -1,5 +1,6 @@
 // Stand-in for PlayMaker (HutongGames.PlayMaker): a named event that moves an Fsm along a transition.
 using System;
+using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
@@ -11,6 +12,7 @@ namespace HutongGames.PlayMaker
 			Name = name;
 		}
 
+		[field: SerializeField]
 		public string Name { get; private set; }
 	}
 }

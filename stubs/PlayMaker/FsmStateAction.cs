@@ -1,10 +1,12 @@
 // Stand-in for PlayMaker (HutongGames.PlayMaker): the base of every state action and its lifecycle.
+using System;
 using System.Collections;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
-	public abstract class FsmStateAction
+	[Serializable]
+	public class FsmStateAction
 	{
 		public Fsm Fsm { get; private set; }
 

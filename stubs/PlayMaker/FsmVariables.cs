@@ -1,19 +1,25 @@
 // Stand-in for PlayMaker (HutongGames.PlayMaker): an Fsm's variables, looked up by name.
 using System;
+using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
 	[Serializable]
 	public class FsmVariables
 	{
+		[field: SerializeField]
 		public FsmFloat[] FloatVariables { get; set; } = new FsmFloat[0];
 
+		[field: SerializeField]
 		public FsmInt[] IntVariables { get; set; } = new FsmInt[0];
 
+		[field: SerializeField]
 		public FsmBool[] BoolVariables { get; set; } = new FsmBool[0];
 
+		[field: SerializeField]
 		public FsmString[] StringVariables { get; set; } = new FsmString[0];
 
+		[field: SerializeField]
 		public FsmGameObject[] GameObjectVariables { get; set; } = new FsmGameObject[0];
 
 		public FsmFloat FindFsmFloat(string varName)

@@ -7,12 +7,14 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public abstract class NamedVariable
 	{
+		[field: SerializeField]
 		public string Name { get; set; }
 	}
 
 	[Serializable]
 	public class FsmFloat : NamedVariable
 	{
+		[field: SerializeField]
 		public float Value { get; set; }
 
 		public static implicit operator FsmFloat(float value)
@@ -24,12 +26,14 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public class FsmInt : NamedVariable
 	{
+		[field: SerializeField]
 		public int Value { get; set; }
 	}
 
 	[Serializable]
 	public class FsmBool : NamedVariable
 	{
+		[field: SerializeField]
 		public bool Value { get; set; }
 
 		public static implicit operator FsmBool(bool value)
@@ -41,18 +45,21 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public class FsmString : NamedVariable
 	{
+		[field: SerializeField]
 		public string Value { get; set; }
 	}
 
 	[Serializable]
 	public class FsmGameObject : NamedVariable
 	{
+		[field: SerializeField]
 		public GameObject Value { get; set; }
 	}
 
 	[Serializable]
 	public class FsmVector3 : NamedVariable
 	{
+		[field: SerializeField]
 		public Vector3 Value { get; set; }
 
 		public static implicit operator FsmVector3(Vector3 value)
@@ -77,8 +84,10 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public class FsmOwnerDefault
 	{
+		[field: SerializeField]
 		public OwnerDefaultOption OwnerOption { get; set; }
 
+		[field: SerializeField]
 		public FsmGameObject GameObject { get; set; }
 	}
 }

@@ -5,7 +5,13 @@ namespace RAIN.Core
 {
 	public class AIRig : MonoBehaviour
 	{
-		public AI AI { get; } = new AI();
+		[SerializeField]
+		private AI ai = new AI();
+
+		public AI AI
+		{
+			get { return ai; }
+		}
 
 		// The body is the rig's own GameObject unless one has been set.
 		private void Awake()
