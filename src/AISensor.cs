@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stat;
 using MafiaDebug;
 using MAFIA;
 using RAIN.Core;

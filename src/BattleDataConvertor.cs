@@ -790,7 +790,7 @@ public static class BattleDataConvertor
         return spawnInfoId;
     }
 
-    public static void MappingcPlayerInfo(ref MAFIA.cPlayerInfo playerInfo, MafiaPacket.UnitIDInfo idInfo)
+    public static void MappingcPlayerInfo(ref cPlayerInfo playerInfo, MafiaPacket.UnitIDInfo idInfo)
     {
         playerInfo.playerData.player_id = idInfo.player_id;
         playerInfo.playerData.teamNum = idInfo.team_id;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MAFIA;
-using NETWORK.PROTOCOL.CS;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

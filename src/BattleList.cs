@@ -43,7 +43,7 @@ public class BattleList : GridBase
                 if (Singleton<LocalUserData>.Instance.CurrentSponsor.IsEnterable)
                 {
                     WAS_GET_SPONSOR packet = new WAS_GET_SPONSOR();
-                    packet.resWasDataSuccessFn += delegate( MafiaPacket.WASPacketBase _packet )
+                    packet.resWasDataSuccessFn += delegate( WASPacketBase _packet )
                     {
                         Singleton<mfSceneManager>.Instance.ChangeGameZone(GAME_ZONE_TYPE.SponsorBattleReady);
                     };
@@ -51,7 +51,7 @@ public class BattleList : GridBase
                     {
                         PopupManager.InfoOK_Text(Localization.Get("Label_Sponsor_Batttle_No_Info"));
                     };
-                    packet.resNetErrorFn += delegate( MafiaPacket.WASPacketBase _packet )
+                    packet.resNetErrorFn += delegate( WASPacketBase _packet )
                     {
                         PopupManager.InfoOK_Text(Localization.Get("Label_Sponsor_Batttle_No_Info"));
                     };
@@ -68,7 +68,7 @@ public class BattleList : GridBase
 
                     // Challenge has no error handlers, so a failed request leaves the player on
                     // this screen with no message.
-                    packet.resWasDataSuccessFn += delegate( MafiaPacket.WASPacketBase _packet )
+                    packet.resWasDataSuccessFn += delegate( WASPacketBase _packet )
                     {
                         // An empty challenge list shows a warning; a challenge in progress resumes
                         // directly, otherwise the list opens.

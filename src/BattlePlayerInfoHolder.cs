@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Singleton;
 using MafiaPacket;
-using ReturnPacket;
 using MAFIA;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Singleton;
 using MafiaPacket;
-using EventData;
 using MAFIA;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Diagnostics;
 
 using UnityEngine;
 
-using EnumType.Type;
 using MafiaPacket;
 using MasterData;
 using Singleton;

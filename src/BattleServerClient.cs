@@ -7,7 +7,6 @@ using MafiaDebug;
 using MCDebug = MafiaDebug;
 using MAFIA;
 using Singleton;
-using ShooterPackets;
 using System.Collections.Generic;
 using BeaconTool;
 #region Packet

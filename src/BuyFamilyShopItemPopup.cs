@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using DefsReward;
+using static DefsReward;
 using MasterData;
 using UnityEngine;
 using Debug=MafiaDebug.Debug;

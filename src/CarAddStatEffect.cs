@@ -1,4 +1,3 @@
-using Define;
 using MasterData;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MafiaLogic;
 
 [RequireComponent(typeof(Rigidbody))]
 public class CarBodyBounce : MonoBehaviour {

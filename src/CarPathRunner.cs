@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using MafiaLogic;
 
 public class CarPathRunner : MonoBehaviour {
     public bool managerRunner = false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MafiaLogic;
 
 public class CarStand : MonoBehaviour {
     public uint masterSkinID;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MafiaDebug;
-using MafiaUtil.AnalyticsUtil;
 
 public class CashShopBuyConfirmPopup : PopupBase
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using DefsEnum;
 using LitJson;
 using MafiaDebug;
-using Stores;
 using Singleton;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using MasterData;
 using DefsShop;
-using Stores;
 using Singleton;
 
 /// <summary>

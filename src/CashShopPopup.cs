@@ -2,7 +2,6 @@ using System;
 
 #region MafiaDebug
 using MafiaDebug;
-using MafiaUtil.AnalyticsUtil;
 #endregion
 
 public class CashShopPopup : PopupBase

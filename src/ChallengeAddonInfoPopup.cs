@@ -2,7 +2,6 @@ using System;
 using MafiaDebug;
 using UnityEngine;
 using MasterData;
-using MafiaUtil.AnalyticsUtil;
 
 public class ChallengeAddonInfoPopup : PopupBase
 {

@@ -3,7 +3,6 @@ using MafiaDebug;
 using UnityEngine;
 
 #region MafiaDebug
-using MafiaUtil.AnalyticsUtil;
 #endregion
 
 public class ChallengeEnterPopup : PopupBase

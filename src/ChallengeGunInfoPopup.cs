@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Linq;
-using MafiaUtil.AnalyticsUtil;
 
 public class ChallengeGunInfoPopup : GunInfoPopup
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using MasterData;
-using MafiaUtil.AnalyticsUtil;
 
 public class ChallengeGunSelectPopup : PopupBase
 {

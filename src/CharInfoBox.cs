@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 
-using Defs;
 using MasterData;
-using Packet;
 
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Defs;
 using DefsInterface;
 using MasterData;
 
@@ -113,7 +112,7 @@ public class CharacterAccessoryCard : MonoBehaviour, ICardObject
             EnableGauge(false);
         }
 
-        MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo((int)RewardType.ACC, MasterAccessory.ID);
+        MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo((int)DefsReward.RewardType.ACCESSORY, MasterAccessory.ID);
         if ( null == rewardInfo )
         {
             MafiaDebug.Debug.LogErrorFormat("Accessory Card - Invalid reward Info : {0}", MasterAccessory.ID);

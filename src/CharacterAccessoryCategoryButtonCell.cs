@@ -17,7 +17,7 @@ public class CharacterAccessoryCategoryButtonCell : GridCellBase
     {
         _cellData = data as CharacterAccessoryCategoryButtonCellData;
         // Each button starts out enabled; the grid disables only the selected one.
-        labelCategoryName.text = MasterTable.Instance.GetMasterCharacterInfo(_cellData.CharacterID).Local_Name;
+        labelCategoryName.text = MasterTable.Instance.GetMasterCharacterInfo(_cellData.CharacterID, 1).Local_Name;
         ButtonEnable(true);
     }
 

@@ -3,7 +3,6 @@ using System.Linq;
 using MasterData;
 
 using UnityEngine;
-using Packet;
 
 public class CharacterAccessoryCategoryButtonGrid : GridBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Defs;
 using MasterData;
 using MafiaDebug;
 
@@ -28,7 +27,7 @@ public class CharacterAccessoryEquippedInfo : MonoBehaviour
         _characterID = characterID;
         textureEquippedCharacter.gameObject.SetActive(true);
 
-        MasterRewardTable rewardInfo = RewardUIManager.GetMasterRewardInfo((int)RewardType.CHARACTER, _characterID);
+        MasterRewardTable rewardInfo = RewardUIManager.GetMasterRewardInfo((int)DefsReward.RewardType.CHARACTER, _characterID);
         // rewardInfo is used without a null check, so a missing character reward entry fails here.
         textureEquippedCharacter.mainTexture = rewardInfo.GetRewardIcon();
         if (labelCharacterName != null)

@@ -1,5 +1,4 @@
 using System;
-using SERVICE.RES;
 using MasterData;
 using System.Collections.Generic;
 using System.Linq;

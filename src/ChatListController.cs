@@ -1131,7 +1131,7 @@ public class ChatListController : MonoBehaviour
 		if (data is RequestDonation)
 		{
 			RequestDonation requestMessage = data as RequestDonation;
-			if (requestMessage.IsDonationable() == Define.DonationResult.SUCCESS)
+			if (requestMessage.IsDonationable() == MAFIA.Family.DonationAvailableType.Donationable)
 			{
 				return true;
 			}

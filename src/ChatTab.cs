@@ -114,15 +114,15 @@ public class ChatTab : FamilyTabBase
 
 			if (LocalUserData.it.family.IsMaxLevel == true)
 			{
-				familymaxLevelStateSelector.Select((int)FMaxLevelState.Max);
+				familymaxLevelStateSelector.Select((int)MaxLevelState.MaxLevel);
 			}
 			else
 			{
-				familymaxLevelStateSelector.Select((int)FMaxLevelState.Progress);
+				familymaxLevelStateSelector.Select((int)MaxLevelState.CommonLevel);
 				familyExpLabel.text = LocalUserData.it.family.family_exp.ToString() + "/" + LocalUserData.it.family.family_max_exp.ToString();
 			}
 
-			// Only SUB_MANAGER and ranks ordered at or above it see the settings button.
+			// Only CoLeader and ranks ordered at or above it see the settings button.
 			if (_IsFamilyManager(LocalUserData.it.account_idx) == true)
 			{
 				settingButton.gameObject.SetActive(true);
@@ -212,11 +212,11 @@ public class ChatTab : FamilyTabBase
 
 			if (LocalUserData.it.family.IsMaxLevel == true)
 			{
-				familymaxLevelStateSelector.Select((int)FMaxLevelState.Max);
+				familymaxLevelStateSelector.Select((int)MaxLevelState.MaxLevel);
 			}
 			else
 			{
-				familymaxLevelStateSelector.Select((int)FMaxLevelState.Progress);
+				familymaxLevelStateSelector.Select((int)MaxLevelState.CommonLevel);
 				familyExpLabel.text = string.Format("{0}/{1}", LocalUserData.it.family.family_exp.ToString(), LocalUserData.it.family.family_max_exp.ToString());
 			}
 		}
@@ -256,11 +256,11 @@ public class ChatTab : FamilyTabBase
 		//Exp
 		if (LocalUserData.it.family.IsMaxLevel == true)
 		{
-			familymaxLevelStateSelector.Select((int)FMaxLevelState.Max);
+			familymaxLevelStateSelector.Select((int)MaxLevelState.MaxLevel);
 		}
 		else
 		{
-			familymaxLevelStateSelector.Select((int)FMaxLevelState.Progress);
+			familymaxLevelStateSelector.Select((int)MaxLevelState.CommonLevel);
 			familyExpLabel.text = LocalUserData.it.family.family_exp.ToString() + "/" + LocalUserData.it.family.family_max_exp.ToString();
 		}
 
@@ -530,7 +530,7 @@ public class ChatTab : FamilyTabBase
 		var member = LocalUserData.it.GetMyFamilyMemberInfo(index);
 
 		// Grade ranks are compared by their integer order. A member not found returns false.
-		if (member != null && (int)(EFamilyRank.SUB_MANAGER) <= (int)member.Grade)
+		if (member != null && (int)(FamilyGrade.CoLeader) <= (int)member.Grade)
 		{
 			return true;
 		}

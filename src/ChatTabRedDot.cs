@@ -1,6 +1,5 @@
 using BeaconTool;
 using MAFIA.Chat;
-using Stores;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using MasterData;
-using DefsLeague;
+using static DefsLeague;
 using Singleton;
 
 /// <summary>

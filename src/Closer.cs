@@ -1,4 +1,3 @@
-using MAFIA.Common;
 using UnityEngine;
 
 public class Closer : MonoBehaviour

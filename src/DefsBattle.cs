@@ -49,4 +49,13 @@ public class DefsBattle
 
 		return false;
 	}
+
+	/// <summary>
+	/// The condition column of a status effect condition row, the same column that
+	/// MAFIA.StatusEffectCondtionFuntionType reads; 8 is the first value that enum leaves unused.
+	/// </summary>
+	public enum SkillStatusEffectCondition
+	{
+		OverStatusEffectCount = 8,
+	}
 }

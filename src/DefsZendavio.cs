@@ -1,4 +1,3 @@
-using Defs;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 

@@ -1,4 +1,3 @@
-using SERVICE.RES;
 using MasterData;
 using System.Linq;
 

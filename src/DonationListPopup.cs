@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using MasterData;
 using BeaconTool;
-using Event;
 using Singleton;
 
 /// <summary>

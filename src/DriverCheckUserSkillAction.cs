@@ -12,7 +12,6 @@ using RAIN.Serialization;
 using RAIN.Memory;
 using MafiaDebug;
 using MAFIA;
-using StoneShooter.Script.net;
 
 [RAINAction("Driver/Check User skill")]
 public class DriverCheckUserSkillAction : RAINAction{

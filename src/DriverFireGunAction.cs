@@ -1,7 +1,6 @@
 using UnityEngine;
 using RAIN.Action;
 using MAFIA;
-using StoneShooter.Script.net;
 
 [RAINAction( "Driver/Fire Gun" )]
 public class DriverFireGunAction : RAINAction {

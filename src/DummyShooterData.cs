@@ -1,9 +1,5 @@
 using UnityEngine;
 using MAFIA;
-using MafiaNetwork;
-using PROUDNET;
-using PROTOCOL;
-using PROTOCOL.GAME;
 
 public class DummyShooterData : MonoBehaviour 
 {

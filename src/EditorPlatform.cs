@@ -36,7 +36,7 @@ public class EditorPlatform : BasePlatform {
       Debug.Log("[Platform]"," Logout by Editor");
    }
 
-   protected override IEnumerator _Login4WAS(WAS_LOGIN login, Action success, Action<WASObject_Error> failed) {
+   protected override IEnumerator _Login4WAS(WAS_LOGIN login, Action success, Action<MasterData.WASObject_Error> failed) {
       Debug.Log("[Platform]", " _Login4WAS");
       login.reqData.platform_id = platform_id;
       yield return StartCoroutine(base._Login4WAS(login, success, failed));

@@ -156,7 +156,7 @@ public class FacebookPlatform : BasePlatform {
    /// <summary>
    /// _Login4Platform must have succeeded first, otherwise _token is null here.
    /// </summary>
-   protected override IEnumerator _Login4WAS(WAS_LOGIN login, Action success, Action<WASObject_Error> failed) {
+   protected override IEnumerator _Login4WAS(WAS_LOGIN login, Action success, Action<MasterData.WASObject_Error> failed) {
       Debug.Log("[Platform]", " [Facebook]_Login4WAS");
       login.reqData.platform_id = _token.UserId;
       Debug.Log("[Platform]", "[Facebook]GetPhoneData : " + PlatformManager.Instance.nativeManager.userPhoneData);

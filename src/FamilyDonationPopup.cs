@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using MAFiles;
 using MafiaDebug;
 using Singleton;
 

@@ -1,12 +1,10 @@
 using UnityEngine;
 using System;
 using System.Linq;
-using Network;
 using MasterData;
-using MAFMasterData;
 using MafiaDebug;
-using MAFiles;
 using MAFIA;
+using Family = MAFIA.Family;
 using Singleton;
 
 public class FamilyInfoPopupData

@@ -54,9 +54,9 @@ public class FamilyNoticePopup : PopupBase
 
 		var member_info = Singleton<LocalUserData>.Instance.GetMyFamilyMemberInfo(Singleton<LocalUserData>.Instance.account_idx);
    		
-		// Only members at CAPTAIN grade or higher may edit; a missing member record hides the
+		// Only members at Elder grade or higher may edit; a missing member record hides the
 		// button.
-		if(null != member_info && member_info.Grade >= DefsFamily.FAMILY_GRADE.CAPTAIN)
+		if(null != member_info && member_info.Grade >= MAFIA.Family.FamilyGrade.Elder)
 		{
 			rewriteButton.gameObject.SetActive(true);
 		}

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using MafiaDebug;
-using Prj.Lang;
 using MAFIA.Chat;
 using MAFIA.Family;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Linq;
 using Singleton;
-using Family;
 
 public class BuyButtonCellData
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Linq;
 using System.Collections.Generic;
 using Singleton;
-using Family;
 
 /// <summary>
 /// Team shop tab. Fetches the product list at most once a day, and keeps cells keyed by shop index

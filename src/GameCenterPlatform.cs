@@ -115,7 +115,7 @@ public class GameCenterPlatform : BasePlatform {
       }
    }
 
-   protected override IEnumerator _Login4WAS(WAS_LOGIN login, Action success, Action<WASObject_Error> failed) {
+   protected override IEnumerator _Login4WAS(WAS_LOGIN login, Action success, Action<MasterData.WASObject_Error> failed) {
       // _gameCenterObject must be set by IOSGameCenterVerifySuccess before this point, or the
       // field reads below throw.
       yield return StartCoroutine(GameCenterUserVerify());

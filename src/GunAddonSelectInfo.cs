@@ -1,4 +1,3 @@
-using BaseData;
 using MasterData;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using GameProto;
-using GameStat;
-using Mafia.GM;
 using DefsInterface;
 
 /// <summary>

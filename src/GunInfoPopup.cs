@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MafiaWarStructure;
 
 public class GunInfoPopup : PopupBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameProto;
 
 /// <summary>
 /// Colours label text and outline by weapon grade, with a separate greyed set for disabled state.

@@ -1,6 +1,5 @@
 using DefsInterface;
 using UnityEngine;
-using Mafia.GM;
 using System.Linq;
 
 /// <summary>

@@ -38,11 +38,11 @@ public class JobProgressChecker : MonoBehaviour
         int count = 0;
         for (int i = 0; i < Singleton.Singleton<LocalUserData>.Instance.job.Length; i++)
         {
-            if (Singleton.Singleton<LocalUserData>.Instance.job[i].job_status == (uint)Job_Status.JOB_STATUS_COMPLETE)
+            if (Singleton.Singleton<LocalUserData>.Instance.job[i].job_status == (uint)MAFIA.Job.WASJobStatus.JOB_STATUS_END)
             {
                 count++;
             }
-            else if (Singleton.Singleton<LocalUserData>.Instance.job[i].job_status == (uint)Job_Status.JOB_STATUS_PROGRESSING)
+            else if (Singleton.Singleton<LocalUserData>.Instance.job[i].job_status == (uint)MAFIA.Job.WASJobStatus.JOB_STATUS_START)
             {
                 // Jobs still running schedule a recheck when they end; past-due ones count as
                 // finished.

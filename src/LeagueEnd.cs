@@ -1,5 +1,5 @@
 using System.Collections;
-using DefsLeague;
+using static DefsLeague;
 using MasterData;
 using UnityEngine;
 

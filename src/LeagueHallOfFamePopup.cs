@@ -1,6 +1,6 @@
 using System;
 using Facebook.MiniJSON;
-using DefsLeague;
+using static DefsLeague;
 using MasterData;
 using Singleton;
 

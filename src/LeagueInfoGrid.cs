@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DefsLeague;
+using static DefsLeague;
 using MasterData;
 
 public class LeagueInfoGrid : GridBase

@@ -1,5 +1,5 @@
 using UnityEngine;
-using DefsLeague;
+using static DefsLeague;
 using MasterData;
 using System.Collections.Generic;
 using Singleton;

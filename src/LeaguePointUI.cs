@@ -3,7 +3,7 @@ using System.Collections;
 
 using MafiaPacket;
 using MafiaDebug;
-using DefsReward;
+using static DefsReward;
 using Singleton;
 
 public class LeaguePointUI : ResultElementBaseUI

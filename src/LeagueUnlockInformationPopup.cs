@@ -62,7 +62,7 @@ public class LeagueUnlockInformationPopup : PopupBase
                 )
             {
                 BaseReward reward = new BaseReward();
-                reward.type1 = (uint)RewardData.RewardType.OBJECT;
+                reward.type1 = (uint)DefsReward.RewardType.GUN;
                 reward.type2 = MasterTable.Instance.master_gun_client[i].GunID;
 
                 unlockList.Add(reward);
@@ -76,7 +76,7 @@ public class LeagueUnlockInformationPopup : PopupBase
                 )
             {
                 BaseReward reward = new BaseReward();
-                reward.type1 = (uint)RewardData.RewardType.CAR;
+                reward.type1 = (uint)DefsReward.RewardType.CAR;
                 reward.type2 = MasterTable.Instance.master_shop_car[i].CarID_TCar_CarID;
 
                 unlockList.Add(reward);
@@ -94,7 +94,7 @@ public class LeagueUnlockInformationPopup : PopupBase
             if (MasterTable.Instance.master_shop_car_skin[i].UnlockLeague == _leagueIdx)
             {
                 BaseReward reward = new BaseReward();
-                reward.type1 = (uint)RewardData.RewardType.CAR_SKIN;
+                reward.type1 = (uint)DefsReward.RewardType.CAR_SKIN;
                 reward.type2 = MasterTable.Instance.master_shop_car_skin[i].CarSkinID_TCarSkin_ID;
 
                 unlockList.Add(reward);
@@ -108,7 +108,7 @@ public class LeagueUnlockInformationPopup : PopupBase
                 )
             {
                 BaseReward reward = new BaseReward();
-                reward.type1 = (uint)RewardData.RewardType.CHARACTER;
+                reward.type1 = (uint)DefsReward.RewardType.CHARACTER;
                 reward.type2 = MasterTable.Instance.master_shop_character[i].CharacterID_TCharacter_CharacterID;
                 unlockList.Add(reward);
             }
@@ -125,7 +125,7 @@ public class LeagueUnlockInformationPopup : PopupBase
             if (MasterTable.Instance.master_shop_costume[i].UnlockLeague == _leagueIdx)
             {
                 BaseReward reward = new BaseReward();
-                reward.type1 = (uint)RewardData.RewardType.CHARACTER_SKIN;
+                reward.type1 = (uint)DefsReward.RewardType.COSTUME;
                 reward.type2 = MasterTable.Instance.master_shop_costume[i].ID_TCostume_ID;
                 unlockList.Add(reward);
             }

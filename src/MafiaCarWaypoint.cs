@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using HutongGames.PlayMaker;
-using Stores.DataManagers;
 using Singleton;
 
 using MafiaDebug;

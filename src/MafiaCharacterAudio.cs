@@ -1,6 +1,5 @@
 using UnityEngine;
 using Singleton;
-using Define.ResourceDefine;
 
 /// <summary>
 /// Plays a random clip from the assigned arrays; a null or empty array means silence.

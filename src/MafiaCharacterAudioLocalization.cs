@@ -1,6 +1,5 @@
 using UnityEngine;
 using Singleton;
-using Define.ResourceDefine;
 
 /// <summary>
 /// Picks clips the same way as MafiaCharacterAudio, but each entry names a localization bundle and

@@ -1,5 +1,5 @@
 using UnityEngine;
-using DefsMember;
+using static DefsMember;
 
 /// <summary>
 /// Shows the summed collection bonus for one stat type and animates it when the bonus grows.

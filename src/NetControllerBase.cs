@@ -6,9 +6,6 @@ using Nettention.Proud;
 using MafiaPacket;
 using System.Net.Sockets;
 using MAFIA;
-using Packet;
-using ELVERIA;
-using PRINOLIO;
 using MafiaDebug;
 
 public class NetControllerBase : MonoBehaviour

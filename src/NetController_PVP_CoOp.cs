@@ -1,14 +1,12 @@
 using UnityEngine;
 using LitJson;
 
-using PACKET_LISTENER_HANDLER_ARG;
 using Nettention.Proud;
 using MafiaPacket;
 using MafiaDebug;
 using Singleton;
 using Object = UnityEngine.Object;
 using System;
-using Loading;
 
 
 /// <summary>

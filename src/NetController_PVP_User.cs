@@ -1,8 +1,6 @@
 using UnityEngine;
 using Nettention.Proud;
 using MafiaPacket;
-using DRAROTRO.MOBBRAIN.NET;
-using MAFIA.NET;
 using MafiaDebug;
 
 /// <summary>

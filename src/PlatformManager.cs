@@ -214,7 +214,7 @@ public class PlatformManager : Singleton.Singleton<PlatformManager> {
       }
    }
 
-   public void Login4WAS(Action success, Action<WASObject_Error> failed) {
+   public void Login4WAS(Action success, Action<MasterData.WASObject_Error> failed) {
       Debug.Log("[Platform]", "Login 4 WAS");
       if (null != _platform) {
          _platform.Login4WAS(success, failed);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProudNetClient;
 using System.Collections.Generic;
 using MafiaPacket;
 using MafiaDebug;

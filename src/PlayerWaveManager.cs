@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Mafia.Pairing;
 using MafiaPacket;
 using MAFIA;
 using MafiaDebug;

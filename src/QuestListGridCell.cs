@@ -1,5 +1,3 @@
-using MafiaUtils;
-using MafiaUtils.WAS;
 using Singleton;
 using UnityEngine;
 

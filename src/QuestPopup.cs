@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using MafiaUtils;
-using MafiaUtils.WAS;
 using Singleton;
 
 using UnityEngine;

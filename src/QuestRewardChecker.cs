@@ -1,4 +1,3 @@
-using MafiaUtils;
 using Singleton;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Defs;
 
 /// <summary>
 /// Grid cell for one quest tab. It shows the tab name and a red dot while that quest type or group

@@ -4,7 +4,7 @@ using System.Globalization;
 using MafiaDebug;
 using Debug = MafiaDebug.Debug;
 
-using WASPacketBase;
+using static WASPacketBase;
 using WASPacket;
 using Singleton;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using MafiaPacket;
 using MasterData;
 using BeaconTool;
-using BeaconUtil;
 
 /// <summary>
 /// Challenge ready screen: shows wins, losses, reward boxes and time left, and drives matchmaking,

@@ -3,7 +3,6 @@ using System.Collections;
 using MAFIA.Chat;
 using MAFIA.Family;
 using MasterData;
-using BaseData;
 
 /// <summary>
 /// Chat row for a gun donation request. It shows progress, enables donating only when the request
@@ -79,7 +78,7 @@ public class RequestDonationUI : BaseChatUI
 			else	
 				familyGrade.text = string.Empty;
 
-			MasterGunInfo gunData = MasterData.MasterTable.Instance.GetMasterGunInfo(_curData.gunMasterIndex);
+			MasterGunInfo gunData = MasterTable.Instance.GetMasterGunInfo(_curData.gunMasterIndex);
 			gunName.text	= gunData.GetLocalName();
 
 			MasterData.MasterGunCompany company = MasterTable.Instance.GetMasterGunCompany(gunData.Company_TGunCompany_ID);
@@ -122,7 +121,7 @@ public class RequestDonationUI : BaseChatUI
 			
 			DonationAvailableType availableDonation = _curData.IsDonationable();
 
-			textureGunImage.mainTexture	= Singleton<ResourceManager>.Instance.LoadAsset<Texture>(gunData.Icon_AssetBundleName, gunData.Icon, BaseData.LoadedAssetType.GunIcon);
+			textureGunImage.mainTexture	= Singleton<ResourceManager>.Instance.LoadAsset<Texture>(gunData.Icon_AssetBundleName, gunData.Icon, LoadedAssetType.GunIcon);
 
 			if (availableDonation == DonationAvailableType.OK)
 			{

@@ -1,8 +1,6 @@
 using UnityEngine;
 using MAFIA.Chat;
-using BaseData;
 using MasterData;
-using MAFIA.PVP;
 
 /// <summary>
 /// Chat row for a friendly-battle challenge. Only rows from other members get a working accept

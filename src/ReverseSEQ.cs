@@ -13,7 +13,6 @@ using RAIN.Serialization;
 using RAIN.Memory;
 using MafiaDebug;
 using MAFIA;
-using StoneShooter.Script.net;
 using RAIN;
 
 [RAINDecision]

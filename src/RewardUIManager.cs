@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using MAFIA;          
-using MAFIA.DefsPopup;
 using MAFIA.Member;
 using MafiaDebug;
 

@@ -2,7 +2,6 @@ using MAFIA;
 using MafiaDebug;
 using MafiaPacket;
 using System.Collections.Generic;
-using TitleMenu;
 using UnityEngine;
 
 /// <summary>

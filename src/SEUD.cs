@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mafia;
 
 /// <summary>
 /// 게임에서 사용하는 적 유저 데이터.

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Mafia;
 using System.Linq;
 
-using DefsReward = SharedDefinition.SharedDefinition.DefsReward;
 using Debug = MafiaDebug.Debug;
 
 /// <summary>

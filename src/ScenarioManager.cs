@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using MafiaDebug;
 using MAFIA;
 using UnityEngine;
-using DefsStartPointNamespace;
 using DefsAchievementNamespace;
 using MAFIA_ACHIEVEMENT;
-using DefsLatestRewardNamespace;
 using Facebook.Unity;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Stat;
 using MAFIA;
 using MafiaDebug;
 using RAIN.Core;

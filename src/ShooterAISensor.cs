@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stat;
 using MAFIA;
 using MafiaDebug;
 using RAIN.Serialization;

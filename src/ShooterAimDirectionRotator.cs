@@ -1,6 +1,5 @@
 using UnityEngine;
 using MafiaPacket;
-using MafiaModel;
 
 /// <summary>
 /// Turns pelvis and spine in LateUpdate, after the animation pose, so the torso faces the aim

@@ -12,7 +12,6 @@ using RAIN.Serialization;
 using RAIN.Memory;
 using MafiaDebug;
 using MAFIA;
-using StoneShooter.Script.net;
 
 [RAINAction("Shooter/Check Skill CutomFlag")]
 public class ShooterCheckSkillCusomFlagAction : RAINAction{

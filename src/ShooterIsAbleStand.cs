@@ -1,5 +1,4 @@
 using UnityEngine;
-using AI;
 
 /// <summary>
 /// Succeeds only when crouch_stand is 1; fails when the AI component is missing.

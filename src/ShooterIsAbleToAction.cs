@@ -1,5 +1,4 @@
 using UnityEngine;
-using AI;
 
 /// <summary>
 /// Succeeds when the posture flag asks for the opposite of the current pose: crouched with

@@ -1,7 +1,6 @@
 using RAIN.Action;
 using RAIN.Core;
 using UnityEngine;
-using AI;
 
 /// <summary>
 /// Busy means mid-transition between poses; settled STAND or CROUCH both return FAILURE.

@@ -1,7 +1,6 @@
 using RAIN.Action;
 using RAIN.Core;
 using UnityEngine;
-using AI;
 
 /// <summary>
 /// Only the settled CROUCH state counts; CROUCHING still in progress returns FAILURE.

@@ -1,7 +1,6 @@
 using RAIN.Action;
 using RAIN.Core;
 using UnityEngine;
-using AI;
 
 /// <summary>
 /// Only the settled STAND state counts; STANDING still in progress returns FAILURE.

@@ -1,7 +1,6 @@
 using RAIN.Action;
 using RAIN.Core;
 using UnityEngine;
-using AI;
 
 [RAIN.Action.RAINAction("Shooter/Reload")]
 public class ShooterReloadBulletAction : RAIN.Action.RAINAction

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AI;
 
 /// <summary>
 /// Asks the sensor to choose a shooter target and always succeeds; the choice is kept by the

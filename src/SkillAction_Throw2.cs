@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Common;
 
 /// <summary>
 /// Throws one pooled explosive per relayed target; the step ends by timer, by the animation end

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using MafiaMessage;
 using MAFIA;
 using CodeStage.AntiCheat.ObscuredTypes;
 using MafiaDebug;
-using ProudNetClient;
 using Singleton;
 
 public class cSkillInfo

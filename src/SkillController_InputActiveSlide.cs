@@ -1,4 +1,3 @@
-using MAFIA.GamePlay;
 using MafiaPacket;
 using System;
 using UnityEngine;

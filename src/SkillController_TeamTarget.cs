@@ -1,7 +1,6 @@
 using UnityEngine;
 using MafiaPacket;
 using MAFIA;
-using MAFIA.GamePlay;
 
 /// <summary>
 /// 클라이언트에서 수신자라면 그냥 통과 한다.

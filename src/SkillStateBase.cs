@@ -2,7 +2,6 @@ using UnityEngine;
 using MAFIA;
 using MafiaPacket;
 using System.Collections.Generic;
-using MAFIA.GamePlay;
 
 /// <summary>
 /// Per-hit settings copied into each SkillTarget. A damageRatio of 1 means no scaling.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtocolWas;
 
 /// <summary>
 /// Intro screen shown once per sponsor period before the sponsor battle panel; the panel is

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Protocols;
-using ProtocolWas;
 
 /// <summary>
 /// The start button is enabled only when both the gun check and the play count check have passed.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtocolWas;
 using System.Collections;
 
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using MasterData;
-using DefsScenario;
+using static DefsScenario;
 using Singleton;
 
 /// <summary>

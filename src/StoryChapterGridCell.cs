@@ -1,6 +1,6 @@
 using UnityEngine;
 using MasterData;
-using DefsScenario;
+using static DefsScenario;
 using Singleton;
 
 /// <summary>

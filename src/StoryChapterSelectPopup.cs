@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DefsScenario;
+using static DefsScenario;
 using Singleton;
 using MasterData;
 

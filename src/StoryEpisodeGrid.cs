@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using MasterData;
-using DefsScenario;
+using static DefsScenario;
 using Singleton;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using DefsScenario;
+using static DefsScenario;
 using MasterData;
 using Singleton;
 
@@ -36,7 +36,7 @@ public class StoryEpisodeItem : MonoBehaviour
 
         title.text = Localization.Get(Info.Name);
 
-        isLocked = Info.GetStatus() == EpisodeStatus.LOCK_BY_CHAPTER 
+        isLocked = Info.GetStatus() == EpisodeStatus.LOCk_BY_CHAPTER 
                     || Info.GetStatus() == EpisodeStatus.LOCK_BY_LEVEL
                     || Info.GetStatus() == EpisodeStatus.LOCK_BY_EPISODE_STEP;
 
@@ -48,7 +48,7 @@ public class StoryEpisodeItem : MonoBehaviour
         {
             texture.material.SetFloat("_EffectAmount", 1f);
 
-            if (Info.GetStatus() == EpisodeStatus.LOCK_BY_CHAPTER)
+            if (Info.GetStatus() == EpisodeStatus.LOCk_BY_CHAPTER)
             {
                 // The chapter-lock text is assigned, but its label stays hidden.
                 lockLevel.gameObject.SetActive(false);
@@ -106,7 +106,7 @@ public class StoryEpisodeItem : MonoBehaviour
         {
             string message = Localization.Get("Info_Msg_Locked_Episode");
 
-            if (Info.GetStatus() == EpisodeStatus.LOCK_BY_CHAPTER)
+            if (Info.GetStatus() == EpisodeStatus.LOCk_BY_CHAPTER)
             {
                 message = Localization.Get("Info_Msg_Locked_Chapter");
             }

@@ -1,5 +1,5 @@
 using MasterData;
-using DefsScenario;
+using static DefsScenario;
 using UnityEngine;
 
 /// <summary>

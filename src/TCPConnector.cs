@@ -3,9 +3,7 @@ using System.IO;
 using System.Text;
 using System.Net;
 using System.Net.Sockets;
-using Constants;
 using MafiaDebug;
-using Message.Receive;
 using UnityEngine;
 
 /// <summary>

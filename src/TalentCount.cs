@@ -1,5 +1,4 @@
 using UnityEngine;
-using Blockade;
 
 public class TalentCount : MonoBehaviour {
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Protocols;
-using ProtocolWas;
 using System.Collections.Generic;
 using MAFIA;
 
@@ -143,7 +141,7 @@ public class ThemeGridCell : GridCellBase {
 
 		// Scenes reload only after the server accepts the change, behind a fade-in that stays
 		// open.
-		was_change_agit.resWasDataSuccessFn += delegate (ProtocolWas.WASPacketBase _packet)
+		was_change_agit.resWasDataSuccessFn += delegate (WASPacketBase _packet)
 		{
 
             PopupManager.Open<FadeInOutPopup>(new FadeInOutData()

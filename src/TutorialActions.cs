@@ -1307,7 +1307,7 @@ public class TutorialActions : MonoBehaviour
         MAFIA.Player myPlayer = Singleton<BattlePlayerManager>.Instance.GetUserPlayer();
         // These handlers are attached to the gun selected at the moment of the call. The
         // unregister call must run while the same gun is still selected, or the removal misses it.
-        MAFIA.Shooter shooter = myPlayer.GetUnit(CharType.Shooter00) as Shooter;
+        Shooter shooter = myPlayer.GetUnit(CharType.Shooter00) as Shooter;
         
         if (shooter != null)
         {
@@ -1321,7 +1321,7 @@ public class TutorialActions : MonoBehaviour
     public void UnregistHitPointCallback(Action<object> callback)
     {
         MAFIA.Player myPlayer = Singleton<BattlePlayerManager>.Instance.GetUserPlayer();
-        MAFIA.Shooter shooter = myPlayer.GetUnit(CharType.Shooter00) as Shooter;
+        Shooter shooter = myPlayer.GetUnit(CharType.Shooter00) as Shooter;
         
         if (shooter != null)
         {
@@ -1335,7 +1335,7 @@ public class TutorialActions : MonoBehaviour
     /// </summary>
     public void RegistDamagedCallback(int unitID)
     {
-        MAFIA.Unit unit = Singleton<BattlePlayerManager>.Instance.GetUnit(unitID);        
+        Unit unit = Singleton<BattlePlayerManager>.Instance.GetUnit(unitID);        
         if (unit != null)
         {
             unit.eventCallbackHandler.AddEvent(BATTLE_EVENT_TYPE.UNIT_HP_CHANGED, _OnChangedUnitHP);
@@ -1347,7 +1347,7 @@ public class TutorialActions : MonoBehaviour
     /// </summary>
     public void UnregistDamagedCallback(int unitID)
     {
-        MAFIA.Unit unit = Singleton<BattlePlayerManager>.Instance.GetUnit(unitID);
+        Unit unit = Singleton<BattlePlayerManager>.Instance.GetUnit(unitID);
         
         if (unit != null)
         {
@@ -1396,7 +1396,7 @@ public class TutorialActions : MonoBehaviour
     public Transform GetEnemyPartTransform(MAFIA.UNIT_PART partType)
     {
         MAFIA.Player enemy = Singleton<BattlePlayerManager>.Instance.GetFirstEnemyPlayer();        
-        MAFIA.Unit unit = null;
+        Unit unit = null;
 
         switch (partType)
         {
@@ -1433,7 +1433,7 @@ public class TutorialActions : MonoBehaviour
     /// </summary>
     public void SetShooterAIData(int unitId, SHOOTERAI_DATA_TYPE aiDataType, float value)
     {
-        MAFIA.Unit targetUnit = Singleton<BattlePlayerManager>.Instance.GetUnit(unitId);
+        Unit targetUnit = Singleton<BattlePlayerManager>.Instance.GetUnit(unitId);
 
         // targetUnit is used without a null check, so an unknown unitId throws here.
         if (targetUnit.GetBattleObjectType() != BATTLE_OBJECT_TYPE.SHOOTER)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mafia.Pairing;
 using System.Collections.Generic;
 using MafiaDebug;
 

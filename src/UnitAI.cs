@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stat;
 using RAIN.Core;
 using MafiaDebug;
 using RAIN.Navigation.NavMesh;

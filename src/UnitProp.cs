@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Mafia.Pairing;
-using Stats;
 
 public class UnitProp : Unit {
 	public cPropInfo propInfo;

@@ -1,4 +1,3 @@
-using UI;
 using MAFIA;
 using HutongGames.PlayMaker;
 using UnityEngine;

@@ -31,7 +31,7 @@ public class UserNameInputPopup : PopupBase
 
 				// Any response body is accepted as success without reading it.
 				reqData.resReadWasCustomDataFn += (LitJson.JsonReader _reader, string _str) => {
-					return WASPacketBase.WasDataResult.Success;
+					return WasDataResult.Success;
 				};
 				reqData.resWasDataSuccessFn += (_packet) => {
 					SimpleInfoPopup.ShowSimpleInfo (Localization.Get("Label_Complete_ChangeNickName"), SimpleInfoPopupData.SimpleInfoType.Info);

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 
 using MAFIA;
-using MAFIA.Const;
 using MafiaDebug;
 		
 public class Util

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_ADD_FAMILY_NOTICE : WASPacketBase 
 {
-	public WASPacket.REQ_ADD_FAMILY_NOTICE reqData = new WASPacket.REQ_ADD_FAMILY_NOTICE ();
+	public REQ_ADD_FAMILY_NOTICE reqData = new REQ_ADD_FAMILY_NOTICE ();
 
 	public WAS_ADD_FAMILY_NOTICE()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_BUY_BOX : WASPacketBase
 {
-	public WASPacket.REQ_BUY_BOX reqData = new WASPacket.REQ_BUY_BOX ();
+	public REQ_BUY_BOX reqData = new REQ_BUY_BOX ();
 
 	public WAS_BUY_BOX()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_BUY_FAMILY_SHOP_ITEM : WASPacketBase 
 {
-	public WASPacket.REQ_BUY_FAMILY_SHOP_ITEM reqData = new WASPacket.REQ_BUY_FAMILY_SHOP_ITEM ();
+	public REQ_BUY_FAMILY_SHOP_ITEM reqData = new REQ_BUY_FAMILY_SHOP_ITEM ();
 
 	public WAS_BUY_FAMILY_SHOP_ITEM()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_CANCEL_UNREG_ACCOUNT : WASPacketBase
 {
-	public WASPacket.REQ_CANCEL_UNREG_ACCOUNT reqData = new WASPacket.REQ_CANCEL_UNREG_ACCOUNT ();
+	public REQ_CANCEL_UNREG_ACCOUNT reqData = new REQ_CANCEL_UNREG_ACCOUNT ();
 
 	public WAS_CANCEL_UNREG_ACCOUNT()
 		: base()

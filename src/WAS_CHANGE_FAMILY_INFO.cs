@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_CHANGE_FAMILY_INFO : WASPacketBase
 {
-	public WASPacket.REQ_CHANGE_FAMILY_INFO reqData = new WASPacket.REQ_CHANGE_FAMILY_INFO ();
+	public REQ_CHANGE_FAMILY_INFO reqData = new REQ_CHANGE_FAMILY_INFO ();
 
 	public WAS_CHANGE_FAMILY_INFO()
 		: base()

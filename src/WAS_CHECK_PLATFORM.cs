@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_CHECK_PLATFORM : WASPacketBase
 {
-	public WASPacket.REQ_CHECK_PLATFORM reqData = new WASPacket.REQ_CHECK_PLATFORM ();
+	public REQ_CHECK_PLATFORM reqData = new REQ_CHECK_PLATFORM ();
 
 	public WAS_CHECK_PLATFORM()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_DEMOTE_FAMILY_MEMBER : WASPacketBase
 {
-	public WASPacket.REQ_DEMOTE_FAMILY_MEMBER reqData = new WASPacket.REQ_DEMOTE_FAMILY_MEMBER ();
+	public REQ_DEMOTE_FAMILY_MEMBER reqData = new REQ_DEMOTE_FAMILY_MEMBER ();
 
 	public WAS_DEMOTE_FAMILY_MEMBER()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_DONATE : WASPacketBase 
 {
-	public WASPacket.REQ_DONATE reqData = new WASPacket.REQ_DONATE ();
+	public REQ_DONATE reqData = new REQ_DONATE ();
 
 	public WAS_DONATE()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_DONATE_GUN_TO_FAMILY : WASPacketBase
 {
-	public WASPacket.REQ_DONATE_GUN_TO_FAMILY reqData = new WASPacket.REQ_DONATE_GUN_TO_FAMILY ();
+	public REQ_DONATE_GUN_TO_FAMILY reqData = new REQ_DONATE_GUN_TO_FAMILY ();
 
 	public WAS_DONATE_GUN_TO_FAMILY()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_DONATION_REQUEST : WASPacketBase 
 {
-	public WASPacket.REQ_DONATION_REQUEST reqData = new WASPacket.REQ_DONATION_REQUEST ();
+	public REQ_DONATION_REQUEST reqData = new REQ_DONATION_REQUEST ();
 
 	public WAS_DONATION_REQUEST()
 		: base()

@@ -8,7 +8,7 @@ using Debug = MafiaDebug.Debug;
 /// </summary>
 public class WAS_END_PVP : WASPacketBase 
 {
-	public WASPacket.REQ_END_PVP reqData = new WASPacket.REQ_END_PVP ();
+	public REQ_END_PVP reqData = new REQ_END_PVP ();
 
 	public WAS_END_PVP()
 		: base()

@@ -8,7 +8,7 @@ using Debug = MafiaDebug.Debug;
 /// </summary>
 public class WAS_END_PVP_AI : WASPacketBase
 {
-	public WASPacket.REQ_END_PVP_AI reqData = new WASPacket.REQ_END_PVP_AI ();
+	public REQ_END_PVP_AI reqData = new REQ_END_PVP_AI ();
 
 	public WAS_END_PVP_AI()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_END_SPONSOR : WASPacketBase 
 {
-	public WASPacket.REQ_END_SPONSOR reqData = new WASPacket.REQ_END_SPONSOR ();
+	public REQ_END_SPONSOR reqData = new REQ_END_SPONSOR ();
 
 	public WAS_END_SPONSOR()
 		: base()

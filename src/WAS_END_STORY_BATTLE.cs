@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_END_STORY_BATTLE : WASPacketBase 
 {
-	public WASPacket.REQ_END_STORY_BATTLE reqData = new WASPacket.REQ_END_STORY_BATTLE ();
+	public REQ_END_STORY_BATTLE reqData = new REQ_END_STORY_BATTLE ();
 
 	public WAS_END_STORY_BATTLE()
 		: base()

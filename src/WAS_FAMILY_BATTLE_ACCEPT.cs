@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_FAMILY_BATTLE_ACCEPT : WASPacketBase 
 {
-	public WASPacket.REQ_FAMILY_BATTLE_ACCEPT reqData = new WASPacket.REQ_FAMILY_BATTLE_ACCEPT ();
+	public REQ_FAMILY_BATTLE_ACCEPT reqData = new REQ_FAMILY_BATTLE_ACCEPT ();
 
 	public WAS_FAMILY_BATTLE_ACCEPT()
 		: base()

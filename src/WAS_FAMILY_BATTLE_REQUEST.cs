@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_FAMILY_BATTLE_REQUEST : WASPacketBase 
 {
-	public WASPacket.REQ_FAMILY_BATTLE_REQUEST reqData = new WASPacket.REQ_FAMILY_BATTLE_REQUEST ();
+	public REQ_FAMILY_BATTLE_REQUEST reqData = new REQ_FAMILY_BATTLE_REQUEST ();
 
 	public WAS_FAMILY_BATTLE_REQUEST()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_FAMILY_BATTLE_REQUEST_CANCLE : WASPacketBase 
 {
-	public WASPacket.REQ_FAMILY_BATTLE_REQUEST_CANCLE reqData = new WASPacket.REQ_FAMILY_BATTLE_REQUEST_CANCLE ();
+	public REQ_FAMILY_BATTLE_REQUEST_CANCLE reqData = new REQ_FAMILY_BATTLE_REQUEST_CANCLE ();
 
 	public WAS_FAMILY_BATTLE_REQUEST_CANCLE()
 		: base()

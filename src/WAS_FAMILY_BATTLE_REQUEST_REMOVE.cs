@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_FAMILY_BATTLE_REQUEST_REMOVE : WASPacketBase 
 {
-	public WASPacket.REQ_FAMILY_BATTLE_REQUEST_REMOVE reqData = new WASPacket.REQ_FAMILY_BATTLE_REQUEST_REMOVE ();
+	public REQ_FAMILY_BATTLE_REQUEST_REMOVE reqData = new REQ_FAMILY_BATTLE_REQUEST_REMOVE ();
 
 	public WAS_FAMILY_BATTLE_REQUEST_REMOVE()
 		: base()

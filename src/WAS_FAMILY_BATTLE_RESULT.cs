@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_FAMILY_BATTLE_RESULT : WASPacketBase 
 {
-	public WASPacket.REQ_FAMILY_BATTLE_RESULT reqData = new WASPacket.REQ_FAMILY_BATTLE_RESULT ();
+	public REQ_FAMILY_BATTLE_RESULT reqData = new REQ_FAMILY_BATTLE_RESULT ();
 
 	public WAS_FAMILY_BATTLE_RESULT()
 		: base()

@@ -7,7 +7,7 @@ using MafiaDebug;
 /// </summary>
 public class WAS_GET_AI_BOT_INFO : WASPacketBase
 {
-	public WASPacket.REQ_GET_AI_BOT_INFO reqData = new WASPacket.REQ_GET_AI_BOT_INFO ();
+	public REQ_GET_AI_BOT_INFO reqData = new REQ_GET_AI_BOT_INFO ();
 
 	public WAS_GET_AI_BOT_INFO()
 		: base()

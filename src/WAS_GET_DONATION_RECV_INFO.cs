@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_DONATION_RECV_INFO : WASPacketBase 
 {
-	public WASPacket.REQ_GET_DONATION_RECV_INFO reqData = new WASPacket.REQ_GET_DONATION_RECV_INFO ();
+	public REQ_GET_DONATION_RECV_INFO reqData = new REQ_GET_DONATION_RECV_INFO ();
 
 	public WAS_GET_DONATION_RECV_INFO()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_FAMILY_NOTICE : WASPacketBase 
 {
-	public WASPacket.REQ_GET_FAMILY_NOTICE reqData = new WASPacket.REQ_GET_FAMILY_NOTICE ();
+	public REQ_GET_FAMILY_NOTICE reqData = new REQ_GET_FAMILY_NOTICE ();
 
 	public WAS_GET_FAMILY_NOTICE()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_FAMILY_SHOP : WASPacketBase 
 {
-	public WASPacket.REQ_GET_FAMILY_SHOP reqData = new WASPacket.REQ_GET_FAMILY_SHOP ();
+	public REQ_GET_FAMILY_SHOP reqData = new REQ_GET_FAMILY_SHOP ();
 
 	public WAS_GET_FAMILY_SHOP()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_LEAGUE_PVP_MISSION : WASPacketBase 
 {
-	public WASPacket.REQ_GET_LEAGUE_PVP_MISSION reqData = new WASPacket.REQ_GET_LEAGUE_PVP_MISSION ();
+	public REQ_GET_LEAGUE_PVP_MISSION reqData = new REQ_GET_LEAGUE_PVP_MISSION ();
 
 	public WAS_GET_LEAGUE_PVP_MISSION()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_RECOMMEND_FAMILY_LIST : WASPacketBase 
 {
-	public WASPacket.REQ_GET_RECOMMEND_FAMILY_LIST reqData = new WASPacket.REQ_GET_RECOMMEND_FAMILY_LIST ();
+	public REQ_GET_RECOMMEND_FAMILY_LIST reqData = new REQ_GET_RECOMMEND_FAMILY_LIST ();
 
 	public WAS_GET_RECOMMEND_FAMILY_LIST()
 		: base()

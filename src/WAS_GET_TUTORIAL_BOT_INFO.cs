@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_TUTORIAL_BOT_INFO : WASPacketBase 
 {
-	public WASPacket.REQ_GET_TUTORIAL_BOT_INFO reqData = new WASPacket.REQ_GET_TUTORIAL_BOT_INFO ();
+	public REQ_GET_TUTORIAL_BOT_INFO reqData = new REQ_GET_TUTORIAL_BOT_INFO ();
 
 	public WAS_GET_TUTORIAL_BOT_INFO()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_JOIN_FAMILY_REQUEST : WASPacketBase 
 {
-	public WASPacket.REQ_JOIN_FAMILY_REQUEST reqData = new WASPacket.REQ_JOIN_FAMILY_REQUEST ();
+	public REQ_JOIN_FAMILY_REQUEST reqData = new REQ_JOIN_FAMILY_REQUEST ();
 
 	public WAS_JOIN_FAMILY_REQUEST()
 		: base()

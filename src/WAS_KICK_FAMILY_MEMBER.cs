@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_KICK_FAMILY_MEMBER : WASPacketBase 
 {
-	public WASPacket.REQ_KICK_FAMILY_MEMBER reqData = new WASPacket.REQ_KICK_FAMILY_MEMBER ();
+	public REQ_KICK_FAMILY_MEMBER reqData = new REQ_KICK_FAMILY_MEMBER ();
 
 	public WAS_KICK_FAMILY_MEMBER()
 		: base()

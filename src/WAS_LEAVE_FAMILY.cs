@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_LEAVE_FAMILY : WASPacketBase
 {
-	public WASPacket.REQ_LEAVE_FAMILY reqData = new WASPacket.REQ_LEAVE_FAMILY ();
+	public REQ_LEAVE_FAMILY reqData = new REQ_LEAVE_FAMILY ();
 
 	public WAS_LEAVE_FAMILY()
 		: base()

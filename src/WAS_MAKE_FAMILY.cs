@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_MAKE_FAMILY : WASPacketBase 
 {
-	public WASPacket.REQ_MAKE_FAMILY reqData = new WASPacket.REQ_MAKE_FAMILY ();
+	public REQ_MAKE_FAMILY reqData = new REQ_MAKE_FAMILY ();
 
 	public WAS_MAKE_FAMILY()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_MIGRATION_PLATFORM : WASPacketBase
 {
-	public WASPacket.REQ_MIGRATION_PLATFORM reqData = new WASPacket.REQ_MIGRATION_PLATFORM ();
+	public REQ_MIGRATION_PLATFORM reqData = new REQ_MIGRATION_PLATFORM ();
 
 	public WAS_MIGRATION_PLATFORM()
 		: base()

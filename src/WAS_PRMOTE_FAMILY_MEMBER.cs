@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_PRMOTE_FAMILY_MEMBER : WASPacketBase 
 {
-	public WASPacket.REQ_PRMOTE_FAMILY_MEMBER reqData = new WASPacket.REQ_PRMOTE_FAMILY_MEMBER ();
+	public REQ_PRMOTE_FAMILY_MEMBER reqData = new REQ_PRMOTE_FAMILY_MEMBER ();
 
 	public WAS_PRMOTE_FAMILY_MEMBER()
 		: base()

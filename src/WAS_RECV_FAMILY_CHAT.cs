@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_RECV_FAMILY_CHAT : WASPacketBase 
 {
-	public WASPacket.REQ_RECV_FAMILY_CHAT reqData = new WASPacket.REQ_RECV_FAMILY_CHAT ();
+	public REQ_RECV_FAMILY_CHAT reqData = new REQ_RECV_FAMILY_CHAT ();
 
 	public WAS_RECV_FAMILY_CHAT()
 		: base()

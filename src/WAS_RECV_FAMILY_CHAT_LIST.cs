@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_RECV_FAMILY_CHAT_LIST : WASPacketBase 
 {
-	public WASPacket.REQ_RECV_FAMILY_CHAT_LIST reqData = new WASPacket.REQ_RECV_FAMILY_CHAT_LIST ();
+	public REQ_RECV_FAMILY_CHAT_LIST reqData = new REQ_RECV_FAMILY_CHAT_LIST ();
 
 	public WAS_RECV_FAMILY_CHAT_LIST()
 		: base()

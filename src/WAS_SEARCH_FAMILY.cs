@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_SEARCH_FAMILY : WASPacketBase 
 {
-	public WASPacket.REQ_SEARCH_FAMILY reqData = new WASPacket.REQ_SEARCH_FAMILY ();
+	public REQ_SEARCH_FAMILY reqData = new REQ_SEARCH_FAMILY ();
 
 	public WAS_SEARCH_FAMILY()
 		: base()

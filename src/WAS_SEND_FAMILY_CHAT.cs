@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_SEND_FAMILY_CHAT : WASPacketBase 
 {
-	public WASPacket.REQ_SEND_FAMILY_CHAT reqData = new WASPacket.REQ_SEND_FAMILY_CHAT ();
+	public REQ_SEND_FAMILY_CHAT reqData = new REQ_SEND_FAMILY_CHAT ();
 
 	public WAS_SEND_FAMILY_CHAT()
 		: base()

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_SHOW_PACKAGE_POP : WASPacketBase 
 {
-	public WASPacket.REQ_SHOW_PACKAGE_POP reqData = new WASPacket.REQ_SHOW_PACKAGE_POP ();
+	public REQ_SHOW_PACKAGE_POP reqData = new REQ_SHOW_PACKAGE_POP ();
 
 	public WAS_SHOW_PACKAGE_POP()
 		: base()

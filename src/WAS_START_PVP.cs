@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_START_PVP : WASPacketBase 
 {
-	public WASPacket.REQ_START_PVP reqData = new WASPacket.REQ_START_PVP ();
+	public REQ_START_PVP reqData = new REQ_START_PVP ();
 
 	public WAS_START_PVP()
 		: base()

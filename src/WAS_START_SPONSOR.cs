@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_START_SPONSOR : WASPacketBase
 {
-	public WASPacket.REQ_START_SPONSOR reqData = new WASPacket.REQ_START_SPONSOR ();
+	public REQ_START_SPONSOR reqData = new REQ_START_SPONSOR ();
 
 	public WAS_START_SPONSOR()
 		: base()

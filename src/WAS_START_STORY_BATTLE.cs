@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_START_STORY_BATTLE : WASPacketBase 
 {
-	public WASPacket.REQ_START_STORY_BATTLE reqData = new WASPacket.REQ_START_STORY_BATTLE ();
+	public REQ_START_STORY_BATTLE reqData = new REQ_START_STORY_BATTLE ();
 
 	public WAS_START_STORY_BATTLE()
 		: base()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_UNREG_ACCOUNT : WASPacketBase
 {
-	public WASPacket.REQ_UNREG_ACCOUNT reqData = new WASPacket.REQ_UNREG_ACCOUNT ();
+	public REQ_UNREG_ACCOUNT reqData = new REQ_UNREG_ACCOUNT ();
 
 	public WAS_UNREG_ACCOUNT()
 		: base()

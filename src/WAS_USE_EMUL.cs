@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_USE_EMUL : WASPacketBase
 {
-	public WASPacket.REQ_USE_EMUL reqData = new WASPacket.REQ_USE_EMUL ();
+	public REQ_USE_EMUL reqData = new REQ_USE_EMUL ();
 	public WAS_USE_EMUL()
 		: base()
 	{

@@ -67,7 +67,7 @@ public class mfCSVValidator : MonoBehaviour
 		
 		if(pathFileData.LoadFile(configDataPath))
 		{
-			// Paths are read from the third row of the path file, one per column, in this order:
+			// Paths are read from the third column of the path file's first six rows, in this order:
 			// tables, schema, bundles, localization, asset localization, log file.
 			_tablePath 					= pathFileData.csvFileData[2,0];
 			_validatorSchemaFilePath	= pathFileData.csvFileData[2,1];
@@ -179,7 +179,7 @@ public class mfCSVValidator : MonoBehaviour
 							{
 								if(!validatorFn.CSV_Validate_Fn(table, ciIter.Current.Key, schema.columName, schema.function, array[j], schema.param, out retError))
 								{
-									// Data row 1 of the ID column is taken as the row ID; the
+									// The file line comes first, then column 1 of the row as its ID; the
 									// whole cell, not the failing piece, goes into the report.
 									this.log += string.Format("{0},{1}/ID:{2},{3},{4},{5} \n"
 									                          , table

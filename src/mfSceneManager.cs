@@ -4,7 +4,6 @@ using MAFIA;
 using System;
 using System.Collections.Generic;
 using MafiaDebug;
-using GameResource;
 
 public class mfSceneManager : Singleton.Singleton<mfSceneManager>
 {

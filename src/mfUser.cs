@@ -3,7 +3,6 @@ using DefsCostume;
 using MafiaDebug;
 using MasterData;
 using MAFIA;
-using Data;
 
 /// <summary>
 /// Holds the user's UserData; nothing is set up in the constructor.

@@ -28,7 +28,7 @@ namespace DefsQuest
 			case MissionType.WIN_PVP:
 			case MissionType.PLAY_PVP_MY_HIGHEST_LEAGUE:
 			case MissionType.WIN_PVP_MY_HIGHEST_LEAGUE:
-				MasterData.MasterLeagueInfo info = MasterData.MasterTable.Instance.GetMasterLeagueInfo(condition2);
+				MasterData.MasterLeagueInfo info = MasterTable.Instance.GetMasterLeagueInfo(condition2);
 				if(info == null) return "Invalid Condition2 - League ID";
 				else return info.LocalLeagueNameNoColor;
 			default:

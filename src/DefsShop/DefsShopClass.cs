@@ -1,7 +1,6 @@
 using UnityEngine;
 using MasterData;
 using UnityEngine.Purchasing;
-using Stores;
 
 namespace DefsShop
 {
@@ -29,7 +28,7 @@ namespace DefsShop
             if(countryData.deviceLanguageCode == MAFIA.LOCAL_DEVICE_LANGUAGE.ko) {
                 // On Korean-language devices the store Product is ignored and may be null. A
                 // missing master row shows "-".
-                MasterData.MasterShopProduct_Android masterProduct = MasterData.MasterTable.Instance.GetMasterShopProduct(productID);
+                MasterData.MasterShopProduct_Android masterProduct = MasterTable.Instance.GetMasterShopProduct(productID);
                 if(masterProduct == null) return "-";
                 else return Localization.Format("Label_Kor_Won",masterProduct.Kor_Price);
             }

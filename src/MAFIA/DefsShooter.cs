@@ -1,4 +1,3 @@
-using DRAKKAR;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using WPacket;
 
 namespace MasterData
 {

@@ -1,7 +1,5 @@
 using System;
 
-using Network;
-using Network.EventCommand;
 
 namespace MasterData
 {

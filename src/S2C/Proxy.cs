@@ -1,7 +1,6 @@
 using Nettention.Proud;
 using System.Collections.Generic;
 using MafiaPacket;
-using ClientCommon;
 
 namespace S2C
 {

@@ -4,7 +4,6 @@ using Singleton;
 using MasterData;
 using MafiaDebug;
 using Facebook.Unity;
-using MAFIA.Shop;
 
 namespace MAFIA.Chat
 {

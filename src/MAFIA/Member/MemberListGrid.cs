@@ -1,6 +1,4 @@
 using MafiaDebug;
-using MAFIA.Sprit;
-using MAFIA.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using MafiaDebug;
-using MAFIA.Common;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using HutongGames.PlayMaker;
-using MAFIA.Battle;
 using MAFIA;
 
 namespace HutongGames.PlayMaker.Actions

@@ -2,7 +2,6 @@ namespace HutongGames.PlayMaker.Actions
 {
     using UnityEngine;
     using Singleton;
-    using MafiaNet;
 
     /// <summary>
     /// Settled standing state. It pins the transition at 1, switches the HUD to aiming for the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using HutongGames.PlayMaker;
-using Constants;
 
 namespace HutongGames.PlayMaker.Actions
 {

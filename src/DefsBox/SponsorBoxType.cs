@@ -1,0 +1,6 @@
+namespace DefsBox
+{
+	public enum SponsorBoxType
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace DefsCostume
+{
+	public enum COSTUME_AVATA_TYPE
+	{
+		Head,
+		Body,
+	}
+}

@@ -1,0 +1,10 @@
+namespace DefsCostume
+{
+	public enum COSTUME_STATE
+	{
+		LockedByLeague,
+		UnLocked,
+		Purchased,
+		Equipped,
+	}
+}

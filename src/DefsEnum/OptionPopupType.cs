@@ -1,0 +1,7 @@
+namespace DefsEnum
+{
+	public enum OptionPopupType
+	{
+		Agit,
+	}
+}

@@ -1,0 +1,12 @@
+public class DefsFamilyBattle
+{
+	public enum FamilyBattleSpotType
+	{
+		NONE = 0,
+	}
+
+	public enum FamilyBattleSpotState
+	{
+		NONE = 0,
+	}
+}

@@ -1,0 +1,6 @@
+namespace DefsInterface
+{
+	public interface ICardObject
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace DefsInterface
+{
+	public interface ISelectObject<T>
+	{
+		void OnObjectSelected(T selected);
+	}
+}

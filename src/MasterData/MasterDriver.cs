@@ -1,0 +1,7 @@
+namespace MasterData
+{
+    [System.Serializable]
+    public class MasterDriver
+    {
+    }
+}
