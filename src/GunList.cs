@@ -52,7 +52,7 @@ public class GunList : MonoBehaviour, ISelectObject<GunListGridCell>
 	}
 	void	UpdateGunList()
 	{
-		if ( _currentCompanyButtonType == CompanyButtonType.MyInfo )
+		if ( _currentCompanyButtonType == CompanyButtonType.MyEquippedGunsAndCompany )
 		{
 			objectMyEquippedGunAndCompany.SetActive( true );
 			objectGunList.SetActive( false );
