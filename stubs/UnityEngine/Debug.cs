@@ -56,6 +56,14 @@ namespace UnityEngine
 			Write("Exception", exception);
 		}
 
+		public static void DrawLine(Vector3 start, Vector3 end)
+		{
+		}
+
+		public static void DrawLine(Vector3 start, Vector3 end, Color color)
+		{
+		}
+
 		public static void Break()
 		{
 		}
