@@ -601,7 +601,7 @@ public static class BattleDataConvertor
         ret.gunCategory = gunInfo.GunCategory;
         ret.gunDamageType = GunDamageType.Normal;
         ret.gunElemental = GunElementalType.Normal;
-        ret.gunHandType = gunInfo.MasterGun.DualGun == 0 ? GunHandFireType.SingleHand : GunHandFireType.DoubleHand;
+        ret.gunHandType = gunInfo.MasterGun.DualGun == 0 ? GunHandFireType.SingleFire : GunHandFireType.DualFire;
         ret.gunPowerbullet = GunPowerBulletType.Normal;
         ret.zoomRatio = gunInfo.MasterGun.ZoomRatio;
         ret.zoomTime = gunInfo.GetTotalStat(GunStatType.ZOOM_TIME);

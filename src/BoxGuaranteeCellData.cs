@@ -3,7 +3,7 @@
 /// </summary>
 public class BoxGuaranteeCellData
 {
-	public GunGrade gunGrade = GunGrade.NORMAL;
+	public GunGrade gunGrade = GunGrade.Common;
 	public uint count = 0;
 
 	public BoxGuaranteeCellData(GunGrade grade, uint cnt)

@@ -32,8 +32,8 @@ public class CharacterAccessoryList : GridBase
 		else
 		{
 			// idMaster 악세서리로 비교
-			MasterAcc firstAccMaster = MasterTable.Instance.GetMasterAccessory(first);
-			MasterAcc secondAccMaster = MasterTable.Instance.GetMasterAccessory(second);
+			MasterAcc firstAccMaster = MasterTable.Instance.GetMasterAccessory(first, 1);
+			MasterAcc secondAccMaster = MasterTable.Instance.GetMasterAccessory(second, 1);
 			return firstAccMaster.CompareAccessory( secondAccMaster );
 		}
 	}

@@ -108,7 +108,7 @@ public class GunInfoPopup : PopupBase
 
         GunInfoPopupTab type = (GunInfoPopupTab)data;
 
-        if (type == GunInfoPopupTab.SKILL)
+        if (type == GunInfoPopupTab.SkillTab)
             OnSelectSkillTab();
         else
             OnSelectAddOnTab();
@@ -350,7 +350,7 @@ public class GunInfoPopup : PopupBase
         {
             if (_curData.masterGunInfo.GunReloadType == GunReloadType.Add_Bullet)
                 reloadTypeLabel.text = Localization.Get("Label_GunInfo_Tag_AddBullet");
-            else if (_curData.masterGunInfo.GunReloadType == GunReloadType.Change_Mag)
+            else if (_curData.masterGunInfo.GunReloadType == GunReloadType.Change_Magazine)
                 reloadTypeLabel.text = Localization.Get("Label_GunInfo_Tag_ChangeMag");
         }
 
@@ -362,14 +362,14 @@ public class GunInfoPopup : PopupBase
     {
         // The title and base enablement come from whether the owned cards cover the next level.
         // The slider code afterwards may re-enable buttons for targets reachable with wildcards.
-        currentType = (info.EnoughCards()) ? GunInfoType.Possible_Upgrade : GunInfoType.Impossible_Upgrade;
-        labelInfoTitle.text = (currentType == GunInfoType.Impossible_Upgrade) ? Localization.Get("Label_Gun_Info") : Localization.Get("Label_Upgrade");
+        currentType = (info.EnoughCards()) ? GunInfoType.Upgrade : GunInfoType.Info;
+        labelInfoTitle.text = (currentType == GunInfoType.Info) ? Localization.Get("Label_Gun_Info") : Localization.Get("Label_Upgrade");
         
         // Level swap needs both the global user-level gate and the gun's own swap flag.
         // OnLevelSwapDisable explains these same two conditions in the same order.
         levelSwapBtn.isEnabled = Singleton.Singleton<LocalUserData>.Instance.user_level >= Singleton.Singleton<GlobalValue>.Instance.gun_level_swap_level_condition && info.IsSwapPossible;
 
-        if (currentType == GunInfoType.Impossible_Upgrade)
+        if (currentType == GunInfoType.Info)
         {
             normalButtonUpgrade.IsEnabled = false;
             normalButtonUpgrade.IsEnabled = false;
@@ -431,7 +431,7 @@ public class GunInfoPopup : PopupBase
         {
             if (info.MasterGun.GunReloadType == GunReloadType.Add_Bullet)
                 reloadTypeLabel.text = Localization.Get("Label_GunInfo_Tag_AddBullet");
-            else if (info.MasterGun.GunReloadType == GunReloadType.Change_Mag)
+            else if (info.MasterGun.GunReloadType == GunReloadType.Change_Magazine)
                 reloadTypeLabel.text = Localization.Get("Label_GunInfo_Tag_ChangeMag");
         }
 

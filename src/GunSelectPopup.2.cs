@@ -90,7 +90,7 @@ public class GunSelectPopup : PopupBase, ISelectObject<GunListGridCell>
 
                 // 총
                 // 등급 1, 2 (일반, 희귀)만 필터
-                _cellDataList = Singleton.Singleton<LocalUserData>.Instance.gun.Where(x => x.GunGrade <= DefsGun.GunSlotGrade.GunSlot_Rare).
+                _cellDataList = Singleton.Singleton<LocalUserData>.Instance.gun.Where(x => x.GunGrade <= GunGrade.Rare).
                         Select(x => new GunListGridSelectCellData(x, this)).ToArray();
 
                 donationInfo.SetActive(true);

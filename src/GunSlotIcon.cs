@@ -28,7 +28,7 @@ public class GunSlotIcon : MonoBehaviour
     /// </summary>
     public void UpdateSlot(GunSlot slot)
     {
-        if (slot == GunSlot.None)
+        if (slot == GunSlot.NONE)
             gameObject.SetActive(false);
         else
         {

@@ -28,9 +28,9 @@ public class GunStatUI : MonoBehaviour {
 	/// All three arrays are indexed by GunMainStatType and sized to its Count, so labelStat and
 	/// labelStatName must hold at least that many entries in the same order.
 	/// </summary>
-	private float[]		_baseStats = new float[(int)GunMainStatType.Count];
-	private float[]		_addStats = new float[(int)GunMainStatType.Count];
-	private float[]		_levelUpStats = new float[(int)GunMainStatType.Count];
+	private float[]		_baseStats = new float[(int)GunMainStatType.COUNT];
+	private float[]		_addStats = new float[(int)GunMainStatType.COUNT];
+	private float[]		_levelUpStats = new float[(int)GunMainStatType.COUNT];
 
 	public void UpdateGunStat(MasterData.WAS_GunInfo gunInfo)
 	{
@@ -157,7 +157,7 @@ public class GunStatUI : MonoBehaviour {
 	private void _UpdateStatLabel()
 	{
 
-		for (int i = 0; i < (int)GunMainStatType.Count; i++)
+		for (int i = 0; i < (int)GunMainStatType.COUNT; i++)
 		{
 			// These three stats are ratios and are shown as percentages, so 0.25 is shown as
 			// "25.0%"; the rest are shown as whole numbers.

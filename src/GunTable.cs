@@ -300,7 +300,7 @@ public class GunTable : CSVTableBase<uint, MasterData.MasterGunInfo>
         // must match the enum.
         gunInfo.stat.gunCategory = (GunCategory)System.Enum.Parse(typeof(GunCategory), info.Category);
         // Any nonzero DualGun value means dual hand.
-        gunInfo.stat.gunHandType = info.DualGun == 0 ? GunHandFireType.SINGLE_HAND : GunHandFireType.DUAL_HAND;
+        gunInfo.stat.gunHandType = info.DualGun == 0 ? GunHandFireType.SingleFire : GunHandFireType.DualFire;
 
 		// 갓건과 차별성을 주기위해 임시로 하드코딩
 		gunInfo.stat.gunCategory = GunCategory.Pistol;

@@ -17,8 +17,8 @@ public class LeagueUserInfoStand : CameraRenderObject
 
         mafiaAnimator.animator.SetInteger("GunType", (int)gunInfo.gun_master_id);
         characterStand.PlayReadyAnimation(false);
-        // A DualGun value of 0 selects the main hand; any other value selects the off hand.
-        ReadyForBattleStand.UpdateGun(gunInfo.MasterGun.Prefab_AssetBundleName, gunInfo.MasterGun.Prefab, mafiaAnimator, (gunInfo.MasterGun.DualGun == 0 ? GunHandFireType.MAIN : GunHandFireType.OFF), LoadedAssetType.Pool);
+        // A DualGun value of 0 selects single fire; any other value selects dual fire.
+        ReadyForBattleStand.UpdateGun(gunInfo.MasterGun.Prefab_AssetBundleName, gunInfo.MasterGun.Prefab, mafiaAnimator, (gunInfo.MasterGun.DualGun == 0 ? GunHandFireType.SingleFire : GunHandFireType.DualFire), LoadedAssetType.Pool);
 
         carStand.SetCar(carInfo.car_skin_master_id);
     }

@@ -253,7 +253,7 @@ public class MafiaBulletGaugeManager : MonoBehaviour
 						gauage = _gaugeSlot2;
 				}
 		
-				if (currentGun.ReloadType == GunReloadType.Reload_Magazine) {				// 탄창인지
+				if (currentGun.ReloadType == GunReloadType.Change_Magazine) {				// 탄창인지
 						_coroutine_reload = _Coroutine_Reload (currentGun, gauage);
 						StartCoroutine (_coroutine_reload);
 				} else if (currentGun.ReloadType == GunReloadType.Add_Bullet) {				// 단발인지
@@ -327,7 +327,7 @@ public class MafiaBulletGaugeManager : MonoBehaviour
 				_selectedPivot = reloadTransform;
 				_selectedGauge = gauage;
 		
-				if (currentGun.ReloadType == GunReloadType.Reload_Magazine) {				// 탄창인지
+				if (currentGun.ReloadType == GunReloadType.Change_Magazine) {				// 탄창인지
 						reloadTransform.localScale = Vector3.one;
 						if (null != _coroutine_reload) {
 								StopCoroutine (_coroutine_reload);
@@ -364,7 +364,7 @@ public class MafiaBulletGaugeManager : MonoBehaviour
 				_selectedPivot = reloadTransform;
 				_selectedGauge = gauage;
 
-				if (currentGun.ReloadType == GunReloadType.Reload_Magazine) {				// 탄창인지
+				if (currentGun.ReloadType == GunReloadType.Change_Magazine) {				// 탄창인지
 						Hashtable ht = new Hashtable ();
 						ht.Add ("ease", LeanTweenType.easeOutBack);
 						ht.Add ("useEstimatedTime", true);

@@ -213,7 +213,7 @@ public class QuestListGridCell : GridCellBase
 			if( _contentsUnlockID != 0 && 
 				Singleton<CSVManager>.Instance.contentsGuideTable.IsClear( _contentsUnlockID ) == false)
 			{
-				if(_lockShortcutZone != GAME_ZONE_TYPE.NONE)
+				if(_lockShortcutZone != GAME_ZONE_TYPE.None)
 				{
 					// The popup text key is built from the mission ID, so every mission needs
 					// matching Label_Quest_Mission_Guide keys.
@@ -226,7 +226,7 @@ public class QuestListGridCell : GridCellBase
 			}
 			else
 			{
-				if(_shortcutZone != GAME_ZONE_TYPE.NONE)
+				if(_shortcutZone != GAME_ZONE_TYPE.None)
 				{				
 					PopupManager.InfoYesOrNo( Localization.Get("Label_Quest_Mission_Guide_"+_misstionID), ()=>{
 						PopupManager.Close<QuestPopup>();

@@ -123,7 +123,7 @@ public class RequestDonationUI : BaseChatUI
 
 			textureGunImage.mainTexture	= Singleton<ResourceManager>.Instance.LoadAsset<Texture>(gunData.Icon_AssetBundleName, gunData.Icon, LoadedAssetType.GunIcon);
 
-			if (availableDonation == DonationAvailableType.OK)
+			if (availableDonation == DonationAvailableType.Donationable)
 			{
 				textureGunImage.SetGrayScale(false);
 				gunBackground.color		= Color.white;

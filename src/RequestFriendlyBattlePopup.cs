@@ -115,7 +115,7 @@ public class RequestFriendlyBattlePopup : PopupBase
         readyForBattle.transform.localScale = Vector3.one;
 
         // 데이터 셋팅
-        if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.RANK)
+        if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.FAMILY)
         {
             // Family battles and friend battles draw from separate map pools. If a pool is empty,
             // _ShowMapName shows nothing and sending would index past the end of _pvpMaps.
@@ -153,7 +153,7 @@ public class RequestFriendlyBattlePopup : PopupBase
         // below must re-enable it, or the player is stuck.
         sendButton.isEnabled = false;
 
-        if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.RANK)
+        if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.FAMILY)
         {
             sendLabel.text = Localization.Get("Family_Sending");
             _RequestFamilyFriendlyBattle();
@@ -299,7 +299,7 @@ public class RequestFriendlyBattlePopup : PopupBase
 
     private IEnumerator _WaitForFriendlyBattle(string sentTime)
     {
-		if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.RANK)
+		if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.FAMILY)
 		{
 			labelWaitingFor.text = Localization.Get("Label_friend_battle");
 		}
@@ -400,7 +400,7 @@ public class RequestFriendlyBattlePopup : PopupBase
     /// </summary>
     public void CancelFriendlyBattle()
     {
-        if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.RANK)
+        if(_friendlyBattlePopupData.battleType == FRIENDLY_BATTLE_TYPE.FAMILY)
         {
             cancelBattleButton.isEnabled = false;
             cancelLabel.text = Localization.Get("LABEL_CANCELING");

@@ -71,8 +71,8 @@ public class TempLoadingSceneController : MonoBehaviour
     void _ChangeZone(PopupBase popup)
     {                     
 		Debug.Log("[MatchingServer]", "TempLoadingSceneController _ChangeZone");
-        // Init means no zone change is waiting.
-        if (mfSceneManager.Instance.nextZone != GAME_ZONE_TYPE.Init)
+        // None means no zone change is waiting.
+        if (mfSceneManager.Instance.nextZone != GAME_ZONE_TYPE.None)
         {
             mfSceneManager.Instance.ChangeGameZone(mfSceneManager.Instance.nextZone);
         }

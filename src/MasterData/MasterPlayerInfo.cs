@@ -42,9 +42,9 @@ public class MasterPlayerInfo {
     /// </summary>
 	public SpawnTypeEnum GetPlayerType {
 		get {
-			// None means not yet parsed. A PlayerType that names None is parsed again on every
-			// read. An unknown name makes Enum.Parse throw.
-			if (PlayerTypeEnum == SpawnTypeEnum.None) {
+			// SpawnInitial, the default, means not yet parsed. A PlayerType that names it is parsed
+			// again on every read. An unknown name makes Enum.Parse throw.
+			if (PlayerTypeEnum == SpawnTypeEnum.SpawnInitial) {
 				PlayerTypeEnum = (SpawnTypeEnum)Enum.Parse(typeof(SpawnTypeEnum), PlayerType);
 			}
 			return PlayerTypeEnum;

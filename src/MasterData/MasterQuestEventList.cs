@@ -36,10 +36,10 @@ namespace MasterData
 		{
 			get
 			{
-				// Parsed once and cached; UNKNOWN doubles as the "not yet parsed" marker, so a
-				// value that parses to UNKNOWN is parsed again on each read. Parsing ignores case
+				// Parsed once and cached; None doubles as the "not yet parsed" marker, so a
+				// value that parses to None is parsed again on each read. Parsing ignores case
 				// and throws on names not in the enum.
-				if(_shortcutZoneType == GAME_ZONE_TYPE.UNKNOWN && !string.IsNullOrEmpty(ShortcutGameZone) )
+				if(_shortcutZoneType == GAME_ZONE_TYPE.None && !string.IsNullOrEmpty(ShortcutGameZone) )
 				{
 					_shortcutZoneType = (GAME_ZONE_TYPE)Enum.Parse( typeof(GAME_ZONE_TYPE), ShortcutGameZone, true);
 				}
@@ -69,7 +69,7 @@ namespace MasterData
 			{
 				// Blank or whitespace-only strings count as no lock shortcut; a null string throws
 				// here.
-				if(_lockShortcutZoneType == GAME_ZONE_TYPE.UNKNOWN && !string.IsNullOrEmpty(LockShortcutGameZone.Replace(" ", string.Empty)) )
+				if(_lockShortcutZoneType == GAME_ZONE_TYPE.None && !string.IsNullOrEmpty(LockShortcutGameZone.Replace(" ", string.Empty)) )
 				{
 					_lockShortcutZoneType = (GAME_ZONE_TYPE)Enum.Parse( typeof(GAME_ZONE_TYPE), LockShortcutGameZone, true);
 				}

@@ -39,8 +39,8 @@ namespace MasterData
 			get
 			{
 				// Spaces are stripped only for the emptiness test; a null value throws, and a
-				// parsed result of UNKNOWN is parsed again on each read.
-				if(_shortcutZoneType == GAME_ZONE_TYPE.UNKNOWN && !string.IsNullOrEmpty(ShortcutGameZone.Replace(" ", string.Empty)) )
+				// parsed result of None is parsed again on each read.
+				if(_shortcutZoneType == GAME_ZONE_TYPE.None && !string.IsNullOrEmpty(ShortcutGameZone.Replace(" ", string.Empty)) )
 				{
 					_shortcutZoneType = (GAME_ZONE_TYPE)Enum.Parse( typeof(GAME_ZONE_TYPE), ShortcutGameZone, true);
 				}
@@ -70,7 +70,7 @@ namespace MasterData
 			{
 				// Same rule as the main shortcut: blank means no lock shortcut, unknown names
 				// throw from Enum.Parse.
-				if(_lockShortcutZoneType == GAME_ZONE_TYPE.UNKNOWN && !string.IsNullOrEmpty(LockShortcutGameZone.Replace(" ", string.Empty)) )
+				if(_lockShortcutZoneType == GAME_ZONE_TYPE.None && !string.IsNullOrEmpty(LockShortcutGameZone.Replace(" ", string.Empty)) )
 				{
 					_lockShortcutZoneType = (GAME_ZONE_TYPE)Enum.Parse( typeof(GAME_ZONE_TYPE), LockShortcutGameZone, true);
 				}

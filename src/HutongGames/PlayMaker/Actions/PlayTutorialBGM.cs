@@ -21,7 +21,7 @@ namespace HutongGames.PlayMaker.Actions
                 Singleton<SoundManager>.Instance.BGM.Unmute();
 				// A zone picks that zone's BGM. Otherwise the loaded map's BGM is used, and
 				// without a map the current scene zone's BGM plays.
-				if(zone != GAME_ZONE_TYPE.NONE)
+				if(zone != GAME_ZONE_TYPE.None)
 				{
 					Singleton<SoundManager>.Instance.BGM.PlayBGM(zone);
 				}
