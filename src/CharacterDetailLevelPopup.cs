@@ -27,7 +27,7 @@ public partial class CharacterDetailLevelPopupData
     /// </summary>
     public CharacterDetailLevelPopupData(MasterData.MasterCharacterInfo _masterCharacterInfo, uint _maxLevel)
     {
-        masterID = _masterCharacterInfo.CharacterID_TCharacter_CharacterID;
+        masterID = _masterCharacterInfo.CharacterID;
         level = _masterCharacterInfo.Level;
         maxLevel = _maxLevel;
     }

@@ -43,7 +43,6 @@ namespace MasterData
         public float DriverShootDuration;
         public float FirerateRatio;
         public uint UnlockUserLevel;
-        public uint CharacterID_TCharacter_CharacterID;
 
         /// <summary>
         /// The Type column read as the character's grade.
