@@ -162,7 +162,7 @@ namespace MAFIA_ACHIEVEMENT
 
                 MafiaDebug.Debug.Log("[Achievement]", string.Format("LoadAchievements count : {0}", achievements.Length));
 
-                GameCenterPlatform.ShowDefaultAchievementCompletionBanner(true);
+                UnityEngine.SocialPlatforms.GameCenter.GameCenterPlatform.ShowDefaultAchievementCompletionBanner(true);
 
                 if (achievementsEndCallback != null)
                 {

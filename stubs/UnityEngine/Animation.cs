@@ -37,13 +37,12 @@ namespace UnityEngine
 
 		public string name { get; private set; }
 		public AnimationClip clip { get; private set; }
-		public float length { get { return clip != null ? clip.length : 0f; } }
 	}
 
 	public sealed class AnimationClip : Object
 	{
 		public float length { get; internal set; }
-		public float frameRate { get; internal set; } = 30f;
+		internal float frameRate { get; set; } = 30f;
 	}
 
 	public sealed class Animation : Behaviour, IEnumerable

@@ -33,7 +33,6 @@ namespace UnityEngine
 		internal float m_Length;
 		internal float m_NormalizedTime;
 
-		public int fullPathHash { get { return m_FullPath; } }
 		public int shortNameHash { get { return m_Name; } }
 		public float length { get { return m_Length; } }
 		public float normalizedTime { get { return m_NormalizedTime; } }
@@ -192,12 +191,6 @@ namespace UnityEngine
 		public void SetLayerWeight(int layerIndex, float weight)
 		{
 			m_LayerWeights[layerIndex] = weight;
-		}
-
-		public float GetLayerWeight(int layerIndex)
-		{
-			float weight;
-			return m_LayerWeights.TryGetValue(layerIndex, out weight) ? weight : (layerIndex == 0 ? 1f : 0f);
 		}
 
 		public Vector3 GetIKPosition(AvatarIKGoal goal)

@@ -5,46 +5,21 @@ namespace UnityEngine
 	{
 		bool m_Started;
 		bool m_Playing;
-		float m_PlayTime;
 		float m_StopTime = float.PositiveInfinity;
 
 		public float duration { get; internal set; } = 5f;
-		public bool loop { get; set; } = true;
 		public float startLifetime { get; set; } = 5f;
 		public float startDelay { get; set; }
 
-		float EmitEnd
-		{
-			get
-			{
-				float end = loop ? float.PositiveInfinity : m_PlayTime + duration;
-				return m_StopTime < end ? m_StopTime : end;
-			}
-		}
-
 		bool AliveSelf
 		{
-			get { return m_Started && Time.time < startDelay + EmitEnd + startLifetime; }
-		}
-
-		public bool isPlaying
-		{
-			get { return m_Playing && AliveSelf; }
+			get { return m_Started && Time.time < m_StopTime + startLifetime; }
 		}
 
 		public void Play()
 		{
-			Play(true);
-		}
-
-		public void Play(bool withChildren)
-		{
-			foreach (ParticleSystem system in Systems(withChildren))
+			foreach (ParticleSystem system in GetComponentsInChildren<ParticleSystem>(true))
 			{
-				if (!system.m_Playing || !system.AliveSelf)
-				{
-					system.m_PlayTime = Time.time;
-				}
 				system.m_Started = true;
 				system.m_Playing = true;
 				system.m_StopTime = float.PositiveInfinity;
@@ -66,11 +41,6 @@ namespace UnityEngine
 					system.m_StopTime = Time.time;
 				}
 			}
-		}
-
-		public bool IsAlive()
-		{
-			return IsAlive(true);
 		}
 
 		public bool IsAlive(bool withChildren)

@@ -63,7 +63,6 @@ namespace UnityEngine
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
 	}
 
 	public static class Screen
@@ -79,7 +78,6 @@ namespace UnityEngine
 				Resolution resolution = new Resolution();
 				resolution.width = width;
 				resolution.height = height;
-				resolution.refreshRate = 60;
 				return resolution;
 			}
 		}

@@ -55,11 +55,6 @@ namespace UnityEngine
 			set { transform.rotation = value; }
 		}
 
-		public bool IsSleeping()
-		{
-			return m_Sleeping;
-		}
-
 		bool m_Sleeping;
 
 		public void Sleep()
@@ -139,8 +134,6 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
@@ -193,16 +186,11 @@ namespace UnityEngine
 		public ContactPoint[] contacts { get { return m_Contacts; } }
 		public Collider collider { get { return m_Collider; } }
 		public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public struct SoftJointLimit
 	{
 		public float limit { get; set; }
-		public float bounciness { get; set; }
-		public float contactDistance { get; set; }
 	}
 
 	public class Joint : Component
@@ -233,29 +221,7 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-		{
-			hitInfo = new RaycastHit();
-			return false;
-		}
-
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-		{
-			hitInfo = new RaycastHit();
-			return false;
-		}
-
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-		{
-			return new RaycastHit[0];
-		}
-
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
-		{
-			return new Collider[0];
-		}
-
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
 		{
 			return new Collider[0];
 		}

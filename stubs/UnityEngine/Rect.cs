@@ -20,10 +20,6 @@ namespace UnityEngine
 		public float y { get { return m_YMin; } set { m_YMin = value; } }
 		public float width { get { return m_Width; } set { m_Width = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
-		public float xMin { get { return m_XMin; } }
-		public float yMin { get { return m_YMin; } }
-		public float xMax { get { return m_XMin + m_Width; } }
-		public float yMax { get { return m_YMin + m_Height; } }
 
 		public bool Contains(Vector2 point)
 		{
@@ -37,8 +33,8 @@ namespace UnityEngine
 
 		bool Contains(float px, float py)
 		{
-			float x0 = System.Math.Min(xMin, xMax), x1 = System.Math.Max(xMin, xMax);
-			float y0 = System.Math.Min(yMin, yMax), y1 = System.Math.Max(yMin, yMax);
+			float x0 = System.Math.Min(m_XMin, m_XMin + m_Width), x1 = System.Math.Max(m_XMin, m_XMin + m_Width);
+			float y0 = System.Math.Min(m_YMin, m_YMin + m_Height), y1 = System.Math.Max(m_YMin, m_YMin + m_Height);
 			return px >= x0 && px < x1 && py >= y0 && py < y1;
 		}
 

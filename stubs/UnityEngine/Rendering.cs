@@ -53,22 +53,12 @@ namespace UnityEngine
 			System.Array.Copy(colors, m_Pixels, m_Pixels.Length);
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			return m_Pixels[Clamp(y, height) * width + Clamp(x, width)];
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && x < width && y >= 0 && y < height)
 			{
 				m_Pixels[y * width + x] = color;
 			}
-		}
-
-		static int Clamp(int v, int size)
-		{
-			return v < 0 ? 0 : (v >= size ? size - 1 : v);
 		}
 
 		public void Apply()
@@ -211,23 +201,10 @@ namespace UnityEngine
 			m_Offsets[name] = value;
 		}
 
-		public Vector2 GetTextureOffset(string name)
-		{
-			Vector2 value;
-			return m_Offsets.TryGetValue(name, out value) ? value : Vector2.zero;
-		}
-
 		public void SetTextureScale(string name, Vector2 value)
 		{
 			m_Scales[name] = value;
-		}
-
-		public Vector2 GetTextureScale(string name)
-		{
-			Vector2 value;
-			return m_Scales.TryGetValue(name, out value) ? value : Vector2.one;
-		}
-	}
+		}	}
 
 	public class Renderer : Component
 	{
@@ -372,13 +349,7 @@ namespace UnityEngine
 		public void SetPosition(int index, Vector3 position)
 		{
 			m_Positions[index] = position;
-		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return m_Positions[index];
-		}
-	}
+		}	}
 
 	public sealed class Mesh : Object
 	{
@@ -400,12 +371,6 @@ namespace UnityEngine
 		{
 			get { return (Vector3[])m_Vertices.Clone(); }
 			set { m_Vertices = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
-		}
-
-		public Vector3[] normals
-		{
-			get { return (Vector3[])m_Normals.Clone(); }
-			set { m_Normals = value != null ? (Vector3[])value.Clone() : new Vector3[0]; }
 		}
 
 		public Vector2[] uv
@@ -528,14 +493,6 @@ namespace UnityEngine
 
 	public struct BoneWeight
 	{
-		public int boneIndex0;
-		public int boneIndex1;
-		public int boneIndex2;
-		public int boneIndex3;
-		public float weight0;
-		public float weight1;
-		public float weight2;
-		public float weight3;
 	}
 
 	public class MeshFilter : Component

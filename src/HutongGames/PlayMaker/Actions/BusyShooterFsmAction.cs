@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker.Actions
     /// (crouched) to 1 (standing), or back, depending on toStand.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter가 일어나는 도중이거나 앉는 도중의 상태")]
+    [HutongGames.PlayMaker.Tooltip("Shooter가 일어나는 도중이거나 앉는 도중의 상태")]
     public class BusyShooterFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

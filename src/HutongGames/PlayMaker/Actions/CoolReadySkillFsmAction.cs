@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker.Actions
 	/// cooling. The button accepts input while it shows the cooldown.
 	/// </summary>
 	[ActionCategoryAttribute("Skill State")]
-	[TooltipAttribute("SKill의 State의 값을 변경하고 CoolReady state action을 정의합니다.")]
+	[HutongGames.PlayMaker.Tooltip("SKill의 State의 값을 변경하고 CoolReady state action을 정의합니다.")]
 	public class CoolReadySkillFsmAction : FsmStateAction
 	{
 		public FsmGameObject obj;

@@ -6,7 +6,7 @@ namespace HutongGames.PlayMaker.Actions
     /// Cooldown state with no charges usable. The button shows only the timer.
     /// </summary>
     [ActionCategoryAttribute("Skill State")]
-    [TooltipAttribute("SKill의 State의 값을 변경하고 Cool state action을 정의합니다.")]
+    [HutongGames.PlayMaker.Tooltip("SKill의 State의 값을 변경하고 Cool state action을 정의합니다.")]
     public class CoolSkillFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

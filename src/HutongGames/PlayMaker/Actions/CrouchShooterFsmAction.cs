@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker.Actions
     /// transition to head toward standing.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter의 Main State의 값을 변경합니다.")]
+    [HutongGames.PlayMaker.Tooltip("Shooter의 Main State의 값을 변경합니다.")]
     public class CrouchShooterFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

@@ -6,7 +6,7 @@ namespace HutongGames.PlayMaker.Actions
     /// Marks the shooter as dead. The state is written only when an animator is bound.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter의 main State의 값을 변경하고 Die state action을 정의합니다.")]
+    [HutongGames.PlayMaker.Tooltip("Shooter의 main State의 값을 변경하고 Die state action을 정의합니다.")]
     public class DieShooterFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker.Actions
     /// input to the commander.
     /// </summary>
     [ActionCategoryAttribute("Skill State")]
-    [TooltipAttribute("SKill의 State의 값을 변경하고 DoSkill state action을 정의합니다.")]
+    [HutongGames.PlayMaker.Tooltip("SKill의 State의 값을 변경하고 DoSkill state action을 정의합니다.")]
     public class DoSkillSkillFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

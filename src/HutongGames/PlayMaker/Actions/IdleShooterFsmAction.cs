@@ -8,7 +8,7 @@ namespace HutongGames.PlayMaker.Actions
     /// when an animator is bound.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter의 Sub State의 값을 변경하고 Idle state action을 정의합니다.")]
+    [HutongGames.PlayMaker.Tooltip("Shooter의 Sub State의 값을 변경하고 Idle state action을 정의합니다.")]
     public class IdleShooterFsmAction : FsmStateAction
     {
         //public

@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker.Actions
 	/// can currently be used.
 	/// </summary>
 	[ActionCategoryAttribute("Skill State")]
-	[TooltipAttribute("SKill의 State의 값을 변경하고 Ready state action을 정의합니다.")]
+	[HutongGames.PlayMaker.Tooltip("SKill의 State의 값을 변경하고 Ready state action을 정의합니다.")]
 	public class ReadySkillFsmAction : FsmStateAction
 	{
 		public FsmGameObject obj;

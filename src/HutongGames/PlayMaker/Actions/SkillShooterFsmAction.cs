@@ -7,7 +7,7 @@ namespace HutongGames.PlayMaker.Actions
     /// an animator is bound.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter의 Sub State의 값을 변경하고 Skill state action을 정의합니다.")]
+    [HutongGames.PlayMaker.Tooltip("Shooter의 Sub State의 값을 변경하고 Skill state action을 정의합니다.")]
     public class SkillShooterFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

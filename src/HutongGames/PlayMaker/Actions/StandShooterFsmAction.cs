@@ -9,7 +9,7 @@ namespace HutongGames.PlayMaker.Actions
     /// controlled player, and turns aim following on.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter의 Stand State Action")]
+    [HutongGames.PlayMaker.Tooltip("Shooter의 Stand State Action")]
     public class StandShooterFsmAction : FsmStateAction
     {
         public FsmGameObject obj;

@@ -5,6 +5,13 @@ namespace UnityEngine.SocialPlatforms.GameCenter
 {
 	public class GameCenterPlatform : ISocialPlatform
 	{
+		static bool s_ShowCompletionBanner;
+
+		public static void ShowDefaultAchievementCompletionBanner(bool value)
+		{
+			s_ShowCompletionBanner = value;
+		}
+
 		public static void ResetAllAchievements(Action<bool> callback)
 		{
 			if (callback != null)
