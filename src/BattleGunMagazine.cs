@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MafiaDebug;
-using MafiaDebug.FoundationExtentions;
 
 /// <summary>
 /// Holds bullets for one gun; the top of the magazine is the last list entry, so firing and peeking

@@ -65,7 +65,7 @@ public class BattleSceneManager_PVE_TableBattle : BattleSceneManager_PVE_Base
         Singleton.Singleton<TutorialManager>.Instance.SendEvent("EndBattle");
 
         // The sound listener is refreshed only outside the in-game tutorial.
-        if (Singleton.Singleton<CEO>.Instance.state != CEO.STATE.TUTORIAL_IN_GAME)
+        if (Singleton.Singleton<CEO>.Instance.state != CEO.State.eTutorialBattle)
         {
             Singleton.Singleton<SoundManager>.Instance.UpdateManagerListener();
         }

@@ -461,10 +461,10 @@ public class ChatTab : FamilyTabBase
 					// nothing opens.
 					if (request != null && force)
 					{
-						CEO.it.ShowLoadingIndicator(true);
+						CEO.Instance.ShowLoadingIndicator(true);
 						PopupManager.Open<DonationListPopup>(popupData, (x)=>
 						{
-							CEO.it.ShowLoadingIndicator(false);
+							CEO.Instance.ShowLoadingIndicator(false);
 						});
 					}
 				}

@@ -4,7 +4,7 @@ using System;
 using Mafia.Pairing;
 using MafiaPacket;
 using MAFIA;
-using MafiaDebug;
+using Debug = MafiaDebug.Debug;
 
 public class PlayerWaveManager {
 		private bool start = false;

@@ -486,14 +486,14 @@ public class ReadyForChallengeUIElement : ChallengeModeUIElement
     }
 
     /// <summary>
-    /// Runs only while the app state is ACTIVE. Locks the back button until the server replies;
+    /// Runs only while CEO is in the lobby state. Locks the back button until the server replies;
     /// success opens the PVP challenge battle and match request, and either error re-enables the
     /// battle button and money bar.
     /// </summary>
     public void StartChallenge()
     {
         //터치 봉쇄
-        if (CEO.Instance.state == STATE.ACTIVE)
+        if (CEO.Instance.state == CEO.State.eLobby)
         {
             battleButton.isEnabled = false;
             _matchRequested = false;

@@ -308,7 +308,7 @@ public class SystemAlarmManager : Singleton.Singleton<SystemAlarmManager>
             {
                 MafiaDebug.Debug.Log("[SysAlarm]", string.Format("real time : {0}  message : {1} ", remainTime.TotalSeconds, _alarmList[0].iconName));
 
-                if (CEO.StateType.IN_BATTLE != Singleton.Singleton<CEO>.Instance.state)
+                if (CEO.State.eBattle != Singleton.Singleton<CEO>.Instance.state)
                 {
                     if (_alarmList[0].priority <= _ingameAlarmable)
                     {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WAS_GET_FAMILY_SERVER_INFO : WASPacketBase 
 {
-	public WASPacket.REQ_GET_FAMILY_SERVER_INFO reqData = new WASPacket.REQ_GET_FAMILY_SERVER_INFO ();
+	public REQ_GET_FAMILY_SERVER_INFO reqData = new REQ_GET_FAMILY_SERVER_INFO ();
 
 	public WAS_GET_FAMILY_SERVER_INFO()
 		: base()
