@@ -2,17 +2,14 @@ using UnityEngine;
 using RAIN.Core;
 using RAIN.Action;
 using RAIN.Motion;
-using RAIN.Perception.Sensors;
 using RAIN.Representation;
 using RAIN.Navigation;
 using RAIN.Navigation.Graph;
-using RAIN.Navigation.NavMesh;
 using RAIN.BehaviorTrees;
 using RAIN.Serialization;
 using RAIN.Memory;
 using MafiaDebug;
 using MAFIA;
-using StoneShooter.Script.net;
 
 [RAINAction("Driver/Check User skill")]
 public class DriverCheckUserSkillAction : RAINAction{

@@ -2,14 +2,13 @@ namespace HutongGames.PlayMaker.Actions
 {
     using UnityEngine;
     using Singleton;
-    using MafiaNet;
 
     /// <summary>
     /// Settled standing state. It pins the transition at 1, switches the HUD to aiming for the
     /// controlled player, and turns aim following on.
     /// </summary>
     [ActionCategoryAttribute("Shooter State")]
-    [TooltipAttribute("Shooter의 Stand State Action")]
+    [HutongGames.PlayMaker.TooltipAttribute("Shooter의 Stand State Action")]
     public class StandShooterFsmAction : FsmStateAction
     {
         public FsmGameObject obj;
