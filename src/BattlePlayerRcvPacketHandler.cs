@@ -5,7 +5,6 @@ using BT2C;
 using MAFIA;
 using Nettention.Proud;
 using Singleton;
-using Firebase.Analytics;
 using MafiaDebug;
 using Debug = MafiaDebug.Debug;
 

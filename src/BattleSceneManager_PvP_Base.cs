@@ -5,7 +5,6 @@ using MafiaPacket;
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using MafiaDebug;
-using Firebase;
 using Debug = MafiaDebug.Debug;
 
 public abstract class BattleSceneManager_PvP_Base : BattleSceneManagerBase

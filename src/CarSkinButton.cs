@@ -1,5 +1,4 @@
 using System.Linq;
-using M4u;
 using MasterData;
 using Singleton;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using MasterData;
 using UnityEngine;
-using M4u;
 
 /// <summary>
 /// Plain master-data stat labels for one vehicle.

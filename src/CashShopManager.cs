@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using MasterData;
-using JsonFx.Json;
 using Singleton;
 using LitJson;
 

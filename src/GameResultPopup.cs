@@ -1,4 +1,3 @@
-using Firebase.Analytics;
 using MafiaPacket;
 using MasterData;
 using Singleton;

@@ -1,5 +1,4 @@
 using System;
-using Facebook.MiniJSON;
 using DefsLeague;
 using MasterData;
 using Singleton;

@@ -1,4 +1,3 @@
-using Holoville.HOTween;
 using Singleton;
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using DefsStartPointNamespace;
 using DefsAchievementNamespace;
 using MAFIA_ACHIEVEMENT;
 using DefsLatestRewardNamespace;
-using Facebook.Unity;
 
 /// <summary>
 /// 스토리모드 관리자

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using MafiaDebug;
-using MiniJSON;
 using System.Collections.Generic;
 using MasterData;
 

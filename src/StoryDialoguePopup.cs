@@ -1,7 +1,6 @@
 using UnityEngine;
 using MafiaDebug;
 using MasterData;
-using MiniJSON;
 using Singleton;
 
 public class StoryDialoguePopup : PopupBase

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using MafiaDebug;
 using MasterData;
-using MiniJSON;
 using MafiaPacket;
 using Singleton;
 

@@ -1,4 +1,3 @@
-using M4u;
 using MafiaDebug;
 using System.Linq;
 using System.Text;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using JsonFx.Json;
-using JsonFx.Json.Parsing;
 using System;
 using System.Reflection;
 using MafiaDebug;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using MasterData;
 using Singleton;
 using MafiaDebug;
-using Facebook.Unity;
 using LitJson;
 
 namespace MAFIA.Chat

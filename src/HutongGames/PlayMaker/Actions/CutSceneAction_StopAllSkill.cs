@@ -1,6 +1,5 @@
 using UnityEngine;
 using Singleton;
-using Holoville.HOTween;
 
 namespace HutongGames.PlayMaker.Actions
 {
