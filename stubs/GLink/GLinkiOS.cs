@@ -1,0 +1,4 @@
+// Stands in for the Naver GLink (Cafe) SDK's GLinkiOS.
+public class GLinkiOS
+{
+}

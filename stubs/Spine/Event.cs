@@ -1,0 +1,13 @@
+// Stands in for the Spine runtime's Event: one firing of an event key of an animation.
+namespace Spine
+{
+    public class Event
+    {
+        public EventData Data { get; private set; }
+
+        public Event(EventData data)
+        {
+            Data = data;
+        }
+    }
+}
