@@ -5,7 +5,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace GooglePlayGames
 {
-    public class PlayGamesPlatform
+    public class PlayGamesPlatform : ISocialPlatform
     {
         private static PlayGamesPlatform instance;
 
