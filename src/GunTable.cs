@@ -262,7 +262,7 @@ public class GunTable : CSVTableBase<uint, MasterData.MasterGunInfo>
         gunInfo.stat.engineMultiplier = info.EngineMultiplier;
         gunInfo.stat.charMultiplier = info.CharMultiplier;
         gunInfo.stat.carMultiplier = info.CarMultiplier;
-        gunInfo.stat.reloadFrame = info.ReloadFrame;
+        gunInfo.stat.reloadFrame = (int)info.ReloadFrame;
         gunInfo.stat.accuracy = info.Accuracy;
         gunInfo.stat.CriBulletOdds = info.CriBulletOdds;
         gunInfo.stat.cameraFollowingRatio = info.CameraFollowingRatio;

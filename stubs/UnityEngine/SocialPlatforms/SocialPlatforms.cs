@@ -17,6 +17,8 @@ namespace UnityEngine.SocialPlatforms
 		bool authenticated { get; }
 
 		void Authenticate(Action<bool> callback);
+
+		void Authenticate(Action<bool, string> callback);
 	}
 
 	public interface IAchievement
@@ -36,6 +38,14 @@ namespace UnityEngine.SocialPlatforms
 			if (callback != null)
 			{
 				callback(false);
+			}
+		}
+
+		public void Authenticate(Action<bool, string> callback)
+		{
+			if (callback != null)
+			{
+				callback(false, "signed out");
 			}
 		}
 	}
