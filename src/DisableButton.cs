@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using AnimationOrTween;
 
 /// <summary>
 /// UIButton 에 비활성 버튼이 추가됨.

@@ -1,0 +1,15 @@
+// Stand-in for NGUI: UITexture, a widget showing one texture (kept, not drawn).
+using UnityEngine;
+
+public class UITexture : UIBasicSprite
+{
+	public void SetGrayScale(bool gray)
+	{
+		mGrayScale = gray;
+	}
+
+	public void Release()
+	{
+		mainTexture = null;
+	}
+}
