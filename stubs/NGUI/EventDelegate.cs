@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -16,9 +17,15 @@ public class EventDelegate
 
 	public EventDelegate() { }
 
+	// A callback on a script also keeps its target and method name, which a copy of the object keeps.
 	public EventDelegate(Callback call)
 	{
 		mCachedCallback = call;
+		if (call != null)
+		{
+			mTarget = call.Target as MonoBehaviour;
+			if (mTarget != null) mMethodName = call.Method.Name;
+		}
 	}
 
 	public EventDelegate(MonoBehaviour target, string methodName)

@@ -30,11 +30,12 @@ public class UIButtonColor : MonoBehaviour
 		set { enabled = value; }
 	}
 
+	// The target widget may be added after the button, so it is looked for until found.
 	protected void Init()
 	{
-		if (mInitDone) return;
 		mInitDone = true;
 		if (tweenTarget == null) tweenTarget = gameObject;
+		if (mWidget != null) return;
 		mWidget = tweenTarget.GetComponent<UIWidget>();
 		if (mWidget != null) mDefaultColor = mWidget.color;
 	}

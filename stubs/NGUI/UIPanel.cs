@@ -7,7 +7,7 @@ public class UIPanel : UIRect
 	public delegate void OnClippingMoved(UIPanel panel);
 
 	public OnClippingMoved onClipMove;
-	public List<UIWidget> widgets = new List<UIWidget>();
+	[System.NonSerialized] public List<UIWidget> widgets = new List<UIWidget>();
 	public int startingRenderQueue = 3000;
 
 	[SerializeField] float mAlpha = 1f;

@@ -15,7 +15,7 @@ public class UIWrapContent : MonoBehaviour
 	readonly List<Transform> mChildren = new List<Transform>();
 	UIScrollView mScroll;
 	UIPanel mPanel;
-	UIPanel mHooked;
+	[System.NonSerialized] UIPanel mHooked;
 	bool mHorizontal;
 
 	protected void Start()
