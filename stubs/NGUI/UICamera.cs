@@ -16,9 +16,9 @@ public class UICamera : MonoBehaviour
 	public static MouseOrTouch currentTouch = null;
 	public static int currentTouchID = -100;
 	public static Camera currentCamera = null;
-	public static bool allowMultiTouch = true;
 
 	public int eventReceiverMask = -1;
+	public bool allowMultiTouch = true;
 	public float mouseDragThreshold = 4f;
 	public float touchDragThreshold = 40f;
 
