@@ -39,7 +39,11 @@ public abstract class UIRect : MonoBehaviour
 		get { return leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null; }
 	}
 
-	public virtual void ResetAnchors() { }
+	// Anchor targets are read afresh each time, so resetting them is applying them.
+	public void ResetAnchors()
+	{
+		UpdateAnchors();
+	}
 
 	public void UpdateAnchors()
 	{

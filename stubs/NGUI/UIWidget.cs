@@ -205,11 +205,6 @@ public class UIWidget : UIRect
 		return b;
 	}
 
-	public override void ResetAnchors()
-	{
-		UpdateAnchors();
-	}
-
 	protected override void OnAnchor()
 	{
 		Vector3 pos = cachedTransform.localPosition;
