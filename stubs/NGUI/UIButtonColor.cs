@@ -14,7 +14,7 @@ public class UIButtonColor : MonoBehaviour
 	public GameObject tweenTarget;
 	public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
 	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-	public Color disabledColor = Color.grey;
+	public Color disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
 	// Called with the new state whenever the state changes.
 	public System.Action<State> stateChangeCallBack;
