@@ -24,6 +24,11 @@ public class UIPanel : UIRect
 		set { mAlpha = Mathf.Clamp01(value); }
 	}
 
+	public Matrix4x4 worldToLocal
+	{
+		get { return cachedTransform.worldToLocalMatrix; }
+	}
+
 	public int depth
 	{
 		get { return mDepth; }

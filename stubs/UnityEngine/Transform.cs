@@ -200,6 +200,23 @@ namespace UnityEngine
 			return InverseScale(m_localScale, Quaternion.Inverse(m_localRotation) * (position - m_localPosition));
 		}
 
+		public Matrix4x4 worldToLocalMatrix
+		{
+			get
+			{
+				Vector3 o = InverseTransformPoint(Vector3.zero);
+				Vector3 x = InverseTransformPoint(Vector3.right) - o;
+				Vector3 y = InverseTransformPoint(Vector3.up) - o;
+				Vector3 z = InverseTransformPoint(Vector3.forward) - o;
+				Matrix4x4 m = new Matrix4x4();
+				m.m00 = x.x; m.m01 = y.x; m.m02 = z.x; m.m03 = o.x;
+				m.m10 = x.y; m.m11 = y.y; m.m12 = z.y; m.m13 = o.y;
+				m.m20 = x.z; m.m21 = y.z; m.m22 = z.z; m.m23 = o.z;
+				m.m33 = 1f;
+				return m;
+			}
+		}
+
 		public Vector3 TransformVector(Vector3 vector)
 		{
 			for (Transform t = this; t != null; t = t.m_parent)
