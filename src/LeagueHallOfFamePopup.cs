@@ -1,5 +1,5 @@
 using System;
-using DefsLeague;
+using static DefsLeague;
 using MasterData;
 using Singleton;
 

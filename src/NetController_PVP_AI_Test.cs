@@ -1,6 +1,4 @@
 using UnityEngine;
-using Mafia_ClientDefinitions;
-using Mafia_ClientCommon;
 using MasterData;
 using Singleton;
 using LitJson;
