@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System;
 using MafiaPacket;
 using MAFIA;
-using MafiaDebug;
+using Debug = MafiaDebug.Debug;
 
 public class PlayerWaveManager {
 		private bool start = false;
