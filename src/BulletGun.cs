@@ -944,7 +944,7 @@ public class BulletGun : GunBase
 
             bool hasHit = false;
             if (Owner.hitChecker.FindHittedObj( bulltetRay, out hitInfo,
-                                                (int)(1 << PluginUtil.GetLayerMask(Owner.targetLayerName, "Floor", "Hitable"))
+                                                PluginUtil.GetLayerMask(Owner.targetLayerName, "Floor", "Hitable")
                                                 , out hb ))
             {
                 curCollider = hitInfo.collider;

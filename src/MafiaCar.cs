@@ -631,7 +631,7 @@ public class MafiaCar : UnitCar
 		{
 			// Colliders on the BulletBoard layer stay triggers so shots still register. All others
 			// turn solid so the wreck can collide.
-			if(_colliders[i].gameObject.layer == PluginUtil.GetLayerMask("BulletBoard", string.Empty)) 
+			if(_colliders[i].gameObject.layer == LayerMask.NameToLayer("BulletBoard")) 
 			{
 				_colliders[i].isTrigger = true;
 			}

@@ -25,16 +25,21 @@ public class NativeManager : Singleton.Singleton<NativeManager>
 	public string xignCodeSeedFormServer;
 	public string xignCodeCookie = MafiaPlayerPrefs.CookieDefaultString;
 
+	/// <summary>
+	/// AOS or IOS on those devices, 0 (no OS) elsewhere.
+	/// </summary>
 	public WAS_OS_TYPE OS_Type
 	{
 		get
 		{
 			switch (Application.platform)
 			{
+				case RuntimePlatform.Android:
+					return WAS_OS_TYPE.AOS;
 				case RuntimePlatform.IPhonePlayer:
 					return WAS_OS_TYPE.IOS;
 				default:
-					return WAS_OS_TYPE.AOS;
+					return default(WAS_OS_TYPE);
 			}
 		}
 	}

@@ -16,7 +16,7 @@ public class TestRayCast : MonoBehaviour {
 		// took.
 		float start = Time.realtimeSinceStartup;
 		// The mask keeps only the "Default" layer, and rays are cast up to 10000 units.
-		if (Physics.Raycast (ray, out hitInfo, 10000f, (1 << PluginUtil.GetLayerMask("Default")))) {
+		if (Physics.Raycast (ray, out hitInfo, 10000f, PluginUtil.GetLayerMask("Default"))) {
 			MafiaDebug.Debug.Log ("ray time hitted :" + (Time.realtimeSinceStartup - start).ToString());
 		}
 
@@ -33,7 +33,7 @@ public class TestRayCast : MonoBehaviour {
 		float start = Time.realtimeSinceStartup;
 		// The same timing is repeated against the "NGUI" layer, which allows comparing a cast that
 		// hits with one that misses.
-		if (Physics.Raycast (ray, out hitInfo, 10000f, (1 << PluginUtil.GetLayerMask("NGUI")))) {
+		if (Physics.Raycast (ray, out hitInfo, 10000f, PluginUtil.GetLayerMask("NGUI"))) {
 			MafiaDebug.Debug.Log ("ray time hitted :" + (Time.realtimeSinceStartup - start).ToString());
 		}
 		
@@ -45,7 +45,7 @@ public class TestRayCast : MonoBehaviour {
 		Ray ray = new Ray (transform.position, transform.forward);
 		RaycastHit hitInfo;
 		float start = Time.realtimeSinceStartup;
-		if (Physics.Raycast (ray, out hitInfo, 10000f, (1 << PluginUtil.GetLayerMask("NGUI")))) {
+		if (Physics.Raycast (ray, out hitInfo, 10000f, PluginUtil.GetLayerMask("NGUI"))) {
 			from = ray.origin;
 			to = hitInfo.point;
 

@@ -249,7 +249,7 @@ public class UnitCar : Unit
 		{
 			// Bullet-board and ignore-raycast colliders are deactivated so they do not collide as
 			// wreck parts; every other collider becomes solid.
-			if (colliders[i].gameObject.layer == LayerMask.NameToLayer("BulletBoard") || colliders[i].gameObject.layer == PluginUtil.GetLayerMask("Ignore Raycast"))
+			if (colliders[i].gameObject.layer == LayerMask.NameToLayer("BulletBoard") || colliders[i].gameObject.layer == LayerMask.NameToLayer("Ignore Raycast"))
 			{
 				colliders[i].isTrigger = true;
 				colliders[i].gameObject.SetActive(false);
