@@ -1,5 +1,4 @@
 using UnityEngine;
-using Ntreev.Library.Psd;
 using MasterData;
 using Singleton;
 using LitJson;
