@@ -5,7 +5,6 @@ using MAFIA;
 using UnityEngine;
 using DefsAchievementNamespace;
 using MAFIA_ACHIEVEMENT;
-using Facebook.Unity;
 
 /// <summary>
 /// 스토리모드 관리자
