@@ -1,6 +1,7 @@
 using System;
 using Facebook.MiniJSON;
 using static DefsLeague;
+using DefsLeague;
 using MasterData;
 using Singleton;
 

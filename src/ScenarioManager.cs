@@ -6,6 +6,7 @@ using UnityEngine;
 using DefsAchievementNamespace;
 using MAFIA_ACHIEVEMENT;
 using Facebook.Unity;
+using DefsLatestRewardNamespace;
 
 /// <summary>
 /// 스토리모드 관리자

@@ -4,6 +4,7 @@ using Singleton;
 using MasterData;
 using MafiaDebug;
 using Facebook.Unity;
+using MAFIA.Shop;
 
 namespace MAFIA.Chat
 {
