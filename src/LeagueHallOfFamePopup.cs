@@ -2,6 +2,7 @@ using System;
 using Facebook.MiniJSON;
 using static DefsLeague;
 using DefsLeague;
+using static DefsLeague;
 using MasterData;
 using Singleton;
 
