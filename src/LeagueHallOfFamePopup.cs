@@ -1,7 +1,4 @@
 using System;
-using Facebook.MiniJSON;
-using static DefsLeague;
-using DefsLeague;
 using static DefsLeague;
 using MasterData;
 using Singleton;

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Ntreev.Library.Psd;
-using Mafia_ClientDefinitions;
-using Mafia_ClientCommon;
 using MasterData;
 using Singleton;
 using LitJson;

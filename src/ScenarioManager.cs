@@ -5,8 +5,6 @@ using MAFIA;
 using UnityEngine;
 using DefsAchievementNamespace;
 using MAFIA_ACHIEVEMENT;
-using Facebook.Unity;
-using DefsLatestRewardNamespace;
 
 /// <summary>
 /// 스토리모드 관리자

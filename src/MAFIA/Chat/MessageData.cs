@@ -3,8 +3,6 @@ using LitJson;
 using Singleton;
 using MasterData;
 using MafiaDebug;
-using Facebook.Unity;
-using MAFIA.Shop;
 
 namespace MAFIA.Chat
 {
