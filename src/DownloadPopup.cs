@@ -50,8 +50,8 @@ public class DownloadPopup : PopupBase
 											, Singleton<AssetBundleController>.Instance.totalAssetDownloadSize ) );
 
 		// 전체 다운받아야 하는 파일에 대하 퍼센트를 구한다
-		double progress = ( double )Singleton<AssetBundleController>.Instance.CurDownloadBundleSize
-							/ ( double )Singleton<AssetBundleController>.Instance.totalAssetDownloadSize;
+		double progress = ( ( double )Singleton<AssetBundleController>.Instance.CurDownloadBundleSize * Singleton<AssetBundleController>.Instance.CurDownloadProgress
+							+ Singleton<AssetBundleController>.Instance.AcumDownloadBundleSize ) / ( double )Singleton<AssetBundleController>.Instance.totalAssetDownloadSize;
 
 		downloadProgress.value = ( float )progress;
 

@@ -895,7 +895,7 @@ public class mfSceneManager : Singleton.Singleton<mfSceneManager>
 
     public void UnLoadSceneAssetBundle(string sceneName)
     {
-        ResourceManager.Instance.UnloadAssetBundle(string.Format("scene_{0}", sceneName.ToLower()));
+        ResourceManager.Instance.UnloadAssetBundle(string.Format("scene__{0}", sceneName.ToLower()));
     }
 
     void _LoadSceneAssetBundle(string sceneName)
