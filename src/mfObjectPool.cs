@@ -7,15 +7,22 @@ using UnityEngine;
 public class mfObjectPool : MonoBehaviour
 {
 	GameObject _prefab;
-	ObjectPoolData _data;
+	bool _increasement;
+	int _increasementSize;
 	List<mfObjectPoolElement> _elements = new List<mfObjectPoolElement>();
 	Stack<mfObjectPoolElement> _idleElements = new Stack<mfObjectPoolElement>();
 
 	public void Init(GameObject prefab, ObjectPoolData data)
 	{
+		// The values are copied, as callers change and reuse one ObjectPoolData for several pools.
+		if (data == null)
+		{
+			data = new ObjectPoolData();
+		}
 		_prefab = prefab;
-		_data = data ?? new ObjectPoolData();
-		_Grow(_data.initSize);
+		_increasement = data.increasement;
+		_increasementSize = data.increasementSize;
+		_Grow(data.initSize);
 	}
 
 	/// <summary>
@@ -26,11 +33,11 @@ public class mfObjectPool : MonoBehaviour
 		mfObjectPoolElement element = _PopIdle();
 		if (element == null)
 		{
-			if (!_data.increasement)
+			if (!_increasement)
 			{
 				return null;
 			}
-			_Grow(Mathf.Max(1, _data.increaseCount));
+			_Grow(Mathf.Max(1, _increasementSize));
 			element = _PopIdle();
 			if (element == null)
 			{
