@@ -7,6 +7,9 @@ using Singleton;
 // 각 유저 데이터 서버로 부터 받아오고 정리해논 LocalUserData.
 public class LocalUserData : UserData
 {
+	public static LocalUserData Instance { get { return Singleton<LocalUserData>.Instance; } }
+	public static LocalUserData it { get { return Instance; } }
+
 	protected uint gold;
 	protected uint cash;
 	protected uint dirtymoney;

@@ -30,6 +30,11 @@ namespace Singleton
 			}
 		}
 
+		public static T it
+		{
+			get { return Instance; }
+		}
+
 		/// <summary>
 		/// Subclasses that override this call base.OnDestroy, so the next Instance finds or makes a
 		/// new one.
