@@ -91,7 +91,7 @@ public class BattleListCell : GridCellBase
                     }
                     else
                     {
-                        if (_battleType == BattleListType.Chapter)
+                        if (_battleType == BattleListType.Story)
                         {
                             objectRedDot.SetActive(Singleton<ScenarioManager>.Instance.CheckStoryBoxOpen());
                             objectNew.SetActive(false);

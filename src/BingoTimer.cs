@@ -32,7 +32,7 @@ public class BingoTimer : DurationIndicator
 		// cooldown has passed.
 		var endTime = start.AddSeconds(Singleton.Singleton<GlobalValue>.Instance.bingo_cooltime + 1f);
 		SetTime(endTime);
-		StartTime(DurationIndicator.TimeType.HourMinSec);
+		StartTime(DurationIndicator.TimeType.HourMinSecond);
 	}
 
   public override void UpdateDuration()

@@ -23,7 +23,7 @@ public class ChallengeBinderData
 
 	public LeanTweenType tweenType = LeanTweenType.linear;
 
-	public ChallengeBinderData(uint index, ChallengeBinderData.fromDirection dir, LeanTweenType type, float deley = 0f)
+	public ChallengeBinderData(uint index, ChallengeBinderData.fromDirection dir = ChallengeBinderData.fromDirection.NONE, LeanTweenType type = LeanTweenType.linear, float deley = 0f)
 	{
 		this.challengeIndex = index;
 		this.direction = dir;

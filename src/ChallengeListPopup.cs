@@ -113,14 +113,14 @@ public class ChallengeListPopup : PopupBase
         if (centerList.Count == 2)
         {
             centerPivotGrid.AddCells(centerList.OrderBy(x => x.Order).Select((x, index) => new ChallengeBinderData(x.challenge_idx
-                                                                                                        , index % 2 == 0 ? ChallengeBinderData.fromDirection.LEFT : ChallengeBinderData.fromDirection.RIGHT
+                                                                                                        , index % 2 == 0 ? ChallengeBinderData.fromDirection.FROM_LEFT : ChallengeBinderData.fromDirection.FROM_RIGHT
                                                                                                         , LeanTweenType.easeOutQuart
                                                                                                         , 0f)).ToArray());
         }
         else
         {
             centerPivotGrid.AddCells(centerList.OrderBy(x => x.Order).Select((x, index) => new ChallengeBinderData(x.challenge_idx
-                                                                                                        , index % 2 == 0 ? ChallengeBinderData.fromDirection.TOP : ChallengeBinderData.fromDirection.BOTTOM
+                                                                                                        , index % 2 == 0 ? ChallengeBinderData.fromDirection.FROM_TOP : ChallengeBinderData.fromDirection.FROM_BOTTOM
                                                                                                         , LeanTweenType.easeOutQuart
                                                                                                         , index * 0.1f)).ToArray());
         }
@@ -141,7 +141,7 @@ public class ChallengeListPopup : PopupBase
     private void _UpdateLeftCell(List<MasterData.WASObject_ChellengeInfo> leftList)
     {
         leftPivotGrid.AddCells( leftList.OrderBy(x => x.Order).Select((x, index) => new ChallengeBinderData( x.challenge_idx
-                                                                                                    , index % 2 == 0 ? ChallengeBinderData.fromDirection.TOP : ChallengeBinderData.fromDirection.BOTTOM
+                                                                                                    , index % 2 == 0 ? ChallengeBinderData.fromDirection.FROM_TOP : ChallengeBinderData.fromDirection.FROM_BOTTOM
                                                                                                     , LeanTweenType.easeOutQuart
                                                                                                     , index * 0.1f)).ToArray());
 

@@ -15,7 +15,7 @@ public class CharacterAccessoryListCell : GridCellBase {
     {
         switch (gridEvent)
         {
-            case GridCellEvent.Press:
+            case GridCellEvent.Select:
                 OnClickCell();
                 break;
         }

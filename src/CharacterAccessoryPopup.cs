@@ -20,7 +20,7 @@ public class CharacterAccessoryPopup : PopupBase
 
     void _InitBack()
     {
-        PopupManager.UpdateData<MoneyBarPopup>(MoneyBarType.BackCurrency, null);
+        PopupManager.UpdateData<MoneyBarPopup>(new MoneyBarPopupData(MoneyBarType.BackCurrency, null), null);
         RadioStation.OnPopupBack.Add(new BackButtonData(popupBaseData.id, OnBack));
     }
 

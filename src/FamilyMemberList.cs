@@ -15,7 +15,7 @@ public class FamilyMemberList : MonoBehaviour
     public void UpdateMemberList(WASObject_FamilyMember[] members, bool isMyFamily)
     {
         memberListGrid.ClearChilds();
-        memberListGrid.AddCells(members.OrderByDescending(x => x.user_fame).Select((x, index) => new FamilyMemberCellData(index + 1, x, isMyFamily ? (Singleton.Singleton<ChatServerClient>.Instance.IsOnlineUser(x.account_idx) ? FamilyMemberCellData.onlineType.Online : FamilyMemberCellData.onlineType.Offline) : FamilyMemberCellData.onlineType.None, true)).ToArray());
+        memberListGrid.AddCells(members.OrderByDescending(x => x.user_fame).Select((x, index) => new FamilyMemberCellData(index + 1, x, isMyFamily ? (Singleton.Singleton<ChatServerClient>.Instance.IsOnlineUser(x.account_idx) ? FamilyMemberCellData.onlineType.Online : FamilyMemberCellData.onlineType.Offline) : FamilyMemberCellData.onlineType.NotMyFamily, true)).ToArray());
         scrollview.ResetPosition();
     }
 

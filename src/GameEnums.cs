@@ -490,6 +490,7 @@ public enum GridCellEvent
     Run = 8,
     On = 9,
     Off = 10,
+    OffAndOn = 11,
 }
 
 /// <summary>

@@ -120,7 +120,7 @@ public class GunListGridCell : GridCellBase
             // A nonzero sponsor index switches the icon to sponsor-slot checking instead of equip
             // checking.
             _loadedPrefab.UpdateGunIcon(_cellData.gunInfo, 
-                _cellData.sponsor_idx != 0 ? GunIcon.GunSlotCheckType.SponsorCheck : GunIcon.GunSlotCheckType.EquipCheck ,
+                _cellData.sponsor_idx != 0 ? GunIcon.GunSlotCheckType.SponsorEquip : GunIcon.GunSlotCheckType.MyEquip ,
                 _cellData.sponsor_idx);
         }
 

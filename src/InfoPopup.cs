@@ -70,9 +70,9 @@ public class InfoPopup : PopupBase
 		selector.Select((int)popupData.popupType);
 		SetPopupMsg(popupData.infoText);
 
-		// Default means keep the popup's own back-button behaviour, and only other values override
+		// NONE means keep the popup's own back-button behaviour, and only other values override
 		// it.
-		if (popupData.AndroidBackType != BackProcessType.Default)
+		if (popupData.AndroidBackType != BackProcessType.NONE)
 			AndroidBackType = popupData.AndroidBackType;
 
 		switch (popupData.popupType)
@@ -326,9 +326,9 @@ public class InfoPopupData
 	public object[] args;
 
 	/// <summary>
-	/// Default leaves the popup's own back-button setting unchanged.
+	/// NONE leaves the popup's own back-button setting unchanged.
 	/// </summary>
-	public BackProcessType AndroidBackType = BackProcessType.Default;
+	public BackProcessType AndroidBackType = BackProcessType.NONE;
 
 	public InfoPopupData() { }
 

@@ -423,7 +423,7 @@ public class JobMemberSelectPopup : PopupBase
         // If there is not enough currency, the shortage popup gets a callback that sends the
         // level-up request.
         InfoPopup.NotEnoughCurrency(DefsShop.CURRENCY_TYPE.PRICE_TYPE_DM, _selectedMemberList[index].LevelUpPrice, () =>
-                                                                                                      _SendLevelUpMember(index));
+                                                                                                      _SendLevelUpMember(index), null, null);
     }
 
     private void _SendLevelUpMember(int index)

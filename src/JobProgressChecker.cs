@@ -74,14 +74,14 @@ public class JobProgressChecker : MonoBehaviour
             MasterData.WASObject_JobInfo job = Singleton.Singleton<LocalUserData>.Instance.jobInfos[i];
             if (MafiaPlayerPrefs.HasKey("jobLockSlot" + job.job_slot_master_id) == true)
             {
-                if (job.job_status == (uint)ScrollHotSpot.State.next && MafiaPlayerPrefs.GetBool("jobLockSlot" + job.job_slot_master_id) == true)
+                if (job.job_status == (uint)MAFIA.Job.WASJobStatus.JOB_STATUS_READY && MafiaPlayerPrefs.GetBool("jobLockSlot" + job.job_slot_master_id) == true)
                 {
                     count++;
                 }
             }
             else
             {
-                MafiaPlayerPrefs.SetBool("jobLockSlot" + job.job_slot_master_id, (job.job_status == (uint)ScrollHotSpot.State.Lock ? true : false));
+                MafiaPlayerPrefs.SetBool("jobLockSlot" + job.job_slot_master_id, (job.job_status == (uint)MAFIA.Job.WASJobStatus.JOB_STATUS_LOCK ? true : false));
             }
         }
         return 0 < count;

@@ -7,7 +7,7 @@ public class MoneyBarPopupData
 	public MoneyBarType barType;
 	public string title;
 
-	public MoneyBarPopupData(MoneyBarType type, string name)
+	public MoneyBarPopupData(MoneyBarType type, string name = null)
 	{
 		this.barType = type;
 		this.title = name;

@@ -32,7 +32,7 @@ public class NoticeBoardSceneController : MonoBehaviour
             // 명령을 보내서 어떻게 반영되었는지 또 다시 동기화.
             yield return StartCoroutine(TutorialManager.Instance.SyncProgress());
         }
-        else if (TutorialManager.Instance.ForcedTutorialFlowSkip != TutorialFlowSkip.NONE)
+        else if (TutorialManager.Instance.ForcedTutorialFlowSkip != TutorialID.INVALID)
         {
             // 강제 튜토리얼 바로 스킵시켜줌
             yield return StartCoroutine(TutorialManager.Instance.TutorialFlowSkip());

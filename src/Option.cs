@@ -9,7 +9,8 @@ public class Option : Singleton<Option>
     public enum AimType
     {
         DPad,
-        Tilt
+        Tilt,
+        AUTO
     };
 
     public AimType aimType = AimType.DPad;

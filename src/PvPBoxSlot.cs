@@ -73,7 +73,7 @@ public class PvPBoxSlot : GridBase
     {
         for (int i = 0; i < cellList.Count; i++)
         {
-            if(_currentState == BattleModeSwitcher.BattleModeState.PVP)
+            if(_currentState == BattleModeSwitcher.BattleModeState.PvpMode)
             {
                 cellList[i].ProcessGridCellEvent(GridCellEvent.On);
             }

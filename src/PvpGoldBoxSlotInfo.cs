@@ -66,7 +66,7 @@ public class PvpGoldBoxSlotInfo : MonoBehaviour {
 		frontBox.mainTexture = GetBoxIcon(rewardInfo.Icon_Rtexture);
 
 		// The box is drawn at half alpha while it is waiting to be bought or cooling down.
-		frontBox.alpha = (state == GoldBoxState.BUY || state == GoldBoxState.COOLTIME) ? 0.5f : 1.0f;
+		frontBox.alpha = (state == GoldBoxState.IDLE || state == GoldBoxState.COOLTIME) ? 0.5f : 1.0f;
         
 		// The null check comes after gold_box has already been read above, so it does not protect
 		// those reads.

@@ -45,6 +45,7 @@ namespace BeaconTool
 			Min		= 1 << 1,
 			Second	= 1 << 2,
 			Remain	= 1 << 3,
+			Short_Color = 1 << 4,
 
 			Default		= Day | Hour | Min | Second,
 			HourMinSecond = Hour | Min | Second

@@ -1,0 +1,6 @@
+public enum TWEEN_TYPE
+{
+	EASE_IN_OUT = 0,
+	EASE_IN_OUT_BOUNCE,
+	LINEAR,
+}

@@ -1,0 +1,4 @@
+public enum UserPlayGuideType
+{
+	None = 0,
+}
