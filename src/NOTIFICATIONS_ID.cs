@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids of the local push messages the game schedules.
+/// Local push kinds; the value is the TypeID of the local push message table.
 /// </summary>
 public enum NOTIFICATIONS_ID
 {
