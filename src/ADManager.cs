@@ -227,7 +227,7 @@ public class ADManager : Singleton<ADManager>
         packet.reqData.league_pvp_box_idx = (uint)league_pvp_box_idx;
         packet.resWasDataSuccessFn += (WASPacketBase _packet) =>
         {
-            InfoPopupData popupData = new InfoPopupData(DefsEnum.InfoPopupType.OK, Localization.Get("Advertisement_Box_Cooltime_Reduce_Finished"), null, null);
+            InfoPopupData popupData = new InfoPopupData(DefsEnum.InfoPopupType.OK, Localization.Get("Advertisement_Box_Cooltime_Reduce_Finished"), (System.Action)null, null);
             PopupManager.Open<InfoPopup>(popupData, null, null, true);
             RefreshAdsState(AdRewardType.BOX_COOLTIME);
         };

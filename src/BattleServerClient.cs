@@ -889,7 +889,7 @@ public class BattleServerClient : Singleton<BattleServerClient>
         MCDebug.Debug.Log("[MatchingServer]", "CancleBattleByServer Battle Server");
         Disconnect();
         RadioStation.BattleCanceled();
-        PopupManager.Open<InfoPopup>(new InfoPopupData(DefsEnum.InfoPopupType.OK, Localization.Get("Net_Error_CANCEL_BATTLE"), null, null));
+        PopupManager.Open<InfoPopup>(new InfoPopupData(DefsEnum.InfoPopupType.OK, Localization.Get("Net_Error_CANCEL_BATTLE"), (System.Action)null, null));
         return true;
     }
 }

@@ -621,7 +621,7 @@ public class ChatServerClient : Singleton<ChatServerClient>
         
         if(PopupManager.IsOpendPopup<ResponseFriendlyBattlePopup>())
         {
-            PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_Cancel"), null, null)
+            PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_Cancel"), (System.Action)null, null)
                 , null, (x) => 
                 {
                     PopupManager.Close<ResponseFriendlyBattlePopup>();

@@ -61,7 +61,7 @@ public class LeaguePromotePopup : PopupBase
         yield return null;
         for (int i = 0; i < reward.Length; ++i)
         {
-            gridReward.AddCells(new PvPVictoryRewardCellData(reward[i]));
+            gridReward.AddCells(new[] { new PvPVictoryRewardCellData(reward[i]) });
             yield return new WaitForSeconds(timeForDelayReward);
         }
     }

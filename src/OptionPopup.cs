@@ -46,7 +46,7 @@ public class OptionPopup : PopupBase
 	{
 		Singleton<Option>.Instance.bgmVolume = backgroundSlider.value;
 		bgmVolumeLabel.text = UnityEngine.Mathf.RoundToInt(backgroundSlider.value * 100f).ToString();
-		Singleton<SoundManager>.Instance.SetVolume(SOUND_CATEGORY.bgm_vol, backgroundSlider.value);
+		Singleton<SoundManager>.Instance.SetVolume(MAFIA.SOUND_CATEGORY.bgm_vol, backgroundSlider.value);
 		Singleton<SoundManager>.Instance.BGM.SetVolume(backgroundSlider.value);
 	}
 
@@ -54,7 +54,7 @@ public class OptionPopup : PopupBase
 	{
 		Singleton<Option>.Instance.sfxVolume = fxSlider.value;
 		fxVolumeLabel.text = UnityEngine.Mathf.RoundToInt(fxSlider.value * 100f).ToString();
-		Singleton<SoundManager>.Instance.SetVolume(SOUND_CATEGORY.sfx_vol, fxSlider.value);
+		Singleton<SoundManager>.Instance.SetVolume(MAFIA.SOUND_CATEGORY.sfx_vol, fxSlider.value);
 	}
 
 	public void UpdateVibration()

@@ -296,7 +296,7 @@ public class PopupData
     public System.Action<PopupBase> callbackOpenEnd = null;
     public System.Action<PopupBase> callbackCloseEnd = null;
 
-    public PopupData( bool auto, int uid, string id, object data, System.Action<PopupBase> callbackOpen, System.Action<PopupBase> callbackClose )
+    public PopupData( bool auto, int uid, string id, object data, System.Action<PopupBase> callbackOpen = null, System.Action<PopupBase> callbackClose = null )
     {
         autoControlled = auto;
         this.uid = uid;

@@ -243,9 +243,9 @@ public class PopupManager : MonoBehaviour
     }
 
 
-    static public void Open<T>(object popupData = null, Action<PopupBase> callbackOpen = null, Action<PopupBase> callbackClose = null, bool abtoCtr = true) where T : PopupBase
+    static public void Open<T>(object popupData = null, Action<PopupBase> onOpen = null, Action<PopupBase> onClose = null, bool abtoCtr = true) where T : PopupBase
     {
-        Open(abtoCtr, typeof(T).Name, popupData, callbackOpen, callbackClose);
+        Open(abtoCtr, typeof(T).Name, popupData, onOpen, onClose);
     }
 
     static public void Open(bool autoCtr, string popupId, object popupData, Action<PopupBase> callbackOpen, Action<PopupBase> callbackClose)

@@ -209,7 +209,7 @@ public class RequestFriendlyBattlePopup : PopupBase
         string userId = inputID.value;
         if(string.IsNullOrEmpty(userId))
         {
-            PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_Empty_ID"), null, null));
+            PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_Empty_ID"), (System.Action)null, null));
             sendButton.isEnabled = true;
             return;
         }
@@ -218,7 +218,7 @@ public class RequestFriendlyBattlePopup : PopupBase
         // nicknames without regard to case as well.
         if(userId.Equals(Singleton<LocalUserData>.Instance.user_nickname, StringComparison.OrdinalIgnoreCase))
         {
-            PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_Invalid_ID"), null, null));
+            PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_Invalid_ID"), (System.Action)null, null));
             sendButton.isEnabled = true;
             return;
         }
@@ -241,7 +241,7 @@ public class RequestFriendlyBattlePopup : PopupBase
         {
             if(_friendlyBattleAccountID == 0)
             {
-                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_Invalid_ID"), null, null));
+                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_Invalid_ID"), (System.Action)null, null));
                 sendButton.isEnabled = true;
                 return;
             }
@@ -530,7 +530,7 @@ public class RequestFriendlyBattlePopup : PopupBase
             {
                 sendButton.isEnabled = true;
                 Singleton<CEO>.Instance.ShowLoadingIndicator(false, null);
-                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_OffLine"), null, null));
+                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_OffLine"), (System.Action)null, null));
                 // With _waitingForBattle still true, this also sends a cancel to the chat server
                 // and closes the popup.
                 CancelFriendlyBattle();
@@ -541,7 +541,7 @@ public class RequestFriendlyBattlePopup : PopupBase
             {
                 sendButton.isEnabled = true;
                 Singleton<CEO>.Instance.ShowLoadingIndicator(false, null);
-                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_Cancel"), null, null));
+                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_Cancel"), (System.Action)null, null));
                 CancelFriendlyBattle();
                 break;
             }
@@ -550,7 +550,7 @@ public class RequestFriendlyBattlePopup : PopupBase
             {
                 sendButton.isEnabled = true;
                 Singleton<CEO>.Instance.ShowLoadingIndicator(false, null);
-                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_Busy"), null, null));
+                PopupManager.Open<InfoPopup>(new InfoPopupData(InfoPopupType.OK, Localization.Get("Friendly_Battle_State_Busy"), (System.Action)null, null));
                 CancelFriendlyBattle();
                 break;
             }

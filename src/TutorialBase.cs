@@ -19,4 +19,12 @@ public class TutorialBase : MonoBehaviour
 	public bool MenuBtn = true;
 	public bool PvE_UI = true;
 	public bool GunSwapBtn = true;
+
+	/// <summary>
+	/// Runs the step's per-frame update now, so its graphs see a change without waiting a frame.
+	/// </summary>
+	public void ForcedUpdate()
+	{
+		gameObject.SendMessage("Update", SendMessageOptions.DontRequireReceiver);
+	}
 }

@@ -420,7 +420,7 @@ public class mfSceneManager : Singleton.Singleton<mfSceneManager>
                     NotificationManager.Instance.SetNotificationStop(true);
 
 					MasterData.WASObject_Story storyInfo = null;
-					Singleton.Singleton<ScenarioManager>.Instance.GetRecentlyPlayInfo(out storyInfo);
+					Singleton.Singleton<ScenarioManager>.Instance.GetRecentlyPlayInfo(out storyInfo, 1);
 					// During a tutorial on story spot 1, only the black screen popup is kept open.
 					// Otherwise only the loading page is kept open.
 					if (Singleton.Singleton<TutorialManager>.Instance.isPlaying && storyInfo.story_spot == 1) {
