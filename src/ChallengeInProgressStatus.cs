@@ -12,7 +12,7 @@ public class ChallengeInProgressStatus : ChallengeModeStatus
 
     public override void UpdateUI(MasterData.WASObject_ChellengeInfo info)
     {
-		curInfo = info;
+		cut = info;
 
 		labelWin.text = info.win.ToString("N0");
 
@@ -77,9 +77,9 @@ public class ChallengeInProgressStatus : ChallengeModeStatus
 
 	private void _OnEnterChallenge()
 	{
-        if (null != curInfo)
+        if (null != cut)
         {
-			Singleton.Singleton<mfSceneManager>.Instance.ChangeGameZone(GAME_ZONE_TYPE.ChallengeMode, null, curInfo.challenge_idx);
+			Singleton.Singleton<mfSceneManager>.Instance.ChangeGameZone(GAME_ZONE_TYPE.ChallengeMode, null, cut.challenge_idx);
 		}
 	}
 }
