@@ -9,9 +9,9 @@ public class AttachIK : IKBase
     {
         if( animator )
         {
-            // DETACH_FROM copies the animated IK pose into the target, so the target follows the
+            // ATTACH_FROME copies the animated IK pose into the target, so the target follows the
             // hand.
-            if( attachType == ATTACH_TYPE.DETACH_FROM ) {
+            if( attachType == ATTACH_TYPE.ATTACH_FROME ) {
                 target.position = animator.GetIKPosition(IKGoal);
                 target.rotation = animator.GetIKRotation(IKGoal);
             } else if( attachType == ATTACH_TYPE.ATTACH_TO ) {

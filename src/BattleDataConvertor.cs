@@ -796,10 +796,10 @@ public static class BattleDataConvertor
         playerInfo.playerData.teamNum = idInfo.team_id;
         playerInfo.playerData.playerPositionRandomValue = idInfo.nPositionRandomValue;
         // The team is seen from the local player's side: anyone sharing the local team_id is
-        // placed LEFT and everyone else RIGHT. localUserIds must already be set before any
+        // FRIENDLY and everyone else ENEMY. localUserIds must already be set before any
         // mapping.
         playerInfo.playerData.team = Singleton<BattlePlayerInfoHolder>.Instance.localUserIds.team_id == idInfo.team_id ?
-            MAFIA.BATTLE_TEAM.LEFT : MAFIA.BATTLE_TEAM.RIGHT;
+            MAFIA.BATTLE_TEAM.FRIENDLY : MAFIA.BATTLE_TEAM.ENEMY;
 
         if (null != playerInfo.shooters && playerInfo.shooters.Count > 0)
         {

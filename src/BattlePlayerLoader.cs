@@ -239,7 +239,7 @@ public class BattlePlayerLoader : Singleton<BattlePlayerLoader>
     }
 
     /// <summary>
-    /// Finds the first pooled player still in the Unawake state without removing it; returns null
+    /// Finds the first pooled player still in the DISABLE state without removing it; returns null
     /// if none.
     /// </summary>
     Player _GetPool(SpawnInfoId id)
@@ -257,7 +257,7 @@ public class BattlePlayerLoader : Singleton<BattlePlayerLoader>
             {
                 if (players[i].myPlayer != null)
                 {
-                    if (players[i].myPlayer.state.GetState() == PlayerState.Unawake)
+                    if (players[i].myPlayer.state.GetState() == STATE_PAYER.DISABLE)
                     {
                         player = players[i].myPlayer;
                         break;

@@ -421,13 +421,13 @@ public class BattlePlayerManager : Singleton.Singleton<BattlePlayerManager>
 	}
 
 	/// <summary>
-	/// Only a loader player in the IDLE state is registered and activated. Any other player,
+	/// Only a loader player in the DISABLE state is registered and activated. Any other player,
 	/// including null, is returned without being registered. A duplicate player_id makes Add throw.
 	/// </summary>
 	public MAFIA.Player AwakePlayer( SpawnInfoId infoId, MafiaPacket.UnitIDInfo unitId)
 	{
 		MAFIA.Player player = Singleton.Singleton<BattlePlayerLoader>.Instance.GetPlayer(infoId);
-		if(player != null && player.state.GetState() == FSM.State.STATE.IDLE)
+		if(player != null && player.state.GetState() == STATE_PAYER.DISABLE)
 		{
 			BattleDataConvertor.MappingPlayer(ref player, unitId);
 			BattlePlayers.Add(player.playerInfo.playerData.player_id, player);
@@ -462,7 +462,7 @@ public class BattlePlayerManager : Singleton.Singleton<BattlePlayerManager>
 		for(int i = 0; i < prepareList.Count; i++)
 		{
 			player = prepareList[i];
-			if(player != null && player.state.GetState() == FSM.State.STATE.IDLE)
+			if(player != null && player.state.GetState() == STATE_PAYER.DISABLE)
 			{
 				player.gameObject.SetActive(true);
 				player.OnInitBattle();

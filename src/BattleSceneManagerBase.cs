@@ -145,7 +145,7 @@ public abstract class BattleSceneManagerBase : MonoBehaviour
 		}
 		
 		ShooterBase userShooter = player.GetMainShooter ();
-		battleShooterContoller.SetControlledShooter (userShooter);
+		battleShooterContoller.SetControlledShooter (userShooter, true);
 		
 		if (!Singleton<TutorialManager>.Instance.isPlaying) {
 			Singleton<SoundManager>.Instance.BGM.PlayMapBGM (mapInfo.BGM_TBGM_Name);

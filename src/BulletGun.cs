@@ -686,7 +686,7 @@ public class BulletGun : GunBase
             // gives 1, and with 29 left it gives 2.
             _unitInfo.bullet_index      = (int)gunInfo.stat.magazineSize - magazine.GetCurMagazineSize() + 1;
             _unitInfo.defense_type      = (int)p_defType;                               // Parameta / BulletUnit.cs작성
-            _unitInfo.attack_type       = (int)AttackTypeEnum.AttackGun;                // Parameta / BulletUnit.cs작성
+            _unitInfo.attack_type       = (int)AttackTypeEnum.AtkNormal;                // Parameta / BulletUnit.cs작성
             _unitInfo.fChargingTimeRate = fireInfo.chargingRatio;                      // 차지율 정보
 
             if ( bCritical )

@@ -242,12 +242,12 @@ public class DamageNumberDisplay : MonoBehaviour
         bool isCritical = false;
         bool isEngineAttack = false;
 
-        if (damageType.attack_type == (int)MAFIA.ATTACK_TYPE.CRITICAL)
+        if (damageType.attack_type == (int)MafiaPacket.AttackTypeEnum.AtkCritical)
         {
             isCritical = true;
         }
 
-        if (damageType.defense_type == (int)MAFIA.DEFENSE_TYPE.ENGINE)
+        if (damageType.defense_type == (int)MafiaPacket.DefenseTypeEnum.DefCarEngine)
         {
             isEngineAttack = true;
         }
@@ -282,12 +282,12 @@ public class DamageNumberDisplay : MonoBehaviour
         bool isCritical = false;
         bool isHeadshot = false;
 
-        if (damageType.attack_type == (int)MAFIA.ATTACK_TYPE.CRITICAL)
+        if (damageType.attack_type == (int)MafiaPacket.AttackTypeEnum.AtkCritical)
         {
             isCritical = true;
         }
 
-        if (damageType.defense_type == (int)MAFIA.DEFENSE_TYPE.HEAD)
+        if (damageType.defense_type == (int)MafiaPacket.DefenseTypeEnum.DefShooterHead)
         {
             isHeadshot = true;
         }

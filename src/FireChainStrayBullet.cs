@@ -260,5 +260,6 @@ public class FireChainStrayBullet : BattleSmartObjectBase
 
     void _End()
     {
+        new BP_END_CHAIN_OBJECT() { smartObjectID = IdSet }.SendMessage();
     }
 }

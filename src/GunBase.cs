@@ -51,7 +51,7 @@ public class GunBase : BattleObject
   
 
     public BattleGunTriggerControllerBase gunTriggerController;
-    private GUN_FIRE_TYPE _FireType = GUN_FIRE_TYPE.INVALID;
+    private GUN_FIRE_TYPE _FireType = GUN_FIRE_TYPE.NONE;
 
     protected float originalReloadSoundPitch = 1f;
 
@@ -75,9 +75,9 @@ public class GunBase : BattleObject
     {
         get
         {
-            // A negative burst count with no charging matches no branch, leaves the value INVALID,
+            // A negative burst count with no charging matches no branch, leaves the value NONE,
             // and is worked out again on every read.
-            if (_FireType == GUN_FIRE_TYPE.INVALID)
+            if (_FireType == GUN_FIRE_TYPE.NONE)
             {
                 if (gunData.NowGunStat.burstsCount == 0)
                 {
@@ -197,7 +197,7 @@ public class GunBase : BattleObject
         {
             ids.player_id = Owner.player.playerInfo.playerData.player_id;
             ids.unit_id = Owner.unitBaseInfo.nUnitId;
-            ids.gun_id = gunInfo.ID;
+            ids.gun_id = (int)gunInfo.ID;
         }
 
         return ids;
@@ -375,7 +375,7 @@ public class GunBase : BattleObject
     }
 
     /// <summary>
-    /// No trigger controller matches an INVALID fire type, so the OwnerGun line needs FireType to
+    /// No trigger controller matches a NONE fire type, so the OwnerGun line needs FireType to
     /// be one of the four known types.
     /// </summary>
     public virtual void RegistTriggerController()

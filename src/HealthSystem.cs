@@ -158,9 +158,9 @@ public class HealthSystem : MonoBehaviour
 		}
 
 		bool isCritical = false;
-		// A hit counts as critical only when it is a critical attack against scope defense. That
+		// A hit counts as critical only when it is a critical attack on a shooter's head. That
 		// brings knockback and the stronger vibration.
-		if ( damageType.attack_type == (int) MafiaPacket.AttackType.Critical && damageType.defense_type == (int) MafiaPacket.DefenseType.Scope )
+		if ( damageType.attack_type == (int) MafiaPacket.AttackTypeEnum.AtkCritical && damageType.defense_type == (int) MafiaPacket.DefenseTypeEnum.DefShooterHead )
 		{
 			// send knockback event
 			_OwnerShooter.OnKnockBack();

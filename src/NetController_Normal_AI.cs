@@ -115,7 +115,7 @@ public class NetController_Normal_AI : NetControllerBase {
 
 
 		// A User spawn that is not the opponent leaves playerInfo null, and the next line throws.
-		playerInfo.playerData.team					= BattlePlayerInfoHolder.Instance.localUserIds.team_id == spawnInfo.unit_id_info.team_id ? BATTLE_TEAM.ALLY : BATTLE_TEAM.ENEMY;
+		playerInfo.playerData.team					= BattlePlayerInfoHolder.Instance.localUserIds.team_id == spawnInfo.unit_id_info.team_id ? BATTLE_TEAM.FRIENDLY : BATTLE_TEAM.ENEMY;
 		playerInfo.playerData.spawnType						= playerContextInfo.spawn_type;
 		playerInfo.playerData.localUser				= false;
 		playerInfo.playerData.controlledTarget		= false;

@@ -1,6 +1,5 @@
 using BT2C;
-using BT2C.Proxy;
-using BT2C.Stub;
+using static BT2C.Stub;
 using MafiaDebug;
 using MafiaPacket;
 using MAFIA;

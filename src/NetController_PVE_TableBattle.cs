@@ -1,6 +1,5 @@
 using BT2C;
-using BT2C.Proxy;
-using BT2C.Stub;
+using static BT2C.Stub;
 using MafiaPacket;
 using MAFIA;
 using Nettention.Proud;

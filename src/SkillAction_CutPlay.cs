@@ -40,8 +40,8 @@ public class SkillAction_CutPlay : SkillControllerBase
 		_StartAnimation();
 		CreateUnObject();
 		
-		// The manual end type finishes right away, without waiting for the animation or the timer.
-		if( endType == MAFIA.SKILL_END_TYPE.MANUAL )
+		// The NONE end type finishes right away, without waiting for the animation or the timer.
+		if( endType == MAFIA.SKILL_END_TYPE.NONE )
 			EndState(null);
 	}
 

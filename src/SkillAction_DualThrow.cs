@@ -59,7 +59,7 @@ public class SkillAction_DualThrow : SkillActionBase
 			_Fire();	
 		}
 		
-		if( endType == MAFIA.SKILL_END_TYPE.MANUAL )
+		if( endType == MAFIA.SKILL_END_TYPE.NONE )
 			_End();
 	}
 	

@@ -67,7 +67,7 @@ public class SkillAction_Throw2 : SkillActionBase
             _Fire();
         }
 
-        if (endType == MAFIA.SKILL_END_TYPE.END_MEET)
+        if (endType == MAFIA.SKILL_END_TYPE.NONE)
         {
             _End();
         }
@@ -75,7 +75,7 @@ public class SkillAction_Throw2 : SkillActionBase
 
     private bool _StartAnimation()
     {
-        if (OwnerBehaviour.mafiaAnimator != null && animationType != MafiaAnimationType.None)
+        if (OwnerBehaviour.mafiaAnimator != null && animationType != MafiaAnimationType.NONE)
         {
             OwnerBehaviour.mafiaAnimator.SetCustomAnimationNum(animationType);
             // _Fire is subscribed whenever the animation starts, so with a non-callback end type

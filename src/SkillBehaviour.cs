@@ -18,7 +18,7 @@ public class SkillBehaviour : MonoBehaviour
     public Unit OwnerUnit = null;
     public MafiaBaseAnimator mafiaAnimator = null;      //Owner animator
 
-    public MAFIA.SKILL_CONTROLLER_TYPE controllerType = MAFIA.SKILL_CONTROLLER_TYPE.ROTATION_CONTROL;
+    public MAFIA.SKILL_CONTROLLER_TYPE controllerType = MAFIA.SKILL_CONTROLLER_TYPE.NONE;
 
     public Action<bool> endReqCallback = null;
     public Action endCompleteCallback = null;

@@ -92,9 +92,9 @@ public class TireEffect : MonoBehaviour {
 			return;	
 		}
 		
-		// ANY is ignored, so the last concrete surface stays in use. Effects and run sound reset
+		// NONE is ignored, so the last concrete surface stays in use. Effects and run sound reset
 		// only when the surface actually changes.
-		if(MAFIA.MATERIAL_TYPE.ANY != Owner.groundMaterial
+		if(MAFIA.MATERIAL_TYPE.NONE != Owner.groundMaterial
 			&& Owner.groundMaterial != groundMaterialTypeOld) {
 			groundMaterialTypeOld = Owner.groundMaterial;
 			ResetRunEffect();		

@@ -836,7 +836,7 @@ public class TutorialActions : MonoBehaviour
             var unit = player.GetUnit(type);
             if (unit != null)
             {
-                unit.SetAI(typeAI);
+                unit.SetAI(typeAI, true);
             }
         }
     }

@@ -66,7 +66,7 @@ public class UnitAI : AIBase
 	/// instead. It instantiates the prefab and adds the AI component if missing. Both driver types
 	/// use DriverAI. AIObj is null when the prefab has no AIRig. The AI is returned disabled.
 	/// </summary>
-	public static AIBase CreateAI(int AITypeNum, string BehaviourTreePrefab)
+	public static AIBase CreateAI(int AITypeNum, string BehaviourTreePrefab = null)
 	{
 		UNIT_AI_TYPE AIType = (UNIT_AI_TYPE)AITypeNum;
 		UnitAI newAI = null;

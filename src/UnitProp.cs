@@ -78,13 +78,13 @@ public class UnitProp : Unit {
         }
         else if (hpGauge == null)
         {
-            hpGauge = player.UIController.CreateHPBar(unitBaseInfo.nUnitId, GetBattleObjectType()).hpGauge;
+            hpGauge = player.UIController.CreateHPBar(unitBaseInfo.nUnitId, GetBattleObjectType(), null).hpGauge;
             hpGauge.transform.parent = HpPos.transform;
             hpGauge.transform.InitLocalTransform();
         }
         else
         {
-            player.UIController.AddHpBar(unitBaseInfo.nUnitId, hpGauge);
+            player.UIController.AddHpBar(unitBaseInfo.nUnitId, hpGauge, null);
             hpGauge.transform.parent = HpPos.transform;
         }
 

@@ -163,10 +163,10 @@ public class mfSEActionBehaviour_SendSE_BulletHitCountTarget : mfSEActionBehavio
 		int nextSEIdByDelete = 0;
 		int nextSEIdByCastAction = 0;
 
-		if (nextSEId.deleteSlot != MAFIA.NEXT_SE_SLOT.NO_CAUSING) {
+		if (nextSEId.deleteSlot != MAFIA.NEXT_SE_SLOT.NONE) {
 			nextSEIdByDelete = _GetNextSEId (nextSEId.deleteSlot);
 		}
-		if (nextSEId.castActionSlot != MAFIA.NEXT_SE_SLOT.NO_CAUSING) {
+		if (nextSEId.castActionSlot != MAFIA.NEXT_SE_SLOT.NONE) {
 			nextSEIdByCastAction = _GetNextSEId (nextSEId.castActionSlot);
 		}
 		// Nothing is sent when the cast slot gives zero, even when a delete slot is set.

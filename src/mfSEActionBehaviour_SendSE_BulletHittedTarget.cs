@@ -151,10 +151,10 @@ public class mfSEActionBehaviour_SendSE_BulletHittedTarget : mfSEActionBehaviour
 		int nextSEIdByDelete = 0;
 		int nextSEIdByCastAction = 0;
 
-		if (tIds.deleteSlot != MAFIA.NEXT_SE_SLOT.NO_CAUSING) {
+		if (tIds.deleteSlot != MAFIA.NEXT_SE_SLOT.NONE) {
 			nextSEIdByDelete = _GetNextSEId (tIds.deleteSlot);
 		}
-		if (tIds.castActionSlot != MAFIA.NEXT_SE_SLOT.NO_CAUSING) {
+		if (tIds.castActionSlot != MAFIA.NEXT_SE_SLOT.NONE) {
 			nextSEIdByCastAction = _GetNextSEId (tIds.castActionSlot);
 		}
 		//发送

@@ -261,7 +261,7 @@ public class mfSEActionBehaviour_SendSE_Me_HittedCount_Trigger_NextID : mfSEActi
 			if( nextSEId[ i ].count == count )
 			{
 				//슬롯 1개
-				if( nextSEId[ i ].castActionSlot1 != MAFIA.NEXT_SE_SLOT.SLOT_NONE )
+				if( nextSEId[ i ].castActionSlot1 != MAFIA.NEXT_SE_SLOT.NONE )
 				{
 					castActionId = _GetNextSEId( nextSEId[ i ].castActionSlot1 );
 
@@ -277,7 +277,7 @@ public class mfSEActionBehaviour_SendSE_Me_HittedCount_Trigger_NextID : mfSEActi
 				}
 
 				//슬롯 2개
-				if( nextSEId[ i ].castActionSlot2 != MAFIA.NEXT_SE_SLOT.SLOT_NONE )
+				if( nextSEId[ i ].castActionSlot2 != MAFIA.NEXT_SE_SLOT.NONE )
 				{
 					castActionId = _GetNextSEId( nextSEId[ i ].castActionSlot2 );
 

@@ -33,7 +33,7 @@ namespace MAFIA
 
         public PlayerSpawnEventController spawnEventController = new PlayerSpawnEventController();
 
-        public ConsumableItemType consumableItemCategory = ConsumableItemType.None;
+        public ConsumableItemType consumableItemCategory = ConsumableItemType.NONE;
         public GrenadeType throwableItemCategory = GrenadeType.None;
 
         public PlayerUIController UIController;
@@ -556,7 +556,7 @@ namespace MAFIA
                     // GrenadeType, and a later item overwrites an earlier one of the same kind.
                     switch ((ConsumableItemType)itemType)
                     {
-                        case ConsumableItemType.Consumable:
+                        case ConsumableItemType.POTION: case ConsumableItemType.REPAIRKIT: case ConsumableItemType.STIMPACK:
                             {
                                 consumableItemCategory = (ConsumableItemType)itemType;
                             }

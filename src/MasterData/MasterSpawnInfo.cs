@@ -32,9 +32,9 @@ public class MasterSpawnInfo
     {
         get
         {
-            // NEUTRALITY is the cache's empty marker, so a Direction that names it is parsed again
+            // NONE is the cache's empty marker, so a Direction that names it is parsed again
             // on every read.
-            if (_WaveDirection == BATTLE_TEAM.NEUTRALITY)
+            if (_WaveDirection == BATTLE_TEAM.NONE)
             {
                 _WaveDirection = (BATTLE_TEAM)Enum.Parse(typeof(BATTLE_TEAM), Direction);
             }

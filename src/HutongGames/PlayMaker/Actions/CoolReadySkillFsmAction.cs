@@ -23,7 +23,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				_data = obj.Value.GetComponent<SkillStateCommander>().skillStateData;
 				_btn = _data.skill.GetSkillIButton;
-                _OwnerGun = _data.skill.OwnerSEHolder.OwnerBattleObject.GetGun();
+                _OwnerGun = BattleObject.GetGun(_data.skill.OwnerSEHolder.OwnerBattleObject);
 			}
 		}
 

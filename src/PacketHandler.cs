@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a receiver of battle packets (GameManager).
+/// </summary>
+public interface PacketHandler
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a sender of battle packets (VirtualProxy).
+/// </summary>
+public interface ProxyInterface
+{
+}
