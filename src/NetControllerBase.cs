@@ -583,7 +583,7 @@ public class NetControllerBase : MonoBehaviour
     #endregion
 
     #region TIME OUT TIMER
-    protected virtual void _ResetTimeOutTimer(Action timeOutFunc, float duration)
+    protected virtual void _ResetTimeOutTimer(Action timeOutFunc, float duration = _TCPtimOutDuration)
     {
         // Any running timer is cancelled first, so only one callback and one repeating UpdateTimer
         // invoke are ever active.
@@ -615,7 +615,7 @@ public class NetControllerBase : MonoBehaviour
     #endregion
 
     #region Cancel
-    protected virtual void _CancelMatch(NetErrorType type, Action callback = null)
+    protected virtual void _CancelMatch(NetErrorType type = NetErrorType.NONE, Action callback = null)
     {
         // NONE is a normal, user-requested cancel and shows no popup. Other values look up the
         // localized key "Net_Error_" followed by the enum name, so renaming an enum member breaks

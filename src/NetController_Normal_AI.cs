@@ -170,7 +170,7 @@ public class NetController_Normal_AI : NetControllerBase {
 			});
 		};
 		
-		packet.Send(isWait:true);
+		packet.Send(loadingIndicator:true);
 	}
 
 
@@ -267,7 +267,7 @@ public class NetController_Normal_AI : NetControllerBase {
 			_CancelMatch(NetErrorType.WAS_LOAD_OPPONENT_FAIL);
 		};
 		
-		packet.Send(isWait:true);
+		packet.Send(loadingIndicator:true);
 
 		
 		// 타임아웃.
@@ -373,7 +373,7 @@ public class NetController_Normal_AI : NetControllerBase {
 		packet.reqData.ai_battle		= 2;
 		
 		
-		packet.Send(isWait:true);
+		packet.Send(loadingIndicator:true);
 	}
 	
 	public bool Res_BS_StartLoad(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext
