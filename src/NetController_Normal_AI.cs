@@ -115,7 +115,7 @@ public class NetController_Normal_AI : NetControllerBase {
 
 
 		// A User spawn that is not the opponent leaves playerInfo null, and the next line throws.
-		playerInfo.playerData.team					= BattlePlayerInfoHolder.Instance.localUserIds.team_id == spawnInfo.unit_id_info.team_id ? BATTLE_TEAM.ALLY : BATTLE_TEAM.ENEMY;
+		playerInfo.playerData.team					= BattlePlayerInfoHolder.Instance.localUserIds.team_id == spawnInfo.unit_id_info.team_id ? BATTLE_TEAM.FRIENDLY : BATTLE_TEAM.ENEMY;
 		playerInfo.playerData.spawnType						= playerContextInfo.spawn_type;
 		playerInfo.playerData.localUser				= false;
 		playerInfo.playerData.controlledTarget		= false;
@@ -170,7 +170,7 @@ public class NetController_Normal_AI : NetControllerBase {
 			});
 		};
 		
-		packet.Send(isWait:true);
+		packet.Send(loadingIndicator:true);
 	}
 
 
@@ -267,7 +267,7 @@ public class NetController_Normal_AI : NetControllerBase {
 			_CancelMatch(NetErrorType.WAS_LOAD_OPPONENT_FAIL);
 		};
 		
-		packet.Send(isWait:true);
+		packet.Send(loadingIndicator:true);
 
 		
 		// 타임아웃.
@@ -373,7 +373,7 @@ public class NetController_Normal_AI : NetControllerBase {
 		packet.reqData.ai_battle		= 2;
 		
 		
-		packet.Send(isWait:true);
+		packet.Send(loadingIndicator:true);
 	}
 	
 	public bool Res_BS_StartLoad(Nettention.Proud.HostID remote, Nettention.Proud.RmiContext rmiContext
