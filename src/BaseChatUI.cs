@@ -3,6 +3,12 @@ using UnityEngine;
 
 public abstract class BaseChatUI : MonoBehaviour
 {
+	public enum MessageTarget
+	{
+		User = 0,
+		Other = 1,
+	}
+
 	public UISprite background;
 
 	[HideInInspector]

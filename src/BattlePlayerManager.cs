@@ -627,13 +627,16 @@ public class BattlePlayerManager : Singleton.Singleton<BattlePlayerManager>
 	}
 
 	/// <summary>
-	/// With runActivatedObj set to true, inactive player GameObjects are skipped.
+	/// With runActivatedObj set to true, inactive player GameObjects are skipped; with listIncludeMe
+	/// set to false, so is the local player.
 	/// </summary>
-	public void RunFunction( System.Action<MAFIA.Player> function, bool runActivatedObj = false )
+	public void RunFunction( System.Action<MAFIA.Player> function, bool runActivatedObj = false, bool listIncludeMe = true )
 	{
 		// Enumerator를 사용하여 각 플레이어에게 함수를 실행합니다.
 		foreach(KeyValuePair<int, MAFIA.Player> kvp in BattlePlayers)
 		{
+			if(listIncludeMe == false && Singleton.Singleton<BattlePlayerInfoHolder>.Instance.IsMyPlayer(kvp.Value.playerInfo.playerData.player_id))
+				continue;
 			if(runActivatedObj == true)
 			{
 				if(kvp.Value.gameObject.activeSelf == true)

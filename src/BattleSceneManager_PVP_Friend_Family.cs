@@ -6,7 +6,7 @@ public class FamilyFriendlyBattleInfo
     public bool matchOwner;
     public uint mapID;
 
-    public FamilyFriendlyBattleInfo(ulong match, bool owner, uint map)
+    public FamilyFriendlyBattleInfo(ulong match, bool owner, uint map = 0)
     {
         matchID = match;
         matchOwner = owner;

@@ -113,7 +113,7 @@ public class BingoBoard : MonoBehaviour
         // the lines run.
         for(i2 = 0, length2 = lines.Length ; i2 < length2 ; ++i2) {
             lines[i2].ClearExpectation();
-            lines[i2].ExpectBingoReward(completeWay: ref completeWay, collectableWay: ref collectableWay);
+            lines[i2].ExpectBingoReward(fixedRewards: ref completeWay, randRewards: ref collectableWay);
         }
 
         // The number of ids the lines consumed from completeWay. For example, 5 ids before the
@@ -139,7 +139,7 @@ public class BingoBoard : MonoBehaviour
             rewardCount = 0;
             int j, length4;
             for(j = 0, length4 = lines.Length ; j < length4 ; ++j) {
-                rewardCount += lines[j].CountExpectingBingoReward(way: ref memberWay);
+                rewardCount += lines[j].CountExpectingBingoReward(rewards: ref memberWay);
             }
 
             maxRewardCount = Mathf.Max(a: maxRewardCount, b: rewardCount);

@@ -119,7 +119,7 @@ public class CashShopManager : Singleton<CashShopManager> {
   {
     _packageGroupCheckList.Clear();
 
-    MasterShopPackageBase[] resultData = Array.FindAll(this.master_shop_package, x => x.IsShowingPackage(shopType));
+    MasterShopPackageBase[] resultData = Array.FindAll(this.master_shop_package, x => x.IsShowingPackage(shopType, true));
     return resultData;
   }
 

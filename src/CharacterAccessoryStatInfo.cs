@@ -9,8 +9,8 @@ public class CharacterAccessoryStatInfo : GridBase {
     {
         ClearChilds();
 
-        AddCells(new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill1,isMyCard), new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill2,isMyCard), 
-            new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill3,isMyCard));
+        AddCells(new[] { new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill1,isMyCard), new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill2,isMyCard), 
+            new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill3,isMyCard) });
 
     }
 }

@@ -10,7 +10,7 @@ public abstract class DonationList : MonoBehaviour
 	public GameObject donationInfoPanel;
 	public GridBase donationInfoGrid;
 	public GridBase donationGridList;
-	public UIButton donateButton;
+	public DisableButton donateButton;
 	public UILabel donateLabel;
 	public DonationGaugeController familyPointGauge;
 

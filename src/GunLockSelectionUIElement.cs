@@ -103,7 +103,7 @@ public class GunLockSelectionUIElement : GunSelectionUIElement
 		}
 
 		PopupManager.Open<ChallengeGunSelectPopup>(new ChallengeGunSelectPopupData( this.CurrentInfo, GunSlot.Slot2, unavailableList, x => this._SelectGunSlot(GunSlot.Slot2, x.gun_id))
-													, onClosed:null, showWhenOpened:true );
+													, onClose:null, abtoCtr:true );
 	}
 
 	public void SelectDriverGun()
@@ -120,7 +120,7 @@ public class GunLockSelectionUIElement : GunSelectionUIElement
 		}
 
 		PopupManager.Open<ChallengeGunSelectPopup>(new ChallengeGunSelectPopupData(this.CurrentInfo, GunSlot.SlotDriver, unavailableList, x => this._SelectGunSlot(GunSlot.SlotDriver, x.gun_id))
-													, onClosed: null, showWhenOpened: true); ;
+													, onClose: null, abtoCtr: true); ;
 	}
 
 	protected override void _SelectGunSlot( GunSlot slot, uint challengeGunId )

@@ -9,7 +9,7 @@ public class MafiaCameraRegister : MonoBehaviour {
 	/// MafiaCameraBase.Start, asks for it.
 	/// </summary>
 	void Awake() {
-		if (cameraType == MafiaCameraType.mafiaCamera)
+		if (cameraType == MafiaCameraType.CustomCamera)
 		{
 			MafiaCameraBase camType = GetComponent<MafiaCameraBase>();
 			if (null != camType)

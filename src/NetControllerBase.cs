@@ -24,7 +24,8 @@ public class NetControllerBase : MonoBehaviour
         BS_CONNECT_TIMEOUT,
         WAS_LOAD_OPPONENT_FAIL, // PVE only
         WAS_LOAD_SPORSOR_OPPONENET_FAIL, // PVE only,
-        BS_JOIN_TIMEOUT
+        BS_JOIN_TIMEOUT,
+        END_WAS
     }
     public BattleSceneManagerBase OwnerManager;
     protected const float _TCPtimOutDuration = 10f; //second

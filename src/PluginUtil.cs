@@ -33,6 +33,12 @@ public static class PluginUtil
 		trans.localScale = Vector3.one;
 	}
 
+	public static void InitPosRotLocalTransform(this Transform trans)
+	{
+		trans.localPosition = Vector3.zero;
+		trans.localRotation = Quaternion.identity;
+	}
+
 	public static void AttachGameObject(Transform child, Transform parent)
 	{
 		child.parent = parent;

@@ -293,7 +293,7 @@ public class PopupManager : MonoBehaviour
         EventMessenger<string[]>.Broadcast("POPUPMGR_HIDEALL", new string[] { ignore });
     }
 
-    static public void HideAll(string[] ignore = null)
+    static public void HideAll(params string[] ignore)
     {
         EventMessenger<string[]>.Broadcast("POPUPMGR_HIDEALL", ignore);
     }

@@ -259,7 +259,7 @@ public class SoundManager : Singleton.Singleton<SoundManager>
 		nowListener.enabled = true;
 	}
 	
-	public void UpdateManagerListener(bool enable)
+	public void UpdateManagerListener(bool enable = true)
 	{
 		managerListener.enabled = enable;
 	}

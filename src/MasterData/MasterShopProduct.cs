@@ -246,7 +246,7 @@ namespace MasterData
         /// head is checked with needGroupCheck false, so the recursion stops one level down. Both
         /// IDs are then recorded so later calls with checkPackageGroupList skip them.
         /// </summary>
-        public bool IsShowingPackage(DefsShop.CASH_SHOP_TYPE shopType, bool checkPackageGroupList, bool needGroupCheck = true)
+        public bool IsShowingPackage(DefsShop.CASH_SHOP_TYPE shopType, bool checkPackageGroupList = false, bool needGroupCheck = true)
         {
             if (checkPackageGroupList && Singleton.Singleton<CashShopManager>.Instance.IsInPackageGroupCheckList(ID))
                 return false;
