@@ -75,7 +75,7 @@ public class AdditiveStory : MonoBehaviour
         Singleton<ScenarioManager>.Instance.GetRecentlyPlayInfo(out storyinfo, 1);
         System.DateTime dateTime = Singleton<ScenarioManager>.Instance.LastOpenDateTime;
         dateTime = dateTime.AddSeconds(Singleton<GlobalValue>.Instance.story_box_cooltime_sec);
-        if (System.DateTime.Compare(MafiaPacket.Util.GetServerTime(), dateTime) < 0)
+        if (System.DateTime.Compare(Util.GetServerTime(), dateTime) < 0)
         {
             PopupManager.Open<BoxInfoPopup>(new StoryBoxObject(null, _boxObject.ID));
             return;

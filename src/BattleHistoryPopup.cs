@@ -35,52 +35,6 @@ public class BattleHistoryPopup : PopupBase
 
     private BattleHistoryPopupData _curData;
 
-    /// <summary>
-    /// One damage source. damage includes carDamage; ratio is the part not dealt to cars, clamped
-    /// at 0.
-    /// </summary>
-    public class Damageinfo
-    {
-        public BattleHistoryUI.BattleHistoryType type;
-
-        public uint id;
-
-        public string title;
-
-        public float damage;
-
-        public float carDamage;
-
-        public float totalRatio;
-
-        public float ratio
-        {
-            get
-            {
-                float num = damage - carDamage;
-                if (num < 0f)
-                {
-                    return 0f;
-                }
-                return num;
-            }
-        }
-
-        public float carRatio => carDamage;
-
-        public Damageinfo(BattleHistoryUI.BattleHistoryType type, uint id, string title, float dmg, float totalDmg, float carDmg)
-        {
-            this.type = type;
-            this.id = id;
-            this.title = title;
-            damage = dmg;
-            // Share of this player's total damage. For example, 300 out of a 1200 total gives
-            // 0.25. A zero total gives NaN, or 0/0.
-            totalRatio = dmg / totalDmg;
-            carDamage = carDmg;
-        }
-    }
-
     private List<Damageinfo> myDamageInfos = new List<Damageinfo>();
 
     private List<Damageinfo> opponentDamageInfos = new List<Damageinfo>();

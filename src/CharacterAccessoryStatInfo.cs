@@ -1,4 +1,5 @@
 using UnityEngine;
+using MasterData;
 
 /// <summary>
 /// Grid of the three skill lines of one accessory, rebuilt on every call.
@@ -9,8 +10,8 @@ public class CharacterAccessoryStatInfo : GridBase {
     {
         ClearChilds();
 
-        AddCells(new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill1,isMyCard), new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill2,isMyCard), 
-            new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill3,isMyCard));
+        AddCells(new[] { new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill1,isMyCard), new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill2,isMyCard), 
+            new CharacterAccessoryStatInfoCellData(accID, CharacterAccessorySkillNumber.Skill3,isMyCard) });
 
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using MasterData;
 
 /// <summary>
 /// Data for one skill line: accessory ID, skill index, and whether the card belongs to the player.

@@ -194,15 +194,15 @@ public class CharacterNPCTable : CharacterTable
         cSkillInfo skill5 = CSVManager.Instance.skillTable.TocSkillInfo(info.SkillID5);
 
         if (skill1 != null)
-            res.skills.Add(skill1.skillId, skill1);
+            res.skills.Add((int)skill1.skillId, skill1);
         if (skill2 != null)
-            res.skills.Add(skill2.skillId, skill2);
+            res.skills.Add((int)skill2.skillId, skill2);
         if (skill3 != null)
-            res.skills.Add(skill3.skillId, skill3);
+            res.skills.Add((int)skill3.skillId, skill3);
         if (skill4 != null)
-            res.skills.Add(skill4.skillId, skill4);
+            res.skills.Add((int)skill4.skillId, skill4);
         if (skill5 != null)
-            res.skills.Add(skill5.skillId, skill5);
+            res.skills.Add((int)skill5.skillId, skill5);
 
         return res;
     }

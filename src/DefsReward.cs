@@ -26,6 +26,7 @@ public class DefsReward {
         CHARACTER = 15,
         EXP = 16,
         BINGO_CARD = 17,
+        PREFAB = 18,
         ACCESSORY = 19,
         GUN_ADDON = 20,
         PVP_BOX = 21,

@@ -24,7 +24,7 @@ public class DonationAddonList : DonationList
         // the Count sentinel; the filter direction is the opposite of the one used for the owned
         // list below.
         donationInfoGrid.AddCells((from v in Enum.GetValues(typeof(GunGrade)).Cast<GunGrade>()
-                                   where v >= Singleton<GlobalValue>.Instance.family_donatable_gun_addon_grade &&
+                                   where (uint)v >= Singleton<GlobalValue>.Instance.family_donatable_gun_addon_grade &&
                                    v != GunGrade.Legendary && v != GunGrade.Count
                                    select new DonationInfoCellData(Localization.Get(string.Format("Donation_{0}", v.ToString())), GunAddOnCellForDonation.GetFamilyPoint((uint)v), 0f)).ToArray());
     }

@@ -19,7 +19,7 @@ public class DonationGunList : DonationList
 
         donationInfoGrid.ClearChilds();
         donationInfoGrid.AddCells((from v in Enum.GetValues(typeof(GunGrade)).Cast<GunGrade>()
-                                   where v <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade &&
+                                   where (uint)v <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade &&
                                    v != GunGrade.Count
                                    select new DonationInfoCellData(Localization.Get(string.Format("Donation_{0}", v.ToString())), GunCellForDonation.GetFamilyPoint(v), 0f)).ToArray());
     }
@@ -30,7 +30,7 @@ public class DonationGunList : DonationList
 
         donationGridList.ClearChilds();
         // OrderBy is stable, so guns of equal grade keep their order in the user data.
-        MasterData.WAS_GunInfo[] gun_ary = Singleton<LocalUserData>.Instance.gun.Where(x => x.GunGrade <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade).OrderBy(x => x.GunGrade).ToArray();
+        MasterData.WAS_GunInfo[] gun_ary = Singleton<LocalUserData>.Instance.gun.Where(x => (uint)x.GunGrade <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade).OrderBy(x => x.GunGrade).ToArray();
         donationGridList.AddCells(gun_ary);
 
         donateButton.isEnabled = false;
@@ -46,13 +46,13 @@ public class DonationGunList : DonationList
     {
         base.OutDateDonationList();
 
-        MasterData.WAS_GunInfo[] gun_ary = Singleton<LocalUserData>.Instance.gun.Where(x => x.GunGrade <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade).OrderBy(x => x.GunGrade).ToArray();
+        MasterData.WAS_GunInfo[] gun_ary = Singleton<LocalUserData>.Instance.gun.Where(x => (uint)x.GunGrade <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade).OrderBy(x => x.GunGrade).ToArray();
         donationGridList.UpdateCells(gun_ary);
     }
 
     protected override void _UpdateCell()
     {
-        donationGridList.UpdateCells(Singleton<LocalUserData>.Instance.gun.Where(x => x.GunGrade <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade).OrderBy(x => x.GunGrade).ToArray());
+        donationGridList.UpdateCells(Singleton<LocalUserData>.Instance.gun.Where(x => (uint)x.GunGrade <= Singleton<GlobalValue>.Instance.family_donatable_gun_grade).OrderBy(x => x.GunGrade).ToArray());
     }
 
     // WAS 무기 수령에 사용될 데이터 설정

@@ -293,13 +293,6 @@ public enum ChapterLockType
     LEVEL_LOCK = 2,
 }
 
-public enum CharacterAccessorySkillNumber
-{
-    Skill1 = 1,
-    Skill2 = 2,
-    Skill3 = 3,
-}
-
 public enum CharacterAccessorySlotNumber
 {
     None = 0,

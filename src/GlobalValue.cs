@@ -145,7 +145,7 @@ public class GlobalValue : Singleton.Singleton<GlobalValue>
 
 				if (fieldInfo != null)
 				{
-					fieldInfo.SetValue(this, LitJson.JsonMapper.ToObject(fieldInfo.FieldType, reader));
+					fieldInfo.SetValue(this, typeof(LitJson.JsonMapper).GetMethod("ToObject", 1, new[] { typeof(LitJson.JsonReader) }).MakeGenericMethod(fieldInfo.FieldType).Invoke(null, new object[] { reader }));
 				}
 			}
 			// Advances past the token just handled; the mapper call has already consumed the value

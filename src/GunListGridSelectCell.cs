@@ -82,7 +82,7 @@ public class GunListGridSelectCellData : GunListGridCellData
     public bool IsMultipleSelect;
 
     // For Renewal.
-    public GunListGridSelectCellData(MasterData.WAS_GunInfo info, DefsInterface.ISelectObject<GunListGridCell> select, bool isMultiple, UInt32 sponIdx = 0) : base(info, select, sponIdx)
+    public GunListGridSelectCellData(MasterData.WAS_GunInfo info, DefsInterface.ISelectObject<GunListGridCell> select, bool isMultiple = false, UInt32 sponIdx = 0) : base(info, select, sponIdx)
     {        
         IsMultipleSelect = isMultiple;
     }

@@ -26,8 +26,7 @@ public class PelvedexExitService : PelvedexServicePlatform
 	
 	public override PelvedexServiceResult ParseResult(string json)
 	{
-		LitJson.JsonReader reader = new LitJson.JsonReader(json);
-		PelvedexExitResult    result = LitJson.JsonMapper.ToObject(typeof(PelvedexExitResult), reader) as PelvedexExitResult;
+		PelvedexExitResult    result = LitJson.JsonMapper.ToObject(json, typeof(PelvedexExitResult)) as PelvedexExitResult;
 		
 		return (PelvedexServiceResult)result;
 	}

@@ -202,7 +202,6 @@ public abstract class PelvedexServicePlatform
 	// json string result문자열을 객체화
 	public virtual PelvedexServiceResult ParseResult(string json)
     {
-		LitJson.JsonReader reader = new LitJson.JsonReader (json);
-		return LitJson.JsonMapper.ToObject(typeof(PelvedexServiceResult), reader) as PelvedexServiceResult;
+		return LitJson.JsonMapper.ToObject(json, typeof(PelvedexServiceResult)) as PelvedexServiceResult;
     }
 }

@@ -49,7 +49,7 @@ public class UserData : UserInfo, System.ICloneable
                 // keys that match neither are skipped.
                 if (null != this.GetType().GetField(_name))
                 {
-                    this.GetType().GetField(_name).SetValue(this, JsonMapper.ToObject(this.GetType().GetField(_name).FieldType, reader));
+                    this.GetType().GetField(_name).SetValue(this, typeof(JsonMapper).GetMethod("ToObject", 1, new[] { typeof(JsonReader) }).MakeGenericMethod(this.GetType().GetField(_name).FieldType).Invoke(null, new object[] { reader }));
                 }
                 else
                 {
@@ -57,7 +57,7 @@ public class UserData : UserInfo, System.ICloneable
                     {
                         // A matched property goes through its setter, so user_exp raises its
                         // update notice while parsing.
-                        this.GetType().GetProperty(_name).SetValue(this, JsonMapper.ToObject(this.GetType().GetProperty(_name).PropertyType, reader), null);
+                        this.GetType().GetProperty(_name).SetValue(this, typeof(JsonMapper).GetMethod("ToObject", 1, new[] { typeof(JsonReader) }).MakeGenericMethod(this.GetType().GetProperty(_name).PropertyType).Invoke(null, new object[] { reader }), null);
                     }
                 }
             }

@@ -370,15 +370,15 @@ namespace MasterData{
 		{ 
 			get 
 			{ 
-				// family_join_type uses the JoinOption values, 1 normal, 2 closed and 3 local
+				// family_join_type uses the FamilyJoinType values, 1 normal, 2 closed and 3 local
 				// according to the field doc.
-				return family_join_type == (uint)MAFIA.Family.JoinOption.ClosedFamily ? true : false;} 
+				return family_join_type == (uint)MAFIA.Family.FamilyJoinType.Closed ? true : false;} 
 		}
 		public bool IsLocalFamily
 		{
 			get
 			{
-				return family_join_type == (uint)MAFIA.Family.JoinOption.LocalFamily? true : false;
+				return family_join_type == (uint)MAFIA.Family.FamilyJoinType.Limit_Local? true : false;
 			}
 		}
 	}
@@ -801,7 +801,7 @@ namespace MasterData{
 					return true;
 				}
 
-				uint ownedCount = Singleton.Singleton<LocalUserData>.Instance.GetCompanyGunCount(this.gun_company_master_id);
+				uint ownedCount = (uint)Singleton.Singleton<LocalUserData>.Instance.GetCompanyGunCount(this.gun_company_master_id);
 				// The player must own at least 3 guns of the sponsoring company to enter.
 				if (ownedCount < 3)
 				{

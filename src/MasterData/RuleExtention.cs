@@ -140,20 +140,6 @@ namespace MasterData
 
 	#region GunAddOn
 
-	public enum GunAddOnSlotNumber
-	{
-		Slot1 = 1,
-		Slot2 = 2,
-		Slot3 = 3,
-	}
-	
-	public enum GunAddOnStatNumber
-	{
-		Stat1 = 1,
-		Stat2,
-		Stat3,
-	}
-
 	[Serializable] public class MasterGunAddOn
 	{
 		public uint ID;
@@ -396,13 +382,6 @@ namespace MasterData
 	}
 	#endregion
 	#region CharacterManagement
-
-	public enum CharacterAccessorySlotNumber
-	{
-		Slot1 = 1,
-		Slot2 = 2,
-		Slot3 = 3,
-	}
 
 	public enum CharacterAccessorySkillNumber
 	{
