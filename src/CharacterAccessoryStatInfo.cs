@@ -1,4 +1,5 @@
 using UnityEngine;
+using MasterData;
 
 /// <summary>
 /// Grid of the three skill lines of one accessory, rebuilt on every call.
