@@ -91,7 +91,7 @@ public class Option : Singleton<Option>
 
     public void Save()
     {
-        MafiaPlayerPrefs.SetInt("SFXVolume", (int)aimType);
+        MafiaPlayerPrefs.SetInt("AimType", (int)aimType);
         MafiaPlayerPrefs.SetFloat("SFXVolume", sfxVolume);
         MafiaPlayerPrefs.SetFloat("BGMVolume", bgmVolume);
         MafiaPlayerPrefs.SetFloat("Sensitivity", Sensitivity);
