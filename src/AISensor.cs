@@ -1,7 +1,6 @@
 using UnityEngine;
 using MafiaDebug;
 using MAFIA;
-using RAIN.Core;
 
 /// <summary>
 /// Holds the owning AI. Init and Update do nothing here.

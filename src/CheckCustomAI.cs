@@ -1,17 +1,8 @@
 using UnityEngine;
-using RAIN.Core;
 using RAIN.Action;
-using RAIN.Motion;
 using RAIN.Representation;
-using RAIN.Navigation;
-using RAIN.Navigation.Graph;
-using RAIN.BehaviorTrees;
-using RAIN.Serialization;
-using RAIN.Memory;
-using RAIN.Minds;
 using MafiaDebug;
 using MAFIA;
-using RAIN;
 
 [RAINAction("Common/Check Custom AI")]
 public class CheckCustomAI : RAINAction{

@@ -1,13 +1,6 @@
 using UnityEngine;
-using RAIN.Core;
 using RAIN.Action;
-using RAIN.Motion;
 using RAIN.Representation;
-using RAIN.Navigation;
-using RAIN.Navigation.Graph;
-using RAIN.BehaviorTrees;
-using RAIN.Serialization;
-using RAIN.Memory;
 using MafiaDebug;
 using MAFIA;
 

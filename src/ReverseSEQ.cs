@@ -1,17 +1,8 @@
 using System;
 using UnityEngine;
-using RAIN.Core;
 using RAIN.Action;
-using RAIN.Motion;
-using RAIN.Representation;
-using RAIN.Navigation;
-using RAIN.Navigation.Graph;
-using RAIN.BehaviorTrees;
-using RAIN.Serialization;
-using RAIN.Memory;
 using MafiaDebug;
 using MAFIA;
-using RAIN;
 
 [RAINDecision]
 public class ReverseSEQ : RAINDecision {	

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using MAFIA;
 using MafiaDebug;
-using RAIN.Core;
 
 /// <summary>
 /// Gunman AI. The tick keeps danger, crouch_stand, reload, damaged and chaos in shooterAIData, and

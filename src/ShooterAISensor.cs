@@ -1,7 +1,6 @@
 using UnityEngine;
 using MAFIA;
 using MafiaDebug;
-using RAIN.Serialization;
 
 public class ShooterAISensor : UnitAISensor
 {

@@ -1,5 +1,3 @@
-using RAIN.Action;
-using RAIN.Core;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using RAIN.Action;
-using RAIN.Core;
 using RAIN.Representation;
 using UnityEngine;
 using MAFIA;

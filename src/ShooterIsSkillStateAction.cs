@@ -1,5 +1,3 @@
-using RAIN.Action;
-using RAIN.Core;
 using UnityEngine;
 
 [RAIN.Action.RAINAction("Shooter/Is Doing Skill")]

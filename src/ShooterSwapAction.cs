@@ -1,13 +1,6 @@
 using UnityEngine;
 using RAIN.Core;
 using RAIN.Action;
-using RAIN.BehaviorTrees;
-using RAIN.Representation;
-using RAIN.Navigation;
-using RAIN.Memory;
-using RAIN.Serialization;
-using RAIN.Minds;
-using RAIN.Animation;
 
 /// <summary>
 /// Two-phase action: the first tick that finds the selected gun IDLE starts packing it toward the

@@ -9,20 +9,13 @@ using RAIN.Core;
 using RAIN.Action;
 
 
-using RAIN.BehaviorTrees;
-
-using RAIN.Representation;
-
-using RAIN.Navigation;
-
-using RAIN.Memory;
-
-using RAIN.Serialization;
-
-using RAIN.Minds;
 
 
-using RAIN.Animation;
+
+
+
+
+
 
 
 

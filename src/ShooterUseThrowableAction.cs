@@ -1,13 +1,6 @@
 using UnityEngine;
 using RAIN.Core;
 using RAIN.Action;
-using RAIN.BehaviorTrees;
-using RAIN.Representation;
-using RAIN.Navigation;
-using RAIN.Memory;
-using RAIN.Serialization;
-using RAIN.Minds;
-using RAIN.Animation;
 
 /// <summary>
 /// Only resolves the Shooter and its ShooterAI, then returns SUCCESS every tick. The state, time

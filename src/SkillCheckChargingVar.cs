@@ -1,13 +1,6 @@
 using UnityEngine;
-using RAIN.Core;
 using RAIN.Action;
-using RAIN.BehaviorTrees;
 using RAIN.Representation;
-using RAIN.Navigation;
-using RAIN.Memory;
-using RAIN.Serialization;
-using RAIN.Minds;
-using RAIN.Animation;
 
 /// <summary>
 /// Succeeds while the selected skill's charge ratio lies in (min, max]. For example, with min 0.5

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using RAIN.Core;
-using RAIN.Representation;  
-using RAIN.Motion; 
 
 public class Tutorial : MonoBehaviour
 {

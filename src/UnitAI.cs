@@ -1,7 +1,6 @@
 using UnityEngine;
 using RAIN.Core;
 using MafiaDebug;
-using RAIN.Animation;
 using MAFIA;
 
 /// <summary>

@@ -1,13 +1,7 @@
 using UnityEngine;
 using RAIN.Core;
 using RAIN.Action;
-using RAIN.BehaviorTrees;
-using RAIN.Representation;
-using RAIN.Navigation;
 using RAIN.Memory;
-using RAIN.Serialization;
-using RAIN.Minds;
-using RAIN.Animation;
 
 /// <summary>
 /// Writes the unit's current HP ratio into working memory as "HPRatio" (float) and always returns

@@ -1,11 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RAIN.Action;
-using RAIN.Core;
-using RAIN.Motion;
-using RAIN.Navigation;
-using RAIN.Memory;
-using RAIN.Animation;
 using RAIN.Serialization;
 
 namespace RAIN.Animation {

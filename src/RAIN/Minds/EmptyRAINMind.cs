@@ -1,10 +1,4 @@
 using UnityEngine;
-using RAIN.Action;
-using RAIN.Core;
-using RAIN.Motion;
-using RAIN.Navigation;
-using RAIN.Memory;
-using RAIN.Animation;
 using RAIN.Serialization;
 
 namespace RAIN.Minds

@@ -1,12 +1,7 @@
 using UnityEngine;
-using RAIN.Action;
-using RAIN.Core;
 using RAIN.Motion;
-using RAIN.Navigation;
 using RAIN.Navigation.Graph;
 using RAIN.Navigation.Pathfinding;
-using RAIN.Memory;
-using RAIN.Animation;
 using RAIN.Serialization;
 
 namespace RAIN.Navigation
