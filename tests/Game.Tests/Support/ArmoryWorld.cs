@@ -92,6 +92,16 @@ namespace Game.Tests
 			return popup;
 		}
 
+		/// <summary>A buy button as its prefab holds it: a UIButton with a price label and a currency icon.</summary>
+		public static MafiaNewBuyButton BuyButton(Component parent)
+		{
+			MafiaNewBuyButton button = Part<MafiaNewBuyButton>(parent);
+			button.gameObject.AddComponent<UIButton>();
+			button.priceLabel = Part<UILabel>(button);
+			button.currencyIcon = Part<UITexture>(button);
+			return button;
+		}
+
 		public void Dispose()
 		{
 			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", Record);

@@ -1,0 +1,110 @@
+using MasterData;
+using Singleton;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class ArmoryCharacters
+	{
+		static CharacterCostumeCell CostumeCell(uint costumeID, uint gemPrice)
+		{
+			MasterTable.Instance.master_costume = new[] { new MasterCharacterCostumeInfo { ID = costumeID, CharacterID_TCharacter_CharacterID = 7, Category = "Head", Name = "Costume_Hat" } };
+			LocalUserData user = Singleton<LocalUserData>.Instance;
+			user.league = new WASObjectLeague();
+			user.character = new[] { new WASObject_CharacterInfo { character_master_id = 7 } };
+
+			CharacterCostumeCell cell = ArmoryWorld.Part<CharacterCostumeCell>();
+			cell.textureCostumeIcon = ArmoryWorld.Part<UITexture>(cell);
+			cell.labelName = ArmoryWorld.Part<UILabel>(cell);
+			cell.buyButton = ArmoryWorld.BuyButton(cell);
+			cell.equipButton = ArmoryWorld.Part<UIButton>(cell);
+			cell.objectEquip = ArmoryWorld.Part<Transform>(cell).gameObject;
+			cell.objectSelect = ArmoryWorld.Part<Transform>(cell).gameObject;
+			cell.objectLock = ArmoryWorld.Part<Transform>(cell).gameObject;
+			cell.objectNew = ArmoryWorld.Part<Transform>(cell).gameObject;
+			cell.costumeState = ArmoryWorld.Part<CharacterCostumeState>(cell);
+			cell.costumeState.labelState = ArmoryWorld.Part<UILabel>(cell.costumeState);
+			cell.costumeState.labelTalentPoint = ArmoryWorld.Part<UILabel>(cell.costumeState);
+			cell.characterCostume = ArmoryWorld.Part<CharacterCostume>(cell);
+			cell.gameObject.SetActive(true);
+			cell.SetCell(new CharacterCostumeCellData(new MasterShop_Costume { ID = costumeID, ID_TCostume_ID = costumeID, Name = "Costume_Hat", PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GEM, Price = gemPrice }));
+			return cell;
+		}
+
+		[Fact]
+		public void BuyingACostumeWithGemsSendsTheShopItemAndTheCellThenOffersToWearIt()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				Singleton<LocalUserData>.Instance.user_gem = 100;
+				CharacterCostumeCell cell = CostumeCell(31, 60);
+				world.Server.Reply(WASPacket.WASAPI.BUY_COSTUME, "{\"costume\":[{\"costume_master_id\":31,\"character_master_id\":7}],\"user\":{\"user_gem\":40}}");
+
+				cell.buyButton.CallBack();
+				((InfoPopupData)world.OpenedData<InfoPopup>()).btn1CallBack();
+				Game.RunUntil(() => world.WasOpened<SimpleInfoPopup>());
+
+				Assert.Equal(31, (int)world.Server.RequestsOf(WASPacket.WASAPI.BUY_COSTUME)[0]["shop_costume_master_id"]);
+				Assert.Equal(40u, Singleton<LocalUserData>.Instance.user_gem);
+				Assert.True(cell.equipButton.gameObject.activeSelf);
+				Assert.False(cell.buyButton.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void WithTooFewGemsTheBuyButtonOffersTheGemShopInsteadOfTheCostume()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				Singleton<LocalUserData>.Instance.user_gem = 59;
+				CharacterCostumeCell cell = CostumeCell(31, 60);
+
+				cell.buyButton.CallBack();
+
+				InfoPopupData offer = (InfoPopupData)world.OpenedData<InfoPopup>();
+				Assert.Equal("Info_Msg_NotEnoughCash", offer.infoText);
+				Assert.Single(world.Opened);
+			}
+		}
+
+		[Fact]
+		public void ASecondTapWhileThePurchaseIsAskedOpensNothingUntilTheQuestionCloses()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				Singleton<LocalUserData>.Instance.user_gem = 100;
+				CharacterCostumeCell cell = CostumeCell(31, 60);
+
+				cell.buyButton.CallBack();
+				cell.buyButton.CallBack();
+				Assert.Single(world.Opened);
+
+				world.Opened[0].callbackCloseEnd(null);
+				cell.buyButton.CallBack();
+				Assert.Equal(2, world.Opened.FindAll(p => p.id == "InfoPopup").Count);
+			}
+		}
+
+		[Theory]
+		[InlineData(4u, 4u)]
+		[InlineData(9u, 5u)]
+		public void ACharacterCanBeRaisedOneLevelPastWhatThePlayersLevelUnlocksUpToTheGlobalMaximum(uint userLevel, uint maxLevel)
+		{
+			using (new ArmoryWorld())
+			{
+				MasterTable.Instance.master_character_client = new[]
+				{
+					new MasterCharacterInfo { CharacterID = 7, Level = 1, UnlockUserLevel = 1 },
+					new MasterCharacterInfo { CharacterID = 7, Level = 2, UnlockUserLevel = 1 },
+					new MasterCharacterInfo { CharacterID = 7, Level = 3, UnlockUserLevel = 3 },
+					new MasterCharacterInfo { CharacterID = 7, Level = 4, UnlockUserLevel = 5 },
+					new MasterCharacterInfo { CharacterID = 7, Level = 5, UnlockUserLevel = 6 },
+				};
+				Singleton<GlobalValue>.Instance.character_max_level = 5;
+
+				Assert.Equal(maxLevel, MasterTable.Instance.GetCharacterMaxLevel(7, userLevel));
+			}
+		}
+	}
+}
