@@ -7,12 +7,12 @@ namespace Game.Tests
 {
 	public class ArmoryGuns
 	{
-		static WAS_GunInfo OwnGun(uint id, uint level, uint count = 0)
+		static WAS_GunInfo OwnGun(uint id, uint level)
 		{
 			if (MasterTable.Instance.master_gun_rarity.Length == 0)
 				MasterTable.Instance.master_gun_rarity = new[] { new MasterGunRarity { ID = 1, Rarity = "Common", MaxLevel = 10, SwapConditionLevel = 3 } };
 			MasterTable.Instance.master_gun_client = MasterTable.Instance.master_gun_client.Concat(new MasterGunInfo { ID = id * 100 + level, GunID = id, Level = level, Rarity_TGunRarity_ID = 1 });
-			WAS_GunInfo gun = new WAS_GunInfo { gun_master_id = id, gun_level = level, gun_count = count, gun_rarity_master_id = 1 };
+			WAS_GunInfo gun = new WAS_GunInfo { gun_master_id = id, gun_level = level, gun_rarity_master_id = 1 };
 			LocalUserData user = Singleton<LocalUserData>.Instance;
 			user.gun = (user.gun ?? new WAS_GunInfo[0]).Concat(gun);
 			return gun;
@@ -154,7 +154,7 @@ namespace Game.Tests
 		{
 			using (ArmoryWorld world = new ArmoryWorld())
 			{
-				WAS_GunInfo gun = OwnGun(101, 3, 10);
+				WAS_GunInfo gun = OwnGun(101, 3);
 				world.Server.Reply(WASPacket.WASAPI.LEVEL_UP_GUN_WILDCARD, "{\"error\":{\"errno\":21,\"type\":1,\"errmessage\":\"not enough gold\"},\"gun\":[]}");
 				WAS_LEVEL_UP_GUN_WILDCARD packet = new WAS_LEVEL_UP_GUN_WILDCARD();
 				packet.reqData.gun_master_id = 101;
@@ -175,27 +175,18 @@ namespace Game.Tests
 		[InlineData(1u, 7u, 3u, 300u)]
 		public void CardsReachUpToTheLevelTheyRunShortAtOrTheMaxLevelAndGoldCoversEachStepOnTheWay(uint level, uint cards, uint reachable, uint gold)
 		{
-			MasterTable.Instance = new MasterTable();
-			MasterTable.Instance.master_gun_level = new[]
+			using (new ArmoryWorld())
 			{
-				new MasterGunLevelInfo { GunLevel = 1, CardsCommon = 2, GoldCommon = 100 },
-				new MasterGunLevelInfo { GunLevel = 2, CardsCommon = 4, GoldCommon = 200 },
-				new MasterGunLevelInfo { GunLevel = 3 },
-			};
+				MasterTable.Instance.master_gun_level = new[]
+				{
+					new MasterGunLevelInfo { GunLevel = 1, CardsCommon = 2, GoldCommon = 100 },
+					new MasterGunLevelInfo { GunLevel = 2, CardsCommon = 4, GoldCommon = 200 },
+					new MasterGunLevelInfo { GunLevel = 3 },
+				};
 
-			Assert.Equal(reachable, MasterTable.Instance.GetGunUpgradableLevel(GunGrade.Common, level, cards));
-			Assert.Equal(gold, MasterTable.Instance.GetGunUpgradeGold(GunGrade.Common, level, reachable - 1));
-		}
-	}
-
-	static class ArmoryArrays
-	{
-		public static T[] Concat<T>(this T[] array, params T[] more)
-		{
-			T[] all = new T[array.Length + more.Length];
-			array.CopyTo(all, 0);
-			more.CopyTo(all, array.Length);
-			return all;
+				Assert.Equal(reachable, MasterTable.Instance.GetGunUpgradableLevel(GunGrade.Common, level, cards));
+				Assert.Equal(gold, MasterTable.Instance.GetGunUpgradeGold(GunGrade.Common, level, reachable - 1));
+			}
 		}
 	}
 }

@@ -14,7 +14,6 @@ namespace Game.Tests
 	{
 		public readonly WasServer Server;
 		public readonly List<PopupData> Opened = new List<PopupData>();
-		public readonly PopupManager Popups;
 
 		public ArmoryWorld()
 		{
@@ -29,10 +28,10 @@ namespace Game.Tests
 
 			GameObject manager = new GameObject("PopupManager");
 			manager.SetActive(false);
-			Popups = manager.AddComponent<PopupManager>();
-			Popups.popupUIRoot = new GameObject("UIRoot").AddComponent<UIRoot>();
-			Popups.popupParent = manager.transform;
-			Popups.basePopupList = new PopupBase[0];
+			PopupManager popups = manager.AddComponent<PopupManager>();
+			popups.popupUIRoot = new GameObject("UIRoot").AddComponent<UIRoot>();
+			popups.popupParent = manager.transform;
+			popups.basePopupList = new PopupBase[0];
 			manager.SetActive(true);
 
 			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", Record);
@@ -106,6 +105,17 @@ namespace Game.Tests
 		{
 			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", Record);
 			Server.Dispose();
+		}
+	}
+
+	static class ArmoryArrays
+	{
+		public static T[] Concat<T>(this T[] array, params T[] more)
+		{
+			T[] all = new T[array.Length + more.Length];
+			array.CopyTo(all, 0);
+			more.CopyTo(all, array.Length);
+			return all;
 		}
 	}
 }
