@@ -1,0 +1,66 @@
+using MafiaPacket;
+using Nettention.Proud;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class BattlePveTests
+	{
+		static void EndWave(BattleWorld world)
+		{
+			world.Battle.Send.PVEEnd(world.Battle.Client, RmiContext.ReliableSend, new BattleEndInfo { winner_team_id = 1, loser_team_id = 2 });
+		}
+
+		[Fact]
+		public void StoryEpisodeBattleStartsOnTheWebApiJoinsItsMapAndReportsTheStep()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.Was.Reply(WASPacket.WASAPI.END_STORY_BATTLE, "{\"battle_result\":{\"result\":2}}");
+				PVE_Story_BattleInfo story = new PVE_Story_BattleInfo { difficulty = 1, chapter = 2, spot = 3, step = 1, PVEBattleType = BattleType.PVE_Story, mapId = 40 };
+				world.Start(BattleType.PVE_Story, story);
+				world.EnterAndRegister();
+				Assert.Equal("MatchRequest 7 1200 10 12", world.Match.CallsOf("MatchRequest")[0]);
+				world.Match.Match(world.Battle, BattleWorld.Me, 0, "story-room", BattleType.PVE_Story);
+
+				LitJson.JsonData start = world.WaitForRequest(WASPacket.WASAPI.START_STORY_BATTLE);
+				Assert.Equal("1 2 3 1", string.Join(" ", (int)start["story_difficulty"], (int)start["story_chapter"], (int)start["story_spot"], (int)start["story_step"]));
+				Assert.Equal("Join story-room 7 0 PVE 40", world.Battle.WaitFor("Join"));
+				GameManager.Instance.ReadyToGo();
+				Assert.Equal("Ready story-room", world.Battle.WaitFor("Ready"));
+				EndWave(world);
+
+				LitJson.JsonData end = world.WaitForRequest(WASPacket.WASAPI.END_STORY_BATTLE);
+				Assert.Equal("1 2 3 1", string.Join(" ", (int)end["story_difficulty"], (int)end["story_chapter"], (int)end["story_spot"], (int)end["story_step"]));
+				Game.RunUntil(() => GameManager.Instance.recievedGameResult);
+				Assert.True(ScenarioManager.Instance.PlayWin);
+			}
+		}
+
+		[Fact]
+		public void SponsorBattleStartsForTheSponsorAndClearsItsBorrowedLoadoutAtTheEnd()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.Was.Reply(WASPacket.WASAPI.END_SPONSOR, "{\"battle_result\":{\"result\":2}}");
+				LocalUserData.Instance.gun = new MasterData.WAS_GunInfo[0];
+				MasterData.WASObject_SponsorInfo sponsor = new MasterData.WASObject_SponsorInfo { sponsor_idx = 5, map_id = 41 };
+				LocalUserDataContainer.Instance.InitSponsorBattleUser(LocalUserData.Instance, sponsor);
+				world.Start(BattleType.PVE_Sponsor, sponsor);
+				world.EnterAndRegister();
+				Assert.Equal("MatchRequest 7 1200 101 12", world.Match.CallsOf("MatchRequest")[0]);
+				world.Match.Match(world.Battle, BattleWorld.Me, 0, "sp-room", BattleType.PVE_Sponsor);
+
+				Assert.Equal(5, (int)world.WaitForRequest(WASPacket.WASAPI.START_SPONSOR)["sponsor_idx"]);
+				Assert.Equal("Join sp-room 7 0 PVE_SPONSOR 41", world.Battle.WaitFor("Join"));
+				GameManager.Instance.ReadyToGo();
+				Assert.Equal("Ready sp-room", world.Battle.WaitFor("Ready"));
+				EndWave(world);
+
+				Assert.Equal(5, (int)world.WaitForRequest(WASPacket.WASAPI.END_SPONSOR)["sponsor_idx"]);
+				Game.RunUntil(() => LocalUserDataContainer.Instance.TempBattleUserData == null);
+				Assert.True(NetworkRsvDataHolder.Instance.battleResult.IsWin);
+			}
+		}
+	}
+}

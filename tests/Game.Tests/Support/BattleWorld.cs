@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using MafiaPacket;
+using Nettention.Proud;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// A clean game for a battle test: the web API, the matching and the battle server at this
+	/// machine (the WAS match-server lookup points at Match), the managers a lobby scene holds
+	/// (PopupManager with its UI root, the scene and sound managers, the two server clients, GameManager), a signed-in player
+	/// (account 7, fame 1200, level 12), and a record of the popups asked for and the battle
+	/// events raised.
+	/// </summary>
+	public sealed class BattleWorld : IDisposable
+	{
+		public const ulong Me = 7;
+		public const ulong Rival = 8;
+
+		public readonly WasServer Was;
+		public readonly BattleMatchServer Match = new BattleMatchServer();
+		public readonly BattleGameServer Battle = new BattleGameServer();
+		/// <summary>Popups asked to open ("Id" or "Id: text" for an InfoPopup) and notices shown.</summary>
+		public readonly List<string> Popups = new List<string>();
+		public readonly List<object> PopupData = new List<object>();
+		/// <summary>RadioStation events raised: MatchReply, MatchCanceled, BattleCanceled, DuelStart, DuelEnd.</summary>
+		public readonly List<string> Events = new List<string>();
+
+		readonly Action<PopupData> onOpen;
+		readonly Action<PopupData> onUpdate;
+		readonly RadioStation.DefaultVoid onMatchReply, onMatchCanceled, onBattleCanceled, onDuelStart;
+		readonly RadioStation.ObjectVoid onDuelEnd;
+
+		public BattleWorld()
+		{
+			Game.Reset();
+			Was = new WasServer();
+			Was.Reply(WASPacket.WASAPI.GET_MATCH_SERVER_INFO, "{" + Match.WasAddress + "}");
+
+			LocalUserData.Instance.account_idx = Me;
+			LocalUserData.Instance.user_level = 12;
+			LocalUserData.Instance.league = new MasterData.WASObjectLeague { user_fame = 1200 };
+
+			GameObject popupRoot = new GameObject("PopupManager");
+			PopupManager popupManager = popupRoot.AddComponent<PopupManager>();
+			GameObject uiRoot = new GameObject("UIRoot");
+			uiRoot.transform.parent = popupRoot.transform;
+			popupManager.popupUIRoot = uiRoot.AddComponent<UIRoot>();
+			popupManager.popupParent = uiRoot.transform;
+			popupManager.basePopupList = new PopupBase[0];
+
+			GameObject sceneManager = new GameObject("mfSceneManager");
+			sceneManager.SetActive(false);
+			sceneManager.AddComponent<mfSceneManager>().loadingSceneCamera = new GameObject("LoadingSceneCamera");
+			sceneManager.SetActive(true);
+			GameObject sound = new GameObject("SoundManager");
+			sound.AddComponent<SoundManager>().BGM = new GameObject("BGM").AddComponent<BGMManager>();
+
+			onOpen = d => { Popups.Add(Describe(d)); PopupData.Add(d.data); };
+			onUpdate = d => { Popups.Add(Describe(d)); PopupData.Add(d.data); };
+			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", onOpen);
+			EventMessenger<PopupData>.AddListener("POPUPMGR_UPDATE", onUpdate);
+			RadioStation.OnMatchReply += onMatchReply = () => Events.Add("MatchReply");
+			RadioStation.OnMatchCanceled += onMatchCanceled = () => Events.Add("MatchCanceled");
+			RadioStation.OnBattleCanceled += onBattleCanceled = () => Events.Add("BattleCanceled");
+			RadioStation.OnDuelStart += onDuelStart = () => Events.Add("DuelStart");
+			RadioStation.OnDuelEnd += onDuelEnd = data => Events.Add("DuelEnd");
+
+			Fresh<BattleServerClient>();
+			Fresh<MatchingServerClient>();
+			Fresh<GameManager>();
+			Fresh<CEO>();
+			Game.Frames(1);
+		}
+
+		/// <summary>
+		/// The live singleton T; one left behind by an earlier test (made while that test's world
+		/// was torn down, so the engine no longer runs it) is destroyed first.
+		/// </summary>
+		static void Fresh<T>() where T : MonoBehaviour
+		{
+			T instance = Singleton.Singleton<T>.Instance;
+			if (UnityEngine.Object.FindObjectOfType<T>() == null)
+			{
+				UnityEngine.Object.DestroyImmediate(instance.gameObject);
+				instance = Singleton.Singleton<T>.Instance;
+			}
+		}
+
+		static string Describe(PopupData d)
+		{
+			InfoPopupData info = d.data as InfoPopupData;
+			if (info != null)
+				return d.id + ": " + info.infoText;
+			if (d.data is string)
+				return d.id + ": " + d.data;
+			return d.id;
+		}
+
+		public BattleSceneManagerHolder Holder
+		{
+			get { return GameManager.Instance.battleSceneManagerHolder; }
+		}
+
+		/// <summary>Opens a battle and asks for a match, as the lobby screens do.</summary>
+		public NetControllerBase Start(BattleType type, object info = null)
+		{
+			Holder.OpenBattle(type, info);
+			NetControllerBase controller = Holder.GameSceneNetCtrl;
+			controller.Req_WAS_Match();
+			return controller;
+		}
+
+		/// <summary>The matching server lets the client in and takes its match request.</summary>
+		public void EnterAndRegister(string request = "MatchRequest")
+		{
+			Match.WaitFor("EnterMatchServer");
+			Match.Send.Res_EnterMatchServer(Match.Client, RmiContext.ReliableSend);
+			Match.WaitFor(request);
+			Match.Send.Res_MatchRequest(Match.Client, RmiContext.ReliableSend, 1000UL, 5);
+		}
+
+		/// <summary>The server clock runs seconds ahead, then a second of frames passes, so
+		/// every network timer armed for less than that has expired.</summary>
+		public void PassServerTime(double seconds)
+		{
+			CEO.Instance.serverToLocalTimeGap -= TimeSpan.FromSeconds(seconds);
+			Game.Frames(40);
+		}
+
+		public LitJson.JsonData LastRequest(WASPacket.WASAPI api)
+		{
+			List<LitJson.JsonData> requests = Was.RequestsOf(api);
+			return requests.Count == 0 ? null : requests[requests.Count - 1];
+		}
+
+		/// <summary>Steps frames until the game has sent a request to api.</summary>
+		public LitJson.JsonData WaitForRequest(WASPacket.WASAPI api)
+		{
+			Game.RunUntil(() => Was.RequestsOf(api).Count > 0);
+			return LastRequest(api);
+		}
+
+		/// <summary>
+		/// The battle goes first, while the server clients its controllers unhook from still run.
+		/// </summary>
+		public void Dispose()
+		{
+			if (GameManager.Instance.battleSceneManagerHolder != null)
+				GameManager.Instance.battleSceneManagerHolder.CloseBattle();
+			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", onOpen);
+			EventMessenger<PopupData>.RemoveListener("POPUPMGR_UPDATE", onUpdate);
+			RadioStation.OnMatchReply -= onMatchReply;
+			RadioStation.OnMatchCanceled -= onMatchCanceled;
+			RadioStation.OnBattleCanceled -= onBattleCanceled;
+			RadioStation.OnDuelStart -= onDuelStart;
+			RadioStation.OnDuelEnd -= onDuelEnd;
+			Was.Dispose();
+		}
+	}
+}
