@@ -8,10 +8,10 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// A clean game for a battle test: the web API, the matching and the battle server at this
-	/// machine (the WAS match-server lookup points at Match), the managers a lobby scene holds
-	/// (PopupManager with its UI root, the scene and sound managers, the two server clients, GameManager), a signed-in player
-	/// (account 7, fame 1200, level 12), and a record of the popups asked for and the battle
-	/// events raised.
+	/// machine (the WAS match-server lookup points at Match), the managers the game keeps across
+	/// scenes (PopupManager with its UI root, the scene and sound managers, the two server clients,
+	/// GameManager), a signed-in player (account 7, fame 1200, level 12), and a record of the
+	/// popups asked for and the battle events raised.
 	/// </summary>
 	public sealed class BattleWorld : IDisposable
 	{
@@ -27,14 +27,14 @@ namespace Game.Tests
 		/// <summary>RadioStation events raised: MatchReply, MatchCanceled, BattleCanceled, DuelStart, DuelEnd.</summary>
 		public readonly List<string> Events = new List<string>();
 
-		readonly Action<PopupData> onOpen;
-		readonly Action<PopupData> onUpdate;
+		readonly Action<PopupData> onPopup;
 		readonly RadioStation.DefaultVoid onMatchReply, onMatchCanceled, onBattleCanceled, onDuelStart;
 		readonly RadioStation.ObjectVoid onDuelEnd;
 
 		public BattleWorld()
 		{
 			Game.Reset();
+			MasterTable.Instance = new MasterTable();
 			Was = new WasServer();
 			Was.Reply(WASPacket.WASAPI.GET_MATCH_SERVER_INFO, "{" + Match.WasAddress + "}");
 
@@ -56,11 +56,13 @@ namespace Game.Tests
 			sceneManager.SetActive(true);
 			GameObject sound = new GameObject("SoundManager");
 			sound.AddComponent<SoundManager>().BGM = new GameObject("BGM").AddComponent<BGMManager>();
+			sound.GetComponent<SoundManager>().BGM.transform.parent = sound.transform;
+			foreach (GameObject manager in new[] { popupRoot, sceneManager, sound })
+				UnityEngine.Object.DontDestroyOnLoad(manager);
 
-			onOpen = d => { Popups.Add(Describe(d)); PopupData.Add(d.data); };
-			onUpdate = d => { Popups.Add(Describe(d)); PopupData.Add(d.data); };
-			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", onOpen);
-			EventMessenger<PopupData>.AddListener("POPUPMGR_UPDATE", onUpdate);
+			onPopup = d => { Popups.Add(Describe(d)); PopupData.Add(d.data); };
+			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", onPopup);
+			EventMessenger<PopupData>.AddListener("POPUPMGR_UPDATE", onPopup);
 			RadioStation.OnMatchReply += onMatchReply = () => Events.Add("MatchReply");
 			RadioStation.OnMatchCanceled += onMatchCanceled = () => Events.Add("MatchCanceled");
 			RadioStation.OnBattleCanceled += onBattleCanceled = () => Events.Add("BattleCanceled");
@@ -78,7 +80,7 @@ namespace Game.Tests
 		/// The live singleton T; one left behind by an earlier test (made while that test's world
 		/// was torn down, so the engine no longer runs it) is destroyed first.
 		/// </summary>
-		static void Fresh<T>() where T : MonoBehaviour
+		static T Fresh<T>() where T : MonoBehaviour
 		{
 			T instance = Singleton.Singleton<T>.Instance;
 			if (UnityEngine.Object.FindObjectOfType<T>() == null)
@@ -86,6 +88,7 @@ namespace Game.Tests
 				UnityEngine.Object.DestroyImmediate(instance.gameObject);
 				instance = Singleton.Singleton<T>.Instance;
 			}
+			return instance;
 		}
 
 		static string Describe(PopupData d)
@@ -149,8 +152,8 @@ namespace Game.Tests
 		{
 			if (GameManager.Instance.battleSceneManagerHolder != null)
 				GameManager.Instance.battleSceneManagerHolder.CloseBattle();
-			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", onOpen);
-			EventMessenger<PopupData>.RemoveListener("POPUPMGR_UPDATE", onUpdate);
+			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", onPopup);
+			EventMessenger<PopupData>.RemoveListener("POPUPMGR_UPDATE", onPopup);
 			RadioStation.OnMatchReply -= onMatchReply;
 			RadioStation.OnMatchCanceled -= onMatchCanceled;
 			RadioStation.OnBattleCanceled -= onBattleCanceled;

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class BattleFamilyMapTests
+	{
+		[Fact]
+		public void TheFamilyBattleButtonLoadsTheMapSceneWhichOpensTheMapViewerOnItsCamera()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				LobbyMenuPopup lobby = new GameObject("LobbyMenuPopup").AddComponent<LobbyMenuPopup>();
+				lobby.OnFamilyBattle();
+				Game.Frames(2);
+				Assert.Equal(SCENE_TYPE.SCENE_FAMILYBATTLEMAP, mfSceneManager.Instance.nowScene);
+				Assert.Equal("TempLoadingScene", SceneManager.GetActiveScene().name);
+				Assert.Equal("FamilyBattleMap", mfSceneManager.Instance.sceneChangeData.loadSceneName);
+
+				FamilyBattleMapSceneController controller = new GameObject("FamilyBattleMapSceneController").AddComponent<FamilyBattleMapSceneController>();
+				controller.familyBattleMapCamera = new GameObject("FamilyBattleMapCamera").AddComponent<Camera>();
+				Game.Frames(1);
+
+				Assert.Equal(GAME_ZONE_TYPE.FamilyBattle, mfSceneManager.Instance.nowZone);
+				int open = world.Popups.IndexOf("FamilyBattleScenePopup");
+				Assert.True(open >= 0);
+				Assert.Same(controller.familyBattleMapCamera, world.PopupData[open]);
+			}
+		}
+	}
+}

@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using MafiaPacket;
+using Nettention.Proud;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class BattleFightTests
+	{
+		static void JoinPvp(BattleWorld world)
+		{
+			world.Start(BattleType.PVP_User);
+			world.EnterAndRegister();
+			world.Match.Match(world.Battle, BattleWorld.Me, BattleWorld.Rival, "room-1", BattleType.PVP_User);
+			world.Battle.WaitFor("Join");
+		}
+
+		static Unit SpawnMyUnit(int unitId, float maxHP)
+		{
+			MAFIA.Player player = new GameObject("Player").AddComponent<MAFIA.Player>();
+			player.playerInfo = new cPlayerInfo { playerData = new cPlayerData { player_id = 1, localUser = true, controlledTarget = true } };
+			Unit unit = new GameObject("Unit").AddComponent<Unit>();
+			unit.SetInfo(new cUnitBaseInfo { nUnitId = unitId });
+			unit.player = player;
+			unit.CreateHealthSystem();
+			unit.health.maxHP = maxHP;
+			BattlePlayerManager.Instance.AddUnit(unit);
+			Game.Frames(1);
+			return unit;
+		}
+
+		static void SyncHP(BattleWorld world, int unitId, float hp)
+		{
+			HPInfoUnit hit = new HPInfoUnit { damage_type_list_count = 1 };
+			hit.unit_info.unit_id = unitId;
+			hit.damage_type_list.Add(new DamageTypeUnit { hp = hp, hp_regen_max = 100 });
+			HPInfo info = new HPInfo { hpinfo_unit_count = 1 };
+			info.hpinfo_unit_list.Add(hit);
+			world.Battle.Send.HPSync(world.Battle.Client, RmiContext.ReliableSend, "room-1", info);
+		}
+
+		[Fact]
+		public void TheBattleServersHpSyncDamagesTheUnitAndNeverTakesItBelowZero()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				JoinPvp(world);
+				Unit unit = SpawnMyUnit(11, 100f);
+				List<string> hits = new List<string>();
+				unit.health.onDamageHpCallback = (damage, ratio) => hits.Add(damage + " " + ratio);
+
+				SyncHP(world, 11, 60f);
+				Game.RunUntil(() => hits.Count == 1);
+				Assert.Equal(60f, unit.health.currentHP);
+				Assert.Equal("40 0.6", hits[0]);
+
+				SyncHP(world, 11, -10f);
+				Game.RunUntil(() => hits.Count == 2);
+				Assert.Equal(0f, unit.health.currentHP);
+				Assert.Equal(0f, unit.health.GetCurrentHPRatio);
+			}
+		}
+
+		[Fact]
+		public void LeavingThroughTheInBattleMenuTellsTheBattleServer()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.Start(BattleType.PVE_Story, new PVE_Story_BattleInfo { PVEBattleType = BattleType.PVE_Story, mapId = 40 });
+				world.EnterAndRegister();
+				world.Match.Match(world.Battle, BattleWorld.Me, 0, "story-room", BattleType.PVE_Story);
+				world.Battle.WaitFor("Join");
+
+				IngameOptionPopup menu = new GameObject("IngameOptionPopup").AddComponent<IngameOptionPopup>();
+				menu.popupBaseData = new PopupData(true, 0, "IngameOptionPopup", null);
+				menu.EndBattle();
+
+				world.Battle.WaitFor("Exit");
+			}
+		}
+
+		[Theory]
+		[InlineData(BattleType.PVE_Story, true)]
+		[InlineData(BattleType.PVE_Sponsor, true)]
+		[InlineData(BattleType.PVP_User, false)]
+		public void TheInBattleMenuOffersLeavingOnlyInStoryAndSponsorBattles(BattleType type, bool offered)
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.Holder.OpenBattle(type, type == BattleType.PVE_Sponsor ? new MasterData.WASObject_SponsorInfo() : (object)new PVE_Story_BattleInfo());
+				IngameOptionPopup menu = new GameObject("IngameOptionPopup").AddComponent<IngameOptionPopup>();
+				menu.sensitivitySlider = menu.gameObject.AddComponent<UISlider>();
+				menu.zoomSensitivitySlider = menu.gameObject.AddComponent<UISlider>();
+				menu.backgroundSlider = menu.gameObject.AddComponent<UISlider>();
+				menu.fxSlider = menu.gameObject.AddComponent<UISlider>();
+				menu.vibrationToggle = menu.gameObject.AddComponent<UIToggle>();
+				menu.emoticonToggle = menu.gameObject.AddComponent<UIToggle>();
+				menu.settingGrid = menu.gameObject.AddComponent<UIGrid>();
+				menu.exitGameButton = new GameObject("ExitGame");
+
+				menu.OnOpenEnter(null, () => { });
+
+				Assert.Equal(offered, menu.exitGameButton.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void ConfirmingTheResultLeavesTheBattleServerAndGoesBackToTheLobby()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				MasterTable.Instance.master_agit = new MasterData.MasterAgit[0];
+				JoinPvp(world);
+				GameResultPopup result = new GameObject("GameResultPopup").AddComponent<GameResultPopup>();
+				result.popupBaseData = new PopupData(true, 0, "GameResultPopup", null);
+
+				result.OnOK();
+
+				world.Battle.RunUntil(() => !world.Battle.Joined);
+				Assert.Equal(CEO.State.eLobby, CEO.Instance.state);
+				Assert.Equal(GAME_ZONE_TYPE.Lobby, mfSceneManager.Instance.nextZone);
+				Assert.Equal(SCENE_TYPE.SCENE_AGIT, mfSceneManager.Instance.nowScene);
+			}
+		}
+
+		[Fact]
+		public void ASkillChargesFastOnceThenEveryScaledCoolTimeUpToItsMaximum()
+		{
+			Game.Reset();
+			SkillCooler cooler = new SkillCooler(null, 2);
+			List<SkillCooler.CHARGE_TYPE> charges = new List<SkillCooler.CHARGE_TYPE>();
+			cooler.OnCoolCallBack = charges.Add;
+			System.Action<float> pass = seconds =>
+			{
+				for (int i = 0; i < seconds * 30; i++)
+				{
+					Engine.Step();
+					cooler.Update();
+				}
+			};
+
+			cooler.StartCool(6f, 0.5f);
+			pass(1.2f);
+			Assert.Equal(1, cooler.GetNowChargeCount);
+			pass(2.7f);
+			Assert.Equal(1, cooler.GetNowChargeCount);
+			pass(0.5f);
+			Assert.Equal(2, cooler.GetNowChargeCount);
+			pass(10f);
+			Assert.Equal(2, cooler.GetNowChargeCount);
+
+			cooler.ReduceChargeCount();
+			cooler.StartCool(6f, 0.5f);
+			pass(2.7f);
+			Assert.Equal(1, cooler.GetNowChargeCount);
+			pass(0.5f);
+			Assert.Equal(2, cooler.GetNowChargeCount);
+			Assert.Equal(3, charges.Count);
+		}
+	}
+}
