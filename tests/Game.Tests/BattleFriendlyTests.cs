@@ -1,5 +1,6 @@
 using MafiaPacket;
 using Nettention.Proud;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -7,15 +8,24 @@ namespace Game.Tests
 	public class BattleFriendlyTests
 	{
 		[Fact]
-		public void AcceptedFriendlyBattleAnswersTheRequesterAndPlaysOnTheFriendsMap()
+		public void AFriendlyBattleChallengeAcceptedInItsPopupIsPlayedOnTheChallengersMap()
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
+				MasterTable.Instance.master_map = new MasterData.MasterMapInfo[0];
+				MasterTable.Instance.master_family_mark = new MasterData.MasterFamilyMark[0];
 				BattleChatServer chat = new BattleChatServer();
 				chat.ConnectGame();
+				mfSceneManager.Instance.ChangeGameZone(GAME_ZONE_TYPE.Lobby);
 				world.Was.Reply(WASPacket.WASAPI.END_FRIENDLY_BATTLE, "{\"battle_result\":{\"result\":2}}");
-				world.Start(BattleType.PVP_Friendlybattle, new FriendlyBattleInfo(555, false, 12, BattleWorld.Rival));
+				chat.Send.S2CRequest_FriendlyBattle(chat.Client, RmiContext.ReliableSend, BattleWorld.Rival, "Rival", 10, 1100, BattleWorld.Me, 12, 2, 555, "", 0);
+				Game.RunUntil(() => world.Popups.Contains("ResponseFriendlyBattlePopup"));
 
+				ResponseFriendlyBattlePopup challenge = BuildChallengePopup();
+				challenge.OnOpenEnter(world.PopupData[world.Popups.IndexOf("ResponseFriendlyBattlePopup")], () => { });
+				challenge.OnAccept();
+
+				Assert.Equal(2, (int)world.WaitForRequest(WASPacket.WASAPI.START_FRIENDLY_BATTLE)["tier_id"]);
 				world.EnterAndRegister("FriendlMatchRequest");
 				Assert.Equal("FriendlMatchRequest 555 7 1200 9", world.Match.CallsOf("FriendlMatchRequest")[0]);
 				Assert.Equal("Response_FriendlyBattle 8 0 555", chat.WaitFor("Response_FriendlyBattle"));
@@ -27,35 +37,112 @@ namespace Game.Tests
 				world.Battle.WaitFor("Ready");
 				world.Battle.Send.BattleEnd(world.Battle.Client, RmiContext.ReliableSend, new BattleEndInfo { winner_team_id = 2 });
 				Assert.Equal("fr-room", (string)world.WaitForRequest(WASPacket.WASAPI.END_FRIENDLY_BATTLE)["room_id"]);
-				Game.RunUntil(() => GameManager.Instance.recievedGameResult);
+				Game.RunUntil(() => LocalUserDataContainer.Instance.TempBattleUserData == null);
 			}
 		}
 
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void AChallengeOutsideTheLobbyIsDeclinedAutomatically(bool inLobby)
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				BattleChatServer chat = new BattleChatServer();
+				chat.ConnectGame();
+				if (inLobby)
+					mfSceneManager.Instance.ChangeGameZone(GAME_ZONE_TYPE.Lobby);
+				chat.Send.S2CRequest_FriendlyBattle(chat.Client, RmiContext.ReliableSend, BattleWorld.Rival, "Rival", 10, 1100, BattleWorld.Me, 12, 2, 555, "", 0);
+
+				Game.Frames(3);
+				chat.Server.FrameMove();
+				Assert.Equal(inLobby, world.Popups.Contains("ResponseFriendlyBattlePopup"));
+				Assert.Equal(inLobby ? new string[0] : new[] { "Response_FriendlyBattle 8 3 555" }, chat.CallsOf("Response_FriendlyBattle"));
+			}
+		}
+
+		static ResponseFriendlyBattlePopup BuildChallengePopup()
+		{
+			GameObject root = new GameObject("ResponseFriendlyBattlePopup");
+			ResponseFriendlyBattlePopup popup = root.AddComponent<ResponseFriendlyBattlePopup>();
+			popup.popupBaseData = new PopupData(true, 0, "ResponseFriendlyBattlePopup", null);
+			popup.mapName = root.AddComponent<UILabel>();
+			popup.labelNickname = new GameObject("Nickname").AddComponent<UILabel>();
+			popup.labelComment = new GameObject("Comment").AddComponent<UILabel>();
+			popup.labelFamilyName = new GameObject("FamilyName").AddComponent<UILabel>();
+			popup.mapThumbNail = root.AddComponent<UITexture>();
+			popup.textureFamilyMark = new GameObject("FamilyMark").AddComponent<UITexture>();
+			popup.balanceSelector = root.AddComponent<ObjectSelector>();
+			popup.battleWaitTimer = new GameObject("WaitTimer").AddComponent<BeaconTool.DurationIndicator>();
+			popup.battleWaitTimer.durationLabel = popup.battleWaitTimer.gameObject.AddComponent<UILabel>();
+			return popup;
+		}
+
 		[Fact]
-		public void FamilyFriendlyBattleIsPostedToTheFamilyChatAndItsResultGoesBackThere()
+		public void AFamilyMembersChallengeAcceptedFromTheChatIsPlayedAndItsResultPostedBack()
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
 				LocalUserData.Instance.family = new MasterData.WASObject_Family { family_idx = 60 };
 				BattleChatServer chat = new BattleChatServer();
 				chat.ConnectGame();
+				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_ACCEPT, "{\"family_chat\":{\"family_chat_idx\":900}}");
 				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_RESULT, "{\"family_chat\":{\"family_chat_idx\":901},\"battle_result\":{\"result\":2}}");
-				world.Start(BattleType.PVP_FamilyBattle, new FamilyFriendlyBattleInfo(900, true, 14));
+				RequestFriendlyBattleUI row = new GameObject("RequestFriendlyBattleUI").AddComponent<RequestFriendlyBattleUI>();
+				row.BGSelector = row.gameObject.AddComponent<ObjectSelector>();
+				row.nickNameLabel = row.gameObject.AddComponent<UILabel>();
+				row.battleMessageLabel = new GameObject("Message").AddComponent<UILabel>();
+				row.confirmButton = row.gameObject.AddComponent<UIButton>();
+				row.UpdateUI(new MAFIA.Chat.RequestFriendlyBattle { chatIndex = 900, userIndex = BattleWorld.Rival, userName = "Rival", fame = 1100, message = "duel?" });
 
-				world.EnterAndRegister("FriendlMatchRequest");
-				Assert.Equal("FriendlMatchRequest 900 7 1200 8", world.Match.CallsOf("FriendlMatchRequest")[0]);
-				Assert.Equal("WasUpdateDone 60 900", chat.WaitFor("WasUpdateDone"));
+				EventDelegate.Execute(row.confirmButton.onClick);
+
+				Assert.Equal(900, (int)world.WaitForRequest(WASPacket.WASAPI.FAMILY_BATTLE_ACCEPT)["family_chat_idx"]);
+				world.EnterAndRegister("FriendMatchOk");
+				Assert.Equal("FriendMatchOk 900 7 1200 8", world.Match.CallsOf("FriendMatchOk")[0]);
+				chat.RunUntil(() => chat.CallsOf("WasUpdateDone").Count == 2);
+				Assert.Equal(new[] { "WasUpdateDone 60 900", "WasUpdateDone 60 900" }, chat.CallsOf("WasUpdateDone"));
+				Assert.Equal("SuccInsertFriendMatch 900", chat.CallsOf("SuccInsertFriendMatch")[0]);
 				world.Match.Match(world.Battle, BattleWorld.Me, BattleWorld.Rival, "fam-room", BattleType.PVP_FamilyBattle);
 
-				Assert.Equal("Join fam-room 7 8 PVP_FAMILY_FRIEND 14", world.Battle.WaitFor("Join"));
+				Assert.Equal("Join fam-room 7 8 PVP_FAMILY_FRIEND 0", world.Battle.WaitFor("Join"));
 				Assert.Equal(1, (int)world.WaitForRequest(WASPacket.WASAPI.START_PVP)["ai_battle"]);
 				GameManager.Instance.ReadyToGo();
 				world.Battle.WaitFor("Ready");
 				world.Battle.Send.BattleEnd(world.Battle.Client, RmiContext.ReliableSend, new BattleEndInfo { winner_team_id = 1 });
 
 				Assert.Equal(900, (int)world.WaitForRequest(WASPacket.WASAPI.FAMILY_BATTLE_RESULT)["family_chat_idx"]);
-				chat.RunUntil(() => chat.CallsOf("WasUpdateDone").Count == 2);
-				Assert.Equal("WasUpdateDone 60 901", chat.CallsOf("WasUpdateDone")[1]);
+				chat.RunUntil(() => chat.CallsOf("WasUpdateDone").Count == 3);
+				Assert.Equal("WasUpdateDone 60 901", chat.CallsOf("WasUpdateDone")[2]);
+			}
+		}
+
+		[Theory]
+		[InlineData(false, "FriendMatchOk 555 7 1200 9")]
+		[InlineData(true, "FriendlMatchRequest 900 7 1200 8")]
+		public void AFriendMatchWaitsUpTo150SecondsAndAFamilyOneThenWithdrawsItsRequest(bool family, string matchCall)
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				new BattleChatServer().ConnectGame();
+				if (family)
+					world.Start(BattleType.PVP_FamilyBattle, new FamilyFriendlyBattleInfo(900, true, 14));
+				else
+					world.Start(BattleType.PVP_Friendlybattle, new FriendlyBattleInfo(555, true, 12, BattleWorld.Rival));
+				string call = matchCall.Split(' ')[0];
+				world.EnterAndRegister(call);
+				Assert.Equal(matchCall, world.Match.CallsOf(call)[0]);
+
+				world.PassServerTime(148);
+				Assert.Empty(world.Popups.FindAll(p => p.StartsWith("InfoPopup")));
+				world.PassServerTime(3);
+
+				Assert.Contains("InfoPopup: Net_Error_MS_MATCH_TIMOUT", world.Popups);
+				Assert.Contains("MatchCanceled", world.Events);
+				if (family)
+					Assert.Equal(900, (int)world.WaitForRequest(WASPacket.WASAPI.FAMILY_BATTLE_REQUEST_CANCLE)["family_chat_idx"]);
+				else
+					Assert.Empty(world.Was.RequestsOf(WASPacket.WASAPI.FAMILY_BATTLE_REQUEST_CANCLE));
 			}
 		}
 	}

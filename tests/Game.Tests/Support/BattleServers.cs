@@ -128,6 +128,7 @@ namespace Game.Tests
 			Stub.C2SDupli_Login = (r, c, user) => Record("Dupli_Login", user);
 			Stub.C2SWasUpdateDone = (r, c, family, info) => Record("WasUpdateDone", family, info);
 			Stub.C2SMakeFriendMatch = (r, c, match) => Record("MakeFriendMatch", match);
+			Stub.C2SSuccInsertFriendMatch = (r, c, match) => Record("SuccInsertFriendMatch", match);
 			Stub.C2SResponse_FriendlyBattle = (r, c, from, reason, match) => Record("Response_FriendlyBattle", from, reason, match);
 			Stub.C2SCancel_FriendlyBattle = (r, c, from, to) => Record("Cancel_FriendlyBattle", from, to);
 			Server.AttachStub(Stub);

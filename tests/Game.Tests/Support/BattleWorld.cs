@@ -122,6 +122,7 @@ namespace Game.Tests
 			Match.Send.Res_EnterMatchServer(Match.Client, RmiContext.ReliableSend);
 			Match.WaitFor(request);
 			Match.Send.Res_MatchRequest(Match.Client, RmiContext.ReliableSend, 1000UL, 5);
+			Game.Frames(1);
 		}
 
 		/// <summary>The server clock runs seconds ahead, then a second of frames passes, so
