@@ -62,5 +62,33 @@ namespace Game.Tests
 				Assert.True(NetworkRsvDataHolder.Instance.battleResult.IsWin);
 			}
 		}
+	
+		[Fact]
+		public void TheBattleServersStartLoadingLoadsTheMapSceneOfTheBattle()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				MasterTable.Instance.master_map = new[] { new MasterData.MasterMapInfo { ID = 40, SceneName = "Map_Harbor", PathName = "Path_Harbor", Spawn_TBattleWave_ID = "" } };
+				MasterTable.Instance.master_skill = new MasterData.MasterSkill[0];
+				MasterTable.Instance.master_skill_charging = new MasterData.MasterSkillCharging[0];
+				MasterTable.Instance.master_emoji = new MasterData.MasterEmoji[0];
+				CSVManager.Instance.clinetMode = false;
+				CSVManager.Instance.LoadTables();
+				CSVManager.Instance.LoadFromServer();
+				world.Start(BattleType.PVE_Story, new PVE_Story_BattleInfo { PVEBattleType = BattleType.PVE_Story, mapId = 40 });
+				world.EnterAndRegister();
+				world.Match.Match(world.Battle, BattleWorld.Me, 0, "story-room", BattleType.PVE_Story);
+				world.Battle.WaitFor("Join");
+
+				world.Battle.Send.StartLoading(world.Battle.Client, RmiContext.ReliableSend, 1, BattleWorld.Me, new LoadingInfo { start_point = 2, battle_map_id = 40 }, new PlayerSpawnInfos(), new WaveInfo());
+				Game.RunUntil(() => CEO.Instance.state == CEO.State.eBattle);
+
+				Assert.Equal(2, CEO.Instance.startPoint);
+				Assert.Equal("Path_Harbor", GameManager.Instance.willLoadCarPathName);
+				Assert.Equal(SCENE_TYPE.SCENE_BATTLE, mfSceneManager.Instance.nowScene);
+				Assert.Equal("Map_Harbor", mfSceneManager.Instance.sceneChangeData.loadSceneName);
+				Assert.Equal(GAME_ZONE_TYPE.Battle, mfSceneManager.Instance.nextZone);
+			}
+		}
 	}
 }

@@ -13,7 +13,7 @@ namespace Game.Tests
 	/// </summary>
 	public abstract class BattleServerBase
 	{
-		static int s_nextPort = 41000;
+		static int s_nextPort = 47100;
 
 		public const string Ip = "127.0.0.1";
 		public readonly int Port = ++s_nextPort;
@@ -85,7 +85,7 @@ namespace Game.Tests
 			get { return "\"ip\":\"" + Ip + "\",\"port\":" + Port; }
 		}
 
-		/// <summary>A match: the client is told to go to battle server battle with room roomId.</summary>
+		/// <summary>Tells the client its match is made: room roomId on the battle server battle.</summary>
 		public void Match(BattleGameServer battle, ulong user, ulong vsUser, string roomId, BattleType type, int code = 200, ulong matchTime = 1000UL)
 		{
 			Send.MatchReply(Client, RmiContext.ReliableSend, user, vsUser, roomId, (int)type, Ip, battle.Port, code, matchTime);
@@ -102,16 +102,7 @@ namespace Game.Tests
 		{
 			Stub.Join = (r, c, start, option) => Record("Join", start.room_id, start.user_id, start.vs_user_id, option.game_mode, option.map_id);
 			Stub.Ready = (r, c, start) => Record("Ready", start.room_id);
-			Stub.LoadingState = (r, c, player, percent) => Record("LoadingState", player, percent);
 			Stub.Exit = (r, c) => Record("Exit");
-			Stub.TimeUpFromClient = (r, c) => Record("TimeUpFromClient");
-			Stub.Shoot = (r, c, info, bullet) => Record("Shoot", info.player_id, info.unit_id);
-			Stub.OneShootOneKill = (r, c, info) => Record("OneShootOneKill", info.player_id, info.unit_id);
-			Stub.SkillStart = (r, c, player, unit, gun, skill) => Record("SkillStart", player, unit, gun, skill);
-			Stub.EndSkill = (r, c, player, unit, gun, skill, damage) => Record("EndSkill", player, unit, gun, skill, damage);
-			Stub.StartStatusEffect = (r, c, player, unit, gun, effect) => Record("StartStatusEffect", player, unit, gun, effect);
-			Stub.IsAppBackGround = (r, c, back) => Record("IsAppBackGround", back);
-			Stub.RTTCheck = (r, c) => Record("RTTCheck");
 			Server.AttachStub(Stub);
 			Server.AttachProxy(Send);
 		}
@@ -127,10 +118,8 @@ namespace Game.Tests
 		{
 			Stub.C2SDupli_Login = (r, c, user) => Record("Dupli_Login", user);
 			Stub.C2SWasUpdateDone = (r, c, family, info) => Record("WasUpdateDone", family, info);
-			Stub.C2SMakeFriendMatch = (r, c, match) => Record("MakeFriendMatch", match);
 			Stub.C2SSuccInsertFriendMatch = (r, c, match) => Record("SuccInsertFriendMatch", match);
 			Stub.C2SResponse_FriendlyBattle = (r, c, from, reason, match) => Record("Response_FriendlyBattle", from, reason, match);
-			Stub.C2SCancel_FriendlyBattle = (r, c, from, to) => Record("Cancel_FriendlyBattle", from, to);
 			Server.AttachStub(Stub);
 			Server.AttachProxy(Send);
 		}
