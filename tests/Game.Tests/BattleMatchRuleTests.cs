@@ -15,6 +15,20 @@ namespace Game.Tests
 		}
 
 		[Theory]
+		[InlineData(0u, 2u, "EnterMatchServer 7 1200 2")]
+		[InlineData(3u, 0u, "EnterMatchServer 7 1200 -3")]
+		public void TheMatchingServerGetsAWinningStreakAsPositiveAndALosingOneAsNegative(uint losses, uint wins, string enter)
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				LocalUserData.Instance.user_lose_streak = losses;
+				LocalUserData.Instance.user_win_streak = wins;
+				world.Start(BattleType.PVP_User);
+				Assert.Equal(enter, world.Match.WaitFor("EnterMatchServer"));
+			}
+		}
+
+		[Theory]
 		[InlineData("lookup", 25, "Net_Error_WAS_MATCH_FAIL")]
 		[InlineData("enter", 10, "Net_Error_MS_ENTER_FAIL")]
 		[InlineData("register", 10, "Net_Error_MS_REGISTER_FAIL")]

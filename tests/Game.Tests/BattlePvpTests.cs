@@ -20,11 +20,10 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				LocalUserData.Instance.user_lose_streak = 3;
 				world.Was.Reply(WASPacket.WASAPI.END_PVP, "{\"battle_result\":{\"result\":2,\"reward_fame\":25}}");
 				world.Start(BattleType.PVP_User);
 
-				Assert.Equal("EnterMatchServer 7 1200 -3", world.Match.WaitFor("EnterMatchServer"));
+				Assert.Equal("EnterMatchServer 7 1200 0", world.Match.WaitFor("EnterMatchServer"));
 				world.EnterAndRegister();
 				Assert.Equal("MatchRequest 7 1200 1 12", world.Match.CallsOf("MatchRequest")[0]);
 				world.Match.Match(world.Battle, BattleWorld.Me, BattleWorld.Rival, "room-1", BattleType.PVP_User);
