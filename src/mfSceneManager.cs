@@ -1203,8 +1203,8 @@ public class mfSceneManager : Singleton.Singleton<mfSceneManager>
 
     void _SendAgitEnterToWAS()
     {
-        // Returns without sending when the server day of year matches the stored lobby count date.
-        if (Util.GetServerTime().DayOfYear == Singleton.Singleton<LocalUserData>.Instance.lobby_count_datetime.DayOfYear)
+        // Returns without sending when the server date matches the stored lobby count date.
+        if (Util.GetServerTime().Date == Singleton.Singleton<LocalUserData>.Instance.lobby_count_datetime.Date)
         {
             return;
         }

@@ -14,7 +14,7 @@ namespace Game.Tests
 			BootWorld.Graphs graphs = BootWorld.Begin();
 			Singleton<CEO>.Instance.debugMode = true;
 			Singleton<CEO>.Instance.debugOption_TestLogin = true;
-			MasterTable.Instance.master_shop_product_android = new MasterData.MasterShopProduct_Android[0];
+			BootWorld.EmptyMasterData();
 			return graphs;
 		}
 
@@ -65,11 +65,11 @@ namespace Game.Tests
 			{
 				graphs.controller.StartLogin();
 
-				for (int i = 0; i < 3; i++)
-					Assert.Equal("Popup_Info_Relogin_Platform", BootWorld.PressInfoOK());
-				Assert.Equal("Popup_Info_EndGame_Platform", BootWorld.PressInfoOK());
+				while (!Engine.QuitRequested)
+					BootWorld.PressInfoOK();
 
-				Assert.True(Engine.QuitRequested);
+				const string relogin = "Popup_Info_Relogin_Platform";
+				Assert.Equal(new[] { relogin, relogin, relogin, "Popup_Info_EndGame_Platform" }, BootWorld.InfoShown.GetRange(0, 4));
 				Assert.Empty(server.Requests);
 			}
 		}

@@ -29,6 +29,17 @@ namespace Game.Tests
 			return graphs;
 		}
 
+		/// <summary>Master data as a load of tables with no rows leaves it, for tests that start after the login.</summary>
+		public static void EmptyMasterData()
+		{
+			foreach (FieldInfo field in typeof(MasterTable).GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (field.FieldType.IsArray && field.GetValue(MasterTable.Instance) == null)
+					field.SetValue(MasterTable.Instance, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+			}
+			MasterTableClassified.Instance.Classify();
+		}
+
 		/// <summary>The tables the login's master data load reads, with one hideout row.</summary>
 		public static byte[] MasterTables()
 		{
@@ -69,6 +80,8 @@ namespace Game.Tests
 			manager.loadingIndicator = indicator.AddComponent<LoadingIndicator>();
 			manager.loadingIndicator.labelMsg = Child<UILabel>(indicator, "labelMsg");
 
+			managerObject.AddComponent<InfoPopupRecorder>();
+
 			GameObject prefabs = new GameObject("PopupPrefabs");
 			prefabs.SetActive(false);
 			UnityEngine.Object.DontDestroyOnLoad(prefabs);
@@ -94,8 +107,8 @@ namespace Game.Tests
 			go.transform.parent = parent;
 			go.AddComponent<UIPanel>();
 			PopupBase popup = (PopupBase)go.AddComponent(type);
-			popup.tweenOpen = new UITweener[0];
-			popup.tweenClose = new UITweener[0];
+			popup.tweenOpen = new UITweener[] { Tween(go, "Open", 0f, 1f) };
+			popup.tweenClose = new UITweener[] { Tween(go, "Close", 1f, 0f) };
 			for (Type t = type; t != typeof(PopupBase); t = t.BaseType)
 			{
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
@@ -106,6 +119,15 @@ namespace Game.Tests
 				}
 			}
 			return popup;
+		}
+
+		static UITweener Tween(GameObject owner, string name, float from, float to)
+		{
+			TweenAlpha tween = Child<TweenAlpha>(owner, name);
+			tween.from = from;
+			tween.to = to;
+			tween.duration = 0.2f;
+			return tween;
 		}
 
 		static object Widget(Type type, GameObject owner, string name)
@@ -157,6 +179,30 @@ namespace Game.Tests
 			return null;
 		}
 
+		/// <summary>The message of every InfoPopup asked for since the world was built, in order.</summary>
+		public static readonly List<string> InfoShown = new List<string>();
+
+		public sealed class InfoPopupRecorder : MonoBehaviour
+		{
+			void OnEnable()
+			{
+				InfoShown.Clear();
+				EventMessenger<PopupData>.AddListener("POPUPMGR_POP", Record);
+			}
+
+			void OnDisable()
+			{
+				EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", Record);
+			}
+
+			static void Record(PopupData data)
+			{
+				InfoPopupData info = data.data as InfoPopupData;
+				if (data.id == typeof(InfoPopup).Name && info != null)
+					InfoShown.Add(info.infoText);
+			}
+		}
+
 		/// <summary>The message of the open InfoPopup on top, or null when none is up.</summary>
 		public static string InfoText()
 		{
@@ -171,7 +217,7 @@ namespace Game.Tests
 			InfoPopup popup = Opened<InfoPopup>();
 			string text = InfoText();
 			popup.OnButton1Click();
-			Game.Frames(2);
+			Game.RunUntil(() => !popup.IsClosing);
 			return text;
 		}
 
@@ -199,6 +245,14 @@ namespace Game.Tests
 					build();
 				}
 			}
+		}
+
+		/// <summary>True when every web API packet made so far has had its reply handled.</summary>
+		public static bool WasIdle()
+		{
+			System.Collections.IDictionary packets = (System.Collections.IDictionary)typeof(WASClient)
+				.GetField("_packets", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Singleton<WASClient>.Instance);
+			return packets.Count == 0;
 		}
 
 		public static string ActiveScene
