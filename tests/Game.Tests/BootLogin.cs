@@ -40,6 +40,45 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ReturningGuestLogsInAgainWithItsSavedPlatformId()
+		{
+			BootWorld.Graphs graphs = BootWorld.Begin();
+			BootWorld.EmptyMasterData();
+			MafiaPlayerPrefs.SetInt("lastLoggedinPlatform", (int)WAS_PLATFORM_TYPE.PLATFORM_GUEST);
+			MafiaPlayerPrefs.SetString("platformID", "g-1");
+			using (WasServer server = new WasServer())
+			{
+				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				graphs.controller.StartLogin();
+				Game.RunUntil(() => BootWorld.ActiveScene == "NoticeBoard");
+
+				LitJson.JsonData login = server.RequestsOf(WASPacket.WASAPI.LOGIN)[0];
+				Assert.Equal((int)WAS_PLATFORM_TYPE.PLATFORM_GUEST, (int)login["platform_type"]);
+				Assert.Equal("g-1", (string)login["platform_id"]);
+			}
+		}
+
+		[Fact]
+		public void SimpleRestartStartsTheGameWithoutLoggingInAgain()
+		{
+			BootWorld.Graphs graphs = TestAccount();
+			using (WasServer server = new WasServer())
+			{
+				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				graphs.controller.StartLogin();
+				Game.RunUntil(() => BootWorld.ActiveScene == "NoticeBoard");
+
+				Singleton<CEO>.Instance.RestartSimple();
+				Game.RunUntil(() => BootWorld.ActiveScene == CEO.RestartSceneName);
+				graphs.controller.StartLogin();
+				Game.RunUntil(() => BootWorld.ActiveScene == "NoticeBoard");
+
+				Assert.Single(server.RequestsOf(WASPacket.WASAPI.LOGIN));
+				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.GET_FAMILY_SERVER_INFO).Count == 2);
+			}
+		}
+
+		[Fact]
 		public void UnknownAccountIsCreatedAndItsPlatformIdKept()
 		{
 			BootWorld.Graphs graphs = TestAccount();

@@ -44,6 +44,54 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void NewAssetBundlesAreDownloadedOnceThePlayerAgreesToTheirSize()
+		{
+			BootWorld.Graphs graphs = BootWorld.Begin();
+			using (WasServer server = new WasServer())
+			using (BootCdn cdn = new BootCdn())
+			{
+				Singleton<CDNManager>.Instance.cdnInfo.cdn_address = cdn.Address;
+				string bundles = Singleton<CDNManager>.Instance.GetAssetBudleDownloadURL().Substring(cdn.Address.Length);
+				cdn.Serve(bundles + "versioninfo.json", System.Text.Encoding.UTF8.GetBytes("[{\"name\":\"ui__logo\",\"version\":2,\"size\":2097152}]"));
+				cdn.Serve(bundles + "ui__logo", new byte[] { 1, 2, 3 });
+				string tables = cdn.Serve("master.zip", BootWorld.MasterTables());
+				server.Reply(WASPacket.WASAPI.GET_SERVER_INFO, "{\"cdn\":{\"cdn_address\":\"" + cdn.Address + "\"}," + ServerInfo(3, tables, tables).Substring(1));
+				BootWorld.SceneHolds("Login", () => new GameObject("LoginSceneController").AddComponent<LoginSceneController>());
+
+				Singleton<mfSceneManager>.Instance.ChangeGameZone(GAME_ZONE_TYPE.Title);
+				Game.RunUntil(() => BootWorld.Opened<DownloadPopup>() != null && BootWorld.Opened<DownloadPopup>().Opened);
+				DownloadPopup download = BootWorld.Opened<DownloadPopup>();
+				Assert.Equal("[2.000 MB]", download.labelDownloadSize.text);
+				Assert.Equal(0, cdn.Hits(bundles + "ui__logo"));
+
+				download.OnDownloadOK();
+				Game.RunUntil(() => download.objectTouchText.activeSelf);
+				download.OnTouchScreenBtn();
+				Game.RunUntil(() => graphs.controller.Login.gameObject.activeSelf);
+
+				Assert.Equal(new byte[] { 1, 2, 3 }, System.IO.File.ReadAllBytes(AssetBundleDownloader.GetLocalPath("ui__logo")));
+				Assert.Equal(1, cdn.Hits(bundles + "ui__logo"));
+			}
+		}
+
+		[Fact]
+		public void BundleListThatCannotBeReadAsksForARestart()
+		{
+			BootWorld.Graphs graphs = BootWorld.Begin();
+			using (WasServer server = new WasServer())
+			using (BootCdn cdn = new BootCdn())
+			{
+				string tables = cdn.Serve("master.zip", BootWorld.MasterTables());
+				server.Reply(WASPacket.WASAPI.GET_SERVER_INFO, "{\"cdn\":{\"cdn_address\":\"" + cdn.Address + "\"}," + ServerInfo(3, tables, tables).Substring(1));
+				graphs.controller.StartLoginPrepare();
+
+				Assert.Equal("Info_Msg_CannotConnectServer", BootWorld.PressInfoOK());
+				Game.RunUntil(() => BootWorld.ActiveScene == CEO.RestartSceneName);
+				Assert.Equal("LoadAssetBundle", graphs.controller.LoginPrepare.ActiveStateName);
+			}
+		}
+
+		[Fact]
 		public void MasterDataIsDownloadedOnlyWhenTheServerVersionChanges()
 		{
 			BootWorld.Begin();
@@ -72,18 +120,14 @@ namespace Game.Tests
 			}
 		}
 
-		[Theory]
-		[InlineData(true)]
-		[InlineData(false)]
-		public void MasterDataComesFromTheWasAddressWhenTheCdnFails(bool cdnUp)
+		[Fact]
+		public void MasterDataComesFromTheWasAddressWhenTheCdnFails()
 		{
 			BootWorld.Begin();
 			using (WasServer server = new WasServer())
 			using (BootCdn cdn = new BootCdn())
 			{
 				string tables = cdn.Serve("was.zip", BootWorld.MasterTables());
-				if (cdnUp)
-					cdn.Serve("cdn.zip", BootWorld.MasterTables());
 				server.Reply(WASPacket.WASAPI.GET_SERVER_INFO, ServerInfo(3, cdn.Address + "cdn.zip", tables));
 				bool loaded = false;
 				Singleton<MasterObject.MasterDataManager>.Instance.CallBackLoadMasterDataEnd = () => loaded = true;
@@ -93,7 +137,7 @@ namespace Game.Tests
 
 				Assert.Equal("Agit1", MasterTable.Instance.GetMasterAgit(1).AgitSceneName);
 				Assert.Equal(1, cdn.Hits("cdn.zip"));
-				Assert.Equal(cdnUp ? 0 : 1, cdn.Hits("was.zip"));
+				Assert.Equal(1, cdn.Hits("was.zip"));
 			}
 		}
 

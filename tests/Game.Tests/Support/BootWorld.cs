@@ -40,6 +40,19 @@ namespace Game.Tests
 			MasterTableClassified.Instance.Classify();
 		}
 
+		/// <summary>What the tutorial manager finds when it starts: the scene's UI camera and the tutorial flows bundle's data.</summary>
+		public static void TutorialAssets()
+		{
+			GameObject camera = new GameObject("UICamera");
+			UnityEngine.Object.DontDestroyOnLoad(camera);
+			camera.AddComponent<UICamera>();
+			GameObject data = new GameObject("TutorialAssetData");
+			data.SetActive(false);
+			UnityEngine.Object.DontDestroyOnLoad(data);
+			data.AddComponent<TutorialAssetData>().TriggerList = new List<TutorialTriggerData>();
+			Singleton<AssetPool>.Instance.AddLoadedAsset(new LoadedAssetKey("tutorial__tutorialflows__00global", "TutorialAssetData"), data, LoadedAssetType.Tutorial);
+		}
+
 		/// <summary>The tables the login's master data load reads, with one hideout row.</summary>
 		public static byte[] MasterTables()
 		{
@@ -47,7 +60,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>The managers the Bootstrap scene holds with their inspector references, and the popups.</summary>
-		public static PopupManager Start()
+		static void Start()
 		{
 			Singleton<mfSceneManager>.Instance.loadingSceneCamera = Child<Transform>(Singleton<mfSceneManager>.Instance.gameObject, "LoadingCamera").gameObject;
 			Singleton<SoundManager>.Instance.BGM = Child<BGMManager>(Singleton<SoundManager>.Instance.gameObject, "BGM");
@@ -58,10 +71,10 @@ namespace Game.Tests
 			option.SetActive(true);
 			Localization.LoadCSV(System.Text.Encoding.UTF8.GetBytes("KEY,English\nCODE_Base_Color,{0}\n"), true);
 			Singleton<PlatformManager>.Instance.nativeManager = Singleton<NativeManager>.Instance;
-			return Popups();
+			Popups();
 		}
 
-		public static PopupManager Popups()
+		static void Popups()
 		{
 			GameObject root = new GameObject("PopupUIRoot");
 			UnityEngine.Object.DontDestroyOnLoad(root);
@@ -85,20 +98,13 @@ namespace Game.Tests
 			GameObject prefabs = new GameObject("PopupPrefabs");
 			prefabs.SetActive(false);
 			UnityEngine.Object.DontDestroyOnLoad(prefabs);
-			List<PopupBase> list = new List<PopupBase>();
-			foreach (Type type in typeof(PopupBase).Assembly.GetTypes())
-			{
-				if (typeof(PopupBase).IsAssignableFrom(type) && !type.IsAbstract && Wired.Contains(type.Name))
-					list.Add(Prefab(type, prefabs.transform));
-			}
-			manager.basePopupList = list.ToArray();
-			return manager;
+			manager.basePopupList = Array.ConvertAll(Wired, type => Prefab(type, prefabs.transform));
 		}
 
-		static readonly HashSet<string> Wired = new HashSet<string>
+		static readonly Type[] Wired =
 		{
-			"InfoPopup", "InfoPopup_YesNo", "MainTitlePopup", "GameStartWaitPopup", "ManualLoginPopup", "LobbyMenuPopup",
-			"MoneyBarPopup", "SimpleInfoPopup", "DownloadPopup", "HotTimePopup", "MessageNotificationPopup"
+			typeof(InfoPopup), typeof(InfoPopup_YesNo), typeof(MAFIA.MainTitlePopup), typeof(GameStartWaitPopup), typeof(ManualLoginPopup),
+			typeof(LobbyMenuPopup), typeof(MoneyBarPopup), typeof(SimpleInfoPopup), typeof(DownloadPopup), typeof(MessageNotificationPopup)
 		};
 
 		static PopupBase Prefab(Type type, Transform parent)
@@ -266,6 +272,9 @@ namespace Game.Tests
 			string masterData = Path.Combine(Application.persistentDataPath, "MasterData");
 			if (Directory.Exists(masterData))
 				Directory.Delete(masterData, true);
+			string bundles = Path.Combine(Application.persistentDataPath, "AssetBundle");
+			if (Directory.Exists(bundles))
+				Directory.Delete(bundles, true);
 			GameDataManager.DeleteAllLocalData();
 		}
 
