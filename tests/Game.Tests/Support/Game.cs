@@ -13,6 +13,7 @@ namespace Game.Tests
 		{
 			Engine.Reset();
 			PlayerPrefs.DeleteAll();
+			MasterTable.Instance = new MasterTable();
 		}
 
 		public static void Frames(int count)
