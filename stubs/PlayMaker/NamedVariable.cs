@@ -47,6 +47,11 @@ namespace HutongGames.PlayMaker
 	{
 		[field: SerializeField]
 		public string Value { get; set; }
+
+		public override string ToString()
+		{
+			return Value;
+		}
 	}
 
 	[Serializable]
