@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using MasterData;
+using Singleton;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class LeagueMailTests
+	{
+		static string Mail(uint idx, DateTime limit, uint type1 = 4, uint amount = 300)
+		{
+			return "{\"mailbox_idx\":" + idx + ",\"sender_idx\":1,\"mailbox_subject\":\"Gift " + idx + "\",\"mailbox_comment\":\"\",\"mailbox_receive_limit_datetime\":\"" + LeagueUi.ServerTime(limit) + "\",\"mailbox_type1\":" + type1 + ",\"mailbox_type2\":0,\"mailbox_amount\":" + amount + "}";
+		}
+
+		static MailGrid OpenMailbox(WasServer server, LeagueUi ui, params string[] mails)
+		{
+			MasterTable master = LeagueUi.EmptyMaster();
+			master.master_reward_type = new[]
+			{
+				new MasterRewardTable { Type1 = 4, Type2 = 0, RewardUIType = "Common", Name_Local = "Reward_Gold" },
+				new MasterRewardTable { Type1 = 5, Type2 = 0, RewardUIType = "PvpBox", Name_Local = "Reward_Box" },
+			};
+			master.master_reward_mail_category = new[] { new MasterMailCategory { ID = 1 } };
+			SingletonWithoutMono<MailBox>.Instance.Mails = null;
+			server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"mailbox\":[" + string.Join(",", mails) + "]}");
+			MailGrid grid = LeagueUi.Build<MailGrid>(null, false);
+			grid.objectEmpty = new UnityEngine.GameObject("empty");
+			LeagueUi.Cells<MailGridCell>(grid);
+			grid.gameObject.SetActive(true);
+			Game.RunUntil(() => grid.cellList.Count == mails.Length && SingletonWithoutMono<MailBox>.Instance.Mails != null);
+			return grid;
+		}
+
+		[Fact]
+		public void ClaimingAMailSendsItsIndexAndShowsTheRewardAndTheNewList()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (LeagueUi ui = new LeagueUi())
+			{
+				DateTime later = Util.GetServerTime().AddDays(3);
+				MailGrid grid = OpenMailbox(server, ui, Mail(11, later), Mail(12, later));
+				server.Reply(WASPacket.WASAPI.RECEIVE_MAIL, "{\"user\":{\"user_gold\":800},\"mailbox\":[" + Mail(12, later) + "],\"mailbox_rewards\":[{\"type1\":4,\"type2\":0,\"amount\":300}]}");
+
+				((MailGridCell)grid.cellList[0]).OnReceiveMail();
+				Game.RunUntil(() => ui.DataOf("NotificationPopup") != null);
+
+				Assert.Equal(11, (int)server.RequestsOf(WASPacket.WASAPI.RECEIVE_MAIL).Single()["mailbox_idx"]);
+				Assert.Equal(new uint[] { 12 }, SingletonWithoutMono<MailBox>.Instance.Mails.Select(m => m.mailbox_idx));
+				Assert.Equal(800u, LocalUserData.Instance.user_gold);
+				Game.Frames(2);
+				Assert.Equal("Gift 12", ((MailGridCell)grid.cellList.Single()).labelSubject.text);
+				NotificationRewardData shown = (NotificationRewardData)ui.DataOf("NotificationPopup");
+				Assert.Equal(NotificationRewardCategory.Category_Mail, shown.rewardCategory);
+				Assert.Equal(300u, shown.notificationData.Single().amount);
+				Assert.False(grid.objectEmpty.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void AnExpiredMailIsNotClaimedAndItsOkReloadsTheMailbox()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (LeagueUi ui = new LeagueUi())
+			{
+				MailGrid grid = OpenMailbox(server, ui, Mail(21, Util.GetServerTime().AddMinutes(-1)));
+
+				((MailGridCell)grid.cellList[0]).OnReceiveMail();
+				Game.RunUntil(() => ui.Info() != null);
+
+				Assert.Equal("Label_Mail_Expire", ui.Info().infoText);
+				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.RECEIVE_MAIL));
+				server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"mailbox\":[]}");
+				ui.Info().btn1CallBack();
+				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.GET_MAILBOX).Count == 2 && grid.cellList.Count == 0);
+				Game.Frames(2);
+				Assert.True(grid.objectEmpty.activeSelf);
+			}
+		}
+
+		[Theory]
+		[InlineData(4u, 300u, "NotificationPopup")]
+		[InlineData(5u, 1u, "GachaPopup")]
+		[InlineData(4u, 0u, null)]
+		[InlineData(9u, 300u, null)]
+		public void AMailRewardShowsByItsRewardKindAndOnlyWithAnAmount(uint type1, uint amount, string popup)
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (LeagueUi ui = new LeagueUi())
+			{
+				DateTime later = Util.GetServerTime().AddDays(1);
+				MailGrid grid = OpenMailbox(server, ui, Mail(31, later, type1, amount));
+				server.Reply(WASPacket.WASAPI.RECEIVE_MAIL, "{\"mailbox\":[],\"mailbox_rewards\":[{\"type1\":" + type1 + ",\"type2\":0,\"amount\":" + amount + "}]}");
+
+				((MailGridCell)grid.cellList[0]).OnReceiveMail();
+				Game.RunUntil(() => SingletonWithoutMono<MailBox>.Instance.Mails.Length == 0);
+				Game.Frames(10);
+
+				Assert.Equal(popup == "NotificationPopup", ui.DataOf("NotificationPopup") != null);
+				Assert.Equal(popup == "GachaPopup", ui.DataOf("GachaPopup") != null);
+			}
+		}
+	}
+}
