@@ -387,8 +387,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			LeagueStarBoxInfo info = StarBox(opens, 0);
-			LeagueStarBoxCooltime cooltime = LeagueUi.Build<LeagueStarBoxCooltime>(null, false);
-			cooltime.leagueStarBoxInfo = info;
+			LeagueStarBoxCooltime cooltime = LeagueUi.Build<LeagueStarBoxCooltime>(null, false, c => c.leagueStarBoxInfo = info);
 			cooltime.gameObject.SetActive(true);
 
 			Assert.Equal(shown, cooltime.cooltimer.gameObject.activeSelf);

@@ -21,6 +21,7 @@ namespace Game.Tests
 		public LeagueUi()
 		{
 			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", AddBlankTemplate);
+			Build<mfSceneManager>();
 			GameObject go = new GameObject("PopupManager");
 			go.SetActive(false);
 			Manager = go.AddComponent<PopupManager>();
@@ -95,13 +96,15 @@ namespace Game.Tests
 		/// T on a new object, with every unset inspector field of an engine type filled by a child
 		/// object holding that component (six levels deep), as a prefab would have them wired.
 		/// </summary>
-		public static T Build<T>(Transform parent = null, bool active = true) where T : Component
+		public static T Build<T>(Transform parent = null, bool active = true, Action<T> wire = null) where T : Component
 		{
 			GameObject go = new GameObject(typeof(T).Name);
 			go.SetActive(false);
 			if (parent != null)
 				go.transform.parent = parent;
 			T component = go.AddComponent<T>();
+			if (wire != null)
+				wire(component);
 			Fill(component, 6);
 			if (active)
 				go.SetActive(true);
@@ -120,7 +123,7 @@ namespace Game.Tests
 						continue;
 					object value = field.GetValue(component);
 					Type type = field.FieldType;
-					if (type.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(type.GetElementType()))
+					if (type.IsArray)
 					{
 						if (value == null)
 							field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
@@ -180,9 +183,9 @@ namespace Game.Tests
 		}
 
 		/// <summary>A grid's cell prefab: an inactive child of the grid holding the cell built like a prefab.</summary>
-		public static T Cells<T>(GridBase grid) where T : GridCellBase
+		public static T Cells<T>(GridBase grid, Action<T> wire = null) where T : GridCellBase
 		{
-			T cell = Build<T>(grid.transform, false);
+			T cell = Build<T>(grid.transform, false, wire);
 			grid.cellPrefab = cell;
 			return cell;
 		}
