@@ -124,14 +124,14 @@ namespace Game.Tests
 
 				Cell(slots).OnClickCell();
 				Game.RunUntil(() => ui.Opened<PvPBoxInfoPopup>() != null);
-				Game.Frames(5);
+				LeagueUi.Settle(5);
 
 				Assert.Equal(Slot, (uint)ui.DataOf("PvPBoxInfoPopup"));
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.OPEN_LEAGUE_PVP_BOX));
 			}
 		}
 
-		static PvpBoxSlotInfo UnlockingBoxInfo(WasServer server, LeagueUi ui, uint gems)
+		static PvpBoxSlotInfo UnlockingBoxInfo(LeagueUi ui, uint gems)
 		{
 			HaveBox(1, Util.GetServerTime().AddMinutes(12));
 			LocalUserData.Instance.user_gem = gems;
@@ -149,7 +149,7 @@ namespace Game.Tests
 			using (WasServer server = new WasServer())
 			using (LeagueUi ui = new LeagueUi())
 			{
-				PvpBoxSlotInfo info = UnlockingBoxInfo(server, ui, 100);
+				PvpBoxSlotInfo info = UnlockingBoxInfo(ui, 100);
 				server.Reply(WASPacket.WASAPI.RESET_COOLTIME_LEAGUE_PVP_BOX, "{\"user\":{\"user_gem\":88},\"league_pvp_box\":[" + Box(1, Util.GetServerTime().AddSeconds(-1)) + "]}");
 				server.Reply(WASPacket.WASAPI.OPEN_LEAGUE_PVP_BOX, "{\"league_pvp_box\":[],\"league_pvp_box_rewards\":" + Rewards(DefsReward.RewardType.GOLD, 500) + "}");
 
@@ -171,14 +171,39 @@ namespace Game.Tests
 			using (WasServer server = new WasServer())
 			using (LeagueUi ui = new LeagueUi())
 			{
-				PvpBoxSlotInfo info = UnlockingBoxInfo(server, ui, 11);
+				PvpBoxSlotInfo info = UnlockingBoxInfo(ui, 11);
 
 				info.buttonOpenImm.CallBack();
 				Game.RunUntil(() => ui.Info() != null);
-				Game.Frames(5);
+				LeagueUi.Settle(5);
 
 				Assert.Equal("Info_Msg_NotEnoughCash", ui.Info().infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.RESET_COOLTIME_LEAGUE_PVP_BOX));
+			}
+		}
+
+		[Fact]
+		public void UpgradingABoxForGemsSendsItsIndexAndPlaysTheChangeEffect()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (LeagueUi ui = new LeagueUi())
+			{
+				HaveBox(0, Util.GetServerTime());
+				LocalUserData.Instance.user_gem = 100;
+				PvPBoxSlot slots = BoxSlots(ui);
+				Cell(slots).OnClickCell();
+				Game.RunUntil(() => ui.Opened<PvPBoxInfoPopup>() != null);
+				PvpBoxSlotInfo info = ui.Opened<PvPBoxInfoPopup>().pvpBoxSlotInfo;
+				server.Reply(WASPacket.WASAPI.UPGRADE_PVP_BOX_BY_GEM, "{\"user\":{\"user_gem\":70},\"league_pvp_box\":[" + Box(0, Util.GetServerTime(), 3) + "]}");
+
+				Assert.Equal(30u, info.buttonBoxUpgradeRuby.Price);
+				info.buttonBoxUpgradeRuby.CallBack();
+				Game.RunUntil(() => info.objectBoxChangeEffect.activeSelf);
+
+				Assert.Equal((int)BoxIdx, (int)server.RequestsOf(WASPacket.WASAPI.UPGRADE_PVP_BOX_BY_GEM).Single()["league_pvp_box_idx"]);
+				Assert.Equal(3u, LocalUserData.Instance.league_pvp_box[0].league_pvp_box_grade);
+				Assert.Equal(70u, LocalUserData.Instance.user_gem);
 			}
 		}
 

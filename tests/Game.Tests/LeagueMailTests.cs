@@ -8,7 +8,7 @@ namespace Game.Tests
 {
 	public class LeagueMailTests
 	{
-		static string Mail(uint idx, DateTime limit, uint type1 = 4, uint amount = 300)
+		static string Mail(uint idx, DateTime limit, uint type1 = 2, uint amount = 300)
 		{
 			return "{\"mailbox_idx\":" + idx + ",\"sender_idx\":1,\"mailbox_subject\":\"Gift " + idx + "\",\"mailbox_comment\":\"\",\"mailbox_receive_limit_datetime\":\"" + LeagueUi.ServerTime(limit) + "\",\"mailbox_type1\":" + type1 + ",\"mailbox_type2\":0,\"mailbox_amount\":" + amount + "}";
 		}
@@ -16,11 +16,7 @@ namespace Game.Tests
 		static MailGrid OpenMailbox(WasServer server, LeagueUi ui, params string[] mails)
 		{
 			MasterTable master = LeagueUi.EmptyMaster();
-			master.master_reward_type = new[]
-			{
-				new MasterRewardTable { Type1 = 4, Type2 = 0, RewardUIType = "Common", Name_Local = "Reward_Gold" },
-				new MasterRewardTable { Type1 = 5, Type2 = 0, RewardUIType = "PvpBox", Name_Local = "Reward_Box" },
-			};
+			LeagueUi.Rewards.Add(DefsReward.RewardType.GOLD, 0).Add(DefsReward.RewardType.REWARD_BOX, 0, "PvpBox").Into(master);
 			master.master_reward_mail_category = new[] { new MasterMailCategory { ID = 1 } };
 			SingletonWithoutMono<MailBox>.Instance.Mails = null;
 			server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"mailbox\":[" + string.Join(",", mails) + "]}");
@@ -41,7 +37,7 @@ namespace Game.Tests
 			{
 				DateTime later = Util.GetServerTime().AddDays(3);
 				MailGrid grid = OpenMailbox(server, ui, Mail(11, later), Mail(12, later));
-				server.Reply(WASPacket.WASAPI.RECEIVE_MAIL, "{\"user\":{\"user_gold\":800},\"mailbox\":[" + Mail(12, later) + "],\"mailbox_rewards\":[{\"type1\":4,\"type2\":0,\"amount\":300}]}");
+				server.Reply(WASPacket.WASAPI.RECEIVE_MAIL, "{\"user\":{\"user_gold\":800},\"mailbox\":[" + Mail(12, later) + "],\"mailbox_rewards\":[{\"type1\":2,\"type2\":0,\"amount\":300}]}");
 
 				((MailGridCell)grid.cellList[0]).OnReceiveMail();
 				Game.RunUntil(() => ui.DataOf("NotificationPopup") != null);
@@ -81,10 +77,10 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(4u, 300u, "NotificationPopup")]
-		[InlineData(5u, 1u, "GachaPopup")]
-		[InlineData(4u, 0u, null)]
-		[InlineData(9u, 300u, null)]
+		[InlineData(2u, 300u, "NotificationPopup")]
+		[InlineData(9u, 1u, "GachaPopup")]
+		[InlineData(2u, 0u, null)]
+		[InlineData(12u, 1u, null)]
 		public void AMailRewardShowsByItsRewardKindAndOnlyWithAnAmount(uint type1, uint amount, string popup)
 		{
 			Game.Reset();

@@ -128,7 +128,7 @@ namespace Game.Tests
 				QuestPopup popup = OpenQuests(ui);
 
 				Cells(popup)[0].OnClickQuest();
-				Game.Frames(5);
+				LeagueUi.Settle(5);
 
 				Assert.Equal(guide, ui.Info() == null ? null : ui.Info().infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.GET_QUEST_REWARD));

@@ -47,22 +47,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheLeaguePopupOpensOnTheLastTabAndListsItsRanking()
+		public void TheLeaguePopupOpensOnMyGroupAndListsItsRankingWithMyRowMarked()
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
 			using (LeagueUi ui = new LeagueUi())
 			{
-				server.Reply(WASPacket.WASAPI.GET_LEAGUE_TOP_RANK, "{\"league_top_ranking\":[" + Rank(5, "Don", 1) + "," + Rank(9001, "Me", 2) + "," + Rank(6, "Capo", 3) + "]}");
+				server.Reply(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK, "{\"league_group_ranking\":{\"league_group_idx\":3,\"ranking\":[" + Rank(5, "Don", 1) + "," + Rank(9001, "Me", 2) + "," + Rank(6, "Capo", 3) + "]}}");
 
-				LeaguePopup popup = LeaguePopupOn(ui, AllLeague);
+				LeaguePopup popup = LeaguePopupOn(ui, MyLeague);
 				Game.RunUntil(() => Shown(popup).Length == 3);
 
 				Assert.Equal(new[] { "Don", "Me", "Capo" }, Shown(popup));
-				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_TOP_RANK));
-				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK));
-				Assert.Equal(AllLeague, popup.leagueObjectSelector.SelectedIndex);
-				Assert.True(popup.leagueSeasonInfo.gameObject.activeSelf);
+				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK));
+				Assert.Equal(MyLeague, popup.leagueObjectSelector.SelectedIndex);
+				Assert.False(popup.leagueSeasonInfo.gameObject.activeSelf);
+				Assert.False(popup.objectLoadingIndicator.activeSelf);
 				LeagueRankingGridCell mine = (LeagueRankingGridCell)popup.leagueRankingGrid.cellList[1];
 				Assert.True(mine.objectMyFrame.activeSelf);
 				Assert.False(mine.objectFrame.activeSelf);
@@ -70,19 +70,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ATabIsFetchedAgainOnlyAfterThirtySecondsAndIsRememberedForNextTime()
+		public void ATabShownWithinThirtySecondsReusesItsListAndTheChosenTabIsRemembered()
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
 			using (LeagueUi ui = new LeagueUi())
 			{
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK, "{\"league_group_ranking\":{\"league_group_idx\":3,\"ranking\":[" + Rank(9001, "Me", 1) + "]}}");
-				server.Reply(WASPacket.WASAPI.GET_LOCAL_RANK, "{\"local_top_ranking\":[" + Rank(8, "Local", 1) + "]}");
+				server.Reply(WASPacket.WASAPI.GET_LEAGUE_TOP_RANK, "{\"league_top_ranking\":[" + Rank(5, "Don", 1) + "]}");
 				LeaguePopup popup = LeaguePopupOn(ui, MyLeague);
 				Game.RunUntil(() => Shown(popup).SequenceEqual(new[] { "Me" }));
 
-				popup.OnSelectLocalLeague();
-				Game.RunUntil(() => Shown(popup).SequenceEqual(new[] { "Local" }));
+				Game.Frames(20 * 30);
+				popup.OnSelectAllLeague();
+				Assert.Equal(AllLeague, (int)GameDataManager.LoadGameData("LastLeagueRankList", false));
+				Game.RunUntil(() => Shown(popup).SequenceEqual(new[] { "Don" }));
+				Assert.True(popup.leagueSeasonInfo.gameObject.activeSelf);
 				popup.OnSelectMyLeague();
 				Game.RunUntil(() => Shown(popup).SequenceEqual(new[] { "Me" }));
 				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK));
@@ -90,8 +93,6 @@ namespace Game.Tests
 				Game.Frames(31 * 30);
 				popup.OnSelectMyLeague();
 				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK).Count == 2);
-
-				Assert.Equal(MyLeague, (int)GameDataManager.LoadGameData("LastLeagueRankList", false));
 			}
 		}
 
@@ -177,7 +178,7 @@ namespace Game.Tests
 				Game.RunUntil(() => ui.Opened<LeagueHallOfFamePopup>() == null);
 
 				OpenHallOfFame(ui);
-				Game.Frames(10);
+				LeagueUi.Settle();
 
 				Assert.Equal(fetches, server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_HALL_OF_FAME).Count);
 				Assert.Equal(new[] { "Top" }, Shown(ui.Opened<LeagueHallOfFamePopup>()));

@@ -229,7 +229,7 @@ namespace Game.Tests
 
 		public static string ServerTime(DateTime time)
 		{
-			return time.ToString("yyyy-MM-dd HH:mm:ss");
+			return time.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 
