@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Singleton;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Builds a screen object the way its prefab would carry it: an inactive object with the component,
+	/// and for each public field of a component or GameObject type that is still unset, a child object
+	/// named after the field carrying that component (two levels deep). Arrays of components start empty.
+	/// </summary>
+	public static class FamilyUi
+	{
+		public static T Make<T>(Transform parent = null) where T : Component
+		{
+			T made = (T)Make(typeof(T), typeof(T).Name, parent, 2);
+			PopupBase popup = made as PopupBase;
+			if (popup != null)
+			{
+				popup.tweenOpen = new UITweener[] { Tween(popup, "OpenTween") };
+				popup.tweenClose = new UITweener[] { Tween(popup, "CloseTween") };
+			}
+			return made;
+		}
+
+		// A popup opens and closes over a short tween, as its prefab does; the close ends a frame or more later.
+		static UITweener Tween(PopupBase popup, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(popup.transform, false);
+			TweenAlpha tween = go.AddComponent<TweenAlpha>();
+			tween.duration = 0.1f;
+			return tween;
+		}
+
+		/// <summary>The message box: its selector holds one layout object per InfoPopupType.</summary>
+		public static InfoPopup InfoPopup()
+		{
+			InfoPopup popup = Make<InfoPopup>();
+			foreach (DefsEnum.InfoPopupType type in Enum.GetValues(typeof(DefsEnum.InfoPopupType)))
+			{
+				GameObject layout = new GameObject(type.ToString());
+				layout.transform.SetParent(popup.selector.transform, false);
+				popup.selector.Objs.Add(layout);
+			}
+			return popup;
+		}
+
+		static Component Make(Type type, string name, Transform parent, int depth)
+		{
+			GameObject go = new GameObject(name);
+			if (parent == null)
+				go.SetActive(false);
+			else
+				go.transform.SetParent(parent, false);
+			Component component = go.AddComponent(type);
+			Fill(component, depth);
+			return component;
+		}
+
+		static void Fill(Component component, int depth)
+		{
+			foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				object value = field.GetValue(component);
+				if (field.IsInitOnly || (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null))
+					continue;
+				Type t = field.FieldType;
+				if (t.IsArray && typeof(Component).IsAssignableFrom(t.GetElementType()))
+				{
+					field.SetValue(component, Array.CreateInstance(t.GetElementType(), 0));
+				}
+				else if (t == typeof(GameObject))
+				{
+					GameObject child = new GameObject(field.Name);
+					child.transform.SetParent(component.transform, false);
+					field.SetValue(component, child);
+				}
+				else if (depth > 0 && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Transform) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour))
+				{
+					field.SetValue(component, Make(t, field.Name, component.transform, depth - 1));
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The popup manager of a test: popups whose object the test made (FamilyUi.Make) open for real,
+	/// and every popup the game asks for is recorded with its data.
+	/// </summary>
+	public sealed class FamilyScreen : IDisposable
+	{
+		public readonly PopupManager Manager;
+		public readonly List<PopupData> Requested = new List<PopupData>();
+		readonly Action<PopupData> _record;
+
+		public FamilyScreen(params PopupBase[] popups)
+		{
+			GameObject go = new GameObject("PopupManager");
+			go.SetActive(false);
+			Manager = go.AddComponent<PopupManager>();
+			Manager.popupUIRoot = new GameObject("UIRoot").AddComponent<UIRoot>();
+			Manager.popupUIRoot.transform.SetParent(go.transform, false);
+			Manager.popupParent = Manager.popupUIRoot.transform;
+			Manager.basePopupList = popups;
+			go.SetActive(true);
+			if (Singleton<SoundManager>.Instance.BGM == null)
+				Singleton<SoundManager>.Instance.BGM = Singleton<SoundManager>.Instance.gameObject.AddComponent<BGMManager>();
+			_record = d => Requested.Add(d);
+			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", _record);
+		}
+
+		public bool WasRequested(string id)
+		{
+			return Requested.Any(d => d.id == id);
+		}
+
+		public T DataOf<T>(string id) where T : class
+		{
+			PopupData last = Requested.LastOrDefault(d => d.id == id);
+			return last == null ? null : last.data as T;
+		}
+
+		public InfoPopupData LastInfo
+		{
+			get { return DataOf<InfoPopupData>("InfoPopup"); }
+		}
+
+		/// <summary>The texts of the short notices (SimpleInfoPopup) shown so far.</summary>
+		public List<string> Notices
+		{
+			get { return Requested.Where(d => d.id == "SimpleInfoPopup").Select(d => ((SimpleInfoPopupData)d.data).InfoString).ToList(); }
+		}
+
+		public T Opened<T>() where T : PopupBase
+		{
+			return Manager.openedList.OfType<T>().LastOrDefault(p => p.gameObject.activeInHierarchy);
+		}
+
+		public void Dispose()
+		{
+			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", _record);
+		}
+	}
+}
