@@ -1,0 +1,97 @@
+using MAFIA.Chat;
+using Nettention.Proud;
+using Singleton;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class FamilyChat
+	{
+		static string Chat(ulong idx, ulong account, string nickname, string message, string time, int type = 1, int visible = 1)
+		{
+			return "{\"family_chat_idx\":" + idx + ",\"family_idx\":500,\"account_idx\":" + account + ",\"user_nickname\":\"" + nickname + "\",\"family_chat_type\":" + type
+				+ ",\"family_chat_msg\":\"" + message + "\",\"family_chat_visible\":" + visible + ",\"family_chat_datetime\":\"" + time + "\"}";
+		}
+
+		[Fact]
+		public void EnteringTheFamilyChannelLoadsTheChatAndASentMessageIsAnnounced()
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			FamilyChatServer chat = new FamilyChatServer();
+			using (WasServer server = new WasServer())
+			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<ChatInputPopup>()))
+			{
+				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT_LIST, "{\"family_chat_list\":[" + Chat(40, 2002, "Sonny", "Hello", "2024-05-01 10:00:00") + "]}");
+				server.Reply(WASPacket.WASAPI.SEND_FAMILY_CHAT, "{\"family_chat\":" + Chat(41, 1001, "Vito", "Ciao", "2024-05-01 10:05:00") + "}");
+
+				chat.Join();
+				chat.ToClient.S2CReEnterGuild_Channel(chat.Client, RmiContext.ReliableSend, 1001, 500, "Corleone");
+				Game.RunUntil(() => ChatManager.Instance.MessageCount == 1);
+				Assert.Equal("Hello", ((CommonChat)ChatManager.Instance.LastMessage.Value.Data).chatMessage);
+
+				FamilyUi.Make<ChatTab>().OpenChatInputPopup();
+				Game.RunUntil(() => screen.Opened<ChatInputPopup>() != null);
+				ChatInputPopup input = screen.Opened<ChatInputPopup>();
+				input.input.value = "Ciao";
+				input.SummitInput();
+				chat.RunUntilCall("WasUpdateDone 500 41");
+
+				LitJson.JsonData sent = server.RequestsOf(WASPacket.WASAPI.SEND_FAMILY_CHAT)[0];
+				Assert.Equal(1, (int)sent["chat_type"]);
+				Assert.Equal("Ciao", (string)sent["chat_msg"]);
+			}
+		}
+	
+		[Theory]
+		[InlineData(0, false)]
+		[InlineData(100, true)]
+		public void ALoginElsewhereStopsTheHandshakeAndSaysSo(int code, bool stopped)
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			FamilyChatServer chat = new FamilyChatServer();
+			using (FamilyScreen screen = new FamilyScreen())
+			{
+				Game.Frames(1);
+				ChatManager.Instance.Init();
+				chat.RunUntilCall("Dupli_Login 1001");
+
+				chat.ToClient.S2CReFail(chat.Client, RmiContext.ReliableSend, code);
+				Game.Frames(3);
+				chat.Server.FrameMove();
+
+				Assert.Equal(!stopped, chat.Calls.Exists(c => c.StartsWith("EnterCh ")));
+				Assert.Equal(stopped, screen.LastInfo != null && screen.LastInfo.infoText == "Info_Msg_AlreadyLogin");
+			}
+		}
+
+		[Theory]
+		[InlineData(2002, "2024-05-01 10:00:45", "Hello\nAgain", 1)]
+		[InlineData(2002, "2024-05-01 10:01:15", "Again", 2)]
+		[InlineData(3003, "2024-05-01 10:00:10", "Again", 2)]
+		public void AMessageAnnouncedByTheServerIsFetchedAndJoinsTheSendersLastWithinAMinute(int sender, string time, string lastText, int count)
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			FamilyChatServer chat = new FamilyChatServer();
+			using (WasServer server = new WasServer())
+			{
+				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT_LIST, "{\"family_chat_list\":[" + Chat(40, 2002, "Sonny", "Hello", "2024-05-01 10:00:00") + "]}");
+				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT, "{\"family_chat\":" + Chat(42, (ulong)sender, "Fredo", "Again", time) + "}");
+				chat.Join();
+				chat.ToClient.S2CReEnterGuild_Channel(chat.Client, RmiContext.ReliableSend, 1001, 500, "Corleone");
+				Game.RunUntil(() => ChatManager.Instance.MessageCount == 1);
+
+				bool updated = false;
+				ChatManager.Instance.updatedMessageCallback += () => updated = true;
+				chat.ToClient.S2CWasUpdateDone(chat.Client, RmiContext.ReliableSend, 500, 42);
+				Game.RunUntil(() => updated);
+
+				Assert.Equal(42, (int)server.RequestsOf(WASPacket.WASAPI.RECV_FAMILY_CHAT)[0]["family_chat_idx"]);
+				Assert.Equal(count, ChatManager.Instance.MessageCount);
+				Assert.Equal(lastText.Replace("\\n", "\n"), ((CommonChat)ChatManager.Instance.LastMessage.Value.Data).chatMessage);
+			}
+		}
+	}
+}
