@@ -16,7 +16,7 @@ namespace Game.Tests
 		[Fact]
 		public void EnteringTheFamilyChannelLoadsTheChatAndASentMessageIsAnnounced()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			FamilyUi.Player(500);
 			FamilyChatServer chat = new FamilyChatServer();
 			using (WasServer server = new WasServer())
@@ -48,7 +48,7 @@ namespace Game.Tests
 		[InlineData(100, true)]
 		public void ALoginElsewhereStopsTheHandshakeAndSaysSo(int code, bool stopped)
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			FamilyUi.Player(500);
 			FamilyChatServer chat = new FamilyChatServer();
 			using (FamilyScreen screen = new FamilyScreen())
@@ -72,7 +72,7 @@ namespace Game.Tests
 		[InlineData(3003, "2024-05-01 10:00:10", "Again", 2)]
 		public void AMessageAnnouncedByTheServerIsFetchedAndJoinsTheSendersLastWithinAMinute(int sender, string time, string lastText, int count)
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			FamilyUi.Player(500);
 			FamilyChatServer chat = new FamilyChatServer();
 			using (WasServer server = new WasServer())

@@ -23,7 +23,7 @@ namespace Game.Tests
 		[Fact]
 		public void BuyingGoldForGemsSendsTheProductAndShowsTheNewBalance()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
 			{
@@ -44,7 +44,7 @@ namespace Game.Tests
 		[Fact]
 		public void ConfirmingWithTooFewGemsSendsNothingAndOffersTheGemShop()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
 			{
@@ -65,7 +65,7 @@ namespace Game.Tests
 		[Fact]
 		public void MissingGoldIsExchangedForGemsAndThenTheBoxIsBought()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
 			{
@@ -93,7 +93,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnExchangeWithoutEnoughGemsOffersTheGemShopInstead()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
 			{
@@ -117,7 +117,7 @@ namespace Game.Tests
 		[InlineData(DefsShop.CURRENCY_TYPE.PRICE_TYPE_WILDCARD_EPIC, "Label_Lock_Buy_Gem")]
 		public void AnUnaffordablePriceNeverBuysAndTellsWhatIsMissing(DefsShop.CURRENCY_TYPE currency, string message)
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (FamilyScreen screen = new FamilyScreen())
 			{
 				bool bought = false;
@@ -134,7 +134,7 @@ namespace Game.Tests
 		[InlineData(true, 5)]
 		public void WildcardsAreBoughtOneOrFiveAtATime(bool multi, int count)
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{
@@ -160,7 +160,7 @@ namespace Game.Tests
 		[InlineData(5, 5, true, false)]
 		public void TheBoxLimitFromTheServerShowsWhatIsLeftAndStopsBuyingAtTheMaximum(int bought, int max, bool limitShown, bool canBuy)
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{

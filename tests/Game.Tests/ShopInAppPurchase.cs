@@ -31,7 +31,7 @@ namespace Game.Tests
 		[Fact]
 		public void AnUnpaidPurchaseIsCancelledAndGrantsNothing()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{
@@ -52,7 +52,7 @@ namespace Game.Tests
 		[Fact]
 		public void APaidPurchaseSendsTheReceiptAndIsConfirmedOnlyAfterTheServerGrantsIt()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{
@@ -76,7 +76,7 @@ namespace Game.Tests
 		[Fact]
 		public void AReceiptTheServerRefusesStaysPendingAtTheStore()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{
@@ -97,7 +97,7 @@ namespace Game.Tests
 		[Fact]
 		public void WithoutAStoreNothingIsAskedOfTheServer()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{
@@ -112,7 +112,7 @@ namespace Game.Tests
 		[Fact]
 		public void AGuestIsWarnedAndBuysOnlyWhenChoosingTo()
 		{
-			Game.Reset();
+			FamilyUi.Reset();
 			using (WasServer server = new WasServer())
 			using (FamilyScreen screen = new FamilyScreen())
 			{

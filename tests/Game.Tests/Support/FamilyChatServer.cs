@@ -70,6 +70,11 @@ namespace Game.Tests
 			ToClient.S2CReFail(Client, RmiContext.ReliableSend, 0);
 			Game.RunUntil(() => { Server.FrameMove(); return Calls.Exists(c => c.StartsWith("EnterCh ")); });
 			ToClient.S2CReEnterCh(Client, RmiContext.ReliableSend, user, 3);
+			if (LocalUserData.Instance.family == null)
+			{
+				Game.Frames(2);
+				return;
+			}
 			RunUntilCall("EnterGuild_Channel " + LocalUserData.Instance.family.family_idx + " " + user + " false");
 		}
 	}

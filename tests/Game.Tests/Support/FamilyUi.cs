@@ -14,6 +14,24 @@ namespace Game.Tests
 	/// </summary>
 	public static class FamilyUi
 	{
+		/// <summary>
+		/// Game.Reset, then drops a chat manager that a screen's OnDisable made while the last world was
+		/// torn down: such a one is in no world, so its Start never runs.
+		/// </summary>
+		public static void Reset()
+		{
+			Game.Reset();
+			DropLeftover<ChatServerClient>();
+			DropLeftover<MAFIA.Chat.ChatManager>();
+		}
+
+		static void DropLeftover<T>() where T : MonoBehaviour
+		{
+			T instance = Singleton<T>.Instance;
+			if (UnityEngine.Object.FindObjectOfType<T>() != instance)
+				UnityEngine.Object.DestroyImmediate(instance.gameObject);
+		}
+
 		public static T Make<T>(Transform parent = null) where T : Component
 		{
 			T made = (T)Make(typeof(T), typeof(T).Name, parent, 2);
@@ -120,6 +138,13 @@ namespace Game.Tests
 			Manager.popupParent = Manager.popupUIRoot.transform;
 			Manager.basePopupList = popups;
 			go.SetActive(true);
+			if (UnityEngine.Object.FindObjectOfType<Option>() == null)
+			{
+				GameObject options = new GameObject("Option");
+				options.SetActive(false);
+				options.AddComponent<Option>().objectFPS = new GameObject("FPS");
+				options.SetActive(true);
+			}
 			if (Singleton<SoundManager>.Instance.BGM == null)
 				Singleton<SoundManager>.Instance.BGM = Singleton<SoundManager>.Instance.gameObject.AddComponent<BGMManager>();
 			_record = d => Requested.Add(d);
@@ -148,9 +173,10 @@ namespace Game.Tests
 			get { return Requested.Where(d => d.id == "SimpleInfoPopup").Select(d => ((SimpleInfoPopupData)d.data).InfoString).ToList(); }
 		}
 
+		/// <summary>The popup of type T once it has finished opening (and until it starts closing).</summary>
 		public T Opened<T>() where T : PopupBase
 		{
-			return Manager.openedList.OfType<T>().LastOrDefault(p => p.gameObject.activeInHierarchy);
+			return Manager.openedList.OfType<T>().LastOrDefault(p => p.gameObject.activeInHierarchy && p.Opened && !p.IsClosing);
 		}
 
 		public void Dispose()
