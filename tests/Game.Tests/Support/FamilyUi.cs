@@ -10,7 +10,7 @@ namespace Game.Tests
 	/// <summary>
 	/// Builds a screen object the way its prefab would carry it: an inactive object with the component,
 	/// and for each public field of a component or GameObject type that is still unset, a child object
-	/// named after the field carrying that component (two levels deep). Arrays of components start empty.
+	/// named after the field carrying that component (three levels deep). Arrays of components start empty.
 	/// </summary>
 	public static class FamilyUi
 	{
@@ -34,7 +34,7 @@ namespace Game.Tests
 
 		public static T Make<T>(Transform parent = null) where T : Component
 		{
-			T made = (T)Make(typeof(T), typeof(T).Name, parent, 2);
+			T made = (T)Make(typeof(T), typeof(T).Name, parent, 3);
 			PopupBase popup = made as PopupBase;
 			if (popup != null)
 			{
