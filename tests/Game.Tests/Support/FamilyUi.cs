@@ -179,6 +179,12 @@ namespace Game.Tests
 			return Manager.openedList.OfType<T>().LastOrDefault(p => p.gameObject.activeInHierarchy && p.Opened && !p.IsClosing);
 		}
 
+		/// <summary>The message box, once open, when the last one asked for shows this text.</summary>
+		public InfoPopup OpenedInfo(string text)
+		{
+			return LastInfo != null && LastInfo.infoText == text ? Opened<InfoPopup>() : null;
+		}
+
 		public void Dispose()
 		{
 			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", _record);
