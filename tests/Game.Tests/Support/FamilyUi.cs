@@ -34,7 +34,9 @@ namespace Game.Tests
 
 		public static T Make<T>(Transform parent = null) where T : Component
 		{
-			T made = (T)Make(typeof(T), typeof(T).Name, parent, 3);
+			T made = (T)Make(typeof(T), typeof(T).Name, null, 3);
+			if (parent != null)
+				made.transform.SetParent(parent, false);
 			PopupBase popup = made as PopupBase;
 			if (popup != null)
 			{
