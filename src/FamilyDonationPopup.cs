@@ -16,6 +16,7 @@ public class FamilyDonationPopup : PopupBase
 		RadioStation.OnPopupBack.Add( new BackButtonData( this.popupBaseData.id, this.OnBackButton ) );
 
 		this.tabGrid.Init();
+		_CheckRefreshTime();
 		base.OnOpenEnter( data, callback );
 	}
 

@@ -167,5 +167,48 @@ namespace Game.Tests
 				Assert.Equal(alerted, Singleton<SystemAlarmManager>.Instance._alarmList.Exists(a => a.content == "Gun_Tommy x2 from Sonny"));
 			}
 		}
+	
+		[Theory]
+		[InlineData(300u, "Label_Simple_Info_Msg_Already_Full_Fp")]
+		[InlineData(100u, "Label_Simple_info_Msg_No_Select_Gun")]
+		public void GunDonationsStopOnceTheDaysFamilyPointsAreFull(uint pointsToday, string why)
+		{
+			FamilyUi.Reset();
+			LocalUserData.Instance.daily_fp = pointsToday;
+			LocalUserData.Instance.daily_max_fp = 300;
+			using (FamilyScreen screen = new FamilyScreen())
+			{
+				DonationGunList list = FamilyUi.Make<DonationGunList>();
+				list.gameObject.SetActive(true);
+
+				list.CheckDonatable();
+				list.donateButton.gameObject.SendMessage("OnClick");
+
+				Assert.False(list.donateButton.isEnabled);
+				Assert.Equal(new[] { why }, screen.Notices);
+			}
+		}
+
+		[Fact]
+		public void TheDonationScreenFetchesTheDailyFamilyPointsAgainAtTheDailyReset()
+		{
+			FamilyUi.Reset();
+			LocalUserData.Instance.daily_fp = 300;
+			Singleton<CEO>.Instance.serverToLocalTimeGap = DateTime.Now - DateTime.Today.AddHours(23).AddMinutes(59).AddSeconds(58);
+			using (WasServer server = new WasServer())
+			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<FamilyDonationPopup>()))
+			{
+				server.Reply(WASPacket.WASAPI.GET_DAILY_FP_INFO, "{\"daily_fp\":0,\"daily_max_fp\":300}");
+
+				PopupManager.Open<FamilyDonationPopup>();
+				Game.RunUntil(() => screen.Opened<FamilyDonationPopup>() != null);
+				Game.Frames(150);
+				Assert.Empty(server.Requests);
+				Game.RunUntil(() => LocalUserData.Instance.daily_fp == 0);
+
+				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_DAILY_FP_INFO));
+				Assert.Equal(300u, LocalUserData.Instance.daily_max_fp);
+			}
+		}
 	}
 }
