@@ -37,14 +37,13 @@ namespace Game.Tests
 			return new RequestDonation { chatIndex = 70, userIndex = from, userName = "Sonny", familyIndex = 500, sentTime = DateTime.Now, gunMasterIndex = Gun, totalDonationCount = 5, recvDonationCount = 1, donatedCountFromMe = fromMe };
 		}
 
-		// The chat row of a donation request, in the chat list's panel; the list itself and the reward effects (art prefabs) are left out.
+		// The chat row of a donation request, in the chat list's panel; the reward effects (art prefabs) are left out.
 		static RequestDonationUI Row(RequestDonation request)
 		{
 			GameObject list = new GameObject("ChatList");
 			list.AddComponent<UIPanel>();
 			RequestDonationUI row = FamilyUi.Make<RequestDonationUI>(list.transform);
 			row.familyPointRewardPrefab = row.familyExpRewardPrefab = row.userExpRewardPrefab = null;
-			UnityEngine.Object.DestroyImmediate(row.owner.gameObject);
 			row.gameObject.SetActive(true);
 			row.UpdateMessage(request);
 			return row;

@@ -94,12 +94,20 @@ namespace Game.Tests
 			return component;
 		}
 
+		// A grid clears every child but its cell prefab, so what a grid refers to sits beside it.
+		static Transform Holder(Component component)
+		{
+			return component is GridBase && component.transform.parent != null ? component.transform.parent : component.transform;
+		}
+
 		static void Fill(Component component, int depth)
 		{
 			foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				object value = field.GetValue(component);
 				if (field.IsInitOnly || (value is UnityEngine.Object ? (UnityEngine.Object)value != null : value != null))
+					continue;
+				if (field.IsDefined(typeof(HideInInspector), true) || field.IsDefined(typeof(NonSerializedAttribute), true))
 					continue;
 				Type t = field.FieldType;
 				if (t.IsArray && typeof(Component).IsAssignableFrom(t.GetElementType()))
@@ -109,12 +117,12 @@ namespace Game.Tests
 				else if (t == typeof(GameObject))
 				{
 					GameObject child = new GameObject(field.Name);
-					child.transform.SetParent(component.transform, false);
+					child.transform.SetParent(Holder(component), false);
 					field.SetValue(component, child);
 				}
 				else if (depth > 0 && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t != typeof(Transform) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour))
 				{
-					field.SetValue(component, Make(t, field.Name, component.transform, depth - 1));
+					field.SetValue(component, Make(t, field.Name, Holder(component), depth - 1));
 				}
 			}
 		}

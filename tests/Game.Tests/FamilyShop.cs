@@ -1,0 +1,186 @@
+using System;
+using System.Linq;
+using MasterData;
+using Singleton;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class FamilyShop
+	{
+		static void ShopTables()
+		{
+			MasterTable.Instance = new MasterTable
+			{
+				master_reward_type = new[]
+				{
+					new MasterRewardTable { Type1 = (uint)DefsReward.RewardType.GOLD, Type2 = 0, Order = 2, Name_Local = "Reward_Gold" },
+					new MasterRewardTable { Type1 = (uint)DefsReward.RewardType.DM, Type2 = 0, Order = 1, Name_Local = "Reward_DM" },
+				},
+			};
+			Singleton<CEO>.Instance.serverToLocalTimeGap = TimeSpan.Zero;
+		}
+
+		static string Product(uint idx, DefsReward.RewardType type, uint amount, uint bought, uint unitFp = 20, uint buyUnit = 1)
+		{
+			return "{\"family_shop_idx\":" + idx + ",\"family_shop_master_id\":" + (idx + 100) + ",\"type1\":" + (uint)type + ",\"type2\":0,\"amount\":" + amount
+				+ ",\"buy_unit\":" + buyUnit + ",\"unit_fp\":" + unitFp + ",\"buy_amount\":" + bought + "}";
+		}
+
+		static T WithGrades<T>(T made, TextureGradeArray grades) where T : Component
+		{
+			grades.textureGrade = new Texture[5];
+			return made;
+		}
+
+		// The other pages of the family screen, which these tests don't open.
+		class OtherTab : FamilyTabBase
+		{
+			public override void InitTab()
+			{
+			}
+		}
+
+		static GameObject Page(string name, Transform parent)
+		{
+			GameObject page = new GameObject(name);
+			page.transform.SetParent(parent, false);
+			page.AddComponent<OtherTab>();
+			return page;
+		}
+
+		// The family screen's tabs as the family popup sets them up, with the shop page's product cells as its prefab has them.
+		static FamilyTabController FamilyTabs(out FamilyShopTab shop)
+		{
+			FamilyTabController tabs = FamilyUi.Make<FamilyTabController>();
+			tabs.tabGrid.cellPrefab = FamilyUi.Make<FamilyTabButtonCell>();
+			FamilyShopCell cell = FamilyUi.Make<FamilyShopCell>();
+			WithGrades(cell, cell.productBackgroundGrade);
+			shop = FamilyUi.Make<FamilyShopTab>(tabs.tabGrid.listSelector.transform);
+			shop.productListGrid.cellPrefab = cell;
+			shop.tabController = tabs;
+			Transform pages = tabs.tabGrid.listSelector.transform;
+			tabs.tabGrid.listSelector.Objs.AddRange(new[] { Page("Chat", pages), shop.gameObject, Page("Rank", pages), Page("Search", pages) });
+			tabs.gameObject.SetActive(true);
+			tabs.Init();
+			return tabs;
+		}
+
+		static BuyFamilyShopItemPopup BuyPopup()
+		{
+			BuyButtonCell button = FamilyUi.Make<BuyButtonCell>();
+			button.type = DefsShop.CURRENCY_TYPE.PRICE_TYPE_FP;
+			BuyFamilyShopItemPopup popup = FamilyUi.Make<BuyFamilyShopItemPopup>();
+			WithGrades(popup, popup.productBackgroundGrade);
+			popup.buyButtonGrid.cellPrefab = button;
+			return popup;
+		}
+
+		static WASObject_FamilyShopProduct Gold(uint amount, uint bought = 0)
+		{
+			return new WASObject_FamilyShopProduct { family_shop_idx = 4, family_shop_master_id = 104, type1 = (uint)DefsReward.RewardType.GOLD, amount = amount, buy_amount = bought, buy_unit = 1, unit_fp = 20 };
+		}
+
+		[Fact]
+		public void TheShopTabLoadsTheDaysProductsInRewardOrder()
+		{
+			FamilyUi.Reset();
+			FamilyUi.Player(500);
+			ShopTables();
+			using (WasServer server = new WasServer())
+			using (FamilyScreen screen = new FamilyScreen())
+			{
+				server.Reply(WASPacket.WASAPI.GET_FAMILY_SHOP, "{\"family_shop\":[" + Product(4, DefsReward.RewardType.GOLD, 10, 0) + "," + Product(5, DefsReward.RewardType.DM, 3, 3) + "]}");
+				FamilyShopTab tab;
+				FamilyTabs(out tab).SelectTab(MAFIA.Family.FamilyTab.Shop);
+				Game.RunUntil(() => tab.productListGrid.cellList.Count == 2);
+
+				FamilyShopCell[] cells = tab.productListGrid.cellList.Cast<FamilyShopCell>().ToArray();
+				Assert.Equal(new uint[] { 5, 4 }, cells.Select(c => c.ShopIndex).ToArray());
+				Assert.True(cells[0].soldOut.activeSelf);
+				Assert.False(cells[0].cellButton.isEnabled);
+				Assert.Equal("20", cells[1].priceLabel.text);
+				Assert.True(MafiaPlayerPrefs.HasKey("FamilyShopLastUpdateTime"));
+			}
+		}
+
+		[Theory]
+		[InlineData(null, true)]
+		[InlineData(-2.0, false)]
+		[InlineData(-26.0, true)]
+		public void TheProductListIsFetchedOnceADay(double? hoursSinceLastFetch, bool fetched)
+		{
+			FamilyUi.Reset();
+			FamilyUi.Player(500);
+			ShopTables();
+			LocalUserData.Instance.family_shop = new[] { Gold(10) };
+			if (hoursSinceLastFetch.HasValue)
+				MafiaPlayerPrefs.SetString("FamilyShopLastUpdateTime", DateTime.Now.AddHours(hoursSinceLastFetch.Value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			using (WasServer server = new WasServer())
+			using (FamilyScreen screen = new FamilyScreen())
+			{
+				server.Reply(WASPacket.WASAPI.GET_FAMILY_SHOP, "{\"family_shop\":[" + Product(4, DefsReward.RewardType.GOLD, 10, 0) + "]}");
+				FamilyShopTab tab;
+				FamilyTabs(out tab).SelectTab(MAFIA.Family.FamilyTab.Shop);
+				Game.RunUntil(() => tab.productListGrid.cellList.Count == 1);
+				Game.Frames(5);
+
+				Assert.Equal(fetched, server.RequestsOf(WASPacket.WASAPI.GET_FAMILY_SHOP).Count == 1);
+			}
+		}
+
+		[Theory]
+		[InlineData(10u, 1000u, new uint[] { 20, 200 })]
+		[InlineData(10u, 100u, new uint[] { 20 })]
+		[InlineData(100u, 500u, new uint[] { 20, 200 })]
+		[InlineData(0u, 1000u, new uint[0])]
+		public void TheBuyButtonsOfferOneUnitAndTheLargestAffordableLot(uint left, uint familyPoints, uint[] prices)
+		{
+			FamilyUi.Reset();
+			FamilyUi.Player(500);
+			ShopTables();
+			LocalUserData.Instance.family_point = familyPoints;
+			using (FamilyScreen screen = new FamilyScreen(BuyPopup()))
+			{
+				PopupManager.Open<BuyFamilyShopItemPopup>(new BuyFamilyShopItemPopupData(Gold(left), null));
+				Game.RunUntil(() => screen.Opened<BuyFamilyShopItemPopup>() != null);
+
+				BuyFamilyShopItemPopup popup = screen.Opened<BuyFamilyShopItemPopup>();
+				uint[] shown = popup.buyButtonGrid.cellList.Where(c => c.gameObject.activeSelf).Select(c => ((BuyButtonCell)c).buyButton.Price).ToArray();
+				Assert.Equal(prices, shown);
+			}
+		}
+
+		[Theory]
+		[InlineData(1u, true)]
+		[InlineData(3u, false)]
+		public void BuyingSpendsFamilyPointsAndClosesWhenNothingIsLeft(uint left, bool closes)
+		{
+			FamilyUi.Reset();
+			FamilyUi.Player(500);
+			ShopTables();
+			LocalUserData.Instance.family_point = 100;
+			LocalUserData.Instance.family_shop = new[] { Gold(10, 10 - left) };
+			using (WasServer server = new WasServer())
+			using (FamilyScreen screen = new FamilyScreen(BuyPopup()))
+			{
+				server.Reply(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM, "{\"user\":{\"family_point\":80},\"family_shop\":[" + Product(4, DefsReward.RewardType.GOLD, 10, 11 - left) + "]}");
+				bool listRefreshed = false;
+				PopupManager.Open<BuyFamilyShopItemPopup>(new BuyFamilyShopItemPopupData(Gold(10, 10 - left), () => listRefreshed = true));
+				Game.RunUntil(() => screen.Opened<BuyFamilyShopItemPopup>() != null);
+
+				((BuyButtonCell)screen.Opened<BuyFamilyShopItemPopup>().buyButtonGrid.cellList[0]).buyButton.CallBack();
+				Game.RunUntil(() => listRefreshed);
+				Game.Frames(10);
+
+				LitJson.JsonData request = server.RequestsOf(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM)[0];
+				Assert.Equal(4, (int)request["family_shop_idx"]);
+				Assert.Equal(1, (int)request["unit"]);
+				Assert.Equal(80u, LocalUserData.Instance.family_point);
+				Assert.Equal(closes, screen.Opened<BuyFamilyShopItemPopup>() == null);
+				Assert.Contains("Label_Simple_Info_Msg_Got_Item", screen.Notices);
+			}
+		}
+	}
+}
