@@ -182,5 +182,48 @@ namespace Game.Tests
 				Assert.Contains("Label_Simple_Info_Msg_Got_Item", screen.Notices);
 			}
 		}
+	
+		[Theory]
+		[InlineData(100u, true)]
+		[InlineData(50u, false)]
+		public void WildcardsForPickedGunsCostFamilyPointsForEachCard(uint familyPoints, bool bought)
+		{
+			FamilyUi.Reset();
+			FamilyUi.Player(500);
+			ShopTables();
+			MasterTable.Instance.master_reward_type = new[] { new MasterRewardTable { Type1 = (uint)DefsReward.RewardType.WILD_CARD, Type2 = 2, RewardGrade = 2, Name_Local = "Reward_Wildcard_Rare" } };
+			LocalUserData.Instance.family_point = familyPoints;
+			using (WasServer server = new WasServer())
+			using (FamilyScreen screen = new FamilyScreen())
+			{
+				server.Reply(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM, "{\"user\":{\"family_point\":40}}");
+				FamilyShopTab tab;
+				FamilyTabs(out tab);
+				FamilyShopCell cell = FamilyUi.Make<FamilyShopCell>();
+				WithGrades(cell, cell.productBackgroundGrade);
+				cell.shopTab = tab;
+				cell.gameObject.SetActive(true);
+				WASObject_FamilyShopProduct wildcards = new WASObject_FamilyShopProduct { family_shop_idx = 9, type1 = (uint)DefsReward.RewardType.WILD_CARD, type2 = 2, amount = 5, buy_unit = 1, unit_fp = 20 };
+				LocalUserData.Instance.family_shop = new[] { wildcards };
+				cell.UpdateUI(wildcards, MasterTable.Instance.master_reward_type[0]);
+
+				cell.OpenBuyPopup();
+				screen.DataOf<GunSelectPopupData>("GunSelectPopup").callBackConfirm(new System.Collections.Generic.List<GunSelectInfo> { new GunSelectInfo(11, 2), new GunSelectInfo(12, 1) });
+				Game.Frames(3);
+				if (bought)
+					Game.RunUntil(() => LocalUserData.Instance.family_point == 40);
+
+				Assert.Equal(bought, server.RequestsOf(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM).Count == 1);
+				if (bought)
+				{
+					LitJson.JsonData request = server.RequestsOf(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM)[0];
+					Assert.Equal(3, (int)request["unit"]);
+					Assert.Equal(2, request["feed_gun"].Count);
+					Assert.Contains("Label_Simple_Info_Msg_Got_Guns", screen.Notices);
+				}
+				else
+					Assert.Contains("Label_Notification_NotEnoughFP", screen.Notices);
+			}
+		}
 	}
 }
