@@ -198,7 +198,7 @@ public class SystemAlarmManager : Singleton.Singleton<SystemAlarmManager>
 
             // For a nonzero type2 the message is an argument list for the localized template; for
             // type2 0 it is shown as given, or the template alone if it is empty.
-            if (type2 != 0 && message != string.Empty)
+            if (type2 != 0 && !string.IsNullOrEmpty(message))
             {
                 schedule.content = Localization.Format(data.Local_txt01, SystemAlarmParse(message));
             }

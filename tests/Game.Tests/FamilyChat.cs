@@ -93,5 +93,31 @@ namespace Game.Tests
 				Assert.Equal(lastText.Replace("\\n", "\n"), ((CommonChat)ChatManager.Instance.LastMessage.Value.Data).chatMessage);
 			}
 		}
+	
+		[Theory]
+		[InlineData(0, "Maintenance at 3", "Maintenance at 3")]
+		[InlineData(5, "Sonny/^Story_3", "Sonny cleared Story_3")]
+		[InlineData(6, "", "Event_Started")]
+		public void ASystemMessageFromTheChatServerIsQueuedAsAnAlarm(int index, string text, string shown)
+		{
+			FamilyUi.Reset();
+			FamilyUi.Player(500);
+			MasterTable.Instance = new MasterTable
+			{
+				master_system_alarm = new[]
+				{
+					new MasterData.MasterSystemAlarm { Type1 = 10000, Type2 = 0, Local_txt01 = "System_Notice" },
+					new MasterData.MasterSystemAlarm { Type1 = 10000, Type2 = 5, Local_txt01 = "{0} cleared {1}" },
+					new MasterData.MasterSystemAlarm { Type1 = 10000, Type2 = 6, Local_txt01 = "Event_Started" },
+				},
+			};
+			FamilyChatServer chat = new FamilyChatServer();
+			chat.Join();
+
+			chat.ToClient.S2CSystemMsg(chat.Client, RmiContext.ReliableSend, index, text);
+			Game.Frames(3);
+
+			Assert.Equal(new[] { shown }, Singleton<SystemAlarmManager>.Instance._alarmList.ConvertAll(a => a.content).ToArray());
+		}
 	}
 }
