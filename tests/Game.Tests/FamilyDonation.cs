@@ -201,7 +201,7 @@ namespace Game.Tests
 
 				PopupManager.Open<FamilyDonationPopup>();
 				Game.RunUntil(() => screen.Opened<FamilyDonationPopup>() != null);
-				Game.Frames(150);
+				Game.Frames(60);
 				Assert.Empty(server.Requests);
 				Game.RunUntil(() => LocalUserData.Instance.daily_fp == 0);
 

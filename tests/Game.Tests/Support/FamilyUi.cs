@@ -8,9 +8,10 @@ using UnityEngine;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Builds a screen object the way its prefab would carry it: an inactive object with the component,
-	/// and for each public field of a component or GameObject type that is still unset, a child object
-	/// named after the field carrying that component (three levels deep). Arrays of components start empty.
+	/// Builds a screen object the way its prefab would carry it: an inactive object with the component
+	/// (the test activates it), and for each public field of a component or GameObject type that is still
+	/// unset and shown in the inspector (hidden ones the game sets at run time), a child object named after
+	/// the field carrying that component (three levels deep). Arrays of components start empty.
 	/// </summary>
 	public static class FamilyUi
 	{
@@ -130,7 +131,8 @@ namespace Game.Tests
 
 	/// <summary>
 	/// The popup manager of a test: popups whose object the test made (FamilyUi.Make) open for real,
-	/// and every popup the game asks for is recorded with its data.
+	/// and every popup the game asks for is recorded with its data. The scene's options and sound
+	/// manager objects are set up as the scene holds them.
 	/// </summary>
 	public sealed class FamilyScreen : IDisposable
 	{
