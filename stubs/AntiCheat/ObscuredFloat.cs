@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredFloat : IEquatable<ObscuredFloat>, IFormattable
+    public struct ObscuredFloat : IEquatable<ObscuredFloat>
     {
         private float hiddenValue;
 
@@ -21,16 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator float(ObscuredFloat value)
         {
             return value.hiddenValue;
-        }
-
-        public static ObscuredFloat operator ++(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.hiddenValue + 1);
-        }
-
-        public static ObscuredFloat operator --(ObscuredFloat input)
-        {
-            return new ObscuredFloat(input.hiddenValue - 1);
         }
 
         public static ObscuredFloat operator +(ObscuredFloat a, ObscuredFloat b)
@@ -51,21 +41,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static ObscuredFloat operator /(ObscuredFloat a, ObscuredFloat b)
         {
             return new ObscuredFloat(a.hiddenValue / b.hiddenValue);
-        }
-
-        public static ObscuredFloat operator %(ObscuredFloat a, ObscuredFloat b)
-        {
-            return new ObscuredFloat(a.hiddenValue % b.hiddenValue);
-        }
-
-        public static bool operator ==(ObscuredFloat a, ObscuredFloat b)
-        {
-            return a.hiddenValue == b.hiddenValue;
-        }
-
-        public static bool operator !=(ObscuredFloat a, ObscuredFloat b)
-        {
-            return a.hiddenValue != b.hiddenValue;
         }
 
         public static bool operator <(ObscuredFloat a, ObscuredFloat b)
@@ -106,11 +81,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return hiddenValue.ToString();
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return hiddenValue.ToString(format, provider);
         }
     }
 }

@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredInt : IEquatable<ObscuredInt>, IFormattable
+    public struct ObscuredInt : IEquatable<ObscuredInt>
     {
         private int hiddenValue;
 
@@ -36,26 +36,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static ObscuredInt operator +(ObscuredInt a, ObscuredInt b)
         {
             return new ObscuredInt(a.hiddenValue + b.hiddenValue);
-        }
-
-        public static ObscuredInt operator -(ObscuredInt a, ObscuredInt b)
-        {
-            return new ObscuredInt(a.hiddenValue - b.hiddenValue);
-        }
-
-        public static ObscuredInt operator *(ObscuredInt a, ObscuredInt b)
-        {
-            return new ObscuredInt(a.hiddenValue * b.hiddenValue);
-        }
-
-        public static ObscuredInt operator /(ObscuredInt a, ObscuredInt b)
-        {
-            return new ObscuredInt(a.hiddenValue / b.hiddenValue);
-        }
-
-        public static ObscuredInt operator %(ObscuredInt a, ObscuredInt b)
-        {
-            return new ObscuredInt(a.hiddenValue % b.hiddenValue);
         }
 
         public static bool operator ==(ObscuredInt a, ObscuredInt b)
@@ -106,11 +86,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return hiddenValue.ToString();
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return hiddenValue.ToString(format, provider);
         }
     }
 }

@@ -31,16 +31,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return ReferenceEquals(value, null) ? null : value.hiddenValue;
         }
 
-        public static bool operator ==(ObscuredString a, ObscuredString b)
-        {
-            return string.Equals((string)a, (string)b);
-        }
-
-        public static bool operator !=(ObscuredString a, ObscuredString b)
-        {
-            return !string.Equals((string)a, (string)b);
-        }
-
         public bool Equals(ObscuredString other)
         {
             return !ReferenceEquals(other, null) && hiddenValue == other.hiddenValue;

@@ -4,7 +4,7 @@ using System;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
     [Serializable]
-    public struct ObscuredUInt : IEquatable<ObscuredUInt>, IFormattable
+    public struct ObscuredUInt : IEquatable<ObscuredUInt>
     {
         private uint hiddenValue;
 
@@ -21,71 +21,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator uint(ObscuredUInt value)
         {
             return value.hiddenValue;
-        }
-
-        public static ObscuredUInt operator ++(ObscuredUInt input)
-        {
-            return new ObscuredUInt(input.hiddenValue + 1);
-        }
-
-        public static ObscuredUInt operator --(ObscuredUInt input)
-        {
-            return new ObscuredUInt(input.hiddenValue - 1);
-        }
-
-        public static ObscuredUInt operator +(ObscuredUInt a, ObscuredUInt b)
-        {
-            return new ObscuredUInt(a.hiddenValue + b.hiddenValue);
-        }
-
-        public static ObscuredUInt operator -(ObscuredUInt a, ObscuredUInt b)
-        {
-            return new ObscuredUInt(a.hiddenValue - b.hiddenValue);
-        }
-
-        public static ObscuredUInt operator *(ObscuredUInt a, ObscuredUInt b)
-        {
-            return new ObscuredUInt(a.hiddenValue * b.hiddenValue);
-        }
-
-        public static ObscuredUInt operator /(ObscuredUInt a, ObscuredUInt b)
-        {
-            return new ObscuredUInt(a.hiddenValue / b.hiddenValue);
-        }
-
-        public static ObscuredUInt operator %(ObscuredUInt a, ObscuredUInt b)
-        {
-            return new ObscuredUInt(a.hiddenValue % b.hiddenValue);
-        }
-
-        public static bool operator ==(ObscuredUInt a, ObscuredUInt b)
-        {
-            return a.hiddenValue == b.hiddenValue;
-        }
-
-        public static bool operator !=(ObscuredUInt a, ObscuredUInt b)
-        {
-            return a.hiddenValue != b.hiddenValue;
-        }
-
-        public static bool operator <(ObscuredUInt a, ObscuredUInt b)
-        {
-            return a.hiddenValue < b.hiddenValue;
-        }
-
-        public static bool operator >(ObscuredUInt a, ObscuredUInt b)
-        {
-            return a.hiddenValue > b.hiddenValue;
-        }
-
-        public static bool operator <=(ObscuredUInt a, ObscuredUInt b)
-        {
-            return a.hiddenValue <= b.hiddenValue;
-        }
-
-        public static bool operator >=(ObscuredUInt a, ObscuredUInt b)
-        {
-            return a.hiddenValue >= b.hiddenValue;
         }
 
         public bool Equals(ObscuredUInt other)
@@ -106,11 +41,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override string ToString()
         {
             return hiddenValue.ToString();
-        }
-
-        public string ToString(string format, IFormatProvider provider)
-        {
-            return hiddenValue.ToString(format, provider);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI: UIBasicSprite, the common part of sprites and textures (type, flip, fill, grey state).
+// Stand-in for NGUI: UIBasicSprite, the common part of sprites and textures (type, flip, fill).
 using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
@@ -29,8 +29,6 @@ public abstract class UIBasicSprite : UIWidget
 	public AdvancedType leftType = AdvancedType.Sliced;
 	public AdvancedType rightType = AdvancedType.Sliced;
 
-	protected bool mGrayScale;
-
 	public Type type
 	{
 		get { return mType; }
@@ -47,10 +45,5 @@ public abstract class UIBasicSprite : UIWidget
 	{
 		get { return mFillAmount; }
 		set { mFillAmount = Mathf.Clamp01(value); }
-	}
-
-	public bool isGrayScale
-	{
-		get { return mGrayScale; }
 	}
 }

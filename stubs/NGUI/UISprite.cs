@@ -13,6 +13,5 @@ public class UISprite : UIBasicSprite
 
 	public void GrayScale(bool gray)
 	{
-		mGrayScale = gray;
 	}
 }

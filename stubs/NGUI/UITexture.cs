@@ -5,7 +5,6 @@ public class UITexture : UIBasicSprite
 {
 	public void SetGrayScale(bool gray)
 	{
-		mGrayScale = gray;
 	}
 
 	public void Release()

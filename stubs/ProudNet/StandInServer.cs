@@ -6,7 +6,7 @@ namespace Nettention.Proud
 {
     /// <summary>
     /// Accepts every join and keeps every RMI message a client sends, in Received. It sends nothing
-    /// of its own: only what a test's call hands it, through SendToClient or an attached proxy, which
+    /// of its own: only what a test's call hands it, through an attached proxy, which
     /// reaches the client's stubs in the client's FrameMove.
     /// </summary>
     public class StandInServer : IRmiHost, IRmiSender
@@ -94,19 +94,6 @@ namespace Nettention.Proud
                 if (!taken)
                     Console.WriteLine("[StandInServer] no attached stub takes a message from {0}.", received.RemoteHostID);
             }
-        }
-
-        /// <summary>
-        /// Sends a message to every joined client; false when none is joined.
-        /// </summary>
-        public bool SendToClient(Message msg)
-        {
-            return Send(Clients, msg, RmiContext.ReliableSend);
-        }
-
-        public bool SendToClient(HostID client, Message msg)
-        {
-            return Send(new HostID[] { client }, msg, RmiContext.ReliableSend);
         }
 
         /// <summary>

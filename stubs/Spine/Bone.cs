@@ -9,12 +9,5 @@ namespace Spine
         public float Rotation { get; set; }
         public float ScaleX { get; set; }
         public float ScaleY { get; set; }
-
-        public Bone(string name)
-        {
-            Name = name;
-            ScaleX = 1f;
-            ScaleY = 1f;
-        }
     }
 }

@@ -4,10 +4,5 @@ namespace Spine
     public class Event
     {
         public EventData Data { get; private set; }
-
-        public Event(EventData data)
-        {
-            Data = data;
-        }
     }
 }

@@ -1,10 +1,9 @@
 // Stands in for the Spine runtime's ExposedList: a list whose backing array is read directly.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Spine
 {
-    public class ExposedList<T> : IEnumerable<T>
+    public class ExposedList<T>
     {
         public T[] Items = new T[0];
         public int Count;
@@ -15,11 +14,6 @@ namespace Spine
             {
                 yield return Items[i];
             }
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 }

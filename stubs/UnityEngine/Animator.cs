@@ -52,7 +52,6 @@ namespace UnityEngine
 	{
 		static readonly uint[] s_CrcTable = MakeCrcTable();
 
-		readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
 		readonly Dictionary<int, int> m_Integers = new Dictionary<int, int>();
 		readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
 		readonly Dictionary<int, float> m_LayerWeights = new Dictionary<int, float>();
@@ -97,18 +96,6 @@ namespace UnityEngine
 
 		public void SetFloat(int id, float value)
 		{
-			m_Floats[id] = value;
-		}
-
-		public float GetFloat(string name)
-		{
-			return GetFloat(StringToHash(name));
-		}
-
-		public float GetFloat(int id)
-		{
-			float value;
-			return m_Floats.TryGetValue(id, out value) ? value : 0f;
 		}
 
 		public void SetInteger(string name, int value)
@@ -119,11 +106,6 @@ namespace UnityEngine
 		public void SetInteger(int id, int value)
 		{
 			m_Integers[id] = value;
-		}
-
-		public int GetInteger(string name)
-		{
-			return GetInteger(StringToHash(name));
 		}
 
 		public int GetInteger(int id)
@@ -142,11 +124,6 @@ namespace UnityEngine
 			m_Bools[id] = value;
 		}
 
-		public bool GetBool(string name)
-		{
-			return GetBool(StringToHash(name));
-		}
-
 		public bool GetBool(int id)
 		{
 			bool value;
@@ -161,11 +138,6 @@ namespace UnityEngine
 		public void SetTrigger(int id)
 		{
 			SetBool(id, true);
-		}
-
-		public void ResetTrigger(string name)
-		{
-			SetBool(StringToHash(name), false);
 		}
 
 		public void ResetTrigger(int id)
@@ -230,10 +202,6 @@ namespace UnityEngine
 
 	public class StateMachineBehaviour : ScriptableObject
 	{
-		public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-		{
-		}
-
 		public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 		{
 		}

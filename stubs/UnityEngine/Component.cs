@@ -18,17 +18,6 @@ namespace UnityEngine
 			get { return m_gameObject != null ? m_gameObject.transform : null; }
 		}
 
-		public string tag
-		{
-			get { return m_gameObject.tag; }
-			set { m_gameObject.tag = value; }
-		}
-
-		public bool CompareTag(string tag)
-		{
-			return m_gameObject.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return m_gameObject.GetComponent<T>();
@@ -62,11 +51,6 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type)
 		{
 			return m_gameObject.GetComponentsInChildren(type);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			return m_gameObject.GetComponentsInChildren(type, includeInactive);
 		}
 
 		public T GetComponentInParent<T>()

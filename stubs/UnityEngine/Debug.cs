@@ -16,11 +16,6 @@ namespace UnityEngine
 			Write(null, message);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Write(null, message);
-		}
-
 		public static void LogFormat(string format, params object[] args)
 		{
 			Write(null, string.Format(format, args));
@@ -31,17 +26,7 @@ namespace UnityEngine
 			Write("Warning", message);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			Write("Warning", message);
-		}
-
 		public static void LogError(object message)
-		{
-			Write("Error", message);
-		}
-
-		public static void LogError(object message, Object context)
 		{
 			Write("Error", message);
 		}

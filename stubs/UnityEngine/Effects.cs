@@ -64,7 +64,6 @@ namespace UnityEngine
 	public class LensFlare : Behaviour
 	{
 		public float brightness { get; set; } = 1f;
-		public Color color { get; set; } = Color.white;
 	}
 
 	public enum TextAlignment
@@ -115,7 +114,6 @@ namespace UnityEngine
 		public float lineSpacing { get; set; } = 1f;
 		public float tabSize { get; set; } = 4f;
 		public bool richText { get; set; } = true;
-		public Color color { get; set; } = Color.white;
 	}
 
 	public class GUIElement : Behaviour
@@ -144,7 +142,6 @@ namespace UnityEngine
 	{
 		Material m_Material;
 
-		public string text { get; set; } = string.Empty;
 		public Color color { get; set; } = Color.white;
 
 		public Material material
@@ -168,21 +165,8 @@ namespace UnityEngine
 
 	public sealed class QualitySettings : Object
 	{
-		static int s_Level;
-
-		public static int GetQualityLevel()
-		{
-			return s_Level;
-		}
-
 		public static void SetQualityLevel(int index)
 		{
-			SetQualityLevel(index, true);
-		}
-
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
-		{
-			s_Level = index;
 		}
 	}
 

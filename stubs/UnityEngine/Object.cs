@@ -41,11 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int GetInstanceID()
-		{
-			return m_instanceId;
-		}
-
 		public override int GetHashCode()
 		{
 			return m_instanceId;
@@ -105,19 +100,9 @@ namespace UnityEngine
 			return Engine.Instantiate(original, parent, false, Vector3.zero, Quaternion.identity, false);
 		}
 
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Engine.Instantiate(original, parent, instantiateInWorldSpace, Vector3.zero, Quaternion.identity, false);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Engine.Instantiate(original, null, false, position, rotation, true);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Engine.Instantiate(original, parent, false, position, rotation, true);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -130,19 +115,9 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original, parent);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		public static void Destroy(Object obj)
@@ -161,11 +136,6 @@ namespace UnityEngine
 		}
 
 		public static void DestroyImmediate(Object obj)
-		{
-			Engine.DestroyNow(obj);
-		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
 		{
 			Engine.DestroyNow(obj);
 		}

@@ -147,33 +147,17 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public float height { get; set; } = 2f;
-	}
-
 	public class MeshCollider : Collider
 	{
-		public Mesh sharedMesh { get; set; }
 	}
 
 	public struct ContactPoint
 	{
 		internal Vector3 m_Point;
-		internal Vector3 m_Normal;
 		internal Collider m_ThisCollider;
 		internal Collider m_OtherCollider;
 
 		public Vector3 point { get { return m_Point; } }
-		public Vector3 normal { get { return m_Normal; } }
 		public Collider thisCollider { get { return m_ThisCollider; } }
 		public Collider otherCollider { get { return m_OtherCollider; } }
 	}
@@ -190,7 +174,6 @@ namespace UnityEngine
 
 	public struct SoftJointLimit
 	{
-		public float limit { get; set; }
 	}
 
 	public class Joint : Component

@@ -71,11 +71,6 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			object value;
@@ -85,11 +80,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value)
 		{
 			Values[key] = value;
-		}
-
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
 		}
 
 		public static float GetFloat(string key, float defaultValue)

@@ -25,13 +25,11 @@ namespace UnityEngine
 	{
 		internal Vector3 m_Point;
 		internal Vector3 m_Normal;
-		internal float m_Distance;
 		internal Vector2 m_UV;
 		internal Collider m_Collider;
 
 		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
 		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 		public Vector2 textureCoord { get { return m_UV; } }
 		public Collider collider { get { return m_Collider; } }
 		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }

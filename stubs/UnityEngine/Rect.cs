@@ -21,11 +21,6 @@ namespace UnityEngine
 		public float width { get { return m_Width; } set { m_Width = value; } }
 		public float height { get { return m_Height; } set { m_Height = value; } }
 
-		public bool Contains(Vector2 point)
-		{
-			return Contains(point.x, point.y);
-		}
-
 		public bool Contains(Vector3 point)
 		{
 			return Contains(point.x, point.y);

@@ -168,12 +168,6 @@ namespace UnityEngine
 			m_Floats[name] = value;
 		}
 
-		public float GetFloat(string name)
-		{
-			float value;
-			return m_Floats.TryGetValue(name, out value) ? value : 0f;
-		}
-
 		public void SetColor(string name, Color value)
 		{
 			m_Colors[name] = value;

@@ -41,11 +41,6 @@ namespace UnityEngine
 			get { return (float)Engine.s_unscaledTime; }
 		}
 
-		public static int frameCount
-		{
-			get { return Engine.s_frameCount; }
-		}
-
 		public static float timeScale
 		{
 			get { return s_timeScale; }

@@ -1,10 +1,9 @@
 // Stand-in for Unity's engine (UnityEngine): Transform, position/rotation/scale in a parent-child tree.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -98,11 +97,6 @@ namespace UnityEngine
 		{
 			foreach (Transform child in m_children.ToArray())
 				child.SetParent(null, true);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return m_children.ToArray().GetEnumerator();
 		}
 
 		public Vector3 localPosition
@@ -212,7 +206,6 @@ namespace UnityEngine
 				m.m00 = x.x; m.m01 = y.x; m.m02 = z.x; m.m03 = o.x;
 				m.m10 = x.y; m.m11 = y.y; m.m12 = z.y; m.m13 = o.y;
 				m.m20 = x.z; m.m21 = y.z; m.m22 = z.z; m.m23 = o.z;
-				m.m33 = 1f;
 				return m;
 			}
 		}

@@ -153,7 +153,7 @@ namespace UnityEngine.Purchasing
 		public Product purchasedProduct { get; private set; }
 	}
 
-	public class IDs : IEnumerable<KeyValuePair<string, string>>
+	public class IDs : System.Collections.IEnumerable
 	{
 		readonly Dictionary<string, string> m_Dic = new Dictionary<string, string>();
 
@@ -168,11 +168,6 @@ namespace UnityEngine.Purchasing
 		internal bool TryGetValue(string store, out string id)
 		{
 			return m_Dic.TryGetValue(store, out id);
-		}
-
-		public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-		{
-			return m_Dic.GetEnumerator();
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
