@@ -139,13 +139,30 @@ namespace UnityEngine
 			s_invokes.RemoveAll(i => i.cancelled);
 		}
 
-		/// <summary>Destroys every object and clears scenes, time and pending work, so a test starts clean.</summary>
+		/// <summary>
+		/// Destroys every object and clears scenes, time and pending work, so a test starts clean. Objects
+		/// that scripts make while the world is torn down (an OnDisable that reads a singleton) are torn
+		/// down in the next round; what is still alive after the last round is dropped without messages.
+		/// </summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_gameObjects.ToArray())
+			for (int round = 0; round < 10; round++)
 			{
-				if (!go.m_destroyed && go.m_transform != null && go.m_transform.m_parent == null)
-					DestroyNow(go);
+				List<GameObject> alive = s_gameObjects.FindAll(go => !go.m_destroyed);
+				if (alive.Count == 0)
+					break;
+				foreach (GameObject go in alive)
+				{
+					Transform parent = go.m_transform != null ? go.m_transform.m_parent : null;
+					if (!go.m_destroyed && (parent == null || parent.m_gameObject.m_destroyed))
+						DestroyNow(go);
+				}
+			}
+			foreach (GameObject go in s_gameObjects)
+			{
+				foreach (Component c in go.m_components)
+					c.m_destroyed = true;
+				go.m_destroyed = true;
 			}
 			s_gameObjects.Clear();
 			s_behaviours.Clear();

@@ -19,8 +19,8 @@ namespace Game.Tests
 		public const ulong Rival = 8;
 
 		public readonly WasServer Was;
-		public readonly BattleMatchServer Match = new BattleMatchServer();
-		public readonly BattleGameServer Battle = new BattleGameServer();
+		public readonly BattleMatchServer Match;
+		public readonly BattleGameServer Battle;
 		/// <summary>Popups asked to open ("Id" or "Id: text" for an InfoPopup) and notices shown.</summary>
 		public readonly List<string> Popups = new List<string>();
 		public readonly List<object> PopupData = new List<object>();
@@ -34,7 +34,8 @@ namespace Game.Tests
 		public BattleWorld()
 		{
 			Game.Reset();
-			MasterTable.Instance = new MasterTable();
+			Match = new BattleMatchServer();
+			Battle = new BattleGameServer();
 			Was = new WasServer();
 			Was.Reply(WASPacket.WASAPI.GET_MATCH_SERVER_INFO, "{" + Match.WasAddress + "}");
 
