@@ -25,19 +25,9 @@ namespace Game.Tests
 
 		static CarSkinButton SkinCell(uint skinID)
 		{
-			CarSkinButton cell = ArmoryWorld.Part<CarSkinButton>();
-			cell.grid = ArmoryWorld.Part<GridBase>(cell);
-			cell.textureIcon = ArmoryWorld.Part<UITexture>(cell);
-			cell.objectCheck = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectSelect = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectNew = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.labelTalent = ArmoryWorld.Part<UILabel>(cell);
-			cell.statusSelector = ArmoryWorld.Part<ObjectSelector>(cell);
-			for (int i = 0; i < 3; i++)
-				cell.statusSelector.Objs.Add(ArmoryWorld.Part<Transform>(cell.statusSelector).gameObject);
-			cell.leagueLock = ArmoryWorld.Part<LeagueLock>(cell);
-			cell.buyCarSkinButton = ArmoryWorld.BuyButton(cell);
-			cell.carSelectButton = ArmoryWorld.Part<UIButton>(cell);
+			CarSkinButton cell = Prefab.Make<CarSkinButton>();
+			cell.grid = Prefab.Make<GridBase>(cell.transform, true);
+			Prefab.Choices(cell.statusSelector, 3);
 			cell.gameObject.SetActive(true);
 			cell.SetCell(new CarSkinButtonData(skinID, false));
 			return cell;
@@ -54,7 +44,7 @@ namespace Game.Tests
 				world.Server.Reply(WASPacket.WASAPI.CHANGE_CAR, "{\"user\":{\"car_master_id\":3},\"car\":[{\"car_master_id\":3,\"car_skin_master_id\":22}]}");
 
 				cell.OnEquip();
-				Game.RunUntil(() => world.WasOpened<SimpleInfoPopup>());
+				Game.RunUntil(() => world.Popups.WasRequested<SimpleInfoPopup>());
 
 				LitJson.JsonData request = world.Server.RequestsOf(WASPacket.WASAPI.CHANGE_CAR)[0];
 				Assert.Equal(3, (int)request["car_master_id"]);
@@ -62,7 +52,7 @@ namespace Game.Tests
 				Assert.Equal(22u, Singleton<LocalUserData>.Instance.GetCurrentCar().car_skin_master_id);
 				Assert.True(cell.objectCheck.activeSelf);
 				Assert.False(cell.carSelectButton.isEnabled);
-				Assert.Equal("Label_Notification_CarSkin_Change", world.LastNotice);
+				Assert.Equal("Label_Notification_CarSkin_Change", world.Popups.LastNotice);
 			}
 		}
 
@@ -97,8 +87,8 @@ namespace Game.Tests
 				world.Server.Reply(WASPacket.WASAPI.BUY_CAR_SKIN, "{\"car_skin\":[{\"car_skin_master_id\":21,\"car_master_id\":3},{\"car_skin_master_id\":23,\"car_master_id\":3}],\"user\":{\"user_gold\":300}}");
 
 				cell.buyCarSkinButton.CallBack();
-				((InfoPopupData)world.OpenedData<InfoPopup>()).btn1CallBack();
-				Game.RunUntil(() => world.WasOpened<SimpleInfoPopup>());
+				((InfoPopupData)world.Popups.DataOf("InfoPopup")).btn1CallBack();
+				Game.RunUntil(() => world.Popups.WasRequested<SimpleInfoPopup>());
 
 				Assert.Equal(90, (int)world.Server.RequestsOf(WASPacket.WASAPI.BUY_CAR_SKIN)[0]["shop_car_skin_master_id"]);
 				Assert.Equal(300u, Singleton<LocalUserData>.Instance.user_gold);

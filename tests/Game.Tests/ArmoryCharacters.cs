@@ -14,19 +14,7 @@ namespace Game.Tests
 			user.league = new WASObjectLeague();
 			user.character = new[] { new WASObject_CharacterInfo { character_master_id = 7 } };
 
-			CharacterCostumeCell cell = ArmoryWorld.Part<CharacterCostumeCell>();
-			cell.textureCostumeIcon = ArmoryWorld.Part<UITexture>(cell);
-			cell.labelName = ArmoryWorld.Part<UILabel>(cell);
-			cell.buyButton = ArmoryWorld.BuyButton(cell);
-			cell.equipButton = ArmoryWorld.Part<UIButton>(cell);
-			cell.objectEquip = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectSelect = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectLock = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectNew = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.costumeState = ArmoryWorld.Part<CharacterCostumeState>(cell);
-			cell.costumeState.labelState = ArmoryWorld.Part<UILabel>(cell.costumeState);
-			cell.costumeState.labelTalentPoint = ArmoryWorld.Part<UILabel>(cell.costumeState);
-			cell.characterCostume = ArmoryWorld.Part<CharacterCostume>(cell);
+			CharacterCostumeCell cell = Prefab.Make<CharacterCostumeCell>();
 			cell.gameObject.SetActive(true);
 			cell.SetCell(new CharacterCostumeCellData(new MasterShop_Costume { ID = costumeID, ID_TCostume_ID = costumeID, Name = "Costume_Hat", PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GEM, Price = gemPrice }));
 			return cell;
@@ -42,8 +30,8 @@ namespace Game.Tests
 				world.Server.Reply(WASPacket.WASAPI.BUY_COSTUME, "{\"costume\":[{\"costume_master_id\":31,\"character_master_id\":7}],\"user\":{\"user_gem\":40}}");
 
 				cell.buyButton.CallBack();
-				((InfoPopupData)world.OpenedData<InfoPopup>()).btn1CallBack();
-				Game.RunUntil(() => world.WasOpened<SimpleInfoPopup>());
+				((InfoPopupData)world.Popups.DataOf("InfoPopup")).btn1CallBack();
+				Game.RunUntil(() => world.Popups.WasRequested<SimpleInfoPopup>());
 
 				Assert.Equal(31, (int)world.Server.RequestsOf(WASPacket.WASAPI.BUY_COSTUME)[0]["shop_costume_master_id"]);
 				Assert.Equal(40u, Singleton<LocalUserData>.Instance.user_gem);
@@ -62,9 +50,9 @@ namespace Game.Tests
 
 				cell.buyButton.CallBack();
 
-				InfoPopupData offer = (InfoPopupData)world.OpenedData<InfoPopup>();
+				InfoPopupData offer = (InfoPopupData)world.Popups.DataOf("InfoPopup");
 				Assert.Equal("Info_Msg_NotEnoughCash", offer.infoText);
-				Assert.Single(world.Opened);
+				Assert.Single(world.Popups.Requested);
 			}
 		}
 
@@ -78,11 +66,11 @@ namespace Game.Tests
 
 				cell.buyButton.CallBack();
 				cell.buyButton.CallBack();
-				Assert.Single(world.Opened);
+				Assert.Single(world.Popups.Requested);
 
-				world.Opened[0].callbackCloseEnd(null);
+				world.Popups.Requested[0].callbackCloseEnd(null);
 				cell.buyButton.CallBack();
-				Assert.Equal(2, world.Opened.FindAll(p => p.id == "InfoPopup").Count);
+				Assert.Equal(2, world.Popups.Requested.FindAll(p => p.id == "InfoPopup").Count);
 			}
 		}
 

@@ -18,11 +18,11 @@ namespace Game.Tests
 			return gun;
 		}
 
+		// A gun icon without its score label: the score needs the whole armory's data.
 		static GunIcon Icon(WAS_GunInfo gun)
 		{
-			GunIcon icon = ArmoryWorld.Part<GunIcon>();
-			icon.textureGunImage = ArmoryWorld.Part<UITexture>(icon);
-			icon.gameObject.SetActive(true);
+			GunIcon icon = Prefab.Make<GunIcon>(null, true);
+			icon.labelDPS = null;
 			icon.UpdateGunIcon(gun);
 			return icon;
 		}
@@ -36,30 +36,20 @@ namespace Game.Tests
 				WAS_GunInfo chosen = OwnGun(102, 5);
 				Singleton<LocalUserData>.Instance.gun_master_id1 = 101;
 				GunIcon icon = Icon(chosen);
-				GunEquipPopup popup = ArmoryWorld.Popup<GunEquipPopup>(p =>
-				{
-					p.equippedGun = ArmoryWorld.Part<EquippedGuns>(p);
-					p.equippedGun.prefabGunIcon = icon;
-					p.equippedGun.pivotMainGun = ArmoryWorld.Part<Transform>(p);
-					p.equippedGun.pivotSubGun = ArmoryWorld.Part<Transform>(p);
-					p.equippedGun.pivotDriverGun = ArmoryWorld.Part<Transform>(p);
-					p.objectSelect = new GameObject("Select");
-					p.buttonEquip = ArmoryWorld.Part<UIButton>(p);
-					p.pivotSlotSelected = ArmoryWorld.Part<Transform>(p);
-				});
+				GunEquipPopup popup = ArmoryWorld.Popup<GunEquipPopup>(p => p.equippedGun.prefabGunIcon = icon);
 				popup.OnOpenEnter(icon, () => { });
 				popup.OnOpenEnd();
 				world.Server.Reply(WASPacket.WASAPI.EQUIP_GUN, "{\"user\":{\"gun_master_id1\":101,\"gun_master_id2\":102}}");
 
 				popup.OnSelectSlot2();
 				popup.OnEquipGun();
-				Game.RunUntil(() => world.WasOpened<SimpleInfoPopup>());
+				Game.RunUntil(() => world.Popups.WasRequested<SimpleInfoPopup>());
 
 				LitJson.JsonData request = world.Server.RequestsOf(WASPacket.WASAPI.EQUIP_GUN)[0];
 				Assert.Equal(102, (int)request["gun_master_id"]);
 				Assert.Equal((int)GunSlot.Slot2, (int)request["gun_position"]);
 				Assert.Same(chosen, Singleton<LocalUserData>.Instance.selectedShooterGun2);
-				Assert.Equal("Label_Notification_Gun_Change", world.LastNotice);
+				Assert.Equal("Label_Notification_Gun_Change", world.Popups.LastNotice);
 			}
 		}
 
@@ -69,15 +59,6 @@ namespace Game.Tests
 			{
 				p.LeftGun = Icon(null);
 				p.RightGun = Icon(null);
-				p.SwapUI = new GunLevelSwapPopup.SwapStateUI[0];
-				p.RemainCouponLabel = ArmoryWorld.Part<UILabel>(p);
-				p.DirtyMoneyLabel = ArmoryWorld.Part<UILabelAnimation>(p);
-				p.DirtyMoneyLabel.label = p.DirtyMoneyLabel.gameObject.AddComponent<UILabel>();
-				p.SwapCostLabel = ArmoryWorld.Part<UILabelAnimation>(p);
-				p.SwapCostLabel.label = p.SwapCostLabel.gameObject.AddComponent<UILabel>();
-				p.SwapBtn = ArmoryWorld.Part<GrayScaleButton>(p);
-				p.SwapGunSelector = ArmoryWorld.Part<ObjectSelector>(p);
-				p.SwapUISelector = ArmoryWorld.Part<ObjectSelector>(p);
 			});
 		}
 
@@ -94,7 +75,7 @@ namespace Game.Tests
 		static void PickSwapPartner(ArmoryWorld world, GunLevelSwapPopup popup, uint gunID)
 		{
 			popup.OnSelectSwapGun();
-			GunSelectPopupData select = (GunSelectPopupData)world.OpenedData<GunSelectPopup>();
+			GunSelectPopupData select = (GunSelectPopupData)world.Popups.DataOf("GunSelectPopup");
 			select.callBackConfirm(new System.Collections.Generic.List<GunSelectInfo> { new GunSelectInfo(gunID, 1) });
 		}
 
@@ -113,7 +94,7 @@ namespace Game.Tests
 				world.Server.Reply(WASPacket.WASAPI.SWAP_GUN_LEVEL, "{\"gun\":[{\"gun_master_id\":101,\"gun_level\":3},{\"gun_master_id\":102,\"gun_level\":7}],\"user\":{\"user_dm\":700,\"gun_level_swap_coupon\":0}}");
 
 				popup.OnSwap();
-				((InfoPopupData)world.OpenedData<InfoPopup>()).btn1CallBack();
+				((InfoPopupData)world.Popups.DataOf("InfoPopup")).btn1CallBack();
 				Game.RunUntil(() => Singleton<LocalUserData>.Instance.gun_level_swap_coupon == 0);
 
 				LitJson.JsonData request = world.Server.RequestsOf(WASPacket.WASAPI.SWAP_GUN_LEVEL)[0];
@@ -145,7 +126,7 @@ namespace Game.Tests
 				popup.OnImpossibleSwapState();
 
 				Assert.False(popup.SwapBtn.isEnabled);
-				Assert.Equal(notice, world.LastNotice);
+				Assert.Equal(notice, world.Popups.LastNotice);
 			}
 		}
 
@@ -162,9 +143,9 @@ namespace Game.Tests
 				packet.resWasDataSuccessFn += p => succeeded = true;
 
 				packet.Send();
-				Game.RunUntil(() => world.WasOpened<InfoPopup>());
+				Game.RunUntil(() => world.Popups.WasRequested<InfoPopup>());
 
-				Assert.Equal("not enough gold", ((InfoPopupData)world.OpenedData<InfoPopup>()).infoText);
+				Assert.Equal("not enough gold", ((InfoPopupData)world.Popups.DataOf("InfoPopup")).infoText);
 				Assert.False(succeeded);
 				Assert.Same(gun, Singleton<LocalUserData>.Instance.GetGunInfo(101));
 			}

@@ -24,17 +24,7 @@ namespace Game.Tests
 
 		static DoingJob RunningJob(WASObject_JobInfo info)
 		{
-			DoingJob job = ArmoryWorld.Part<DoingJob>();
-			job.timer = ArmoryWorld.Part<DurationIndicator>(job);
-			job.timer.durationLabel = ArmoryWorld.Part<UILabel>(job.timer);
-			job.finishNowCashCount = ArmoryWorld.Part<UILabel>(job);
-			job.CashIconTexture = ArmoryWorld.Part<UITexture>(job);
-			job.memberParent = ArmoryWorld.Part<Transform>(job).gameObject;
-			job.rewardParent = ArmoryWorld.Part<Transform>(job).gameObject;
-			job.goldAmount = ArmoryWorld.Part<UILabel>(job);
-			job.bingoAmount = ArmoryWorld.Part<UILabel>(job);
-			job.clickButton = ArmoryWorld.Part<UIButton>(job);
-			job.gameObject.SetActive(true);
+			DoingJob job = Prefab.Make<DoingJob>(null, true);
 			job.InitData(info);
 			return job;
 		}
@@ -54,7 +44,7 @@ namespace Game.Tests
 				world.Server.Reply(WASPacket.WASAPI.END_JOB_NOW, "{\"job\":[{\"job_slot_master_id\":4,\"job_status\":3}],\"user\":{\"user_gem\":93}}");
 
 				job.FinishNow();
-				((InfoPopupData)world.OpenedData<InfoPopup>()).btn1CallBack();
+				((InfoPopupData)world.Popups.DataOf("InfoPopup")).btn1CallBack();
 				Game.RunUntil(() => Singleton<LocalUserData>.Instance.user_gem == 93);
 
 				Assert.Equal(4, (int)world.Server.RequestsOf(WASPacket.WASAPI.END_JOB_NOW)[0]["job_slot_master_id"]);
@@ -108,16 +98,7 @@ namespace Game.Tests
 			user.user_job_exp = 10;
 			user.user_job_max_exp = 100;
 			Singleton<GlobalValue>.Instance.bingo_cooltime = 3600;
-			return ArmoryWorld.Popup<JobListPopup>(p =>
-			{
-				p.bingoTimer = ArmoryWorld.Part<BingoTimer>(p);
-				p.bingoTimer.durationLabel = ArmoryWorld.Part<UILabel>(p.bingoTimer);
-				p.jobLevelGauge = ArmoryWorld.Part<UISlider>(p);
-				p.jobLevelUpAnimation = ArmoryWorld.Part<Transform>(p).gameObject;
-				p.jobLevelDesc = ArmoryWorld.Part<UILabel>(p);
-				p.jobMaxLevelSelector = ArmoryWorld.Part<ObjectSelector>(p);
-				p.jobLevelUpButton = ArmoryWorld.Part<UIButton>(p);
-			});
+			return ArmoryWorld.Popup<JobListPopup>();
 		}
 
 		[Fact]
@@ -135,13 +116,13 @@ namespace Game.Tests
 				});
 
 				popup.EndJobReward();
-				Game.RunUntil(() => world.WasOpened<BingoRowRewardPopup>());
-				world.Opened.FindLast(p => p.id == "BingoRowRewardPopup").callbackCloseEnd(null);
-				Game.RunUntil(() => world.Opened.FindAll(p => p.id == "BingoRowRewardPopup").Count == 2);
-				world.Opened.FindLast(p => p.id == "BingoRowRewardPopup").callbackCloseEnd(null);
+				Game.RunUntil(() => world.Popups.WasRequested<BingoRowRewardPopup>());
+				world.Popups.Requested.FindLast(p => p.id == "BingoRowRewardPopup").callbackCloseEnd(null);
+				Game.RunUntil(() => world.Popups.Requested.FindAll(p => p.id == "BingoRowRewardPopup").Count == 2);
+				world.Popups.Requested.FindLast(p => p.id == "BingoRowRewardPopup").callbackCloseEnd(null);
 
 				Assert.Equal(new uint[] { 1, 2 }, claimed);
-				Assert.True(world.WasOpened<JobBingoPopup>());
+				Assert.True(world.Popups.WasRequested<JobBingoPopup>());
 				Assert.False(Singleton<CEO>.Instance.lockAndroidBackButton);
 			}
 		}

@@ -38,35 +38,9 @@ namespace Game.Tests
 
 		static MemberCollectionCell CollectionCell()
 		{
-			MemberCollectionCell cell = ArmoryWorld.Part<MemberCollectionCell>();
-			MemberCollectionInfo info = ArmoryWorld.Part<MemberCollectionInfo>(cell);
-			info.labelName = ArmoryWorld.Part<UILabel>(info);
-			info.labelObjective = ArmoryWorld.Part<UILabel>(info);
-			info.labelFunc = ArmoryWorld.Part<UILabel>(info);
-			info.RewardlabelFunc = ArmoryWorld.Part<UILabel>(info);
-			info.buttonCollect = ArmoryWorld.Part<UIButton>(info);
-			info.objectRedDot = ArmoryWorld.Part<Transform>(info).gameObject;
-			info.spriteFuncIcon = ArmoryWorld.Part<UISprite>(info);
-			info.RewardspriteFuncIcon = ArmoryWorld.Part<UISprite>(info);
-			info.objectOnGoing = ArmoryWorld.Part<Transform>(info).gameObject;
-			info.objectCompleted = ArmoryWorld.Part<Transform>(info).gameObject;
-			info.memberGrid = ArmoryWorld.Part<GridBase>(info);
-
-			MemberCollectionMemberInfoCell memberCell = ArmoryWorld.Part<MemberCollectionMemberInfoCell>(info.memberGrid);
-			memberCell.memberCollectionInfo = info;
-			memberCell.objectRedDot = ArmoryWorld.Part<Transform>(memberCell).gameObject;
-			memberCell.objectNew = ArmoryWorld.Part<Transform>(memberCell).gameObject;
-			MemberCard card = ArmoryWorld.Part<MemberCard>(memberCell);
-			card.spritePortrait = ArmoryWorld.Part<UISprite>(card);
-			card.spriteGrade = ArmoryWorld.Part<UISprite>(card);
-			card.labelLevel = ArmoryWorld.Part<UILabel>(card);
-			card.spriteBingo1 = ArmoryWorld.Part<UISprite>(card);
-			card.spriteBingo2 = ArmoryWorld.Part<UISprite>(card);
-			card.spriteBingo3 = ArmoryWorld.Part<UISprite>(card);
-			memberCell.prefabMemberCard = card;
-			info.memberGrid.cellPrefab = memberCell;
-
-			cell.memberCollectionInfo = info;
+			MemberCollectionCell cell = Prefab.Make<MemberCollectionCell>();
+			MemberCollectionInfo info = cell.memberCollectionInfo;
+			Prefab.Cells<MemberCollectionMemberInfoCell>(info.memberGrid, c => c.memberCollectionInfo = info);
 			cell.gameObject.SetActive(true);
 			return cell;
 		}

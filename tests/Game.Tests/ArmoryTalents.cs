@@ -10,28 +10,8 @@ namespace Game.Tests
 		static CharacterTalentGrid TalentPage(uint page, params MasterTalent[] talents)
 		{
 			MasterTable.Instance.master_talent = talents;
-			CharacterTalentGrid grid = ArmoryWorld.Part<CharacterTalentGrid>();
-			grid.labelTalentPoint = ArmoryWorld.Part<UILabel>(grid);
-			grid.labelRemainTalentPoint = ArmoryWorld.Part<UILabel>(grid);
-			grid.buttonInit = ArmoryWorld.Part<UIButton>(grid);
-			grid.buttonReset = ArmoryWorld.Part<UIButton>(grid);
-			grid.buttonApply = ArmoryWorld.Part<UIButton>(grid);
-			grid.objectRedDot = ArmoryWorld.Part<Transform>(grid).gameObject;
-
-			CharacterTalentGridCell cell = ArmoryWorld.Part<CharacterTalentGridCell>();
-			cell.labelNeedPoint = ArmoryWorld.Part<UILabel>(cell);
-			cell.objectDisable = ArmoryWorld.Part<Transform>(cell).gameObject;
-			CharacterTalentGridCellButton button = ArmoryWorld.Part<CharacterTalentGridCellButton>(cell);
-			button.buttonTalent = ArmoryWorld.Part<UIButton>(button);
-			button.spriteIcon = ArmoryWorld.Part<UISprite>(button);
-			button.spritePointBase = ArmoryWorld.Part<UISprite>(button);
-			button.spritePointModify = ArmoryWorld.Part<UISprite>(button);
-			button.spritePointFixed = ArmoryWorld.Part<UISprite>(button);
-			button.labelTalentDesc = ArmoryWorld.Part<UILabel>(button);
-			button.labelTalentValue = ArmoryWorld.Part<UILabel>(button);
-			cell.cellButtons = button;
-			grid.cellPrefab = cell;
-
+			CharacterTalentGrid grid = Prefab.Make<CharacterTalentGrid>();
+			Prefab.Cells<CharacterTalentGridCell>(grid);
 			grid.gameObject.SetActive(true);
 			grid.InitTalent(page);
 			return grid;
@@ -67,7 +47,7 @@ namespace Game.Tests
 				Click(Button(grid, 0), 2);
 				Assert.True(grid.buttonApply.isEnabled);
 				grid.SendApplyTalent();
-				Game.RunUntil(() => world.WasOpened<SimpleInfoPopup>());
+				Game.RunUntil(() => world.Popups.WasRequested<SimpleInfoPopup>());
 
 				LitJson.JsonData request = world.Server.RequestsOf(WASPacket.WASAPI.APPLY_TALENT)[0];
 				Assert.Equal(1, (int)request["talent_page"]);

@@ -21,17 +21,7 @@ namespace Game.Tests
 			user.agit_master_id = 1;
 			user.agit = System.Array.ConvertAll(owned, id => new WASObject_Agit { agit_master_id = id });
 
-			ThemeGridCell cell = ArmoryWorld.Part<ThemeGridCell>();
-			cell.textureTheme = ArmoryWorld.Part<UITexture>(cell);
-			cell.labelThemeName = ArmoryWorld.Part<UILabel>(cell);
-			cell.labelThemeDesc = ArmoryWorld.Part<UILabel>(cell);
-			cell.leagueLock = ArmoryWorld.Part<LeagueLock>(cell);
-			cell.leagueLock.labelLeague = ArmoryWorld.Part<UILabel>(cell.leagueLock);
-			cell.objectLeagueUnLock = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectSelect = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.objectUsing = ArmoryWorld.Part<Transform>(cell).gameObject;
-			cell.buttonSelect = ArmoryWorld.Part<UIButton>(cell);
-			cell.objectNew = ArmoryWorld.Part<Transform>(cell).gameObject;
+			ThemeGridCell cell = Prefab.Make<ThemeGridCell>();
 			cell.transform.parent = new GameObject("ThemeGrid").transform;
 			cell.gameObject.SetActive(true);
 			cell.SetCell(MasterTable.Instance.GetMasterAgit(agitID));
@@ -43,14 +33,13 @@ namespace Game.Tests
 		{
 			using (ArmoryWorld world = new ArmoryWorld())
 			{
-				Singleton<mfSceneManager>.Instance.loadingSceneCamera = new GameObject("LoadingSceneCamera");
 				ThemeGridCell cell = ThemeCell(2, 1, 2);
 				Assert.True(cell.buttonSelect.isEnabled);
 				world.Server.Reply(WASPacket.WASAPI.CHANGE_AGIT, "{\"user\":{\"agit_master_id\":2}}");
 
 				cell.SendChangeAgit();
-				Game.RunUntil(() => world.WasOpened<FadeInOutPopup>());
-				((FadeInOutData)world.OpenedData<FadeInOutPopup>()).fadeInDoneCallback();
+				Game.RunUntil(() => world.Popups.WasRequested<FadeInOutPopup>());
+				((FadeInOutData)world.Popups.DataOf("FadeInOutPopup")).fadeInDoneCallback();
 				Game.Frames(2);
 
 				Assert.Equal(2, (int)world.Server.RequestsOf(WASPacket.WASAPI.CHANGE_AGIT)[0]["agit_master_id"]);
@@ -72,7 +61,7 @@ namespace Game.Tests
 				cell.SelectCell();
 
 				Assert.Equal(selected, cell.objectSelect.activeSelf);
-				Assert.Equal(notice, world.LastNotice);
+				Assert.Equal(notice, world.Popups.LastNotice);
 			}
 		}
 	}

@@ -14,7 +14,7 @@ namespace Game.Tests
 			{
 				MasterTable.Instance.master_map = new MasterData.MasterMapInfo[0];
 				MasterTable.Instance.master_family_mark = new MasterData.MasterFamilyMark[0];
-				BattleChatServer chat = new BattleChatServer();
+				ChatServer chat = new ChatServer();
 				chat.ConnectGame();
 				mfSceneManager.Instance.ChangeGameZone(GAME_ZONE_TYPE.Lobby);
 				world.Was.Reply(WASPacket.WASAPI.END_FRIENDLY_BATTLE, "{\"battle_result\":{\"result\":2}}");
@@ -48,7 +48,7 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				BattleChatServer chat = new BattleChatServer();
+				ChatServer chat = new ChatServer();
 				chat.ConnectGame();
 				if (inLobby)
 					mfSceneManager.Instance.ChangeGameZone(GAME_ZONE_TYPE.Lobby);
@@ -84,7 +84,7 @@ namespace Game.Tests
 			using (BattleWorld world = new BattleWorld())
 			{
 				LocalUserData.Instance.family = new MasterData.WASObject_Family { family_idx = 60 };
-				BattleChatServer chat = new BattleChatServer();
+				ChatServer chat = new ChatServer();
 				chat.ConnectGame();
 				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_ACCEPT, "{\"family_chat\":{\"family_chat_idx\":900}}");
 				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_RESULT, "{\"family_chat\":{\"family_chat_idx\":901},\"battle_result\":{\"result\":2}}");
@@ -124,7 +124,7 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				new BattleChatServer().ConnectGame();
+				new ChatServer().ConnectGame();
 				if (family)
 					world.Start(BattleType.PVP_FamilyBattle, new FamilyFriendlyBattleInfo(900, true, 14));
 				else

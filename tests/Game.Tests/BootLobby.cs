@@ -11,14 +11,14 @@ namespace Game.Tests
 		{
 			BootWorld.Begin();
 			Singleton<CEO>.Instance.UpdateSetting();
-			BootWorld.EmptyMasterData();
+			Game.EmptyMasterTable();
 			Singleton<LocalUserData>.Instance.lobby_count_datetime = lastVisit;
 		}
 
 		static void ShowNoticeBoardUntilTheLobby()
 		{
 			Singleton<mfSceneManager>.Instance.ShowNoticeBoard();
-			Game.RunUntil(() => Singleton<mfSceneManager>.Instance.NowZone == GAME_ZONE_TYPE.Lobby && BootWorld.WasIdle());
+			Game.RunUntil(() => Singleton<mfSceneManager>.Instance.NowZone == GAME_ZONE_TYPE.Lobby && Game.WasIdle());
 		}
 
 		[Fact]

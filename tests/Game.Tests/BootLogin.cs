@@ -7,14 +7,12 @@ namespace Game.Tests
 	/// <summary>Job 2: login and account creation through the Login graph's actions (§C).</summary>
 	public class BootLogin
 	{
-		const string LoggedIn = "{\"account\":{\"user_nickname\":\"kim\"},\"user\":{\"account_idx\":77,\"user_level\":3},\"platform_type_list\":[1,7]}";
-
 		internal static BootWorld.Graphs TestAccount()
 		{
 			BootWorld.Graphs graphs = BootWorld.Begin();
 			Singleton<CEO>.Instance.debugMode = true;
 			Singleton<CEO>.Instance.debugOption_TestLogin = true;
-			BootWorld.EmptyMasterData();
+			Game.EmptyMasterTable();
 			return graphs;
 		}
 
@@ -24,7 +22,7 @@ namespace Game.Tests
 			BootWorld.Graphs graphs = TestAccount();
 			using (WasServer server = new WasServer())
 			{
-				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				server.Reply(WASPacket.WASAPI.LOGIN, BootWorld.LoggedIn);
 				graphs.controller.StartLogin();
 				Game.RunUntil(() => BootWorld.ActiveScene == "NoticeBoard");
 
@@ -43,12 +41,12 @@ namespace Game.Tests
 		public void ReturningGuestLogsInAgainWithItsSavedPlatformId()
 		{
 			BootWorld.Graphs graphs = BootWorld.Begin();
-			BootWorld.EmptyMasterData();
+			Game.EmptyMasterTable();
 			MafiaPlayerPrefs.SetInt("lastLoggedinPlatform", (int)WAS_PLATFORM_TYPE.PLATFORM_GUEST);
 			MafiaPlayerPrefs.SetString("platformID", "g-1");
 			using (WasServer server = new WasServer())
 			{
-				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				server.Reply(WASPacket.WASAPI.LOGIN, BootWorld.LoggedIn);
 				graphs.controller.StartLogin();
 				Game.RunUntil(() => BootWorld.ActiveScene == "NoticeBoard");
 
@@ -64,7 +62,7 @@ namespace Game.Tests
 			BootWorld.Graphs graphs = TestAccount();
 			using (WasServer server = new WasServer())
 			{
-				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				server.Reply(WASPacket.WASAPI.LOGIN, BootWorld.LoggedIn);
 				graphs.controller.StartLogin();
 				Game.RunUntil(() => BootWorld.ActiveScene == "NoticeBoard");
 
@@ -120,7 +118,7 @@ namespace Game.Tests
 			MafiaPlayerPrefs.SetBool("autoLogin", false);
 			using (WasServer server = new WasServer())
 			{
-				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				server.Reply(WASPacket.WASAPI.LOGIN, BootWorld.LoggedIn);
 				graphs.controller.StartLogin();
 				Game.RunUntil(() => BootWorld.Opened<ManualLoginPopup>() != null && BootWorld.Opened<ManualLoginPopup>().successLoginCallback != null);
 
@@ -167,7 +165,7 @@ namespace Game.Tests
 			using (WasServer server = new WasServer())
 			using (BootCdn nothing = new BootCdn())
 			{
-				server.Reply(WASPacket.WASAPI.LOGIN, LoggedIn);
+				server.Reply(WASPacket.WASAPI.LOGIN, BootWorld.LoggedIn);
 				Singleton<BuildManager>.Instance.serverURL = nothing.Address;
 				graphs.controller.StartLogin();
 				Game.RunUntil(() => BootWorld.InfoText() != null);

@@ -6,8 +6,6 @@ namespace Game.Tests
 	/// <summary>Job 3: a dormant, withdrawing or banned account at login.</summary>
 	public class BootRestricted
 	{
-		const string LoggedIn = "{\"user\":{\"account_idx\":77}}";
-
 		static string Refused(WAS_Result errno)
 		{
 			return "{\"error\":{\"errno\":" + (int)errno + ",\"type\":1,\"errmessage\":\"\"}}";
@@ -16,7 +14,7 @@ namespace Game.Tests
 		static void RefuseOnceThenLogIn(WasServer server, WAS_Result errno)
 		{
 			int logins = 0;
-			server.Reply(WASPacket.WASAPI.LOGIN, request => logins++ == 0 ? Refused(errno) : LoggedIn);
+			server.Reply(WASPacket.WASAPI.LOGIN, request => logins++ == 0 ? Refused(errno) : BootWorld.LoggedIn);
 		}
 
 		static InfoPopup_YesNo Question()

@@ -18,7 +18,7 @@ namespace Game.Tests
 		{
 			BootWorld.Begin();
 			Singleton<CEO>.Instance.UpdateSetting();
-			BootWorld.EmptyMasterData();
+			Game.EmptyMasterTable();
 			BootWorld.TutorialAssets();
 			LocalUserData user = Singleton<LocalUserData>.Instance;
 			user.gun = new[] { new WAS_GunInfo { gun_master_id = 1, gun_level = gunLevel } };

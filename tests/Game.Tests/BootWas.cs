@@ -23,7 +23,7 @@ namespace Game.Tests
 				WAS_INCREASE_LOBBY_COUNT packet = new WAS_INCREASE_LOBBY_COUNT();
 				packet.resWasDataSuccessFn += p => succeeded = true;
 				packet.Send(false);
-				Game.RunUntil(BootWorld.WasIdle);
+				Game.RunUntil(Game.WasIdle);
 
 				Assert.False(succeeded);
 				if (type == WASClient.ErrorType.Only_Popup || type == WASClient.ErrorType.Popup_Restart || type == WASClient.ErrorType.Popup_Quit)
@@ -53,7 +53,7 @@ namespace Game.Tests
 				WAS_INCREASE_LOBBY_COUNT packet = new WAS_INCREASE_LOBBY_COUNT();
 				packet.resWasDataSuccessFn += p => succeeded = true;
 				packet.Send(false);
-				Game.RunUntil(BootWorld.WasIdle);
+				Game.RunUntil(Game.WasIdle);
 
 				Assert.Equal(errno == 0, succeeded);
 				Assert.Equal(errno == 0 ? 5u : 0u, Singleton<LocalUserData>.Instance.lobby_count);

@@ -16,21 +16,21 @@ namespace Game.Tests
 		[Fact]
 		public void EnteringTheFamilyChannelLoadsTheChatAndASentMessageIsAnnounced()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<ChatInputPopup>()))
+			using (Popups screen = new Popups(Prefab.Make<ChatInputPopup>()))
 			{
 				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT_LIST, "{\"family_chat_list\":[" + Chat(40, 2002, "Sonny", "Hello", "2024-05-01 10:00:00") + "]}");
 				server.Reply(WASPacket.WASAPI.SEND_FAMILY_CHAT, "{\"family_chat\":" + Chat(41, 1001, "Vito", "Ciao", "2024-05-01 10:05:00") + "}");
 
 				chat.Join();
-				chat.ToClient.S2CReEnterGuild_Channel(chat.Client, RmiContext.ReliableSend, 1001, 500, "Corleone");
+				chat.Send.S2CReEnterGuild_Channel(chat.Client, RmiContext.ReliableSend, 1001, 500, "Corleone");
 				Game.RunUntil(() => ChatManager.Instance.MessageCount == 1);
 				Assert.Equal("Hello", ((CommonChat)ChatManager.Instance.LastMessage.Value.Data).chatMessage);
 
-				FamilyUi.Make<ChatTab>().OpenChatInputPopup();
+				Prefab.Make<ChatTab>().OpenChatInputPopup();
 				Game.RunUntil(() => screen.Opened<ChatInputPopup>() != null);
 				ChatInputPopup input = screen.Opened<ChatInputPopup>();
 				input.input.value = "Ciao";
@@ -48,16 +48,16 @@ namespace Game.Tests
 		[InlineData(100, true)]
 		public void ALoginElsewhereStopsTheHandshakeAndSaysSo(int code, bool stopped)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
-			FamilyChatServer chat = new FamilyChatServer();
-			using (FamilyScreen screen = new FamilyScreen())
+			ChatServer chat = new ChatServer();
+			using (Popups screen = new Popups())
 			{
 				Game.Frames(1);
 				ChatManager.Instance.Init();
 				chat.RunUntilCall("Dupli_Login 1001");
 
-				chat.ToClient.S2CReFail(chat.Client, RmiContext.ReliableSend, code);
+				chat.Send.S2CReFail(chat.Client, RmiContext.ReliableSend, code);
 				Game.Frames(3);
 				chat.Server.FrameMove();
 
@@ -72,20 +72,20 @@ namespace Game.Tests
 		[InlineData(3003, "2024-05-01 10:00:10", "Again", 2)]
 		public void AMessageAnnouncedByTheServerIsFetchedAndJoinsTheSendersLastWithinAMinute(int sender, string time, string lastText, int count)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
 			{
 				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT_LIST, "{\"family_chat_list\":[" + Chat(40, 2002, "Sonny", "Hello", "2024-05-01 10:00:00") + "]}");
 				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT, "{\"family_chat\":" + Chat(42, (ulong)sender, "Fredo", "Again", time) + "}");
 				chat.Join();
-				chat.ToClient.S2CReEnterGuild_Channel(chat.Client, RmiContext.ReliableSend, 1001, 500, "Corleone");
+				chat.Send.S2CReEnterGuild_Channel(chat.Client, RmiContext.ReliableSend, 1001, 500, "Corleone");
 				Game.RunUntil(() => ChatManager.Instance.MessageCount == 1);
 
 				bool updated = false;
 				ChatManager.Instance.updatedMessageCallback += () => updated = true;
-				chat.ToClient.S2CWasUpdateDone(chat.Client, RmiContext.ReliableSend, 500, 42);
+				chat.Send.S2CWasUpdateDone(chat.Client, RmiContext.ReliableSend, 500, 42);
 				Game.RunUntil(() => updated);
 
 				Assert.Equal(42, (int)server.RequestsOf(WASPacket.WASAPI.RECV_FAMILY_CHAT)[0]["family_chat_idx"]);
@@ -100,7 +100,7 @@ namespace Game.Tests
 		[InlineData(6, "", "Event_Started")]
 		public void ASystemMessageFromTheChatServerIsQueuedAsAnAlarm(int index, string text, string shown)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			MasterTable.Instance = new MasterTable
 			{
@@ -111,10 +111,10 @@ namespace Game.Tests
 					new MasterData.MasterSystemAlarm { Type1 = 10000, Type2 = 6, Local_txt01 = "Event_Started" },
 				},
 			};
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			chat.Join();
 
-			chat.ToClient.S2CSystemMsg(chat.Client, RmiContext.ReliableSend, index, text);
+			chat.Send.S2CSystemMsg(chat.Client, RmiContext.ReliableSend, index, text);
 			Game.Frames(3);
 
 			Assert.Equal(new[] { shown }, Singleton<SystemAlarmManager>.Instance._alarmList.ConvertAll(a => a.content).ToArray());

@@ -42,7 +42,7 @@ namespace Game.Tests
 		{
 			GameObject list = new GameObject("ChatList");
 			list.AddComponent<UIPanel>();
-			RequestDonationUI row = FamilyUi.Make<RequestDonationUI>(list.transform);
+			RequestDonationUI row = Prefab.Make<RequestDonationUI>(list.transform);
 			row.familyPointRewardPrefab = row.familyExpRewardPrefab = row.userExpRewardPrefab = null;
 			row.gameObject.SetActive(true);
 			row.UpdateMessage(request);
@@ -58,16 +58,16 @@ namespace Game.Tests
 		[Fact]
 		public void AskingTheFamilyForAGunPostsTheRequestAndAnnouncesIt()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				string until = DateTime.Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:ss");
 				server.Reply(WASPacket.WASAPI.DONATION_REQUEST, "{\"user\":{\"family_donation_request_datetime\":\"" + until + "\"},\"family_chat\":{\"family_chat_idx\":70,\"family_idx\":500,\"account_idx\":1001}}");
 				chat.Join();
-				ChatTab tab = FamilyUi.Make<ChatTab>();
+				ChatTab tab = Prefab.Make<ChatTab>();
 
 				tab.SendRequestDonation(new List<GunSelectInfo> { new GunSelectInfo(Gun, 1) });
 				chat.RunUntilCall("WasUpdateDone 500 70");
@@ -80,12 +80,12 @@ namespace Game.Tests
 		[Fact]
 		public void DonatingToARequestGivesOneGunAndTellsTheFamilyAfterAMoment()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			DonationTables();
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.DONATE, DonatedChat(1));
 				chat.Join();
@@ -107,9 +107,9 @@ namespace Game.Tests
 		[InlineData(45, new[] { "DonatedWASUpdateDone 500 70 2002 11 2 Vito", "DonatedWASUpdateDone 500 70 2002 11 3 Vito" })]
 		public void DonationsToOneRequestWithinTheDelayAreAnnouncedTogether(int framesBetween, string[] announced)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			chat.Join();
 			ChatServerClient client = Singleton<ChatServerClient>.Instance;
 
@@ -131,10 +131,10 @@ namespace Game.Tests
 		[InlineData(2002ul, 3u, 2u, 1u, 4u, null)]
 		public void ADonationIsOnlyPossibleWithinTheLimitsAndOtherwiseSaysWhy(ulong from, uint owned, uint level, uint givenByMe, uint givenToday, string why)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			DonationTables(owned, level, givenToday);
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				RequestDonationUI row = Row(Request(from, givenByMe));
 				row.OnDonateDisable();
@@ -150,16 +150,16 @@ namespace Game.Tests
 		[InlineData(3003ul, false)]
 		public void ADonationAnnouncedByTheChatServerRefreshesTheRequestAndAlertsOnlyItsReceiver(ulong receiver, bool alerted)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			DonationTables();
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				chat.Join();
 
-				chat.ToClient.S2CDonatedWASUpdateDone(chat.Client, RmiContext.ReliableSend, 70, receiver, (int)Gun, 2, "Sonny");
+				chat.Send.S2CDonatedWASUpdateDone(chat.Client, RmiContext.ReliableSend, 70, receiver, (int)Gun, 2, "Sonny");
 				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.RECV_FAMILY_CHAT).Count > 0);
 
 				Assert.Equal(70, (int)server.RequestsOf(WASPacket.WASAPI.RECV_FAMILY_CHAT)[0]["family_chat_idx"]);
@@ -172,12 +172,12 @@ namespace Game.Tests
 		[InlineData(100u, "Label_Simple_info_Msg_No_Select_Gun")]
 		public void GunDonationsStopOnceTheDaysFamilyPointsAreFull(uint pointsToday, string why)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			LocalUserData.Instance.daily_fp = pointsToday;
 			LocalUserData.Instance.daily_max_fp = 300;
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
-				DonationGunList list = FamilyUi.Make<DonationGunList>();
+				DonationGunList list = Prefab.Make<DonationGunList>();
 				list.gameObject.SetActive(true);
 
 				list.CheckDonatable();
@@ -191,11 +191,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheDonationScreenFetchesTheDailyFamilyPointsAgainAtTheDailyReset()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			LocalUserData.Instance.daily_fp = 300;
 			Singleton<CEO>.Instance.serverToLocalTimeGap = DateTime.Now - DateTime.Today.AddHours(23).AddMinutes(59).AddSeconds(58);
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<FamilyDonationPopup>()))
+			using (Popups screen = new Popups(Prefab.Make<FamilyDonationPopup>()))
 			{
 				server.Reply(WASPacket.WASAPI.GET_DAILY_FP_INFO, "{\"daily_fp\":0,\"daily_max_fp\":300}");
 

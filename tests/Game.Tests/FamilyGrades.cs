@@ -11,7 +11,7 @@ namespace Game.Tests
 		// The profile popup as its prefab carries it: the online/offline view (0 offline with the last-login text, 1 online).
 		internal static UserProfilePopup ProfilePopup()
 		{
-			UserProfilePopup popup = FamilyUi.Make<UserProfilePopup>();
+			UserProfilePopup popup = Prefab.Make<UserProfilePopup>();
 			popup.spriteLeagueIcon.LeagueIcon = null;
 			GameObject offline = new GameObject("Offline");
 			offline.AddComponent<UILabel>();
@@ -34,7 +34,7 @@ namespace Game.Tests
 				+ (familyIdx == 0 ? "" : ",\"target_family\":{\"family_idx\":" + familyIdx + ",\"family_name\":\"Corleone\"},\"target_family_member\":[]") + "}";
 		}
 
-		static UserProfilePopup OpenMember(FamilyScreen screen, WasServer server, FamilyGrade myGrade, FamilyGrade targetGrade)
+		static UserProfilePopup OpenMember(Popups screen, WasServer server, FamilyGrade myGrade, FamilyGrade targetGrade)
 		{
 			FamilyUi.Player(500, myGrade, 2);
 			LocalUserData.Instance.family_member = new[]
@@ -56,9 +56,9 @@ namespace Game.Tests
 		[InlineData(FamilyGrade.Elder, FamilyGrade.Member, false, null, false)]
 		public void OnlyLeadersAndCoLeadersAboveTheMemberMayManageIt(FamilyGrade myGrade, FamilyGrade targetGrade, bool canManage, string promoteText, bool canDemote)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(ProfilePopup()))
+			using (Popups screen = new Popups(ProfilePopup()))
 			{
 				UserProfilePopup popup = OpenMember(screen, server, myGrade, targetGrade);
 
@@ -76,11 +76,11 @@ namespace Game.Tests
 		[Fact]
 		public void ALeaderKicksAMemberAfterConfirmingAndTheChatServerHearsOfIt()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500, FamilyGrade.Leader, 2);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(ProfilePopup()))
+			using (Popups screen = new Popups(ProfilePopup()))
 			{
 				server.Reply(WASPacket.WASAPI.KICK_FAMILY_MEMBER, "{\"family_chat\":{\"family_chat_idx\":60}}");
 				chat.Join();

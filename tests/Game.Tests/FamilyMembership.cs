@@ -34,7 +34,7 @@ namespace Game.Tests
 
 		static FamilyPanelUI Panel(WASObject_Family family)
 		{
-			FamilyPanelUI panel = FamilyUi.Make<FamilyPanelUI>();
+			FamilyPanelUI panel = Prefab.Make<FamilyPanelUI>();
 			panel.gameObject.SetActive(true);
 			panel.SetFamilyInfoData(family);
 			return panel;
@@ -48,13 +48,13 @@ namespace Game.Tests
 		[Fact]
 		public void JoiningAFamilyMakesThePlayerAMemberAndEntersItsChatChannel()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(0);
 			LocalUserData.Instance.user_level = 20;
 			FamilyTables();
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.JOIN_FAMILY_REQUEST, "{\"family\":" + FamilyJson(700, 11) + ",\"family_member\":[{\"family_idx\":700,\"account_idx\":1001,\"family_member_grade\":1}],\"family_chat\":{\"family_chat_idx\":51}}");
 				chat.Join();
@@ -84,13 +84,13 @@ namespace Game.Tests
 		[InlineData(false, 0u, FamilyJoinType.Limit_Local, 10u, 48, 20u, null)]
 		public void TheJoinButtonIsOnlyLiveWhenThePlayerMayJoinAndOtherwiseSaysWhy(bool inFamily, uint joinFame, FamilyJoinType joinType, uint members, int hoursSinceLeaving, uint level, string why)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(inFamily ? 500u : 0u);
 			LocalUserData.Instance.league.user_fame = 500;
 			LocalUserData.Instance.user_level = level;
 			LocalUserData.Instance.family_leave_datetime = System.DateTime.Now.AddHours(-hoursSinceLeaving);
 			FamilyTables();
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				FamilyPanelUI panel = Panel(Tattaglia((uint)joinType, joinFame, members));
 				panel.joinButton.gameObject.SendMessage("OnClick");
@@ -105,12 +105,12 @@ namespace Game.Tests
 		[InlineData(3u, true)]
 		public void LeavingAsksFirstThenLeavesTheChannelAndDropsTheFamily(uint members, bool familyFetched)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500, memberCount: members);
 			FamilyTables();
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.LEAVE_FAMILY, "{\"family_chat\":{\"family_chat_idx\":52}}");
 				server.Reply(WASPacket.WASAPI.GET_FAMILY_INFO, "{\"search_family\":" + FamilyJson(500, members - 1) + ",\"search_family_member\":[]}");
@@ -134,12 +134,12 @@ namespace Game.Tests
 		[Fact]
 		public void FoundingAFamilySendsItsSettingsAndOpensItsChat()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(0);
 			FamilyTables();
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<FamilyInfoPopup>()))
+			using (Popups screen = new Popups(Prefab.Make<FamilyInfoPopup>()))
 			{
 				server.Reply(WASPacket.WASAPI.MAKE_FAMILY, "{\"family\":" + FamilyJson(800, 1) + "}");
 				chat.Join();
@@ -173,12 +173,12 @@ namespace Game.Tests
 		[InlineData(900ul, false)]
 		public void AKickFromTheChatServerDropsOnlyThePlayersOwnFamily(ulong kickedFrom, bool dropped)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			chat.Join();
 
-			chat.ToClient.S2CKickUser(chat.Client, RmiContext.ReliableSend, kickedFrom, 1001);
+			chat.Send.S2CKickUser(chat.Client, RmiContext.ReliableSend, kickedFrom, 1001);
 			Game.Frames(3);
 
 			Assert.Equal(dropped, LocalUserData.Instance.family == null);

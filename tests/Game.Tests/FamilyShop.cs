@@ -53,11 +53,11 @@ namespace Game.Tests
 		// The family screen's tabs as the family popup sets them up, with the shop page's product cells as its prefab has them.
 		static FamilyTabController FamilyTabs(out FamilyShopTab shop)
 		{
-			FamilyTabController tabs = FamilyUi.Make<FamilyTabController>();
-			tabs.tabGrid.cellPrefab = FamilyUi.Make<FamilyTabButtonCell>();
-			FamilyShopCell cell = FamilyUi.Make<FamilyShopCell>();
+			FamilyTabController tabs = Prefab.Make<FamilyTabController>();
+			tabs.tabGrid.cellPrefab = Prefab.Make<FamilyTabButtonCell>();
+			FamilyShopCell cell = Prefab.Make<FamilyShopCell>();
 			WithGrades(cell, cell.productBackgroundGrade);
-			shop = FamilyUi.Make<FamilyShopTab>(tabs.tabGrid.listSelector.transform);
+			shop = Prefab.Make<FamilyShopTab>(tabs.tabGrid.listSelector.transform);
 			shop.productListGrid.cellPrefab = cell;
 			shop.tabController = tabs;
 			Transform pages = tabs.tabGrid.listSelector.transform;
@@ -69,9 +69,9 @@ namespace Game.Tests
 
 		static BuyFamilyShopItemPopup BuyPopup()
 		{
-			BuyButtonCell button = FamilyUi.Make<BuyButtonCell>();
+			BuyButtonCell button = Prefab.Make<BuyButtonCell>();
 			button.type = DefsShop.CURRENCY_TYPE.PRICE_TYPE_FP;
-			BuyFamilyShopItemPopup popup = FamilyUi.Make<BuyFamilyShopItemPopup>();
+			BuyFamilyShopItemPopup popup = Prefab.Make<BuyFamilyShopItemPopup>();
 			WithGrades(popup, popup.productBackgroundGrade);
 			popup.buyButtonGrid.cellPrefab = button;
 			return popup;
@@ -85,11 +85,11 @@ namespace Game.Tests
 		[Fact]
 		public void TheShopTabLoadsTheDaysProductsInRewardOrder()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			ShopTables();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.GET_FAMILY_SHOP, "{\"family_shop\":[" + Product(4, DefsReward.RewardType.GOLD, 10, 0) + "," + Product(5, DefsReward.RewardType.DM, 3, 3) + "]}");
 				FamilyShopTab tab;
@@ -111,14 +111,14 @@ namespace Game.Tests
 		[InlineData(-26.0, true)]
 		public void TheProductListIsFetchedOnceADay(double? hoursSinceLastFetch, bool fetched)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			ShopTables();
 			LocalUserData.Instance.family_shop = new[] { Gold(10) };
 			if (hoursSinceLastFetch.HasValue)
 				MafiaPlayerPrefs.SetString("FamilyShopLastUpdateTime", DateTime.Now.AddHours(hoursSinceLastFetch.Value).ToString(System.Globalization.CultureInfo.InvariantCulture));
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.GET_FAMILY_SHOP, "{\"family_shop\":[" + Product(4, DefsReward.RewardType.GOLD, 10, 0) + "]}");
 				FamilyShopTab tab;
@@ -137,11 +137,11 @@ namespace Game.Tests
 		[InlineData(0u, 1000u, new uint[0])]
 		public void TheBuyButtonsOfferOneUnitAndTheLargestAffordableLot(uint left, uint familyPoints, uint[] prices)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			ShopTables();
 			LocalUserData.Instance.family_point = familyPoints;
-			using (FamilyScreen screen = new FamilyScreen(BuyPopup()))
+			using (Popups screen = new Popups(BuyPopup()))
 			{
 				PopupManager.Open<BuyFamilyShopItemPopup>(new BuyFamilyShopItemPopupData(Gold(left), null));
 				Game.RunUntil(() => screen.Opened<BuyFamilyShopItemPopup>() != null);
@@ -157,13 +157,13 @@ namespace Game.Tests
 		[InlineData(3u, false)]
 		public void BuyingSpendsFamilyPointsAndClosesWhenNothingIsLeft(uint left, bool closes)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			ShopTables();
 			LocalUserData.Instance.family_point = 100;
 			LocalUserData.Instance.family_shop = new[] { Gold(10, 10 - left) };
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(BuyPopup()))
+			using (Popups screen = new Popups(BuyPopup()))
 			{
 				server.Reply(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM, "{\"user\":{\"family_point\":80},\"family_shop\":[" + Product(4, DefsReward.RewardType.GOLD, 10, 11 - left) + "]}");
 				bool listRefreshed = false;
@@ -188,18 +188,18 @@ namespace Game.Tests
 		[InlineData(50u, false)]
 		public void WildcardsForPickedGunsCostFamilyPointsForEachCard(uint familyPoints, bool bought)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500);
 			ShopTables();
 			MasterTable.Instance.master_reward_type = new[] { new MasterRewardTable { Type1 = (uint)DefsReward.RewardType.WILD_CARD, Type2 = 2, RewardGrade = 2, Name_Local = "Reward_Wildcard_Rare" } };
 			LocalUserData.Instance.family_point = familyPoints;
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.BUY_FAMILY_SHOP_ITEM, "{\"user\":{\"family_point\":40}}");
 				FamilyShopTab tab;
 				FamilyTabs(out tab);
-				FamilyShopCell cell = FamilyUi.Make<FamilyShopCell>();
+				FamilyShopCell cell = Prefab.Make<FamilyShopCell>();
 				WithGrades(cell, cell.productBackgroundGrade);
 				cell.shopTab = tab;
 				cell.gameObject.SetActive(true);

@@ -14,7 +14,7 @@ namespace Game.Tests
 
 		static ADManager AdState(bool testSwitch, uint watched, uint mileage)
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_ad_tv_mileage = new[] { new MasterAdvertisementMileage { Step = 1, NeedMileage = 10, RewardType1 = (uint)DefsReward.RewardType.GEM, Amount = 20 }, new MasterAdvertisementMileage { Step = 2, NeedMileage = 20, RewardType1 = (uint)DefsReward.RewardType.GEM, Amount = 40 } };
 			LeagueUi.Rewards.Add(DefsReward.RewardType.GEM, 0).Add(DefsReward.RewardType.GOLD, 0).Into(master);
 			GlobalValue.Instance.ad_tv_daily_limit_count = 5;
@@ -24,10 +24,10 @@ namespace Game.Tests
 			return ads;
 		}
 
-		static AdvertisementRewardPopup AdPopup(LeagueUi ui)
+		static AdvertisementRewardPopup AdPopup(Popups ui)
 		{
 			AdvertisementRewardPopup template = ui.Popup<AdvertisementRewardPopup>();
-			LeagueUi.Cells<AdvertisementRewardGridCell>(template.grid);
+			Prefab.Cells<AdvertisementRewardGridCell>(template.grid);
 			template.ActionControlFSM.FsmVariables.GameObjectVariables = new[] { new FsmGameObject { Name = "MileageReward" }, new FsmGameObject { Name = "Reward1" }, new FsmGameObject { Name = "Reward2" } };
 			return template;
 		}
@@ -37,14 +37,14 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				AdState(false, 1, 3);
 				AdPopup(ui);
 
-				LeagueUi.Build<LobbyMenuPopup>(null, false).OnAD();
+				Prefab.Make<LobbyMenuPopup>().OnAD();
 				Game.RunUntil(() => ui.DataOf("SimpleInfoPopup") != null);
-				LeagueUi.Settle(5);
+				Game.Settle(5);
 
 				Assert.Equal("Advertisement_Tv_Error_Message_No_News", ((SimpleInfoPopupData)ui.DataOf("SimpleInfoPopup")).InfoString);
 				Assert.Null(ui.Opened<AdvertisementRewardPopup>());
@@ -57,13 +57,12 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				AdState(true, 1, 3);
 				AdPopup(ui);
-				LeagueUi.Build<SoundManager>();
 
-				LeagueUi.Build<LobbyMenuPopup>(null, false).OnAD();
+				Prefab.Make<LobbyMenuPopup>().OnAD();
 				Game.RunUntil(() => ui.Opened<AdvertisementRewardPopup>() != null);
 				AdvertisementRewardPopup popup = ui.Opened<AdvertisementRewardPopup>();
 				Assert.Equal(0.3f, popup.MileageSlide.value, 3);
@@ -71,7 +70,7 @@ namespace Game.Tests
 
 				popup.OnShowAdvertisement();
 				RadioStation.AdvertisementUpdated();
-				LeagueUi.Settle(5);
+				Game.Settle(5);
 
 				Assert.False(ui.Indicator.activeSelf);
 				Assert.False(popup.JackImage.activeSelf);
@@ -86,7 +85,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				ADManager ads = AdState(true, 1, 4);
 				AdPopup(ui);
@@ -96,7 +95,7 @@ namespace Game.Tests
 				server.Reply(WASPacket.WASAPI.GET_MILEAGE_BONUS, "{\"ads\":" + Ads(2, 0, 2) + ",\"mileage_rewards\":[{\"type1\":3,\"type2\":0,\"amount\":20}]}");
 
 				ads.Ads[0].OnShownInterstitialAd(null);
-				LeagueUi.Settle();
+				Game.Settle();
 
 				AdvertisementRewardPopup popup = ui.Opened<AdvertisementRewardPopup>();
 				Assert.Single(server.RequestsOf(WASPacket.WASAPI.WATCH_AD_TV));
@@ -113,26 +112,19 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				ADManager ads = AdState(true, 1, 4);
 				server.Reply(WASPacket.WASAPI.REDUCE_PVP_BOX_COOLTIME, "{\"ads\":{\"box_cooltime_count\":1}}");
 				int updates = 0;
-				RadioStation.DefaultVoid counter = () => updates++;
-				RadioStation.OnAdvertisementUpdated += counter;
-				try
-				{
-					ads.RequestAdvertisementComplete(AdRewardType.BOX_COOLTIME, 71u);
-					Game.RunUntil(() => ui.Info() != null && updates == 1);
+				RadioStation.OnAdvertisementUpdated += () => updates++;
 
-					Assert.Equal(71, (int)server.RequestsOf(WASPacket.WASAPI.REDUCE_PVP_BOX_COOLTIME).Single()["league_pvp_box_idx"]);
-					Assert.Equal("Advertisement_Box_Cooltime_Reduce_Finished", ui.Info().infoText);
-					Assert.Equal(1u, ads.advertisementState.box_cooltime_count);
-				}
-				finally
-				{
-					RadioStation.OnAdvertisementUpdated -= counter;
-				}
+				ads.RequestAdvertisementComplete(AdRewardType.BOX_COOLTIME, 71u);
+				Game.RunUntil(() => ui.LastInfo != null && updates == 1);
+
+				Assert.Equal(71, (int)server.RequestsOf(WASPacket.WASAPI.REDUCE_PVP_BOX_COOLTIME).Single()["league_pvp_box_idx"]);
+				Assert.Equal("Advertisement_Box_Cooltime_Reduce_Finished", ui.LastInfo.infoText);
+				Assert.Equal(1u, ads.advertisementState.box_cooltime_count);
 			}
 		}
 	}

@@ -20,15 +20,15 @@ namespace Game.Tests
 			LocalUserData.Instance.league_pvp_box = LitJson.JsonMapper.ToObject<WasObject_LeaguePvPBox[]>("[" + Box(status, openable, grade) + "]");
 		}
 
-		static PvPBoxSlot BoxSlots(LeagueUi ui)
+		static PvPBoxSlot BoxSlots(Popups ui)
 		{
 			RadioStation.SetStopCurrencyUpdate(false);
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_league_pvp_box = new[] { new MasterLeaguePvPBox { ID = 2, LeagueID = 1, Grade = 2, Cooltime = 3600, UpgradePrice = 30 } };
 			master.master_league = new[] { new MasterLeagueInfo { ID = 1, Name = "League_1" } };
 			master.master_gachabox = new[] { new MasterGachaBox { BoxType = "PvpBox", BoxIndex = 2, AssetBundle = "box", Prefab = "pvpbox" } };
 			LeagueUi.Rewards.Add(DefsReward.RewardType.PVP_BOX, 2, "PvpBox", 2).Add(DefsReward.RewardType.GOLD, 0).Into(master);
-			GachaBox model = LeagueUi.Build<GachaBox>(null, false);
+			GachaBox model = Prefab.Make<GachaBox>();
 			model.gameObject.AddComponent<UnityEngine.Animator>();
 			model.gameObject.SetActive(true);
 			LeagueUi.Asset("box", "pvpbox", model.gameObject);
@@ -36,11 +36,11 @@ namespace Game.Tests
 			GlobalValue.Instance.league_pvp_box_cooltime_gem_per_5min = 4;
 			ui.Popup<PvPBoxInfoPopup>();
 
-			PvPBoxSlot slots = LeagueUi.Build<PvPBoxSlot>(null, false);
-			LeaguePvpBoxCell cell = LeagueUi.Cells<LeaguePvpBoxCell>(slots);
-			LeagueUi.Choices(cell.emptySelector, 3);
-			LeagueUi.Choices(cell.unlockSelector, typeof(PvpBoxIdleStatus), typeof(PvpBoxUnlockStatus));
-			LeagueUi.Choices(cell.pvpModeSelector, 2);
+			PvPBoxSlot slots = Prefab.Make<PvPBoxSlot>();
+			LeaguePvpBoxCell cell = Prefab.Cells<LeaguePvpBoxCell>(slots);
+			Prefab.Choices(cell.emptySelector, 3);
+			Prefab.Choices(cell.unlockSelector, typeof(PvpBoxIdleStatus), typeof(PvpBoxUnlockStatus));
+			Prefab.Choices(cell.pvpModeSelector, 2);
 			slots.gameObject.SetActive(true);
 			Game.Frames(1);
 			return slots;
@@ -56,7 +56,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				HaveBox(0, Util.GetServerTime());
 				PvPBoxSlot slots = BoxSlots(ui);
@@ -80,7 +80,7 @@ namespace Game.Tests
 			return "[{\"type1\":" + (uint)type + ",\"type2\":0,\"amount\":" + amount + "}]";
 		}
 
-		static GachaPopupData Gacha(LeagueUi ui)
+		static GachaPopupData Gacha(Popups ui)
 		{
 			GachaPopupData[] shown = ui.DataOf("GachaPopup") as GachaPopupData[];
 			return shown == null ? null : shown.Single();
@@ -91,7 +91,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				HaveBox(1, Util.GetServerTime().AddMinutes(-1), 3);
 				PvPBoxSlot slots = BoxSlots(ui);
@@ -117,21 +117,21 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				HaveBox(status, Util.GetServerTime().AddMinutes(minutesLeft));
 				PvPBoxSlot slots = BoxSlots(ui);
 
 				Cell(slots).OnClickCell();
 				Game.RunUntil(() => ui.Opened<PvPBoxInfoPopup>() != null);
-				LeagueUi.Settle(5);
+				Game.Settle(5);
 
 				Assert.Equal(Slot, (uint)ui.DataOf("PvPBoxInfoPopup"));
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.OPEN_LEAGUE_PVP_BOX));
 			}
 		}
 
-		static PvpBoxSlotInfo UnlockingBoxInfo(LeagueUi ui, uint gems)
+		static PvpBoxSlotInfo UnlockingBoxInfo(Popups ui, uint gems)
 		{
 			HaveBox(1, Util.GetServerTime().AddMinutes(12));
 			LocalUserData.Instance.user_gem = gems;
@@ -147,7 +147,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				PvpBoxSlotInfo info = UnlockingBoxInfo(ui, 100);
 				server.Reply(WASPacket.WASAPI.RESET_COOLTIME_LEAGUE_PVP_BOX, "{\"user\":{\"user_gem\":88},\"league_pvp_box\":[" + Box(1, Util.GetServerTime().AddSeconds(-1)) + "]}");
@@ -169,15 +169,15 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				PvpBoxSlotInfo info = UnlockingBoxInfo(ui, 11);
 
 				info.buttonOpenImm.CallBack();
-				Game.RunUntil(() => ui.Info() != null);
-				LeagueUi.Settle(5);
+				Game.RunUntil(() => ui.LastInfo != null);
+				Game.Settle(5);
 
-				Assert.Equal("Info_Msg_NotEnoughCash", ui.Info().infoText);
+				Assert.Equal("Info_Msg_NotEnoughCash", ui.LastInfo.infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.RESET_COOLTIME_LEAGUE_PVP_BOX));
 			}
 		}
@@ -187,7 +187,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				HaveBox(0, Util.GetServerTime());
 				LocalUserData.Instance.user_gem = 100;
@@ -225,29 +225,22 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				HaveBox(1, Util.GetServerTime().AddMinutes(-1));
 				PvPBoxSlot slots = BoxSlots(ui);
 				server.Reply(WASPacket.WASAPI.OPEN_LEAGUE_PVP_BOX, "{\"error\":{\"errno\":512,\"errmessage\":\"Box already opened\",\"type\":2}}");
 				int gemUpdates = 0;
-				RadioStation.VoidBool counter = animate => gemUpdates++;
-				RadioStation.OnCashUpdated += counter;
-				try
-				{
-					Cell(slots).OnClickCell();
-					Game.RunUntil(() => ui.DataOf("SimpleInfoPopup") != null);
-					LocalUserData.Instance.user_gem = 7;
+				RadioStation.OnCashUpdated += animate => gemUpdates++;
 
-					Assert.Equal("Box already opened", ((SimpleInfoPopupData)ui.DataOf("SimpleInfoPopup")).InfoString);
-					Assert.Equal(1, gemUpdates);
-					Assert.Null(Gacha(ui));
-					Assert.Single(LocalUserData.Instance.league_pvp_box);
-				}
-				finally
-				{
-					RadioStation.OnCashUpdated -= counter;
-				}
+				Cell(slots).OnClickCell();
+				Game.RunUntil(() => ui.DataOf("SimpleInfoPopup") != null);
+				LocalUserData.Instance.user_gem = 7;
+
+				Assert.Equal("Box already opened", ((SimpleInfoPopupData)ui.DataOf("SimpleInfoPopup")).InfoString);
+				Assert.Equal(1, gemUpdates);
+				Assert.Null(Gacha(ui));
+				Assert.Single(LocalUserData.Instance.league_pvp_box);
 			}
 		}
 
@@ -256,7 +249,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				LeagueUi.NoAds();
 				HaveBox(0, Util.GetServerTime());
@@ -275,14 +268,14 @@ namespace Game.Tests
 
 		static PvpFreeBoxSlotInfo FreeBoxSlot(WasServer server, DateTime lastOpen)
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_league_pvp_box = new[] { new MasterLeaguePvPBox { ID = 8, LeagueID = 1, Grade = 8 } };
 			LeagueUi.Rewards.Add(DefsReward.RewardType.PVP_BOX, 8, "PvpBox").Add(DefsReward.RewardType.GOLD, 0).Into(master);
 			LocalUserData.Instance.league = new WASObjectLeague { league_master_id = 1 };
 			GlobalValue.Instance.freebox_cooltime = 4 * 3600;
 			server.Reply(WASPacket.WASAPI.GET_FREEBOX, "{\"freebox\":{\"freebox_last_open_datetime\":\"" + LeagueUi.ServerTime(lastOpen) + "\"}}");
-			PvpFreeBoxSlotInfo slot = LeagueUi.Build<PvpFreeBoxSlotInfo>(null, false);
-			LeagueUi.Choices(slot.selectorUI, 2);
+			PvpFreeBoxSlotInfo slot = Prefab.Make<PvpFreeBoxSlotInfo>();
+			Prefab.Choices(slot.selectorUI, 2);
 			slot.gameObject.SetActive(true);
 			Game.RunUntil(() => LocalUserData.Instance.league_free_box != null && slot.selectorUI.Objs.Any(o => o.activeSelf));
 			return slot;
@@ -293,7 +286,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				PvpFreeBoxSlotInfo slot = FreeBoxSlot(server, Util.GetServerTime().AddHours(-5));
 				server.Reply(WASPacket.WASAPI.OPEN_FREEBOX, "{\"freebox\":{\"freebox_last_open_datetime\":\"" + LeagueUi.ServerTime(Util.GetServerTime()) + "\"},\"freebox_rewards\":" + Rewards(DefsReward.RewardType.GOLD, 40) + "}");
@@ -314,7 +307,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				PvpFreeBoxSlotInfo slot = FreeBoxSlot(server, Util.GetServerTime().AddHours(-3));
 
@@ -336,16 +329,16 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
-				MasterTable master = LeagueUi.EmptyMaster();
+				MasterTable master = Game.EmptyMasterTable();
 				master.master_gold_box = new[] { new MasterGoldBox { LeagueID = 1, NeedGem = 90 } };
 				LeagueUi.Rewards.Add(DefsReward.RewardType.GOLD_BOX, 9).Into(master);
 				LocalUserData.Instance.league = new WASObjectLeague { league_master_id = 1 };
 				LocalUserData.Instance.gold_box = new WASObject_Gold_Box();
 				server.Reply(WASPacket.WASAPI.GET_GOLD_BOX, "{\"gold_box\":{\"status\":" + status + ",\"play_count\":" + plays + ",\"need_play_count\":5,\"buy_count\":" + buyCount + ",\"league_master_id\":1,\"league_pvp_box_master_id\":9}}");
-				PvpGoldBoxSlotInfo slot = LeagueUi.Build<PvpGoldBoxSlotInfo>(null, false);
-				LeagueUi.Choices(slot.selectorUI, 4);
+				PvpGoldBoxSlotInfo slot = Prefab.Make<PvpGoldBoxSlotInfo>();
+				Prefab.Choices(slot.selectorUI, 4);
 				slot.gameObject.SetActive(true);
 				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.GET_GOLD_BOX).Count == 1 && LocalUserData.Instance.gold_box.need_play_count == 5);
 				Game.Frames(2);
@@ -362,9 +355,9 @@ namespace Game.Tests
 			GlobalValue.Instance.league_star_box_open_star_count = 10;
 			LocalUserData.Instance.AlreadyFullStar = false;
 			LocalUserData.Instance.league_star_box = new WasObject_LeagueStarBox { league_star_box_idx = 44, league_star_box_open_count = opens, league_star_box_star_count = stars, last_get_star = justWon };
-			LeagueStarBoxInfo info = LeagueUi.Build<LeagueStarBoxInfo>(null, false);
-			LeagueUi.Choices(info.selectorCooltime, 2);
-			LeagueUi.Choices(info.selectorReward, 2);
+			LeagueStarBoxInfo info = Prefab.Make<LeagueStarBoxInfo>();
+			Prefab.Choices(info.selectorCooltime, 2);
+			Prefab.Choices(info.selectorReward, 2);
 			info.gameObject.SetActive(true);
 			return info;
 		}
@@ -390,7 +383,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				LeagueStarBoxInfo info = StarBox(1, 10);
 				server.Reply(WASPacket.WASAPI.OPEN_LEAGUE_STAR_BOX, "{\"league_star_box\":{\"league_star_box_idx\":45,\"league_star_box_open_count\":2,\"league_star_box_star_count\":0},\"league_star_box_rewards\":" + Rewards(DefsReward.RewardType.GEM, 5) + "}");
@@ -412,7 +405,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			LeagueStarBoxInfo info = StarBox(opens, 0);
-			LeagueStarBoxCooltime cooltime = LeagueUi.Build<LeagueStarBoxCooltime>(null, false, c => c.leagueStarBoxInfo = info);
+			LeagueStarBoxCooltime cooltime = Prefab.Make<LeagueStarBoxCooltime>(null, false, c => c.leagueStarBoxInfo = info);
 			cooltime.gameObject.SetActive(true);
 
 			Assert.Equal(shown, cooltime.cooltimer.gameObject.activeSelf);

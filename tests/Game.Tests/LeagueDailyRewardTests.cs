@@ -24,13 +24,13 @@ namespace Game.Tests
 
 		static DailyRewardPrefab Calendar(params MasterLoginRewardSchedule[] schedules)
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_login_reward_schedule = schedules;
 			master.master_login_reward = schedules.SelectMany(s => Enumerable.Range(1, 4).Select(d => new MasterLoginReward { ScheduleID = s.ID, Day = (uint)d, RewardType1 = (uint)DefsReward.RewardType.GOLD, Amount = (uint)d * 100 })).ToArray();
 			LeagueUi.Rewards.Add(DefsReward.RewardType.GOLD, 0).Into(master);
-			DailyRewardPrefab calendar = LeagueUi.Build<DailyRewardPrefab>(null, false);
-			DailyRewardCardCell card = LeagueUi.Cells<DailyRewardCardCell>(calendar.dailyRewardGrid, c => c.dailyRewardPrefab = calendar);
-			LeagueUi.Choices(card.receivedSelector, 2);
+			DailyRewardPrefab calendar = Prefab.Make<DailyRewardPrefab>();
+			DailyRewardCardCell card = Prefab.Cells<DailyRewardCardCell>(calendar.dailyRewardGrid, c => c.dailyRewardPrefab = calendar);
+			Prefab.Choices(card.receivedSelector, 2);
 			LeagueUi.Asset("daily", "calendar", calendar.gameObject);
 			return calendar;
 		}
@@ -40,11 +40,11 @@ namespace Game.Tests
 			return calendar.dailyRewardGrid.cellList.Cast<DailyRewardCardCell>().ToArray();
 		}
 
-		static DailyRewardPopup OpenDailyReward(LeagueUi ui)
+		static DailyRewardPopup OpenDailyReward(Popups ui)
 		{
 			DailyRewardPopup template = ui.Popup<DailyRewardPopup>();
-			LeagueUi.Cells<DailyRewardEventCell>(template.gridEventButtons, c => c.dailyRewardPopup = template);
-			LeagueUi.Build<MoneyBar>(null, false).OpenDailyReward();
+			Prefab.Cells<DailyRewardEventCell>(template.gridEventButtons, c => c.dailyRewardPopup = template);
+			Prefab.Make<MoneyBar>().OpenDailyReward();
 			Game.RunUntil(() => ui.Opened<DailyRewardPopup>() != null);
 			Game.Frames(3);
 			return ui.Opened<DailyRewardPopup>();
@@ -55,7 +55,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				DateTime now = Util.GetServerTime();
 				Calendar(Schedule(1, now.AddDays(-10), GlobalValue.Instance.MaxDateTime));
@@ -105,7 +105,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				DateTime now = Util.GetServerTime();
 				DateTime max = GlobalValue.Instance.MaxDateTime;

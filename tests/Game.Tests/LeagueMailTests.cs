@@ -13,16 +13,16 @@ namespace Game.Tests
 			return "{\"mailbox_idx\":" + idx + ",\"sender_idx\":1,\"mailbox_subject\":\"Gift " + idx + "\",\"mailbox_comment\":\"\",\"mailbox_receive_limit_datetime\":\"" + LeagueUi.ServerTime(limit) + "\",\"mailbox_type1\":" + type1 + ",\"mailbox_type2\":0,\"mailbox_amount\":" + amount + "}";
 		}
 
-		static MailGrid OpenMailbox(WasServer server, LeagueUi ui, params string[] mails)
+		static MailGrid OpenMailbox(WasServer server, Popups ui, params string[] mails)
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			LeagueUi.Rewards.Add(DefsReward.RewardType.GOLD, 0).Add(DefsReward.RewardType.REWARD_BOX, 0, "PvpBox").Into(master);
 			master.master_reward_mail_category = new[] { new MasterMailCategory { ID = 1 } };
 			SingletonWithoutMono<MailBox>.Instance.Mails = null;
 			server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"mailbox\":[" + string.Join(",", mails) + "]}");
-			MailGrid grid = LeagueUi.Build<MailGrid>(null, false);
+			MailGrid grid = Prefab.Make<MailGrid>();
 			grid.objectEmpty = new UnityEngine.GameObject("empty");
-			LeagueUi.Cells<MailGridCell>(grid);
+			Prefab.Cells<MailGridCell>(grid);
 			grid.gameObject.SetActive(true);
 			Game.RunUntil(() => grid.cellList.Count == mails.Length && SingletonWithoutMono<MailBox>.Instance.Mails != null);
 			return grid;
@@ -33,7 +33,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				DateTime later = Util.GetServerTime().AddDays(3);
 				MailGrid grid = OpenMailbox(server, ui, Mail(11, later), Mail(12, later));
@@ -59,17 +59,17 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				MailGrid grid = OpenMailbox(server, ui, Mail(21, Util.GetServerTime().AddMinutes(-1)));
 
 				((MailGridCell)grid.cellList[0]).OnReceiveMail();
-				Game.RunUntil(() => ui.Info() != null);
+				Game.RunUntil(() => ui.LastInfo != null);
 
-				Assert.Equal("Label_Mail_Expire", ui.Info().infoText);
+				Assert.Equal("Label_Mail_Expire", ui.LastInfo.infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.RECEIVE_MAIL));
 				server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"mailbox\":[]}");
-				ui.Info().btn1CallBack();
+				ui.LastInfo.btn1CallBack();
 				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.GET_MAILBOX).Count == 2 && grid.cellList.Count == 0);
 				Game.Frames(2);
 				Assert.True(grid.objectEmpty.activeSelf);
@@ -85,7 +85,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				DateTime later = Util.GetServerTime().AddDays(1);
 				MailGrid grid = OpenMailbox(server, ui, Mail(31, later, type1, amount));

@@ -13,19 +13,19 @@ namespace Game.Tests
 
 		static BattleMissionInfo MissionPanel(WasServer server, string mission)
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_league_pvp_mission = new[] { new MasterLeaguePvPMission { ID = 1, ConditionID = 1, RewardType1 = (uint)DefsReward.RewardType.GOLD, RewardAmount = 300 } };
 			master.master_league_pvp_mission_condition = new[] { new MasterLeaguePvPMissionCondition { ID = 1, LocalName = "Mission_Win" } };
 			LeagueUi.Rewards.Add(DefsReward.RewardType.GOLD, 0).Into(master);
 			GlobalValue.Instance.league_pvp_mission_count_per_day = 3;
 			server.Reply(WASPacket.WASAPI.GET_LEAGUE_PVP_MISSION, "{\"league_pvp_mission\":" + mission + "}");
-			BattleMissionInfo panel = LeagueUi.Build<BattleMissionInfo>(null, false);
-			LeagueUi.Choices(panel.statusSelector, 2);
-			LeagueUi.Choices(panel.processingSelector, 2);
+			BattleMissionInfo panel = Prefab.Make<BattleMissionInfo>();
+			Prefab.Choices(panel.statusSelector, 2);
+			Prefab.Choices(panel.processingSelector, 2);
 			panel.labelMissionCount.colors = new[] { UnityEngine.Color.gray, UnityEngine.Color.white };
 			panel.objectRedDot.SetActive(false);
 			panel.gameObject.SetActive(true);
-			LeagueUi.Settle();
+			Game.Settle();
 			return panel;
 		}
 
@@ -34,7 +34,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				BattleMissionInfo panel = MissionPanel(server, Mission(1, 5, 5, 0));
 				Assert.True(panel.objectRedDot.activeSelf);
@@ -62,7 +62,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				BattleMissionInfo panel = MissionPanel(server, Mission(1, done, need, claimed));
 
@@ -78,7 +78,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				BattleMissionInfo panel = MissionPanel(server, Mission(7, 1, 3, 0));
 				RadioStation.StartBattleLoading();
@@ -86,7 +86,7 @@ namespace Game.Tests
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_PVP_MISSION, "{\"league_pvp_mission\":" + Mission(idxAfter, doneAfter, 3, 0) + "}");
 
 				panel.gameObject.SetActive(true);
-				LeagueUi.Settle(60);
+				Game.Settle(60);
 
 				Assert.Equal(opens, panel.objectUIRoot.activeSelf);
 				if (opens)
@@ -99,17 +99,17 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				BattleMissionInfo panel = MissionPanel(server, Mission(1, 1, 5, 0));
 				server.Reply(WASPacket.WASAPI.GIVE_UP_LEAGUE_PVP_MISSION, "{\"league_pvp_mission\":" + Mission(2, 0, 4, 0) + "}");
 
 				panel.OnClickSkipMission();
-				Game.RunUntil(() => ui.Info() != null);
-				Assert.Equal("Label_Battle_Mission_Skip_Confirm", ui.Info().infoText);
+				Game.RunUntil(() => ui.LastInfo != null);
+				Assert.Equal("Label_Battle_Mission_Skip_Confirm", ui.LastInfo.infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.GIVE_UP_LEAGUE_PVP_MISSION));
-				ui.Info().btn1CallBack();
-				LeagueUi.Settle();
+				ui.LastInfo.btn1CallBack();
+				Game.Settle();
 
 				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GIVE_UP_LEAGUE_PVP_MISSION));
 				Assert.Equal(2u, LocalUserData.Instance.league_pvp_mission.league_pvp_mission_idx);
@@ -122,7 +122,7 @@ namespace Game.Tests
 		public void AMissionTheServerCannotGiveHidesThePanelAndTheToggleAsksAgain()
 		{
 			Game.Reset();
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				BattleMissionInfo panel;
 				using (WasServer server = new WasServer())
@@ -136,7 +136,7 @@ namespace Game.Tests
 				{
 					server.Reply(WASPacket.WASAPI.GET_LEAGUE_PVP_MISSION, "{\"league_pvp_mission\":" + Mission(1, 1, 5, 0) + "}");
 					panel.ToggleBattleMission();
-					LeagueUi.Settle();
+					Game.Settle();
 
 					Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_PVP_MISSION));
 				}
@@ -151,7 +151,7 @@ namespace Game.Tests
 			Game.Reset();
 			GlobalValue.Instance.league_pvp_mission_count_per_day = 3;
 			LocalUserData.Instance.league_pvp_mission = new WasObject_LeagueBattleMission { reward_count = claimed };
-			BattleMissionCoolTime cooltime = LeagueUi.Build<BattleMissionCoolTime>(null, false, c => c.battleMission = LeagueUi.Build<BattleMissionInfo>(null, false));
+			BattleMissionCoolTime cooltime = Prefab.Make<BattleMissionCoolTime>(null, false, c => c.battleMission = Prefab.Make<BattleMissionInfo>());
 
 			cooltime.gameObject.SetActive(true);
 

@@ -25,7 +25,7 @@ namespace Game.Tests
 
 		static void Master(params MasterQuestList[] rows)
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_league = new[] { new MasterLeagueInfo { ID = 1, Name = "League_1" } };
 			master.master_quest_list = rows;
 			master.master_quest_progress = new[] { new MasterQuestProgress { Type = (uint)QuestType.QUEST_DAILY, LeagueID = 1, Step = 1, QuestPercent = 50, QuestRewardType1 = (uint)DefsReward.RewardType.GEM, QuestRewardAmount = 5 } };
@@ -34,16 +34,16 @@ namespace Game.Tests
 			MafiaQuestManager.Instance.dailyQuestProgress = new WASObject_QuestProgress[0];
 		}
 
-		static QuestPopup OpenQuests(LeagueUi ui)
+		static QuestPopup OpenQuests(Popups ui)
 		{
 			QuestPopup template = ui.Popup<QuestPopup>();
-			LeagueUi.Cells<QuestTabButtonGridCell>(template.tabButtonGrid, c => c.questPopup = template);
+			Prefab.Cells<QuestTabButtonGridCell>(template.tabButtonGrid, c => c.questPopup = template);
 			QuestInfo info = template.defaultQuestInfo;
-			QuestListGridCell cell = LeagueUi.Cells<QuestListGridCell>(info.questListGrid, c => { c.questInfo = info; c.gameObject.AddComponent<UIWidget>(); });
-			LeagueUi.Choices(cell.questStateSelector, 2);
-			LeagueUi.Choices(info.questCompleteSelector, 2);
-			LeagueUi.Choices(info.questCompleteReward.prefabQuestCompleteRewardStep.rewardStateSelector, 3);
-			LeagueUi.Build<LobbyMenuPopup>(null, false).OnQuest();
+			QuestListGridCell cell = Prefab.Cells<QuestListGridCell>(info.questListGrid, c => { c.questInfo = info; c.gameObject.AddComponent<UIWidget>(); });
+			Prefab.Choices(cell.questStateSelector, 2);
+			Prefab.Choices(info.questCompleteSelector, 2);
+			Prefab.Choices(info.questCompleteReward.prefabQuestCompleteRewardStep.rewardStateSelector, 3);
+			Prefab.Make<LobbyMenuPopup>().OnQuest();
 			Game.RunUntil(() => ui.Opened<QuestPopup>() != null);
 			Game.Frames(3);
 			return ui.Opened<QuestPopup>();
@@ -64,7 +64,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				Master(ListRow(1), ListRow(2));
 				MafiaQuestManager.Instance.dailyQuest = Daily(Quest(102, 2, 1, 5), Quest(101, 1, 3, 3));
@@ -93,7 +93,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				Master(ListRow(1), ListRow(2));
 				MafiaQuestManager.Instance.dailyQuest = Daily(Quest(101, 1, 3, 3, 1), Quest(102, 2, 1, 5));
@@ -121,16 +121,16 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				Master(ListRow(2, shortcut));
 				MafiaQuestManager.Instance.dailyQuest = Daily(Quest(102, 2, 1, 5));
 				QuestPopup popup = OpenQuests(ui);
 
 				Cells(popup)[0].OnClickQuest();
-				LeagueUi.Settle(5);
+				Game.Settle(5);
 
-				Assert.Equal(guide, ui.Info() == null ? null : ui.Info().infoText);
+				Assert.Equal(guide, ui.LastInfo == null ? null : ui.LastInfo.infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.GET_QUEST_REWARD));
 			}
 		}
@@ -140,7 +140,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				Master(ListRow(2, "", (uint)DefsReward.RewardType.GEM));
 				MafiaQuestManager.Instance.dailyQuest = Daily(Quest(102, 2, 1, 5));
@@ -149,11 +149,11 @@ namespace Game.Tests
 				QuestPopup popup = OpenQuests(ui);
 
 				Cells(popup)[0].forceCompleteButton.Instance.CallBack();
-				Game.RunUntil(() => ui.Info() != null);
-				Assert.Equal("Label_Quest_Complete_OK", ui.Info().infoText);
+				Game.RunUntil(() => ui.LastInfo != null);
+				Assert.Equal("Label_Quest_Complete_OK", ui.LastInfo.infoText);
 				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.GET_QUEST_REWARD_BY_MONEY));
-				ui.Info().btn1CallBack();
-				LeagueUi.Settle();
+				ui.LastInfo.btn1CallBack();
+				Game.Settle();
 
 				LitJson.JsonData sent = server.RequestsOf(WASPacket.WASAPI.GET_QUEST_REWARD_BY_MONEY).Single();
 				Assert.Equal(102, (int)sent["quest_idx"]);
@@ -170,16 +170,16 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				Master(ListRow(2));
 				server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"quest_daily\":[" + Quest(idxBefore, 2, countBefore, 3) + "]}");
 				new WAS_GET_MAILBOX().Send(false);
-				LeagueUi.Settle();
+				Game.Settle();
 				server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"quest_daily\":[" + Quest(102, 2, 3, 3) + "]}");
 
 				new WAS_GET_MAILBOX().Send(false);
-				LeagueUi.Settle(60);
+				Game.Settle(60);
 
 				QuestCompletePopupData shown = ui.DataOf("QuestCompletePopup") as QuestCompletePopupData;
 				Assert.Equal(toast, shown != null);
@@ -195,7 +195,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				Master(ListRow(1));
 				MasterTable.Instance.master_quest_event_schedule = new[] { new MasterQuestEventSchedule { GroupID = 9, Name = "Event_9" } };

@@ -16,21 +16,21 @@ namespace Game.Tests
 
 		static void League()
 		{
-			MasterTable master = LeagueUi.EmptyMaster();
+			MasterTable master = Game.EmptyMasterTable();
 			master.master_league = new[] { new MasterLeagueInfo { ID = 1, Name = "League_1", Icon = "mark_1", RelegateFame = 10 } };
 			LocalUserData.Instance.account_idx = 9001;
 			LocalUserData.Instance.league = new WASObjectLeague { league_master_id = 1, season = 7, account_idx = 9001 };
 		}
 
-		static LeaguePopup LeaguePopupOn(LeagueUi ui, int tab)
+		static LeaguePopup LeaguePopupOn(Popups ui, int tab)
 		{
 			League();
 			GameDataManager.SaveGameData("LastLeagueRankList", tab, false);
 			LeaguePopup popup = ui.Popup<LeaguePopup>();
 			Insignia(popup.leagueMark);
 			Insignia(popup.leagueRankingGrid.objectMyRank.spriteLeagueMark);
-			Insignia(LeagueUi.Cells<LeagueRankingGridCell>(popup.leagueRankingGrid).rankingUI.spriteLeagueMark);
-			LeagueUi.Choices(popup.leagueObjectSelector, 3);
+			Insignia(Prefab.Cells<LeagueRankingGridCell>(popup.leagueRankingGrid).rankingUI.spriteLeagueMark);
+			Prefab.Choices(popup.leagueObjectSelector, 3);
 			PopupManager.Open<LeaguePopup>();
 			Game.RunUntil(() => ui.Opened<LeaguePopup>() != null);
 			return ui.Opened<LeaguePopup>();
@@ -51,7 +51,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK, "{\"league_group_ranking\":{\"league_group_idx\":3,\"ranking\":[" + Rank(5, "Don", 1) + "," + Rank(9001, "Me", 2) + "," + Rank(6, "Capo", 3) + "]}}");
 
@@ -74,7 +74,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK, "{\"league_group_ranking\":{\"league_group_idx\":3,\"ranking\":[" + Rank(9001, "Me", 1) + "]}}");
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_TOP_RANK, "{\"league_top_ranking\":[" + Rank(5, "Don", 1) + "]}");
@@ -100,7 +100,7 @@ namespace Game.Tests
 		public void ARankingTheServerCannotGiveShowsWaitForServerAndItsOkClosesThePopup()
 		{
 			Game.Reset();
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				new WasServer().Dispose();
 				LeaguePopupOn(ui, LocalLeague);
@@ -121,7 +121,7 @@ namespace Game.Tests
 			return popup.gridHallOfFame.GetComponentsInChildren<LeagueHallOfFameGridCell>().Select(c => c.labelName.text).ToArray();
 		}
 
-		static void HallOfFame(LeagueUi ui)
+		static void HallOfFame(Popups ui)
 		{
 			LeagueHallOfFameGrid grid = ui.Popup<LeagueHallOfFamePopup>().gridHallOfFame;
 			grid.gameObject.AddComponent<UITable>();
@@ -129,7 +129,7 @@ namespace Game.Tests
 			grid.prefabTopCell.transform.parent = null;
 		}
 
-		static LeagueHallOfFamePopup OpenHallOfFame(LeagueUi ui)
+		static LeagueHallOfFamePopup OpenHallOfFame(Popups ui)
 		{
 			PopupManager.Open<LeagueHallOfFamePopup>();
 			Game.RunUntil(() => ui.Opened<LeagueHallOfFamePopup>() != null);
@@ -141,7 +141,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				League();
 				HallOfFame(ui);
@@ -167,7 +167,7 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				League();
 				HallOfFame(ui);
@@ -175,10 +175,10 @@ namespace Game.Tests
 				LeagueHallOfFamePopup popup = OpenHallOfFame(ui);
 				Game.RunUntil(() => Shown(popup).Length == 1);
 				popup.Close();
-				Game.RunUntil(() => ui.Opened<LeagueHallOfFamePopup>() == null);
+				Game.RunUntil(() => !popup.gameObject.activeSelf);
 
 				OpenHallOfFame(ui);
-				LeagueUi.Settle();
+				Game.Settle();
 
 				Assert.Equal(fetches, server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_HALL_OF_FAME).Count);
 				Assert.Equal(new[] { "Top" }, Shown(ui.Opened<LeagueHallOfFamePopup>()));
@@ -195,7 +195,7 @@ namespace Game.Tests
 			{
 				League();
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_SCHEDULE, "{\"league_schedule\":{\"season\":7,\"start_datetime\":\"" + LeagueUi.ServerTime(Util.GetServerTime().AddDays(-20)) + "\",\"end_datetime\":\"" + LeagueUi.ServerTime(Util.GetServerTime().AddHours(hoursLeft)) + "\"}}");
-				LeagueSeasonInfo info = LeagueUi.Build<LeagueSeasonInfo>(null, false);
+				LeagueSeasonInfo info = Prefab.Make<LeagueSeasonInfo>();
 				info.labelSeasonEnd.gameObject.SetActive(!shown);
 
 				info.gameObject.SetActive(true);
@@ -214,17 +214,17 @@ namespace Game.Tests
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (LeagueUi ui = new LeagueUi())
+			using (Popups ui = new Popups())
 			{
 				League();
 				DefsLeague.LeagueRewardSaveData saved = new DefsLeague.LeagueRewardSaveData();
 				saved.saveDic[9001] = savedSeason;
 				GameDataManager.SaveGameData("LeagueStart", saved, false);
 				server.Reply(WASPacket.WASAPI.GET_LEAGUE_LAST_SEASON, "{\"last_season\":{\"season\":6,\"account_idx\":9001,\"league_master_id\":1,\"play_count\":" + played + ",\"get_reward\":" + claimed + ",\"rank\":4}}");
-				CheckSeasonStart check = LeagueUi.Build<CheckSeasonStart>();
+				CheckSeasonStart check = Prefab.Make<CheckSeasonStart>(null, true);
 
 				check.CheckLeagueStart();
-				LeagueUi.Settle();
+				Game.Settle();
 
 				Assert.Equal(asks, server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_LAST_SEASON).Count == 1);
 				Assert.Equal(announced, ui.DataOf("NotificationPopup") is NotificationLeagueStart);

@@ -13,7 +13,7 @@ namespace Game.Tests
 
 		static MafiaNewBuyButton BuyButton(DefsShop.CURRENCY_TYPE currency, uint price, System.Action onBuy)
 		{
-			MafiaNewBuyButton button = FamilyUi.Make<MafiaNewBuyButton>();
+			MafiaNewBuyButton button = Prefab.Make<MafiaNewBuyButton>();
 			button.gameObject.SetActive(true);
 			button.SetPrice(currency, price);
 			button.callBack = onBuy;
@@ -23,9 +23,9 @@ namespace Game.Tests
 		[Fact]
 		public void BuyingGoldForGemsSendsTheProductAndShowsTheNewBalance()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
+			using (Popups screen = new Popups(Prefab.InfoPopup()))
 			{
 				server.Reply(WASPacket.WASAPI.BUY_GOLD, "{\"user\":{\"user_gold\":1500,\"user_gem\":90}}");
 				LocalUserData.Instance.user_gem = 100;
@@ -44,9 +44,9 @@ namespace Game.Tests
 		[Fact]
 		public void ConfirmingWithTooFewGemsSendsNothingAndOffersTheGemShop()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
+			using (Popups screen = new Popups(Prefab.InfoPopup()))
 			{
 				LocalUserData.Instance.user_gem = 5;
 
@@ -65,9 +65,9 @@ namespace Game.Tests
 		[Fact]
 		public void MissingGoldIsExchangedForGemsAndThenTheBoxIsBought()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
+			using (Popups screen = new Popups(Prefab.InfoPopup()))
 			{
 				server.Reply(WASPacket.WASAPI.MOENY_QUICK_EXCHANGE, "{\"user\":{\"user_gold\":300,\"user_gem\":7}}");
 				server.Reply(WASPacket.WASAPI.BUY_BOX, "{\"user\":{\"user_gold\":0},\"shop_box_rewards\":[{\"type1\":1,\"type2\":0,\"amount\":40}]}");
@@ -93,9 +93,9 @@ namespace Game.Tests
 		[Fact]
 		public void AnExchangeWithoutEnoughGemsOffersTheGemShopInstead()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.InfoPopup()))
+			using (Popups screen = new Popups(Prefab.InfoPopup()))
 			{
 				Singleton<GlobalValue>.Instance.gem_gold_exchange_ratio = 100;
 				LocalUserData.Instance.user_gold = 50;
@@ -117,8 +117,8 @@ namespace Game.Tests
 		[InlineData(DefsShop.CURRENCY_TYPE.PRICE_TYPE_WILDCARD_EPIC, "Label_Lock_Buy_Gem")]
 		public void AnUnaffordablePriceNeverBuysAndTellsWhatIsMissing(DefsShop.CURRENCY_TYPE currency, string message)
 		{
-			FamilyUi.Reset();
-			using (FamilyScreen screen = new FamilyScreen())
+			Game.Reset();
+			using (Popups screen = new Popups())
 			{
 				bool bought = false;
 
@@ -134,9 +134,9 @@ namespace Game.Tests
 		[InlineData(true, 5)]
 		public void WildcardsAreBoughtOneOrFiveAtATime(bool multi, int count)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.BUY_WILDCARD, "{\"user\":{\"wildcard_epic_count\":" + count + "}}");
 				MasterShop_GunWildCard wildcard = new MasterShop_GunWildCard { ID = 12, Name = "Shop_Wildcard_Epic" };
@@ -160,16 +160,16 @@ namespace Game.Tests
 		[InlineData(5, 5, true, false)]
 		public void TheBoxLimitFromTheServerShowsWhatIsLeftAndStopsBuyingAtTheMaximum(int bought, int max, bool limitShown, bool canBuy)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.BUY_BOX, "{\"shop_purchase_limit\":[{\"type1\":" + (int)DefsShop.SHOP_LIMIT_ID.BOX_SHOP + ",\"type2\":8,\"purchase_count\":" + bought + ",\"max_count\":" + max + "}]}");
 				MasterTable.Instance = new MasterTable { master_gachabox = new MasterGachaBox[0], master_story_box = new[] { new MasterStoryBoxInfo { ID = 1, Star = 10, PoolID = 4, Price = 300, PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GOLD } } };
 				Singleton<ScenarioManager>.Instance.InitStoryBoxInfo(new WASObject_StoryBox());
 				LocalUserData.Instance.shop_purchase_limit = new WASObject_ShopPurchaseLimit[0];
 				MasterShop_Box box = new MasterShop_Box { ID = 8, Category = "StoryBox", Description = "Shop_Box_Desc" };
-				CashShopBoxCell cell = FamilyUi.Make<CashShopBoxCell>();
+				CashShopBoxCell cell = Prefab.Make<CashShopBoxCell>();
 				cell.gameObject.SetActive(true);
 				cell.SetCell(new CashShopProductGridCellData(box));
 

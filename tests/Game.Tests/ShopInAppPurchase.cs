@@ -31,9 +31,9 @@ namespace Game.Tests
 		[Fact]
 		public void AnUnpaidPurchaseIsCancelledAndGrantsNothing()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				GemPackage(server).OnClickPackage();
 				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.INAPP_REQUEST_CANCLE).Count > 0);
@@ -52,9 +52,9 @@ namespace Game.Tests
 		[Fact]
 		public void APaidPurchaseSendsTheReceiptAndIsConfirmedOnlyAfterTheServerGrantsIt()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.INAPP_GET_ITEM_GOOGLE, "{\"user\":{\"user_gem\":600},\"rewards1\":[{\"type1\":" + (int)DefsReward.RewardType.GEM + ",\"type2\":0,\"amount\":500}]}");
 				CashShopPackageInfo package = GemPackage(server);
@@ -76,9 +76,9 @@ namespace Game.Tests
 		[Fact]
 		public void AReceiptTheServerRefusesStaysPendingAtTheStore()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				server.Reply(WASPacket.WASAPI.INAPP_GET_ITEM_GOOGLE, "{\"error\":{\"errno\":610,\"errmessage\":\"receipt\",\"type\":0}}");
 				CashShopPackageInfo package = GemPackage(server);
@@ -97,9 +97,9 @@ namespace Game.Tests
 		[Fact]
 		public void WithoutAStoreNothingIsAskedOfTheServer()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				GemPackage(server, storeStarted: false).OnClickPackage();
 				Game.Frames(5);
@@ -112,9 +112,9 @@ namespace Game.Tests
 		[Fact]
 		public void AGuestIsWarnedAndBuysOnlyWhenChoosingTo()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
 				GemPackage(server, WAS_PLATFORM_TYPE.PLATFORM_GUEST).OnClickPackage();
 				Game.Frames(5);

@@ -7,12 +7,12 @@ namespace Game.Tests
 	public class ShopProfile
 	{
 		// The player's own profile, opened from the money bar as the player does.
-		static UserProfilePopup OpenOwnProfile(FamilyScreen screen, WasServer server, uint freeChanges)
+		static UserProfilePopup OpenOwnProfile(Popups screen, WasServer server, uint freeChanges)
 		{
 			FamilyUi.Player(0);
 			LocalUserData.Instance.account.nickname_change_count = freeChanges;
 			server.Reply(WASPacket.WASAPI.GET_USER_INFO, FamilyGrades.ProfileReply(1001, "Vito", 0));
-			FamilyUi.Make<MoneyBar>().OpenProfileUI();
+			Prefab.Make<MoneyBar>().OpenProfileUI();
 			Game.RunUntil(() => screen.Opened<UserProfilePopup>() != null && screen.Opened<UserProfilePopup>().labelName.text == "Vito");
 			return screen.Opened<UserProfilePopup>();
 		}
@@ -28,9 +28,9 @@ namespace Game.Tests
 		[Fact]
 		public void AFreeRenameFromTheProfileSendsTheNewNameAndShowsIt()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyGrades.ProfilePopup(), FamilyUi.InfoPopup(), FamilyUi.Make<UserNameInputPopup>()))
+			using (Popups screen = new Popups(FamilyGrades.ProfilePopup(), Prefab.InfoPopup(), Prefab.Make<UserNameInputPopup>()))
 			{
 				server.Reply(WASPacket.WASAPI.CHANGE_USER_NICKNAME, "{\"account\":{\"account_idx\":1001,\"user_nickname\":\"Michael\",\"nickname_change_count\":0},\"league\":{\"account_idx\":1001,\"user_nickname\":\"Michael\",\"league_master_id\":3}}");
 				UserProfilePopup profile = OpenOwnProfile(screen, server, 1);
@@ -64,9 +64,9 @@ namespace Game.Tests
 		[InlineData(0u, 1u, 0u, DefsEnum.InfoPopupType.YES_NO, "Label_NameChange_No", "CashShopPopup")]
 		public void WithoutAFreeRenameTheNameCouponIsOfferedWhileOnSale(uint freeChanges, uint couponLimit, uint couponsBought, DefsEnum.InfoPopupType type, string message, string next)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyGrades.ProfilePopup()))
+			using (Popups screen = new Popups(FamilyGrades.ProfilePopup()))
 			{
 				UserProfilePopup profile = OpenOwnProfile(screen, server, freeChanges);
 				NameCouponPackage(couponLimit, couponsBought);
@@ -86,9 +86,9 @@ namespace Game.Tests
 		[Fact]
 		public void AnEmptyNameCannotBeSubmitted()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<UserNameInputPopup>()))
+			using (Popups screen = new Popups(Prefab.Make<UserNameInputPopup>()))
 			{
 				PopupManager.Open<UserNameInputPopup>();
 				Game.RunUntil(() => screen.Opened<UserNameInputPopup>() != null);

@@ -23,10 +23,10 @@ namespace Game.Tests
 		[Fact]
 		public void OptionsChangedInTheSettingsAreKeptForTheNextStart()
 		{
-			FamilyUi.Reset();
-			using (FamilyScreen screen = new FamilyScreen(FamilyUi.Make<OptionPopup>()))
+			Game.Reset();
+			using (Popups screen = new Popups(Prefab.Make<OptionPopup>()))
 			{
-				FamilyUi.Make<MoneyBar>().OpenOptionUI();
+				Prefab.Make<MoneyBar>().OpenOptionUI();
 				Game.RunUntil(() => screen.Opened<OptionPopup>() != null);
 				OptionPopup options = screen.Opened<OptionPopup>();
 				Assert.Equal("100", options.bgmVolumeLabel.text);
@@ -58,13 +58,13 @@ namespace Game.Tests
 		[InlineData(LOCAL_MAFIA_LANGUAGE.Japanese, (int)LOCAL_MAFIA_LANGUAGE.Japanese, null)]
 		public void ANewLanguageIsConfirmedToldToTheServerAndTakesEffectOnRestart(LOCAL_MAFIA_LANGUAGE chosen, int stored, string sent)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			if (stored >= 0)
 				MafiaPlayerPrefs.SetInt("LocalLanguageType", stored);
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen())
+			using (Popups screen = new Popups())
 			{
-				FamilyUi.Make<LanguageSelectPopup>().SelectLanguage(chosen);
+				Prefab.Make<LanguageSelectPopup>().SelectLanguage(chosen);
 				if (sent == null)
 				{
 					Game.Frames(5);
@@ -85,9 +85,9 @@ namespace Game.Tests
 		[Fact]
 		public void AchievementsAndLeaderboardsAskForSignInWhichStaysOut()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			Singleton<PlatformManager>.Instance.CreatePlatform(WAS_PLATFORM_TYPE.PLATFORM_GOOGLE);
-			PlatformSocialSelector social = FamilyUi.Make<PlatformSocialSelector>();
+			PlatformSocialSelector social = Prefab.Make<PlatformSocialSelector>();
 			GameObject google = new GameObject("GooglePlayGames");
 			GameObject gameCenter = new GameObject("GameCenter");
 			social.selector.Objs.AddRange(new[] { google, gameCenter });

@@ -2,16 +2,13 @@ using System;
 using System.Collections.Generic;
 using MafiaPacket;
 using Nettention.Proud;
-using UnityEngine;
 
 namespace Game.Tests
 {
 	/// <summary>
 	/// A clean game for a battle test: the web API, the matching and the battle server at this
-	/// machine (the WAS match-server lookup points at Match), the managers the game keeps across
-	/// scenes (PopupManager with its UI root, the scene and sound managers, the two server clients,
-	/// GameManager), a signed-in player (account 7, fame 1200, level 12), and a record of the
-	/// popups asked for and the battle events raised.
+	/// machine (the WAS match-server lookup points at Match), the popup layer, a signed-in player
+	/// (account 7, fame 1200, level 12), and a record of the popups asked for and the battle events raised.
 	/// </summary>
 	public sealed class BattleWorld : IDisposable
 	{
@@ -21,15 +18,9 @@ namespace Game.Tests
 		public readonly WasServer Was;
 		public readonly BattleMatchServer Match;
 		public readonly BattleGameServer Battle;
-		/// <summary>Popups asked to open ("Id" or "Id: text" for an InfoPopup) and notices shown.</summary>
-		public readonly List<string> Popups = new List<string>();
-		public readonly List<object> PopupData = new List<object>();
+		readonly Popups screen;
 		/// <summary>RadioStation events raised: MatchReply, MatchCanceled, BattleCanceled, DuelStart, DuelEnd.</summary>
 		public readonly List<string> Events = new List<string>();
-
-		readonly Action<PopupData> onPopup;
-		readonly RadioStation.DefaultVoid onMatchReply, onMatchCanceled, onBattleCanceled, onDuelStart;
-		readonly RadioStation.ObjectVoid onDuelEnd;
 
 		public BattleWorld()
 		{
@@ -42,54 +33,26 @@ namespace Game.Tests
 			LocalUserData.Instance.account_idx = Me;
 			LocalUserData.Instance.user_level = 12;
 			LocalUserData.Instance.league = new MasterData.WASObjectLeague { user_fame = 1200 };
-
-			GameObject popupRoot = new GameObject("PopupManager");
-			PopupManager popupManager = popupRoot.AddComponent<PopupManager>();
-			GameObject uiRoot = new GameObject("UIRoot");
-			uiRoot.transform.parent = popupRoot.transform;
-			popupManager.popupUIRoot = uiRoot.AddComponent<UIRoot>();
-			popupManager.popupParent = uiRoot.transform;
-			popupManager.basePopupList = new PopupBase[0];
-
-			GameObject sceneManager = new GameObject("mfSceneManager");
-			sceneManager.SetActive(false);
-			sceneManager.AddComponent<mfSceneManager>().loadingSceneCamera = new GameObject("LoadingSceneCamera");
-			sceneManager.SetActive(true);
-			GameObject sound = new GameObject("SoundManager");
-			sound.AddComponent<SoundManager>().BGM = new GameObject("BGM").AddComponent<BGMManager>();
-			sound.GetComponent<SoundManager>().BGM.transform.parent = sound.transform;
-			foreach (GameObject manager in new[] { popupRoot, sceneManager, sound })
-				UnityEngine.Object.DontDestroyOnLoad(manager);
-
-			onPopup = d => { Popups.Add(Describe(d)); PopupData.Add(d.data); };
-			EventMessenger<PopupData>.AddListener("POPUPMGR_POP", onPopup);
-			EventMessenger<PopupData>.AddListener("POPUPMGR_UPDATE", onPopup);
-			RadioStation.OnMatchReply += onMatchReply = () => Events.Add("MatchReply");
-			RadioStation.OnMatchCanceled += onMatchCanceled = () => Events.Add("MatchCanceled");
-			RadioStation.OnBattleCanceled += onBattleCanceled = () => Events.Add("BattleCanceled");
-			RadioStation.OnDuelStart += onDuelStart = () => Events.Add("DuelStart");
-			RadioStation.OnDuelEnd += onDuelEnd = data => Events.Add("DuelEnd");
-
-			Fresh<BattleServerClient>();
-			Fresh<MatchingServerClient>();
-			Fresh<GameManager>();
-			Fresh<CEO>();
+			screen = new Popups();
+			RadioStation.OnMatchReply += () => Events.Add("MatchReply");
+			RadioStation.OnMatchCanceled += () => Events.Add("MatchCanceled");
+			RadioStation.OnBattleCanceled += () => Events.Add("BattleCanceled");
+			RadioStation.OnDuelStart += () => Events.Add("DuelStart");
+			RadioStation.OnDuelEnd += data => Events.Add("DuelEnd");
+			// Made before the first frame, as the Bootstrap scene holds them.
+			UnityEngine.MonoBehaviour[] managers = { BattleServerClient.Instance, MatchingServerClient.Instance, GameManager.Instance, CEO.Instance };
 			Game.Frames(1);
 		}
 
-		/// <summary>
-		/// The live singleton T; one left behind by an earlier test (made while that test's world
-		/// was torn down, so the engine no longer runs it) is destroyed first.
-		/// </summary>
-		static T Fresh<T>() where T : MonoBehaviour
+		/// <summary>Popups asked to open ("Id" or "Id: text" for an InfoPopup) and notices shown.</summary>
+		public List<string> Popups
 		{
-			T instance = Singleton.Singleton<T>.Instance;
-			if (UnityEngine.Object.FindObjectOfType<T>() == null)
-			{
-				UnityEngine.Object.DestroyImmediate(instance.gameObject);
-				instance = Singleton.Singleton<T>.Instance;
-			}
-			return instance;
+			get { return screen.Requested.ConvertAll(Describe); }
+		}
+
+		public List<object> PopupData
+		{
+			get { return screen.Requested.ConvertAll(d => d.data); }
 		}
 
 		static string Describe(PopupData d)
@@ -147,20 +110,12 @@ namespace Game.Tests
 			return LastRequest(api);
 		}
 
-		/// <summary>
-		/// The battle goes first, while the server clients its controllers unhook from still run.
-		/// </summary>
+		/// <summary>The battle goes first, while the server clients its controllers unhook from still run.</summary>
 		public void Dispose()
 		{
 			if (GameManager.Instance.battleSceneManagerHolder != null)
 				GameManager.Instance.battleSceneManagerHolder.CloseBattle();
-			EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", onPopup);
-			EventMessenger<PopupData>.RemoveListener("POPUPMGR_UPDATE", onPopup);
-			RadioStation.OnMatchReply -= onMatchReply;
-			RadioStation.OnMatchCanceled -= onMatchCanceled;
-			RadioStation.OnBattleCanceled -= onBattleCanceled;
-			RadioStation.OnDuelStart -= onDuelStart;
-			RadioStation.OnDuelEnd -= onDuelEnd;
+			screen.Dispose();
 			Was.Dispose();
 		}
 	}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 
 namespace Game.Tests
@@ -13,25 +12,10 @@ namespace Game.Tests
 	/// bundle lists): GET of a path set with Serve answers its bytes, any other path 404. Hits
 	/// counts the requests of each path.
 	/// </summary>
-	public sealed class BootCdn : IDisposable
+	public sealed class BootCdn : LocalHttpServer
 	{
-		readonly HttpListener listener = new HttpListener();
 		readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 		readonly Dictionary<string, int> hits = new Dictionary<string, int>();
-
-		public string Address { get; private set; }
-
-		public BootCdn()
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			Address = "http://127.0.0.1:" + port + "/";
-			listener.Prefixes.Add(Address);
-			listener.Start();
-			listener.BeginGetContext(OnRequest, null);
-		}
 
 		public string Serve(string path, byte[] content)
 		{
@@ -66,18 +50,8 @@ namespace Game.Tests
 			}
 		}
 
-		void OnRequest(IAsyncResult result)
+		protected override void Answer(HttpListenerContext context)
 		{
-			HttpListenerContext context;
-			try
-			{
-				context = listener.EndGetContext(result);
-				listener.BeginGetContext(OnRequest, null);
-			}
-			catch (Exception)
-			{
-				return;
-			}
 			string path = context.Request.Url.AbsolutePath.TrimStart('/');
 			lock (hits)
 			{
@@ -92,12 +66,6 @@ namespace Game.Tests
 				context.Response.StatusCode = 404;
 			else
 				context.Response.OutputStream.Write(content, 0, content.Length);
-			context.Response.Close();
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using Singleton;
@@ -12,32 +10,30 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// What the Bootstrap scene and the editor assets give the start of the game, built in code: the
-	/// popup manager with popup "prefabs" (their public widgets wired as children), the platform
-	/// controller with its LoginPrepare, Login and MoveAccount graphs (states and transitions as
-	/// jobs.md §C reads them), and the contents of scenes that load empty here.
+	/// popup layer with the start's popups built as their prefabs, the platform controller with its
+	/// LoginPrepare, Login and MoveAccount graphs (states and transitions as jobs.md §C reads them),
+	/// and the contents of scenes that load empty here.
 	/// </summary>
 	public static class BootWorld
 	{
+		/// <summary>The login reply for a test account that signs in.</summary>
+		public const string LoggedIn = "{\"account\":{\"user_nickname\":\"kim\"},\"user\":{\"account_idx\":77,\"user_level\":3},\"platform_type_list\":[1,7]}";
+
+		public static Popups Screen { get; private set; }
+
 		/// <summary>A clean engine world on a fresh install, with what the Bootstrap scene holds and the platform graphs.</summary>
 		public static Graphs Begin()
 		{
 			Game.Reset();
-			FreshInstall();
-			Start();
+			Localization.LoadCSV(System.Text.Encoding.UTF8.GetBytes("KEY,English\nCODE_Base_Color,{0}\n"), true);
+			Singleton<PlatformManager>.Instance.nativeManager = Singleton<NativeManager>.Instance;
+			ManualLoginPopup login = Prefab.Make<ManualLoginPopup>();
+			Prefab.Choices(login.platformLoginButtons, 3);
+			Screen = new Popups(Prefab.InfoPopup(), Prefab.Make<InfoPopup_YesNo>(), Prefab.Make<MAFIA.MainTitlePopup>(), Prefab.Make<GameStartWaitPopup>(), login,
+				Prefab.Make<LobbyMenuPopup>(), Prefab.Make<MoneyBarPopup>(), Prefab.Make<SimpleInfoPopup>(), Prefab.Make<DownloadPopup>(), Prefab.Make<MessageNotificationPopup>());
 			Graphs graphs = Platform();
 			Game.Frames(1);
 			return graphs;
-		}
-
-		/// <summary>Master data as a load of tables with no rows leaves it, for tests that start after the login.</summary>
-		public static void EmptyMasterData()
-		{
-			foreach (FieldInfo field in typeof(MasterTable).GetFields(BindingFlags.Instance | BindingFlags.Public))
-			{
-				if (field.FieldType.IsArray && field.GetValue(MasterTable.Instance) == null)
-					field.SetValue(MasterTable.Instance, Array.CreateInstance(field.FieldType.GetElementType(), 0));
-			}
-			MasterTableClassified.Instance.Classify();
 		}
 
 		/// <summary>What the tutorial manager finds when it starts: the scene's UI camera and the tutorial flows bundle's data.</summary>
@@ -59,154 +55,16 @@ namespace Game.Tests
 			return BootCdn.MasterData("Agit", "ID,UnlockLeague,AgitSceneName\n1,0,Agit1\n", "Shop_Package", "ID,Order\n", "Shop_Product_Android", "ID\n");
 		}
 
-		/// <summary>The managers the Bootstrap scene holds with their inspector references, and the popups.</summary>
-		static void Start()
-		{
-			Singleton<mfSceneManager>.Instance.loadingSceneCamera = Child<Transform>(Singleton<mfSceneManager>.Instance.gameObject, "LoadingCamera").gameObject;
-			Singleton<SoundManager>.Instance.BGM = Child<BGMManager>(Singleton<SoundManager>.Instance.gameObject, "BGM");
-			GameObject option = new GameObject("Option");
-			option.SetActive(false);
-			UnityEngine.Object.DontDestroyOnLoad(option);
-			option.AddComponent<Option>().objectFPS = Child<Transform>(option, "FPS").gameObject;
-			option.SetActive(true);
-			Localization.LoadCSV(System.Text.Encoding.UTF8.GetBytes("KEY,English\nCODE_Base_Color,{0}\n"), true);
-			Singleton<PlatformManager>.Instance.nativeManager = Singleton<NativeManager>.Instance;
-			Popups();
-		}
-
-		static void Popups()
-		{
-			GameObject root = new GameObject("PopupUIRoot");
-			UnityEngine.Object.DontDestroyOnLoad(root);
-			root.AddComponent<UIRoot>();
-			GameObject parent = new GameObject("Popups");
-			parent.transform.parent = root.transform;
-
-			GameObject managerObject = new GameObject("PopupManager");
-			UnityEngine.Object.DontDestroyOnLoad(managerObject);
-			PopupManager manager = managerObject.AddComponent<PopupManager>();
-			manager.popupUIRoot = root.GetComponent<UIRoot>();
-			manager.popupParent = parent.transform;
-
-			GameObject indicator = new GameObject("LoadingIndicator");
-			indicator.transform.parent = managerObject.transform;
-			manager.loadingIndicator = indicator.AddComponent<LoadingIndicator>();
-			manager.loadingIndicator.labelMsg = Child<UILabel>(indicator, "labelMsg");
-
-			managerObject.AddComponent<InfoPopupRecorder>();
-
-			GameObject prefabs = new GameObject("PopupPrefabs");
-			prefabs.SetActive(false);
-			UnityEngine.Object.DontDestroyOnLoad(prefabs);
-			manager.basePopupList = Array.ConvertAll(Wired, type => Prefab(type, prefabs.transform));
-		}
-
-		static readonly Type[] Wired =
-		{
-			typeof(InfoPopup), typeof(InfoPopup_YesNo), typeof(MAFIA.MainTitlePopup), typeof(GameStartWaitPopup), typeof(ManualLoginPopup),
-			typeof(LobbyMenuPopup), typeof(MoneyBarPopup), typeof(SimpleInfoPopup), typeof(DownloadPopup), typeof(MessageNotificationPopup)
-		};
-
-		static PopupBase Prefab(Type type, Transform parent)
-		{
-			GameObject go = new GameObject(type.Name);
-			go.transform.parent = parent;
-			go.AddComponent<UIPanel>();
-			PopupBase popup = (PopupBase)go.AddComponent(type);
-			popup.tweenOpen = new UITweener[] { Tween(go, "Open", 0f, 1f) };
-			popup.tweenClose = new UITweener[] { Tween(go, "Close", 1f, 0f) };
-			for (Type t = type; t != typeof(PopupBase); t = t.BaseType)
-			{
-				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
-				{
-					object value = Widget(field.FieldType, go, field.Name);
-					if (value != null)
-						field.SetValue(popup, value);
-				}
-			}
-			return popup;
-		}
-
-		static UITweener Tween(GameObject owner, string name, float from, float to)
-		{
-			TweenAlpha tween = Child<TweenAlpha>(owner, name);
-			tween.from = from;
-			tween.to = to;
-			tween.duration = 0.2f;
-			return tween;
-		}
-
-		static object Widget(Type type, GameObject owner, string name)
-		{
-			if (type == typeof(GameObject))
-				return Child<Transform>(owner, name).gameObject;
-			if (type == typeof(Transform))
-				return Child<Transform>(owner, name);
-			if (type == typeof(Collider2D))
-				return Child<BoxCollider2D>(owner, name);
-			if (type == typeof(SpriteGradeArray))
-			{
-				UISprite sprite = Child<UISprite>(owner, name);
-				return sprite.gameObject.AddComponent<SpriteGradeArray>();
-			}
-			if (type == typeof(ObjectSelector))
-			{
-				ObjectSelector selector = Child<ObjectSelector>(owner, name);
-				for (int i = 0; i < 8; i++)
-					selector.Objs.Add(Child<Transform>(selector.gameObject, "Obj" + i).gameObject);
-				return selector;
-			}
-			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type.Assembly == typeof(UILabel).Assembly)
-				return Child(owner, name, type);
-			return null;
-		}
-
-		public static T Child<T>(GameObject owner, string name) where T : Component
-		{
-			return (T)Child(owner, name, typeof(T));
-		}
-
-		static Component Child(GameObject owner, string name, Type type)
-		{
-			GameObject child = new GameObject(name);
-			child.transform.parent = owner.transform;
-			return type == typeof(Transform) ? child.transform : child.AddComponent(type);
-		}
-
-		/// <summary>The open popup of that type on top, or null.</summary>
+		/// <summary>The popup of that type on top, opening or open, or null.</summary>
 		public static T Opened<T>() where T : PopupBase
 		{
-			List<PopupBase> opened = Singleton<CEO>.Instance.popupManager.openedList;
-			for (int i = opened.Count - 1; i >= 0; i--)
-			{
-				if (opened[i] != null && opened[i].popupBaseData.id == typeof(T).Name && !opened[i].IsClosing)
-					return (T)opened[i];
-			}
-			return null;
+			return Screen.Shown<T>();
 		}
 
 		/// <summary>The message of every InfoPopup asked for since the world was built, in order.</summary>
-		public static readonly List<string> InfoShown = new List<string>();
-
-		public sealed class InfoPopupRecorder : MonoBehaviour
+		public static List<string> InfoShown
 		{
-			void OnEnable()
-			{
-				InfoShown.Clear();
-				EventMessenger<PopupData>.AddListener("POPUPMGR_POP", Record);
-			}
-
-			void OnDisable()
-			{
-				EventMessenger<PopupData>.RemoveListener("POPUPMGR_POP", Record);
-			}
-
-			static void Record(PopupData data)
-			{
-				InfoPopupData info = data.data as InfoPopupData;
-				if (data.id == typeof(InfoPopup).Name && info != null)
-					InfoShown.Add(info.infoText);
-			}
+			get { return Screen.Requested.FindAll(d => d.id == "InfoPopup").ConvertAll(d => ((InfoPopupData)d.data).infoText); }
 		}
 
 		/// <summary>The message of the open InfoPopup on top, or null when none is up.</summary>
@@ -253,29 +111,9 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>True when every web API packet made so far has had its reply handled.</summary>
-		public static bool WasIdle()
-		{
-			System.Collections.IDictionary packets = (System.Collections.IDictionary)typeof(WASClient)
-				.GetField("_packets", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Singleton<WASClient>.Instance);
-			return packets.Count == 0;
-		}
-
 		public static string ActiveScene
 		{
 			get { return SceneManager.GetActiveScene().name; }
-		}
-
-		/// <summary>The master data cache of an earlier run is gone, as on a fresh install.</summary>
-		public static void FreshInstall()
-		{
-			string masterData = Path.Combine(Application.persistentDataPath, "MasterData");
-			if (Directory.Exists(masterData))
-				Directory.Delete(masterData, true);
-			string bundles = Path.Combine(Application.persistentDataPath, "AssetBundle");
-			if (Directory.Exists(bundles))
-				Directory.Delete(bundles, true);
-			GameDataManager.DeleteAllLocalData();
 		}
 
 		#region PlayMaker graphs

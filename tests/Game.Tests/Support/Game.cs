@@ -68,6 +68,7 @@ namespace Game.Tests
 		public static void Reset()
 		{
 			Engine.Reset();
+			LocalHttpServer.CloseAll();
 			foreach (KeyValuePair<FieldInfo, object> field in s_statics)
 				field.Key.SetValue(null, field.Value);
 			foreach (KeyValuePair<ICollection, object[]> collection in s_collections)
@@ -152,6 +153,33 @@ namespace Game.Tests
 			list.Clear();
 			foreach (object item in items)
 				list.Add(item);
+		}
+
+		/// <summary>Master data as a load of tables with no rows leaves it; a test adds the rows it needs.</summary>
+		public static MasterTable EmptyMasterTable()
+		{
+			MasterTable table = new MasterTable();
+			foreach (FieldInfo field in typeof(MasterTable).GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (field.FieldType.IsArray)
+					field.SetValue(table, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+			}
+			MasterTable.Instance = table;
+			MasterTableClassified.Instance.Classify();
+			return table;
+		}
+
+		/// <summary>True when every web API packet made so far has had its reply handled.</summary>
+		public static bool WasIdle()
+		{
+			return ((IDictionary)typeof(WASClient).GetField("_packets", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Singleton.Singleton<WASClient>.Instance)).Count == 0;
+		}
+
+		/// <summary>Runs frames until every web API request sent has had its reply handled, then the given frames more.</summary>
+		public static void Settle(int frames = 10)
+		{
+			RunUntil(WasIdle);
+			Frames(frames);
 		}
 
 		public static void Frames(int count)

@@ -11,19 +11,17 @@ using Singleton;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The game's web API (WAS) for a test, on this machine: BuildManager points at it, it reads the
-	/// AES-encrypted "params" form field of each request, keeps the request's JSON, and answers with
-	/// the reply the test set for that API (an empty object where none is set).
+	/// An HTTP server on this machine at a free port, answering each request with Answer. One a test
+	/// leaves open is closed by Game.Reset.
 	/// </summary>
-	public sealed class WasServer : IDisposable
+	public abstract class LocalHttpServer : IDisposable
 	{
+		static readonly List<LocalHttpServer> s_open = new List<LocalHttpServer>();
 		readonly HttpListener listener = new HttpListener();
-		readonly Dictionary<WASPacket.WASAPI, Func<LitJson.JsonData, string>> replies = new Dictionary<WASPacket.WASAPI, Func<LitJson.JsonData, string>>();
-		readonly List<LitJson.JsonData> requests = new List<LitJson.JsonData>();
 
 		public string Address { get; private set; }
 
-		public WasServer()
+		protected LocalHttpServer()
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -33,6 +31,57 @@ namespace Game.Tests
 			listener.Prefixes.Add(Address);
 			listener.Start();
 			listener.BeginGetContext(OnRequest, null);
+			lock (s_open)
+				s_open.Add(this);
+		}
+
+		void OnRequest(IAsyncResult result)
+		{
+			HttpListenerContext context;
+			try
+			{
+				context = listener.EndGetContext(result);
+				listener.BeginGetContext(OnRequest, null);
+			}
+			catch (Exception)
+			{
+				return;
+			}
+			Answer(context);
+			context.Response.Close();
+		}
+
+		protected abstract void Answer(HttpListenerContext context);
+
+		public void Dispose()
+		{
+			listener.Close();
+			lock (s_open)
+				s_open.Remove(this);
+		}
+
+		internal static void CloseAll()
+		{
+			LocalHttpServer[] open;
+			lock (s_open)
+				open = s_open.ToArray();
+			foreach (LocalHttpServer server in open)
+				server.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The game's web API (WAS) for a test, on this machine: BuildManager points at it, it reads the
+	/// AES-encrypted "params" form field of each request, keeps the request's JSON, and answers with
+	/// the reply the test set for that API (an empty object where none is set).
+	/// </summary>
+	public sealed class WasServer : LocalHttpServer
+	{
+		readonly Dictionary<WASPacket.WASAPI, Func<LitJson.JsonData, string>> replies = new Dictionary<WASPacket.WASAPI, Func<LitJson.JsonData, string>>();
+		readonly List<LitJson.JsonData> requests = new List<LitJson.JsonData>();
+
+		public WasServer()
+		{
 			Singleton<BuildManager>.Instance.serverURL = Address;
 		}
 
@@ -59,18 +108,8 @@ namespace Game.Tests
 			return Requests.FindAll(r => (int)r["api_id"] == (int)api);
 		}
 
-		void OnRequest(IAsyncResult result)
+		protected override void Answer(HttpListenerContext context)
 		{
-			HttpListenerContext context;
-			try
-			{
-				context = listener.EndGetContext(result);
-				listener.BeginGetContext(OnRequest, null);
-			}
-			catch (Exception)
-			{
-				return;
-			}
 			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
 			LitJson.JsonData request = LitJson.JsonMapper.ToObject(Decrypt(HttpUtility.ParseQueryString(body)["params"]));
 			lock (requests)
@@ -81,7 +120,6 @@ namespace Game.Tests
 			byte[] answer = Encoding.UTF8.GetBytes(reply != null ? reply(request) : "{}");
 			context.Response.ContentType = "application/json";
 			context.Response.OutputStream.Write(answer, 0, answer.Length);
-			context.Response.Close();
 		}
 
 		static string Decrypt(string cipherText)
@@ -96,11 +134,6 @@ namespace Game.Tests
 				byte[] data = Convert.FromBase64String(cipherText);
 				return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
 			}
-		}
-
-		public void Dispose()
-		{
-			listener.Close();
 		}
 	}
 }
