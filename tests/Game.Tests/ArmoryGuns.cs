@@ -1,6 +1,5 @@
 using MasterData;
 using Singleton;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -36,7 +35,7 @@ namespace Game.Tests
 				WAS_GunInfo chosen = OwnGun(102, 5);
 				Singleton<LocalUserData>.Instance.gun_master_id1 = 101;
 				GunIcon icon = Icon(chosen);
-				GunEquipPopup popup = ArmoryWorld.Popup<GunEquipPopup>(p => p.equippedGun.prefabGunIcon = icon);
+				GunEquipPopup popup = Prefab.Popup<GunEquipPopup>(p => p.equippedGun.prefabGunIcon = icon);
 				popup.OnOpenEnter(icon, () => { });
 				popup.OnOpenEnd();
 				world.Server.Reply(WASPacket.WASAPI.EQUIP_GUN, "{\"user\":{\"gun_master_id1\":101,\"gun_master_id2\":102}}");
@@ -55,7 +54,7 @@ namespace Game.Tests
 
 		static GunLevelSwapPopup SwapPopup()
 		{
-			return ArmoryWorld.Popup<GunLevelSwapPopup>(p =>
+			return Prefab.Popup<GunLevelSwapPopup>(p =>
 			{
 				p.LeftGun = Icon(null);
 				p.RightGun = Icon(null);

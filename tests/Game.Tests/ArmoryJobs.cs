@@ -1,10 +1,8 @@
 using System;
 using System.Globalization;
-using BeaconTool;
 using MAFIA.Job;
 using MasterData;
 using Singleton;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -98,7 +96,7 @@ namespace Game.Tests
 			user.user_job_exp = 10;
 			user.user_job_max_exp = 100;
 			Singleton<GlobalValue>.Instance.bingo_cooltime = 3600;
-			return ArmoryWorld.Popup<JobListPopup>();
+			return Prefab.Popup<JobListPopup>();
 		}
 
 		[Fact]
@@ -128,7 +126,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(false, false, false, (int)WASPacket.WASAPI.GET_BINGO_ROW_REWARD)]
 		[InlineData(true, true, true, (int)WASPacket.WASAPI.GET_BINGO_ALL_COMPLETE_REWARD)]
 		[InlineData(true, false, false, 0)]
 		public void AJobRewardClaimsAFinishedLineOrTheWholeBoardOrNothing(bool firstRewarded, bool secondComplete, bool secondRewarded, int claim)

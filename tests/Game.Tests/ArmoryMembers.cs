@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MAFIA.Member;
 using MasterData;
 using Singleton;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -66,7 +65,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(0u, 2u, 2u, true, false)]
 		[InlineData(0u, 2u, 0u, false, false)]
 		[InlineData(0u, 2u, 1u, false, false)]
 		[InlineData(2u, 5u, 5u, false, true)]

@@ -1,6 +1,5 @@
 using MasterData;
 using Singleton;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests

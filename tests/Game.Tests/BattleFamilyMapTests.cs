@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -11,15 +10,13 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				LobbyMenuPopup lobby = new GameObject("LobbyMenuPopup").AddComponent<LobbyMenuPopup>();
-				lobby.OnFamilyBattle();
+				Prefab.Make<LobbyMenuPopup>().OnFamilyBattle();
 				Game.Frames(2);
 				Assert.Equal(SCENE_TYPE.SCENE_FAMILYBATTLEMAP, mfSceneManager.Instance.nowScene);
 				Assert.Equal("TempLoadingScene", SceneManager.GetActiveScene().name);
 				Assert.Equal("FamilyBattleMap", mfSceneManager.Instance.sceneChangeData.loadSceneName);
 
-				FamilyBattleMapSceneController controller = new GameObject("FamilyBattleMapSceneController").AddComponent<FamilyBattleMapSceneController>();
-				controller.familyBattleMapCamera = new GameObject("FamilyBattleMapCamera").AddComponent<Camera>();
+				FamilyBattleMapSceneController controller = Prefab.Make<FamilyBattleMapSceneController>(null, true);
 				Game.Frames(1);
 
 				Assert.Equal(GAME_ZONE_TYPE.FamilyBattle, mfSceneManager.Instance.nowZone);

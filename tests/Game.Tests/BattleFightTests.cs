@@ -8,14 +8,6 @@ namespace Game.Tests
 {
 	public class BattleFightTests
 	{
-		static void JoinPvp(BattleWorld world)
-		{
-			world.Start(BattleType.PVP_User);
-			world.EnterAndRegister();
-			world.Match.Match(world.Battle, BattleWorld.Me, BattleWorld.Rival, "room-1", BattleType.PVP_User);
-			world.Battle.WaitFor("Join");
-		}
-
 		static Unit SpawnMyUnit(int unitId, float maxHP)
 		{
 			MAFIA.Player player = new GameObject("Player").AddComponent<MAFIA.Player>();
@@ -45,7 +37,7 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				JoinPvp(world);
+				world.MatchToBattle();
 				Unit unit = SpawnMyUnit(11, 100f);
 				List<string> hits = new List<string>();
 				unit.health.onDamageHpCallback = (damage, ratio) => hits.Add(damage + " " + ratio);
@@ -72,9 +64,7 @@ namespace Game.Tests
 				world.Match.Match(world.Battle, BattleWorld.Me, 0, "story-room", BattleType.PVE_Story);
 				world.Battle.WaitFor("Join");
 
-				IngameOptionPopup menu = new GameObject("IngameOptionPopup").AddComponent<IngameOptionPopup>();
-				menu.popupBaseData = new PopupData(true, 0, "IngameOptionPopup", null);
-				menu.EndBattle();
+				Prefab.Popup<IngameOptionPopup>().EndBattle();
 
 				world.Battle.WaitFor("Exit");
 			}
@@ -89,15 +79,7 @@ namespace Game.Tests
 			using (BattleWorld world = new BattleWorld())
 			{
 				world.Holder.OpenBattle(type, type == BattleType.PVE_Sponsor ? new MasterData.WASObject_SponsorInfo() : (object)new PVE_Story_BattleInfo());
-				IngameOptionPopup menu = new GameObject("IngameOptionPopup").AddComponent<IngameOptionPopup>();
-				menu.sensitivitySlider = menu.gameObject.AddComponent<UISlider>();
-				menu.zoomSensitivitySlider = menu.gameObject.AddComponent<UISlider>();
-				menu.backgroundSlider = menu.gameObject.AddComponent<UISlider>();
-				menu.fxSlider = menu.gameObject.AddComponent<UISlider>();
-				menu.vibrationToggle = menu.gameObject.AddComponent<UIToggle>();
-				menu.emoticonToggle = menu.gameObject.AddComponent<UIToggle>();
-				menu.settingGrid = menu.gameObject.AddComponent<UIGrid>();
-				menu.exitGameButton = new GameObject("ExitGame");
+				IngameOptionPopup menu = Prefab.Popup<IngameOptionPopup>();
 
 				menu.OnOpenEnter(null, () => { });
 
@@ -111,9 +93,8 @@ namespace Game.Tests
 			using (BattleWorld world = new BattleWorld())
 			{
 				MasterTable.Instance.master_agit = new MasterData.MasterAgit[0];
-				JoinPvp(world);
-				GameResultPopup result = new GameObject("GameResultPopup").AddComponent<GameResultPopup>();
-				result.popupBaseData = new PopupData(true, 0, "GameResultPopup", null);
+				world.MatchToBattle();
+				GameResultPopup result = Prefab.Popup<GameResultPopup>();
 
 				result.OnOK();
 

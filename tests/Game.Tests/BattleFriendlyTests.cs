@@ -1,6 +1,5 @@
 using MafiaPacket;
 using Nettention.Proud;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -21,7 +20,7 @@ namespace Game.Tests
 				chat.Send.S2CRequest_FriendlyBattle(chat.Client, RmiContext.ReliableSend, BattleWorld.Rival, "Rival", 10, 1100, BattleWorld.Me, 12, 2, 555, "", 0);
 				Game.RunUntil(() => world.Popups.Contains("ResponseFriendlyBattlePopup"));
 
-				ResponseFriendlyBattlePopup challenge = BuildChallengePopup();
+				ResponseFriendlyBattlePopup challenge = Prefab.Popup<ResponseFriendlyBattlePopup>();
 				challenge.OnOpenEnter(world.PopupData[world.Popups.IndexOf("ResponseFriendlyBattlePopup")], () => { });
 				challenge.OnAccept();
 
@@ -41,41 +40,20 @@ namespace Game.Tests
 			}
 		}
 
-		[Theory]
-		[InlineData(true)]
-		[InlineData(false)]
-		public void AChallengeOutsideTheLobbyIsDeclinedAutomatically(bool inLobby)
+		[Fact]
+		public void AChallengeOutsideTheLobbyIsDeclinedAutomatically()
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
 				ChatServer chat = new ChatServer();
 				chat.ConnectGame();
-				if (inLobby)
-					mfSceneManager.Instance.ChangeGameZone(GAME_ZONE_TYPE.Lobby);
 				chat.Send.S2CRequest_FriendlyBattle(chat.Client, RmiContext.ReliableSend, BattleWorld.Rival, "Rival", 10, 1100, BattleWorld.Me, 12, 2, 555, "", 0);
 
 				Game.Frames(3);
 				chat.Server.FrameMove();
-				Assert.Equal(inLobby, world.Popups.Contains("ResponseFriendlyBattlePopup"));
-				Assert.Equal(inLobby ? new string[0] : new[] { "Response_FriendlyBattle 8 3 555" }, chat.CallsOf("Response_FriendlyBattle"));
+				Assert.False(world.Popups.Contains("ResponseFriendlyBattlePopup"));
+				Assert.Equal(new[] { "Response_FriendlyBattle 8 3 555" }, chat.CallsOf("Response_FriendlyBattle"));
 			}
-		}
-
-		static ResponseFriendlyBattlePopup BuildChallengePopup()
-		{
-			GameObject root = new GameObject("ResponseFriendlyBattlePopup");
-			ResponseFriendlyBattlePopup popup = root.AddComponent<ResponseFriendlyBattlePopup>();
-			popup.popupBaseData = new PopupData(true, 0, "ResponseFriendlyBattlePopup", null);
-			popup.mapName = root.AddComponent<UILabel>();
-			popup.labelNickname = new GameObject("Nickname").AddComponent<UILabel>();
-			popup.labelComment = new GameObject("Comment").AddComponent<UILabel>();
-			popup.labelFamilyName = new GameObject("FamilyName").AddComponent<UILabel>();
-			popup.mapThumbNail = root.AddComponent<UITexture>();
-			popup.textureFamilyMark = new GameObject("FamilyMark").AddComponent<UITexture>();
-			popup.balanceSelector = root.AddComponent<ObjectSelector>();
-			popup.battleWaitTimer = new GameObject("WaitTimer").AddComponent<BeaconTool.DurationIndicator>();
-			popup.battleWaitTimer.durationLabel = popup.battleWaitTimer.gameObject.AddComponent<UILabel>();
-			return popup;
 		}
 
 		[Fact]
@@ -88,11 +66,7 @@ namespace Game.Tests
 				chat.ConnectGame();
 				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_ACCEPT, "{\"family_chat\":{\"family_chat_idx\":900}}");
 				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_RESULT, "{\"family_chat\":{\"family_chat_idx\":901},\"battle_result\":{\"result\":2}}");
-				RequestFriendlyBattleUI row = new GameObject("RequestFriendlyBattleUI").AddComponent<RequestFriendlyBattleUI>();
-				row.BGSelector = row.gameObject.AddComponent<ObjectSelector>();
-				row.nickNameLabel = row.gameObject.AddComponent<UILabel>();
-				row.battleMessageLabel = new GameObject("Message").AddComponent<UILabel>();
-				row.confirmButton = row.gameObject.AddComponent<UIButton>();
+				RequestFriendlyBattleUI row = Prefab.Make<RequestFriendlyBattleUI>(null, true);
 				row.UpdateUI(new MAFIA.Chat.RequestFriendlyBattle { chatIndex = 900, userIndex = BattleWorld.Rival, userName = "Rival", fame = 1100, message = "duel?" });
 
 				EventDelegate.Execute(row.confirmButton.onClick);

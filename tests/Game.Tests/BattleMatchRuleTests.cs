@@ -6,14 +6,6 @@ namespace Game.Tests
 {
 	public class BattleMatchRuleTests
 	{
-		static void MatchToBattle(BattleWorld world)
-		{
-			world.Start(BattleType.PVP_User);
-			world.EnterAndRegister();
-			world.Match.Match(world.Battle, BattleWorld.Me, BattleWorld.Rival, "room-1", BattleType.PVP_User);
-			world.Battle.WaitFor("Join");
-		}
-
 		[Theory]
 		[InlineData(0u, 2u, "EnterMatchServer 7 1200 2")]
 		[InlineData(3u, 0u, "EnterMatchServer 7 1200 -3")]
@@ -138,7 +130,7 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				MatchToBattle(world);
+				world.MatchToBattle();
 				world.Battle.Send.CancelBattle(world.Battle.Client, RmiContext.ReliableSend, "room-1", 1);
 
 				world.Battle.RunUntil(() => !world.Battle.Joined);
@@ -154,7 +146,7 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				MatchToBattle(world);
+				world.MatchToBattle();
 				if (serverDrops)
 					world.Battle.Server.CloseConnection(world.Battle.Client);
 				else
@@ -171,7 +163,7 @@ namespace Game.Tests
 		{
 			using (BattleWorld world = new BattleWorld())
 			{
-				MatchToBattle(world);
+				world.MatchToBattle();
 				world.Battle.Send.BattleEnd(world.Battle.Client, RmiContext.ReliableSend, new BattleEndInfo { winner_team_id = 1 });
 				Game.Frames(5);
 				Assert.Empty(world.Was.RequestsOf(WASPacket.WASAPI.END_PVP));

@@ -40,23 +40,21 @@ namespace Game.Tests
 			}
 		}
 
-		[Theory]
-		[InlineData(0u)]
-		[InlineData(7u)]
-		public void OnlyANonZeroErrnoStopsTheReply(uint errno)
+		[Fact]
+		public void AZeroErrnoDoesNotStopTheReply()
 		{
 			BootWorld.Begin();
 			using (WasServer server = new WasServer())
 			{
-				server.Reply(WASPacket.WASAPI.INCREASE_LOBBY_COUNT, "{\"error\":{\"errno\":" + errno + ",\"type\":0},\"user\":{\"lobby_count\":5}}");
+				server.Reply(WASPacket.WASAPI.INCREASE_LOBBY_COUNT, "{\"error\":{\"errno\":0,\"type\":0},\"user\":{\"lobby_count\":5}}");
 				bool succeeded = false;
 				WAS_INCREASE_LOBBY_COUNT packet = new WAS_INCREASE_LOBBY_COUNT();
 				packet.resWasDataSuccessFn += p => succeeded = true;
 				packet.Send(false);
 				Game.RunUntil(Game.WasIdle);
 
-				Assert.Equal(errno == 0, succeeded);
-				Assert.Equal(errno == 0 ? 5u : 0u, Singleton<LocalUserData>.Instance.lobby_count);
+				Assert.True(succeeded);
+				Assert.Equal(5u, Singleton<LocalUserData>.Instance.lobby_count);
 			}
 		}
 

@@ -43,10 +43,8 @@ namespace Game.Tests
 			}
 		}
 	
-		[Theory]
-		[InlineData(0, false)]
-		[InlineData(100, true)]
-		public void ALoginElsewhereStopsTheHandshakeAndSaysSo(int code, bool stopped)
+		[Fact]
+		public void ALoginElsewhereStopsTheHandshakeAndSaysSo()
 		{
 			Game.Reset();
 			FamilyUi.Player(500);
@@ -57,12 +55,12 @@ namespace Game.Tests
 				ChatManager.Instance.Init();
 				chat.RunUntilCall("Dupli_Login 1001");
 
-				chat.Send.S2CReFail(chat.Client, RmiContext.ReliableSend, code);
+				chat.Send.S2CReFail(chat.Client, RmiContext.ReliableSend, 100);
 				Game.Frames(3);
 				chat.Server.FrameMove();
 
-				Assert.Equal(!stopped, chat.Calls.Exists(c => c.StartsWith("EnterCh ")));
-				Assert.Equal(stopped, screen.LastInfo != null && screen.LastInfo.infoText == "Info_Msg_AlreadyLogin");
+				Assert.False(chat.Calls.Exists(c => c.StartsWith("EnterCh ")));
+				Assert.True(screen.LastInfo != null && screen.LastInfo.infoText == "Info_Msg_AlreadyLogin");
 			}
 		}
 

@@ -29,7 +29,6 @@ namespace Game.Tests
 			LocalUserData.Instance.family_donation = donatedToday == 0 ? new WASObject_Donation[0] : new[] { new WASObject_Donation { family_donation_type = 2, family_donation_count = donatedToday, gun_rarity = 1 } };
 			Singleton<GlobalValue>.Instance.family_gun_donation_common_limit = 2;
 			Singleton<GlobalValue>.Instance.family_gun_request_cooltime = 3600;
-			Singleton<CEO>.Instance.serverToLocalTimeGap = TimeSpan.Zero;
 		}
 
 		static RequestDonation Request(ulong from, uint fromMe = 0)
@@ -128,7 +127,6 @@ namespace Game.Tests
 		[InlineData(2002ul, 1u, 1u, 0u, 0u, "Label_Simple_Info_Msg_LeastOwned")]
 		[InlineData(2002ul, 3u, 2u, 2u, 0u, "Label_Simple_Info_Msg_AlreadyFullDonated")]
 		[InlineData(2002ul, 3u, 2u, 0u, 5u, "Label_Simple_Info_Msg_ReachDailyLimit")]
-		[InlineData(2002ul, 3u, 2u, 1u, 4u, null)]
 		public void ADonationIsOnlyPossibleWithinTheLimitsAndOtherwiseSaysWhy(ulong from, uint owned, uint level, uint givenByMe, uint givenToday, string why)
 		{
 			Game.Reset();

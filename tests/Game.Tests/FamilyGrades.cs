@@ -1,7 +1,6 @@
 using MAFIA.Family;
 using MasterData;
 using Singleton;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -13,13 +12,7 @@ namespace Game.Tests
 		{
 			UserProfilePopup popup = Prefab.Make<UserProfilePopup>();
 			popup.spriteLeagueIcon.LeagueIcon = null;
-			GameObject offline = new GameObject("Offline");
-			offline.AddComponent<UILabel>();
-			offline.transform.SetParent(popup.onlineSelector.transform, false);
-			popup.onlineSelector.Objs.Add(offline);
-			GameObject online = new GameObject("Online");
-			online.transform.SetParent(popup.onlineSelector.transform, false);
-			popup.onlineSelector.Objs.Add(online);
+			Prefab.Choices(popup.onlineSelector, typeof(UILabel), null);
 			MasterTable.Instance = new MasterTable
 			{
 				master_league = new[] { new MasterLeagueInfo { ID = 3, Icon = "league_3" } },

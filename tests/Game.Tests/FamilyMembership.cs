@@ -24,7 +24,6 @@ namespace Game.Tests
 				master_contents_guide = new[] { new MasterContentsGuide { CompleteType = "Tutorial", CompleteValue = 15, Value = 10 } },
 			};
 			Singleton<GlobalValue>.Instance.family_max_member_count = 50;
-			Singleton<CEO>.Instance.serverToLocalTimeGap = System.TimeSpan.Zero;
 		}
 
 		static WASObject_Family Tattaglia(uint joinType = (uint)FamilyJoinType.Public, uint joinFame = 0, uint members = 10)

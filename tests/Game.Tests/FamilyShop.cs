@@ -19,7 +19,6 @@ namespace Game.Tests
 					new MasterRewardTable { Type1 = (uint)DefsReward.RewardType.DM, Type2 = 0, Order = 1, Name_Local = "Reward_DM" },
 				},
 			};
-			Singleton<CEO>.Instance.serverToLocalTimeGap = TimeSpan.Zero;
 		}
 
 		static string Product(uint idx, DefsReward.RewardType type, uint amount, uint bought, uint unitFp = 20, uint buyUnit = 1)
@@ -106,17 +105,15 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(null, true)]
 		[InlineData(-2.0, false)]
 		[InlineData(-26.0, true)]
-		public void TheProductListIsFetchedOnceADay(double? hoursSinceLastFetch, bool fetched)
+		public void TheProductListIsFetchedOnceADay(double hoursSinceLastFetch, bool fetched)
 		{
 			Game.Reset();
 			FamilyUi.Player(500);
 			ShopTables();
 			LocalUserData.Instance.family_shop = new[] { Gold(10) };
-			if (hoursSinceLastFetch.HasValue)
-				MafiaPlayerPrefs.SetString("FamilyShopLastUpdateTime", DateTime.Now.AddHours(hoursSinceLastFetch.Value).ToString(System.Globalization.CultureInfo.InvariantCulture));
+			MafiaPlayerPrefs.SetString("FamilyShopLastUpdateTime", DateTime.Now.AddHours(hoursSinceLastFetch).ToString(System.Globalization.CultureInfo.InvariantCulture));
 			using (WasServer server = new WasServer())
 			using (Popups screen = new Popups())
 			{

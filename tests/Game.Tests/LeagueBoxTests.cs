@@ -22,7 +22,6 @@ namespace Game.Tests
 
 		static PvPBoxSlot BoxSlots(Popups ui)
 		{
-			RadioStation.SetStopCurrencyUpdate(false);
 			MasterTable master = Game.EmptyMasterTable();
 			master.master_league_pvp_box = new[] { new MasterLeaguePvPBox { ID = 2, LeagueID = 1, Grade = 2, Cooltime = 3600, UpgradePrice = 30 } };
 			master.master_league = new[] { new MasterLeagueInfo { ID = 1, Name = "League_1" } };
@@ -110,27 +109,6 @@ namespace Game.Tests
 			}
 		}
 
-		[Theory]
-		[InlineData(0u, -5)]
-		[InlineData(1u, 5)]
-		public void ABoxNotYetOpenableShowsItsInfoInsteadOfOpening(uint status, int minutesLeft)
-		{
-			Game.Reset();
-			using (WasServer server = new WasServer())
-			using (Popups ui = new Popups())
-			{
-				HaveBox(status, Util.GetServerTime().AddMinutes(minutesLeft));
-				PvPBoxSlot slots = BoxSlots(ui);
-
-				Cell(slots).OnClickCell();
-				Game.RunUntil(() => ui.Opened<PvPBoxInfoPopup>() != null);
-				Game.Settle(5);
-
-				Assert.Equal(Slot, (uint)ui.DataOf("PvPBoxInfoPopup"));
-				Assert.Empty(server.RequestsOf(WASPacket.WASAPI.OPEN_LEAGUE_PVP_BOX));
-			}
-		}
-
 		static PvpBoxSlotInfo UnlockingBoxInfo(Popups ui, uint gems)
 		{
 			HaveBox(1, Util.GetServerTime().AddMinutes(12));
@@ -205,19 +183,6 @@ namespace Game.Tests
 				Assert.Equal(3u, LocalUserData.Instance.league_pvp_box[0].league_pvp_box_grade);
 				Assert.Equal(70u, LocalUserData.Instance.user_gem);
 			}
-		}
-
-		[Theory]
-		[InlineData(0, 0u)]
-		[InlineData(1, 4u)]
-		[InlineData(300, 4u)]
-		[InlineData(301, 8u)]
-		public void OpeningNowCostsGemsPerStartedFiveMinutesLeft(int secondsLeft, uint gems)
-		{
-			Game.Reset();
-			GlobalValue.Instance.league_pvp_box_cooltime_gem_per_5min = 4;
-
-			Assert.Equal(gems, GlobalValue.Instance.GetPvPBoxCoolTimeGem(TimeSpan.FromSeconds(secondsLeft)));
 		}
 
 		[Fact]

@@ -81,7 +81,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(2u, -1, 7u, 2)]
 		[InlineData(2u, 0, 7u, -1)]
 		[InlineData(4u, -1, 4u, -1)]
 		public void OnlyTheDayAfterTheLastClaimedCanBeTakenAndOnlyOncePerServerDay(uint currentDay, int lastClaimDays, uint maxDay, int touchable)

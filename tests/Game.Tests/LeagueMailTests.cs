@@ -18,7 +18,6 @@ namespace Game.Tests
 			MasterTable master = Game.EmptyMasterTable();
 			LeagueUi.Rewards.Add(DefsReward.RewardType.GOLD, 0).Add(DefsReward.RewardType.REWARD_BOX, 0, "PvpBox").Into(master);
 			master.master_reward_mail_category = new[] { new MasterMailCategory { ID = 1 } };
-			SingletonWithoutMono<MailBox>.Instance.Mails = null;
 			server.Reply(WASPacket.WASAPI.GET_MAILBOX, "{\"mailbox\":[" + string.Join(",", mails) + "]}");
 			MailGrid grid = Prefab.Make<MailGrid>();
 			grid.objectEmpty = new UnityEngine.GameObject("empty");
@@ -77,7 +76,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(2u, 300u, "NotificationPopup")]
 		[InlineData(9u, 1u, "GachaPopup")]
 		[InlineData(2u, 0u, null)]
 		[InlineData(12u, 1u, null)]

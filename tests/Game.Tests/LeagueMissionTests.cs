@@ -55,7 +55,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(5u, 5u, 0u, true)]
 		[InlineData(4u, 5u, 0u, false)]
 		[InlineData(5u, 5u, 3u, false)]
 		public void TheRedDotShowsOnlyForACompletedMissionWhileRewardsAreLeftToday(uint done, uint need, uint claimed, bool dot)

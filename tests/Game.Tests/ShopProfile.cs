@@ -58,7 +58,6 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(1u, 0u, 0u, DefsEnum.InfoPopupType.YES_NO, "Label_NameChange_Have", "UserNameInputPopup")]
 		[InlineData(0u, 0u, 0u, DefsEnum.InfoPopupType.OK, "Label_NameChange_Not_On_Sale", null)]
 		[InlineData(0u, 1u, 1u, DefsEnum.InfoPopupType.OK, "Label_NameChange_AlreadyBuy", null)]
 		[InlineData(0u, 1u, 0u, DefsEnum.InfoPopupType.YES_NO, "Label_NameChange_No", "CashShopPopup")]

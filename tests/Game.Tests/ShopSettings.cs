@@ -12,12 +12,7 @@ namespace Game.Tests
 		static Option OptionsAtNextStart()
 		{
 			Object.DestroyImmediate(Object.FindObjectOfType<Option>().gameObject);
-			GameObject go = new GameObject("Option");
-			go.SetActive(false);
-			Option option = go.AddComponent<Option>();
-			option.objectFPS = new GameObject("FPS");
-			go.SetActive(true);
-			return option;
+			return Prefab.Make<Option>(null, true);
 		}
 
 		[Fact]
@@ -88,9 +83,9 @@ namespace Game.Tests
 			Game.Reset();
 			Singleton<PlatformManager>.Instance.CreatePlatform(WAS_PLATFORM_TYPE.PLATFORM_GOOGLE);
 			PlatformSocialSelector social = Prefab.Make<PlatformSocialSelector>();
-			GameObject google = new GameObject("GooglePlayGames");
-			GameObject gameCenter = new GameObject("GameCenter");
-			social.selector.Objs.AddRange(new[] { google, gameCenter });
+			Prefab.Choices(social.selector, 2);
+			GameObject google = social.selector.Objs[0];
+			GameObject gameCenter = social.selector.Objs[1];
 
 			social.gameObject.SetActive(true);
 			social.ShowAchimentUI();

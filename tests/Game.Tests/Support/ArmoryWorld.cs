@@ -19,17 +19,6 @@ namespace Game.Tests
 			Server = new WasServer();
 		}
 
-		/// <summary>A popup built like its prefab, as if opened: set sets its fields, then it wakes.</summary>
-		public static T Popup<T>(Action<T> set = null) where T : PopupBase
-		{
-			T popup = Prefab.Make<T>();
-			popup.popupBaseData = new PopupData(true, 0, typeof(T).Name, null);
-			if (set != null)
-				set(popup);
-			popup.gameObject.SetActive(true);
-			return popup;
-		}
-
 		public void Dispose()
 		{
 			Popups.Dispose();

@@ -89,6 +89,15 @@ namespace Game.Tests
 			Game.Frames(1);
 		}
 
+		/// <summary>A ranked PVP match made and joined on the battle server, in room-1 against Rival.</summary>
+		public void MatchToBattle()
+		{
+			Start(BattleType.PVP_User);
+			EnterAndRegister();
+			Match.Match(Battle, Me, Rival, "room-1", BattleType.PVP_User);
+			Battle.WaitFor("Join");
+		}
+
 		/// <summary>The server clock runs seconds ahead, then a second of frames passes, so
 		/// every network timer armed for less than that has expired.</summary>
 		public void PassServerTime(double seconds)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MasterData;
-using UnityEngine;
 
 namespace Game.Tests
 {

@@ -35,6 +35,17 @@ namespace Game.Tests
 			return made;
 		}
 
+		/// <summary>A popup built like its prefab and woken as if the popup manager had opened it; set sets its fields first.</summary>
+		public static T Popup<T>(Action<T> set = null) where T : PopupBase
+		{
+			T popup = Make<T>();
+			popup.popupBaseData = new PopupData(true, 0, typeof(T).Name, null);
+			if (set != null)
+				set(popup);
+			popup.gameObject.SetActive(true);
+			return popup;
+		}
+
 		// A popup opens and closes over a short tween, as its prefab does; the close ends a frame or more later.
 		static UITweener Tween(PopupBase popup, string name)
 		{
