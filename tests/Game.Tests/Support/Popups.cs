@@ -6,9 +6,10 @@ using UnityEngine;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The popup layer of a test: a PopupManager with its UI root and loading indicator, kept across
-	/// scene loads. The popups the test built (Prefab.Make) are its prefabs and open for real; any other
-	/// popup the game asks for opens as a blank one. Every popup asked for is recorded with its data.
+	/// The popup layer of a test, with the scene's managers (Prefab.SceneManagers): a PopupManager with
+	/// its UI root and loading indicator, kept across scene loads. The popups the test built
+	/// (Prefab.Make) are its prefabs and open for real; any other popup the game asks for opens as a
+	/// blank one. Every popup asked for is recorded with its data.
 	/// </summary>
 	public sealed class Popups : IDisposable
 	{
