@@ -1,7 +1,6 @@
 using MAFIA.Family;
 using MasterData;
 using Singleton;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -11,15 +10,9 @@ namespace Game.Tests
 		// The profile popup as its prefab carries it: the online/offline view (0 offline with the last-login text, 1 online).
 		internal static UserProfilePopup ProfilePopup()
 		{
-			UserProfilePopup popup = FamilyUi.Make<UserProfilePopup>();
+			UserProfilePopup popup = Prefab.Make<UserProfilePopup>();
 			popup.spriteLeagueIcon.LeagueIcon = null;
-			GameObject offline = new GameObject("Offline");
-			offline.AddComponent<UILabel>();
-			offline.transform.SetParent(popup.onlineSelector.transform, false);
-			popup.onlineSelector.Objs.Add(offline);
-			GameObject online = new GameObject("Online");
-			online.transform.SetParent(popup.onlineSelector.transform, false);
-			popup.onlineSelector.Objs.Add(online);
+			Prefab.Choices(popup.onlineSelector, typeof(UILabel), null);
 			MasterTable.Instance = new MasterTable
 			{
 				master_league = new[] { new MasterLeagueInfo { ID = 3, Icon = "league_3" } },
@@ -34,7 +27,7 @@ namespace Game.Tests
 				+ (familyIdx == 0 ? "" : ",\"target_family\":{\"family_idx\":" + familyIdx + ",\"family_name\":\"Corleone\"},\"target_family_member\":[]") + "}";
 		}
 
-		static UserProfilePopup OpenMember(FamilyScreen screen, WasServer server, FamilyGrade myGrade, FamilyGrade targetGrade)
+		static UserProfilePopup OpenMember(Popups screen, WasServer server, FamilyGrade myGrade, FamilyGrade targetGrade)
 		{
 			FamilyUi.Player(500, myGrade, 2);
 			LocalUserData.Instance.family_member = new[]
@@ -56,9 +49,9 @@ namespace Game.Tests
 		[InlineData(FamilyGrade.Elder, FamilyGrade.Member, false, null, false)]
 		public void OnlyLeadersAndCoLeadersAboveTheMemberMayManageIt(FamilyGrade myGrade, FamilyGrade targetGrade, bool canManage, string promoteText, bool canDemote)
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(ProfilePopup()))
+			using (Popups screen = new Popups(ProfilePopup()))
 			{
 				UserProfilePopup popup = OpenMember(screen, server, myGrade, targetGrade);
 
@@ -76,11 +69,11 @@ namespace Game.Tests
 		[Fact]
 		public void ALeaderKicksAMemberAfterConfirmingAndTheChatServerHearsOfIt()
 		{
-			FamilyUi.Reset();
+			Game.Reset();
 			FamilyUi.Player(500, FamilyGrade.Leader, 2);
-			FamilyChatServer chat = new FamilyChatServer();
+			ChatServer chat = new ChatServer();
 			using (WasServer server = new WasServer())
-			using (FamilyScreen screen = new FamilyScreen(ProfilePopup()))
+			using (Popups screen = new Popups(ProfilePopup()))
 			{
 				server.Reply(WASPacket.WASAPI.KICK_FAMILY_MEMBER, "{\"family_chat\":{\"family_chat_idx\":60}}");
 				chat.Join();
