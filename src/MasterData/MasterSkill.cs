@@ -64,17 +64,7 @@ namespace MasterData
                 if (actionType != MAFIA.SKILL_ACTION_TYPE.PASSIVE && actionType != MAFIA.SKILL_ACTION_TYPE.PASSIVE_ACTIVE)
                     return string.Empty;
 
-                List<string> lines = new List<string>();
-                uint[] statusEffects = new uint[] { StatusEffectID_1, StatusEffectID_2, StatusEffectID_3 };
-                for (int i = 0; i < statusEffects.Length; ++i)
-                {
-                    if (statusEffects[i] == 0)
-                        continue;
-                    MasterSkillStatusEffect se = MasterTable.Instance.GetMasterSkillStatusEffet(statusEffects[i]);
-                    if (se != null)
-                        lines.Add(se.Description);
-                }
-                return string.Join("\n", lines.ToArray());
+                return string.Join("\n", StatusEffectDescriptions().ToArray());
             }
         }
 
@@ -92,6 +82,15 @@ namespace MasterData
                     retVal.Add(damage.SkillDamageDesc);
             }
 
+            foreach (string description in StatusEffectDescriptions())
+                retVal.Add(description);
+
+            return retVal.ToArray();
+        }
+
+        List<string> StatusEffectDescriptions()
+        {
+            List<string> descriptions = new List<string>();
             uint[] statusEffects = new uint[] { StatusEffectID_1, StatusEffectID_2, StatusEffectID_3 };
             for (int i = 0; i < statusEffects.Length; ++i)
             {
@@ -99,10 +98,9 @@ namespace MasterData
                     continue;
                 MasterSkillStatusEffect se = MasterTable.Instance.GetMasterSkillStatusEffet(statusEffects[i]);
                 if (se != null)
-                    retVal.Add(se.Description);
+                    descriptions.Add(se.Description);
             }
-
-            return retVal.ToArray();
+            return descriptions;
         }
 
         /// <summary>

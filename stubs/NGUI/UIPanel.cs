@@ -92,17 +92,6 @@ public class UIPanel : UIRect
 		}
 	}
 
-	public override Vector3[] worldCorners
-	{
-		get
-		{
-			Vector3[] corners = localCorners;
-			Transform t = cachedTransform;
-			for (int i = 0; i < 4; ++i) corners[i] = t.TransformPoint(corners[i]);
-			return corners;
-		}
-	}
-
 	internal void AddWidget(UIWidget w)
 	{
 		if (widgets.Contains(w)) return;

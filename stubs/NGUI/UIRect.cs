@@ -32,7 +32,16 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 	public abstract Vector3[] localCorners { get; }
-	public abstract Vector3[] worldCorners { get; }
+	public Vector3[] worldCorners
+	{
+		get
+		{
+			Vector3[] corners = localCorners;
+			Transform t = cachedTransform;
+			for (int i = 0; i < 4; ++i) corners[i] = t.TransformPoint(corners[i]);
+			return corners;
+		}
+	}
 
 	protected bool isAnchored
 	{
