@@ -10,6 +10,10 @@ public class PelvedexUDWService : PelvedexServicePlatform
 	{
 		get
 		{
+			if( !string.IsNullOrEmpty(Singleton<BuildManager>.Instance.udwURL) )
+			{
+				return Singleton<BuildManager>.Instance.udwURL;
+			}
 			if( Singleton<BuildManager>.Instance.MafiaBuildType == BuildManager.BuildType.INTA_QA )
 			{
 				return "http://udw.game.example/udw/udw.php";

@@ -44,6 +44,43 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheUdwAnswerGivesTheCdnAddressAndThePreparationGoesOn()
+		{
+			BootWorld.Graphs graphs = BootWorld.Begin();
+			using (UdwServer udw = new UdwServer())
+			using (WasServer server = new WasServer())
+			using (BootCdn cdn = new BootCdn())
+			{
+				udw.Reply("{\"Code\":\"0\",\"Url\":\"" + server.Address + "\",\"ext\":\"" + cdn.Address + "\"}");
+				string list = "AssetBundle/" + Application.platform + "/versioninfo.json";
+				cdn.Serve(list, System.Text.Encoding.UTF8.GetBytes("[]"));
+				string tables = cdn.Serve("master.zip", BootWorld.MasterTables());
+				server.Reply(WASPacket.WASAPI.GET_SERVER_INFO, ServerInfo(3, tables, tables));
+				graphs.controller.StartLoginPrepare();
+
+				Game.RunUntil(() => graphs.controller.Login.gameObject.activeSelf);
+				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_SERVER_INFO));
+				Assert.Equal(1, cdn.Hits(list));
+			}
+		}
+
+		[Fact]
+		public void UdwMaintenanceShowsItsNoticeAndQuits()
+		{
+			BootWorld.Graphs graphs = BootWorld.Begin();
+			using (UdwServer udw = new UdwServer())
+			{
+				udw.Reply("{\"Code\":\"1\",\"globalMsg\":{\"maintenance\":{\"messages\":{\"ko\":\"maintenance\",\"en\":\"maintenance\"}}}}");
+				graphs.controller.StartLoginPrepare();
+
+				Assert.Equal("maintenance", BootWorld.PressInfoOK());
+				Game.Frames(2);
+				Assert.True(Engine.QuitRequested);
+				Assert.Equal("CheckUDW", graphs.controller.LoginPrepare.ActiveStateName);
+			}
+		}
+
+		[Fact]
 		public void NewAssetBundlesAreDownloadedOnceThePlayerAgreesToTheirSize()
 		{
 			BootWorld.Graphs graphs = BootWorld.Begin();

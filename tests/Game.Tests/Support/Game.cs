@@ -63,12 +63,13 @@ namespace Game.Tests
 		/// <summary>
 		/// A clean world as at the start of the run: no objects, time 0, the game's and the stand-ins'
 		/// statics as they were (singletons, listeners of EventMessenger and RadioStation, MasterTable,
-		/// caches, the stand-in servers), no PlayerPrefs and no saved files.
+		/// caches, the stand-in servers), no UDW setting, no PlayerPrefs and no saved files.
 		/// </summary>
 		public static void Reset()
 		{
 			Engine.Reset();
 			LocalHttpServer.CloseAll();
+			Environment.SetEnvironmentVariable(BuildManager.UDWAddressVariable, null);
 			foreach (KeyValuePair<FieldInfo, object> field in s_statics)
 				field.Key.SetValue(null, field.Value);
 			foreach (KeyValuePair<ICollection, object[]> collection in s_collections)
