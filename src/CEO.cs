@@ -50,7 +50,7 @@ public class CEO : Singleton<CEO>
 
 	[NonSerialized] public LOCAL_MAFIA_LANGUAGE language = LOCAL_MAFIA_LANGUAGE.None;
 
-	[NonSerialized] public DateTime serverTime;
+	[NonSerialized] public DateTime serverTime = DateTime.UtcNow;
 	[NonSerialized] public TimeSpan serverToLocalTimeGap;
 
 	/// <summary>

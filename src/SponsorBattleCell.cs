@@ -507,6 +507,7 @@ public class SponsorBattleCell : MonoBehaviour
 
     public void OnMoreChanceButton()
     {        
+        _SendResetCount();
     }
 
     void _SendResetCount()

@@ -64,6 +64,28 @@ namespace Game.Tests
 		}
 	
 		[Fact]
+		public void MoreChancesResetsTheSponsorPlayCountAndTheSponsorViewShowsIt()
+		{
+			Game.Reset();
+			Localization.LoadCSV(System.Text.Encoding.UTF8.GetBytes("KEY,English\nLabel_Sponsor_Reward_Count,{0}/{1}\n"), true);
+			MasterTable.Instance = Game.EmptyMasterTable();
+			GlobalValue.Instance.sponsor_reward_count_per_day = 3;
+			LocalUserData.Instance.sponsor_reward_count = 3;
+			LocalUserData.Instance.sponsor = new[] { new MasterData.WASObject_SponsorInfo { sponsor_idx = 5, challenge_master_id = 1 } };
+			using (WasServer server = new WasServer())
+			{
+				server.Reply(WASPacket.WASAPI.RESET_SPONSOR_REWARD_COUNT, "{\"sponsor_reward_count\":0}");
+				SponsorInfo view = Prefab.Make<SponsorInfo>(active: true);
+				Assert.Equal("0/3", view.labelPlayCount.text);
+
+				Prefab.Make<SponsorBattleCell>().OnMoreChanceButton();
+				Game.RunUntil(() => view.labelPlayCount.text == "3/3");
+
+				Assert.Single(server.RequestsOf(WASPacket.WASAPI.RESET_SPONSOR_REWARD_COUNT));
+			}
+		}
+
+		[Fact]
 		public void TheBattleServersStartLoadingLoadsTheMapSceneOfTheBattle()
 		{
 			using (BattleWorld world = new BattleWorld())

@@ -37,6 +37,7 @@ namespace Game.Tests
 				Assert.Equal("Login", BootWorld.ActiveScene);
 				Assert.NotNull(BootWorld.Opened<MainTitlePopup>());
 				Assert.Single(server.RequestsOf(WASPacket.WASAPI.GET_SERVER_INFO));
+				Assert.InRange(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - (int)server.RequestsOf(WASPacket.WASAPI.GET_SERVER_INFO)[0]["ts"], 0, 600);
 				Assert.Equal(3u, Singleton<GlobalValue>.Instance.master_data_version);
 				Assert.Equal("Agit1", MasterTable.Instance.GetMasterAgit(1).AgitSceneName);
 				Assert.False(graphs.controller.LoginPrepare.gameObject.activeSelf);

@@ -116,7 +116,8 @@ namespace Game.Tests
 				chat.Join();
 				MafiaPlayerPrefs.SaveUserFamilyIndex(1001, 500);
 
-				Panel(LocalUserData.Instance.family).SendLeave();
+				FamilyPanelUI panel = Panel(LocalUserData.Instance.family);
+				panel.SendLeave();
 				Assert.Equal("Info_Msg_leaveFamily", screen.LastInfo.infoText);
 				Assert.Empty(server.Requests);
 				screen.LastInfo.btn1CallBack();
@@ -127,6 +128,8 @@ namespace Game.Tests
 				Assert.False(MafiaPlayerPrefs.WasInFamily(1001));
 				Assert.Contains("WasUpdateDone 500 52", chat.Calls);
 				Assert.Equal(familyFetched, server.RequestsOf(WASPacket.WASAPI.GET_FAMILY_INFO).Count > 0);
+				Assert.Equal(familyFetched, panel.familyInfo.activeSelf);
+				Assert.Contains("Family_LeftMessage", screen.Notices);
 			}
 		}
 

@@ -204,6 +204,11 @@ namespace MAFIA.Family {
 		}
 
 		public void _OnUpdateFamily(MasterData.WASObject_Family info, MasterData.WASObject_FamilyMember[] members) {
+			if(info == null) {
+				familyInfo.SetActive(false);
+				memberList.gameObject.SetActive(false);
+				return;
+			}
 			SetFamilyInfoData(info);
 			UpdateMemberList(members, LocalUserData.Instance.IsMyFamily(info.family_idx));
 		}
