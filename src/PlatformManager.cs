@@ -162,8 +162,7 @@ public class PlatformManager : Singleton.Singleton<PlatformManager> {
    }
 
    /// <summary>
-   /// Game Center and unknown types produce no component, so the empty GameObject is destroyed and
-   /// null returned.
+   /// Unknown types produce no component, so the empty GameObject is destroyed and null returned.
    /// </summary>
    private BasePlatform _CreatePlarform(WAS_PLATFORM_TYPE type) {
       Debug.Log("[Platform]", string.Format("Create Platform : {0}", type));
@@ -172,6 +171,7 @@ public class PlatformManager : Singleton.Singleton<PlatformManager> {
 
       switch (type) {
          case WAS_PLATFORM_TYPE.PLATFORM_GAMECENTER:
+            basePlatform = platformGo.AddComponent<GameCenterPlatform>();
             break;
 
          case WAS_PLATFORM_TYPE.PLATFORM_GUEST:

@@ -186,6 +186,7 @@ namespace UnityEngine
 			Application.ResetSettings();
 			SceneManager.ResetScenes();
 			Resources.ResetCache();
+			Social.ResetSignIn();
 		}
 
 		// ---- registry ----

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): Social, whose platform stays signed out; reports fail and nothing is loaded.
+// Stand-in for Unity's engine (UnityEngine): Social, whose platform stays signed out (only a test's LetNextSignInSucceedForTest signs one in); reports fail and nothing is loaded.
 using System;
 using UnityEngine.SocialPlatforms;
 
@@ -11,6 +11,18 @@ namespace UnityEngine
 		public static ISocialPlatform Active { get { return s_Platform; } }
 
 		public static ILocalUser localUser { get { return s_Platform.localUser; } }
+
+		/// <summary>The next sign-in succeeds as the player with that id, who stays signed in until Engine.Reset.</summary>
+		public static void LetNextSignInSucceedForTest(string playerId)
+		{
+			s_Platform.localUser.nextPlayerId = playerId;
+		}
+
+		internal static void ResetSignIn()
+		{
+			s_Platform.localUser.nextPlayerId = null;
+			s_Platform.localUser.playerId = null;
+		}
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{

@@ -1,12 +1,14 @@
 using Singleton;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	/// <summary>
 	/// Job 4: link or move the account to another platform, through the MoveAccount graph's actions
-	/// (§C). Sign-in stays signed out, so a move can't log in to its target; the steps after the
-	/// target's account check are entered as the graph would after a CHECK_PLATFORM reply.
+	/// (§C). Sign-in stays signed out unless a test lets it through (Game Center); for the other
+	/// targets the steps after the target's account check are entered as the graph would after a
+	/// CHECK_PLATFORM reply.
 	/// </summary>
 	public class BootMoveAccount
 	{
@@ -22,6 +24,7 @@ namespace Game.Tests
 		[Theory]
 		[InlineData("MOVE_GOOGLE")]
 		[InlineData("MOVE_FACEBOOK")]
+		[InlineData("MOVE_GAMECENTER")]
 		public void MoveToAPlatformThatCannotSignInEndsWithAFailNotice(string move)
 		{
 			BootWorld.Graphs graphs = GuestPlaying();
@@ -35,6 +38,34 @@ namespace Game.Tests
 				Assert.Empty(server.Requests);
 				Assert.Equal(new[] { WAS_PLATFORM_TYPE.PLATFORM_GUEST }, Singleton<LocalUserData>.Instance.interlockPlatform);
 				Assert.Equal((int)WAS_PLATFORM_TYPE.PLATFORM_GUEST, MafiaPlayerPrefs.GetInt("lastLoggedinPlatform"));
+			}
+		}
+
+		[Fact]
+		public void LinkingGameCenterFromTheGuestWarningAddsItToTheLinkedPlatforms()
+		{
+			GuestPlaying();
+			Game.EmptyMasterTable();
+			Singleton<StoreManager>.Instance.InitializePurchasing();
+			BootWorld.Screen.Popup<GuestAccountWarningPopup>();
+			using (WasServer server = new WasServer())
+			{
+				Social.LetNextSignInSucceedForTest("G:42");
+				Singleton<StoreManager>.Instance.BuyProduct("package_21", "com.game.package21", 7, null);
+				Game.RunUntil(() => BootWorld.Opened<GuestAccountWarningPopup>() != null);
+				BootWorld.Opened<GuestAccountWarningPopup>().OnYesButton();
+				Singleton<PlatformManager>.Instance.GetMoveTargetPlatform.SendMessage("IOSGameCenterVerifySuccess",
+					"{\"PlayerID\":\"G:42\",\"PublicKeyUrl\":\"https://key\",\"Signature\":\"sig\",\"Salt\":\"salt\",\"Timestamp\":\"1\",\"BundleID\":\"bundle\"}");
+
+				Assert.Equal("Popup_info_Complete_InterLock", BootWorld.PressInfoOK());
+				Game.RunUntil(() => BootWorld.ActiveScene == CEO.RestartSceneName);
+
+				Assert.Equal("G:42", (string)server.RequestsOf(WASPacket.WASAPI.CHECK_PLATFORM)[0]["platform_id"]);
+				LitJson.JsonData migration = server.RequestsOf(WASPacket.WASAPI.MIGRATION_PLATFORM)[0];
+				Assert.Equal("G:42", (string)migration["new_platform_id"]);
+				Assert.Equal("sig", (string)migration["ios_auth2"]);
+				Assert.Equal(new[] { WAS_PLATFORM_TYPE.PLATFORM_GUEST, WAS_PLATFORM_TYPE.PLATFORM_GAMECENTER }, Singleton<LocalUserData>.Instance.interlockPlatform);
+				Assert.Equal((int)WAS_PLATFORM_TYPE.PLATFORM_GAMECENTER, MafiaPlayerPrefs.GetInt("lastLoggedinPlatform"));
 			}
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine.SocialPlatforms): the sign-in platform interfaces; the built-in platform stays signed out.
+// Stand-in for Unity's engine (UnityEngine.SocialPlatforms): the sign-in platform interfaces; the built-in platform stays signed out unless a test's own call to Social.LetNextSignInSucceedForTest lets one sign-in through.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -27,31 +27,42 @@ namespace UnityEngine.SocialPlatforms
 		double percentCompleted { get; }
 	}
 
-	internal class SignedOutUser : ILocalUser
+	internal class LocalUser : ILocalUser
 	{
-		public string id { get { return string.Empty; } }
+		internal string nextPlayerId;
+		internal string playerId;
 
-		public bool authenticated { get { return false; } }
+		public string id { get { return playerId ?? string.Empty; } }
+
+		public bool authenticated { get { return playerId != null; } }
 
 		public void Authenticate(Action<bool> callback)
 		{
-			if (callback != null)
+			Authenticate((success, error) =>
 			{
-				callback(false);
-			}
+				if (callback != null)
+				{
+					callback(success);
+				}
+			});
 		}
 
 		public void Authenticate(Action<bool, string> callback)
 		{
+			if (nextPlayerId != null)
+			{
+				playerId = nextPlayerId;
+				nextPlayerId = null;
+			}
 			if (callback != null)
 			{
-				callback(false, "signed out");
+				callback(authenticated, authenticated ? null : "signed out");
 			}
 		}
 	}
 
 	internal class SignedOutPlatform : ISocialPlatform
 	{
-		public readonly ILocalUser localUser = new SignedOutUser();
+		public readonly LocalUser localUser = new LocalUser();
 	}
 }
