@@ -131,6 +131,23 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ManualGameCenterLoginSignedOutEndsInTheReloginNotice()
+		{
+			BootWorld.Graphs graphs = TestAccount();
+			MafiaPlayerPrefs.SetBool("autoLogin", false);
+			using (WasServer server = new WasServer())
+			{
+				graphs.controller.StartLogin();
+				Game.RunUntil(() => BootWorld.Opened<ManualLoginPopup>() != null && BootWorld.Opened<ManualLoginPopup>().successLoginCallback != null);
+
+				BootWorld.Opened<ManualLoginPopup>().LoginGameCenter();
+
+				Assert.Equal("Popup_Info_Relogin_Platform", BootWorld.PressInfoOK());
+				Assert.Empty(server.Requests);
+			}
+		}
+
 		[Theory]
 		[InlineData(WASClient.ErrorType.Only_Popup, "relogin")]
 		[InlineData(WASClient.ErrorType.Only_Notification, "notice")]
