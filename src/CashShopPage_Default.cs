@@ -8,7 +8,7 @@ public class CashShopPage_Default : CashShopPage_Base
 
 	public override void UpdatePage(MasterShopInfo shopInfo)
 	{
-		MasterShopProduct_Base[] products = MasterTable.Instance.GetShopProducts(shopInfo.ShopObjectName);
+		MasterShop_Base[] products = MasterTable.Instance.GetShopProductsBase(shopInfo.ShopObjectName);
 		// No product list clears the grid and skips the description and empty-state texts.
 		if (products == null)
 		{

@@ -6,7 +6,7 @@ using MasterData;
 /// </summary>
 public class CashShopProductGrid : GridBase
 {
-	public void UpdateProducts(MasterShopInfo shopInfo, MasterShopProduct_Base[] products)
+	public void UpdateProducts(MasterShopInfo shopInfo, MasterShop_Base[] products)
 	{
 		ClearChilds();
 		AddCells(products.OrderBy(x => x.Order).Select(x => new CashShopProductGridCellData(x)).ToArray());

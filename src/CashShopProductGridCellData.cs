@@ -3,9 +3,9 @@
 /// </summary>
 public class CashShopProductGridCellData
 {
-	public MasterData.MasterShopProduct_Base masterShopProduct;
+	public MasterData.MasterShop_Base masterShopProduct;
 
-	public CashShopProductGridCellData(MasterData.MasterShopProduct_Base product)
+	public CashShopProductGridCellData(MasterData.MasterShop_Base product)
 	{
 		masterShopProduct = product;
 	}

@@ -1,5 +1,8 @@
+using System;
+using System.Linq;
 using MasterData;
 using Singleton;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -8,7 +11,35 @@ namespace Game.Tests
 	{
 		static MasterShop_Gold GoldForGems(uint price)
 		{
-			return new MasterShop_Gold { ID = 3, Name = "Shop_Gold_3", PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GEM, Price = price, Gold = 1500 };
+			return new MasterShop_Gold { ID = 3, Name = "Shop_Gold_3", Description = "Shop_Gold_Desc", PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GEM, Price = price, Gold = 1500 };
+		}
+
+		// The shop from the money bar's gem button, built as its prefab: a tab cell per shop row, and
+		// the gem and gold pages listing product cells.
+		static CashShopPopup OpenShop(Popups screen)
+		{
+			MAFIA.mfLocaleInfo.InitLocaleData();
+			MasterTable.Instance = Game.EmptyMasterTable();
+			MasterTable.Instance.master_shop = new[] { new MasterShopInfo { ShopObjectName = "master_shop_gold", Order = 2, TabName = "Tab_Gold" }, new MasterShopInfo { ShopObjectName = "master_shop_gem", Order = 1, TabName = "Tab_Gem" } };
+			MasterTable.Instance.master_shop_gold = new[] { GoldForGems(10) };
+			MasterTable.Instance.master_shop_gem = new[] { new MasterShop_Gem { ID = 2, Name = "Shop_Gem_2", Description = "Shop_Gem_Desc", Gem = 500, ProductID_TShopProduct_ID = 21 } };
+			MasterTable.Instance.master_shop_product_android = new[] { new MasterShopProduct_Android { ID = 21, ProductName = "gem_500", ProductID = "com.game.gem500" } };
+			CashShopPopup template = screen.Popup<CashShopPopup>();
+			Prefab.Cells<CashShopTabCell>(template.tabGrid, c => c.gameObject.AddComponent<UIButton>());
+			Type[] pages = new Type[Enum.GetValues(typeof(DefsShop.CASH_SHOP_TYPE)).Length];
+			pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_gem] = pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_gold] = typeof(CashShopPage_Default);
+			Prefab.Choices(template.tabGrid.pageSelector, pages);
+			foreach (GameObject page in template.tabGrid.pageSelector.Objs.Where(o => o.GetComponent<CashShopPage_Default>() != null))
+				Prefab.Cells<CashShopProductCell>(page.GetComponent<CashShopPage_Default>().productGrid);
+
+			Prefab.Make<MoneyBar>().CashShop_Gem();
+			Game.RunUntil(() => screen.Opened<CashShopPopup>() != null);
+			return screen.Opened<CashShopPopup>();
+		}
+
+		static CashShopProductCell ProductCell(CashShopPopup shop, DefsShop.CASH_SHOP_TYPE type)
+		{
+			return (CashShopProductCell)shop.tabGrid.pageSelector.Objs[(int)type].GetComponent<CashShopPage_Default>().productGrid.cellList.Single();
 		}
 
 		static MafiaNewBuyButton BuyButton(DefsShop.CURRENCY_TYPE currency, uint price, System.Action onBuy)
@@ -21,7 +52,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BuyingGoldForGemsSendsTheProductAndShowsTheNewBalance()
+		public void TheShopOpensFromTheMoneyBarAndSellsGoldFromTheGoldTab()
 		{
 			Game.Reset();
 			using (WasServer server = new WasServer())
@@ -29,8 +60,15 @@ namespace Game.Tests
 			{
 				server.Reply(WASPacket.WASAPI.BUY_GOLD, "{\"user\":{\"user_gold\":1500,\"user_gem\":90}}");
 				LocalUserData.Instance.user_gem = 100;
+				CashShopPopup shop = OpenShop(screen);
+				Assert.Equal(new[] { "Tab_Gem", "Tab_Gold" }, shop.tabGrid.cellList.Select(c => ((CashShopTabCell)c).labelTabName.text));
+				Assert.Equal("Shop_Gem_2", ProductCell(shop, DefsShop.CASH_SHOP_TYPE.master_shop_gem).labelName.text);
 
-				GoldForGems(10).OnBuy(null);
+				((CashShopTabCell)shop.tabGrid.cellList[1]).OnClickTab();
+				CashShopProductCell gold = ProductCell(shop, DefsShop.CASH_SHOP_TYPE.master_shop_gold);
+				Assert.False(shop.tabGrid.cellList[1].GetComponent<UIButton>().isEnabled);
+				Assert.Equal("10", gold.buyButton.priceLabel.text);
+				gold.buyButton.CallBack();
 				Game.RunUntil(() => screen.Opened<InfoPopup>() != null);
 				screen.Opened<InfoPopup>().OnButton1Click();
 				Game.RunUntil(() => LocalUserData.Instance.user_gold == 1500);
@@ -38,6 +76,28 @@ namespace Game.Tests
 				Assert.Equal(3, (int)server.RequestsOf(WASPacket.WASAPI.BUY_GOLD)[0]["shop_gold_master_id"]);
 				Assert.Equal(90u, LocalUserData.Instance.user_gem);
 				Assert.Contains("Code_Purchase_Notification", screen.Notices);
+			}
+		}
+
+		[Fact]
+		public void GemsFromTheGemTabGoToTheStoreWhichLeavesThemUnpaid()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (Popups screen = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.INAPP_REQUEST, "{\"purchase_idx\":556}");
+				LocalUserData.Instance.user_gem = 100;
+				CashShopPopup shop = OpenShop(screen);
+				Singleton<PlatformManager>.Instance.CreatePlatform(WAS_PLATFORM_TYPE.PLATFORM_GOOGLE);
+				Singleton<StoreManager>.Instance.InitializePurchasing();
+
+				ProductCell(shop, DefsShop.CASH_SHOP_TYPE.master_shop_gem).buyButton.CallBack();
+				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.INAPP_REQUEST_CANCLE).Count > 0);
+
+				Assert.Equal((int)DefsShopProduct.GetGemProductMasterID(2), (int)server.RequestsOf(WASPacket.WASAPI.INAPP_REQUEST)[0]["product_master_id"]);
+				Assert.Equal("Label_IAP_FAILED_DURING_PURCHASE", screen.LastInfo.infoText);
+				Assert.Equal(100u, LocalUserData.Instance.user_gem);
 			}
 		}
 
