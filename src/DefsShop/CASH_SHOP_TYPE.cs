@@ -13,5 +13,6 @@ namespace DefsShop
 		master_shop_package1,
 		master_shop_package2,
 		master_shop_package3,
+		master_shop_wildcard,
 	}
 }

@@ -20,14 +20,15 @@ namespace Game.Tests
 		{
 			MAFIA.mfLocaleInfo.InitLocaleData();
 			MasterTable.Instance = Game.EmptyMasterTable();
-			MasterTable.Instance.master_shop = new[] { new MasterShopInfo { ShopObjectName = "master_shop_gold", Order = 2, TabName = "Tab_Gold" }, new MasterShopInfo { ShopObjectName = "master_shop_gem", Order = 1, TabName = "Tab_Gem" } };
+			MasterTable.Instance.master_shop = new[] { new MasterShopInfo { ShopObjectName = "master_shop_gold", Order = 2, TabName = "Tab_Gold" }, new MasterShopInfo { ShopObjectName = "master_shop_gem", Order = 1, TabName = "Tab_Gem" }, new MasterShopInfo { ShopObjectName = "master_shop_wildcard", Order = 3, TabName = "Tab_WildCard" } };
+			MasterTable.Instance.master_shop_wildcard = new[] { new MasterShop_GunWildCard { ID = 7, Name = "Shop_WildCard_7", PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GEM, Price = 30 } };
 			MasterTable.Instance.master_shop_gold = new[] { GoldForGems(10) };
 			MasterTable.Instance.master_shop_gem = new[] { new MasterShop_Gem { ID = 2, Name = "Shop_Gem_2", Description = "Shop_Gem_Desc", Gem = 500, ProductID_TShopProduct_ID = 21 } };
 			MasterTable.Instance.master_shop_product_android = new[] { new MasterShopProduct_Android { ID = 21, ProductName = "gem_500", ProductID = "com.game.gem500" } };
 			CashShopPopup template = screen.Popup<CashShopPopup>();
 			Prefab.Cells<CashShopTabCell>(template.tabGrid, c => c.gameObject.AddComponent<UIButton>());
 			Type[] pages = new Type[Enum.GetValues(typeof(DefsShop.CASH_SHOP_TYPE)).Length];
-			pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_gem] = pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_gold] = typeof(CashShopPage_Default);
+			pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_gem] = pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_gold] = pages[(int)DefsShop.CASH_SHOP_TYPE.master_shop_wildcard] = typeof(CashShopPage_Default);
 			Prefab.Choices(template.tabGrid.pageSelector, pages);
 			foreach (GameObject page in template.tabGrid.pageSelector.Objs.Where(o => o.GetComponent<CashShopPage_Default>() != null))
 				Prefab.Cells<CashShopProductCell>(page.GetComponent<CashShopPage_Default>().productGrid);
@@ -61,7 +62,7 @@ namespace Game.Tests
 				server.Reply(WASPacket.WASAPI.BUY_GOLD, "{\"user\":{\"user_gold\":1500,\"user_gem\":90}}");
 				LocalUserData.Instance.user_gem = 100;
 				CashShopPopup shop = OpenShop(screen);
-				Assert.Equal(new[] { "Tab_Gem", "Tab_Gold" }, shop.tabGrid.cellList.Select(c => ((CashShopTabCell)c).labelTabName.text));
+				Assert.Equal(new[] { "Tab_Gem", "Tab_Gold", "Tab_WildCard" }, shop.tabGrid.cellList.Select(c => ((CashShopTabCell)c).labelTabName.text));
 				Assert.Equal("Shop_Gem_2", ProductCell(shop, DefsShop.CASH_SHOP_TYPE.master_shop_gem).labelName.text);
 
 				((CashShopTabCell)shop.tabGrid.cellList[1]).OnClickTab();
@@ -98,6 +99,29 @@ namespace Game.Tests
 				Assert.Equal((int)DefsShopProduct.GetGemProductMasterID(2), (int)server.RequestsOf(WASPacket.WASAPI.INAPP_REQUEST)[0]["product_master_id"]);
 				Assert.Equal("Label_IAP_FAILED_DURING_PURCHASE", screen.LastInfo.infoText);
 				Assert.Equal(100u, LocalUserData.Instance.user_gem);
+			}
+		}
+
+		[Fact]
+		public void AWildcardFromItsTabIsBoughtThroughTheGunPicker()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (Popups screen = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.BUY_WILDCARD, "{}");
+				LocalUserData.Instance.user_gem = 100;
+				CashShopPopup shop = OpenShop(screen);
+				((CashShopTabCell)shop.tabGrid.cellList[2]).OnClickTab();
+
+				ProductCell(shop, DefsShop.CASH_SHOP_TYPE.master_shop_wildcard).buyButton.CallBack();
+				GunSelectPopupData picker = screen.DataOf<GunSelectPopupData>("GunSelectPopup");
+				Assert.Equal(GUN_SELECT_POPUP_TYPE.WILDCARD_GEM, picker.popupType);
+				Assert.IsType<MasterShop_GunWildCard>(((CashShopProductGridCellData)picker.popupObject[0]).masterShopProduct);
+				picker.callBackConfirm(new System.Collections.Generic.List<GunSelectInfo> { new GunSelectInfo(11, 1) });
+				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.BUY_WILDCARD).Count == 1);
+
+				Assert.Equal(7, (int)server.RequestsOf(WASPacket.WASAPI.BUY_WILDCARD)[0]["shop_wildcard_master_id"]);
 			}
 		}
 
