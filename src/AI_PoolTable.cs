@@ -11,7 +11,7 @@ public class AI_PoolTable : CSVTableBase<uint, MasterData.MasterAIPoolInfo >
 	private const string fileName = "AI_Pool";
 
 	/// <summary>
-	/// This is built once from tableData, grouping rows by PoolID. It is rebuilt only while it is
+	/// This is built from tableData, grouping rows by PoolID. It is rebuilt only while it is
 	/// null.
 	/// </summary>
 	private Dictionary<uint, List<MasterData.MasterAIPoolInfo>> poolIdTable;	// pool ID를 별도로 관리함.
@@ -77,7 +77,7 @@ public class AI_PoolTable : CSVTableBase<uint, MasterData.MasterAIPoolInfo >
 	private void _InitPoolIdTable()
 	{
 		// Nothing is done once the table exists, so the grouping reflects tableData only as it was
-		// at the first call.
+		// when the table was built.
 		if( poolIdTable == null )
 		{
 			poolIdTable = new Dictionary<uint, List<MasterData.MasterAIPoolInfo>>();
@@ -113,6 +113,7 @@ public class AI_PoolTable : CSVTableBase<uint, MasterData.MasterAIPoolInfo >
 		// replaces the dictionary instance rather than refilling it.
 		tableData = MasterTable.Instance.master_ai_pool
 			.ToDictionary(v => v.ID, v => v);
+		poolIdTable = null;
 	}
 
 	public cShooterAIInfo TocShooterAIInfo(uint id)
