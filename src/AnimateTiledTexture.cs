@@ -61,7 +61,7 @@ internal class AnimateTiledTexture : MonoBehaviour
 			}
 			else
 			{
-				yOffset = ((float) (columns - (index / columns))) / (float) rows;
+				yOffset = ((float) (rows - 1 - (index / columns))) / (float) rows;
 			}
 
 			//build offset
