@@ -412,8 +412,10 @@ public class BattleGunManager : MonoBehaviour
 
     public void _LockTargetAim()
     {
-        // Aims at the target core; aimTarget and selectedGun are used without null checks while
-        // the lock is on.
+        // Aims at the target core; skipped while there is no target, and selectedGun is used
+        // without a null check while the lock is on.
+        if (aimTarget == null)
+            return;
         aimDirection = aimTarget.GetTargetCoreTranform().position - selectedGun.gunController.GetNowGunMuzzle().position;
     }
     public Unit attackingTarget = null;
