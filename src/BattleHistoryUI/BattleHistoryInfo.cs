@@ -29,15 +29,34 @@ public class DamageInfoGridCell : GridCellBase
 	{
 		_curData = data as DamageInfoGridCellData;
 		
-		// Either side may be null; that panel then keeps its blank Awake state.
+		// Either side may be null; that panel is then reset to its blank state.
 		if (_curData.playerInfo1 != null)
 		{
 			myInfo.Init(_curData.playerInfo1);
+		}
+		else
+		{
+			Blank(myInfo);
 		}
 		if (_curData.playerInfo2 != null)
 		{
 			opponentInfo.Init(_curData.playerInfo2);
 		}
+		else
+		{
+			Blank(opponentInfo);
+		}
+	}
+
+	void Blank(DamageSummaryInfo info)
+	{
+		info.StopAllCoroutines();
+		info.actorTexture.gameObject.SetActive(false);
+		info.carDamageSprite.gameObject.SetActive(false);
+		info.summaryLabel.text = string.Empty;
+		info.damageAmountLabel.text = string.Empty;
+		info.damageGauge.value = 0;
+		info.carDamageGauge.value = 0;
 	}
 }
 
@@ -104,6 +123,8 @@ public class DamageSummaryInfo : MonoBehaviour
 	
 	public void Init(Damageinfo info)
 	{
+		StopCoroutine("_UpdateDamageGauge");
+		StopCoroutine("_UpdateCarDamageGauge");
 		actorTexture.gameObject.SetActive(true);
 		carDamageSprite.gameObject.SetActive(true);
 		
