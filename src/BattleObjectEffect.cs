@@ -261,8 +261,8 @@ public class BattleObjectEffect : MonoBehaviour
   }
 
   /// <summary>
-  /// Maps the actor's object type and effectTargetType to target. OBJ actors set only a local, so
-  /// target keeps its previous value.
+  /// Maps the actor's object type and effectTargetType to target. OBJ actors always target
+  /// themselves.
   /// </summary>
   void _SetTarget()
   {
@@ -275,6 +275,7 @@ public class BattleObjectEffect : MonoBehaviour
     case BATTLE_OBJECT_TYPE.OBJ:
 
       baseTarget = actor;
+      target = baseTarget;
 
       break;
       
