@@ -811,11 +811,10 @@ public class BattlePlayerManager : Singleton.Singleton<BattlePlayerManager>
 			}
 		}
 		
-		// The ContainsKey check covers only InGameUnits. If the id is already in battleUnits, for
-		// example from AddUnit, Dictionary.Add throws ArgumentException after the sensors have
-		// already been linked.
+		// The ContainsKey check covers only InGameUnits. The id may already be in battleUnits, for
+		// example from AddUnit or an earlier time in play, so that entry is assigned rather than added.
 		InGameUnits.Add(unit.unitBaseInfo.nUnitId, unit);
-		battleUnits.Add(unit.unitBaseInfo.nUnitId, unit);
+		battleUnits[unit.unitBaseInfo.nUnitId] = unit;
 	}
 
 	public void RemoveInGameUnit( Unit unit)
@@ -1149,7 +1148,7 @@ public class BattlePlayerManager : Singleton.Singleton<BattlePlayerManager>
 	/// </summary>
 	public List<BattleObject> GetBattleObject(bool inGameObject, int teamNum, MAFIA.BATTLE_OBJECT_TYPE unitType)
 	{ 
-		List<Unit> targetList = GetUnit(inGameObject, unitType);
+		List<Unit> targetList = GetUnit(inGameObject, unitType == MAFIA.BATTLE_OBJECT_TYPE.GUN ? MAFIA.BATTLE_OBJECT_TYPE.SHOOTER : unitType);
 		List<Unit> playerContains = new List<Unit>();
 		List<BattleObject> container = new List<BattleObject>();
 		
