@@ -339,9 +339,11 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
                 if (bullet_info.unit_list[i].defense_type == 100 
                     || bullet_info.unit_list[i].defense_type == 110 )
                 {
-                    // shooter_unit is not null-checked before this call, unlike the hit-event
-                    // calls below.
-                    shooter_unit.headShotCounter.HitHead();
+                    // Like the hit-event calls below, this is skipped when shooter_unit is null.
+                    if (shooter_unit != null)
+                    {
+                        shooter_unit.headShotCounter.HitHead();
+                    }
                 }
                 
                 if (bullet_info.unit_list[i].attack_type == 10) //총 발사 객체는 타입이 10
@@ -376,9 +378,8 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
         for (int i = 0; i < bullet_info.unit_list.Count; i++)
         {
 
-            // Unlike the branch above, unit_shooter is used here before its null check further
-            // down.
-            if (bullet_info.unit_list[i].defense_type == 100)
+            // As in the branch above, the head hit is skipped when unit_shooter is null.
+            if (bullet_info.unit_list[i].defense_type == 100 && unit_shooter != null)
             {
                 unit_shooter.headShotCounter.HitHead();
             }
@@ -471,8 +472,12 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
                 Singleton<GameManager>.Instance.battleSceneManagerHolder.GetManager.eventCallbackHandler.CallEvent(BATTLE_EVENT.DAMAGE, unit_hp_info);
             }
 
-            // unit comes straight from GetUnit with no null check, so the unit id must already be
-            // spawned on this client.
+            // A unit id not spawned on this client is skipped; later entries are still applied.
+            if (unit == null)
+            {
+                continue;
+            }
+
             switch (unit.GetBattleObjectType())
             {
                 // Only shooters take the regen cap; it is set before SetHP, so the new HP is
