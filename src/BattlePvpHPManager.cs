@@ -15,8 +15,10 @@ public class BattlePvpHPManager : MonoBehaviour
 
     public void OnLoaded_Battle()
     {
-        userStatusEffectUI.OnLoadEnd_Battle();
-        enemyStatusEffectUI.OnLoadEnd_Battle();
+        if (userStatusEffectUI != null)
+            userStatusEffectUI.OnLoadEnd_Battle();
+        if (enemyStatusEffectUI != null)
+            enemyStatusEffectUI.OnLoadEnd_Battle();
     }
 
     public void SetControlledPlayer(MAFIA.Player player)
