@@ -38,8 +38,8 @@ public class BattleRobberyUIController : MonoBehaviour
 
     public void InitData(int leftSecond, ROBBERY_REWARD_TYPE mode)
     {
-        // The check is on robberyGameUI, yet the calls go to robberyInfoUI.
-        if (robberyGameUI != null)
+        // The check is on robberyInfoUI, which receives the calls.
+        if (robberyInfoUI != null)
         {
             // leftSecond is read as seconds, so 90 gives 00:01:30.
             robberyInfoUI.SetGameTime(new TimeSpan(0,0,leftSecond));
