@@ -132,8 +132,8 @@ public abstract class BattleSceneManagerBase : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Runs after load end. A null user player is only logged, so the next line's GetMainShooter
-	/// call still needs a player.
+	/// Runs after load end. A null user player is logged, and the step waits until the user player
+	/// exists before GetMainShooter is called.
 	/// </summary>
 	private IEnumerator _LoadedEndStep()
 	{
@@ -142,6 +142,12 @@ public abstract class BattleSceneManagerBase : MonoBehaviour
 		if (player == null) 
 		{
 			Debug.Log ("[LoadEnd]", "player is null");
+		}
+		
+		while (player == null)
+		{
+			yield return null;
+			player = Singleton<BattlePlayerManager>.Instance.GetUserPlayer();
 		}
 		
 		ShooterBase userShooter = player.GetMainShooter ();
