@@ -43,8 +43,8 @@ public class BattleShooterControllCenter
 	
 	public bool IsAbleToThrow()
 	{
-		// This checks only gunManager, so a null selectedGun throws here.
-		if(null != Owner.gunManager && ! Owner.gunManager.selectedGun.IsReloading)
+		// A missing selected gun does not block throwing; only reloading does.
+		if(null != Owner.gunManager && (null == Owner.gunManager.selectedGun || ! Owner.gunManager.selectedGun.IsReloading))
 		{
 			return true;
 		}
@@ -54,7 +54,7 @@ public class BattleShooterControllCenter
 	
 	public bool IsAbleToZoom()
 	{
-		if( null != Owner.gunManager && Owner.crouched == false && IsAnimationBusy() == false && Owner.gunManager.selectedGun.IsReloading == false && Owner.gunManager.selectedGun.IsEnableZoom() == true)
+		if( null != Owner.gunManager && null != Owner.gunManager.selectedGun && Owner.crouched == false && IsAnimationBusy() == false && Owner.gunManager.selectedGun.IsReloading == false && Owner.gunManager.selectedGun.IsEnableZoom() == true)
 		{
 			return true;
 		}
