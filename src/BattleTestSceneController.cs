@@ -75,9 +75,8 @@ public class BattleTestSceneController : Singleton.Singleton<BattleTestSceneCont
             }
 
             infos_.wave_index = 0;
-            // This adds to infos_.spawn_count, but the friendly count was stored in tempWaveInfo,
-            // so friendly spawns are included here only if WaveInfo starts spawn_count that way.
-            infos_.spawn_count += enemyPlayerId.Count;
+            // infos_.spawn_count counts both the friendly and the enemy spawns added to infos_.spawns.
+            infos_.spawn_count = friendlyPlayerId.Count + enemyPlayerId.Count;
 
             for (int i = 0; i < enemyPlayerId.Count; i++)
             {
