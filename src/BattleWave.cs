@@ -30,7 +30,7 @@ public class BattleWave {
 			waved = false;
 			// Waves are sorted by waveTime, so StartWave must run before SortBySpawnTime gives a
 			// meaningful order.
-			waveTime = Time.time + masterSpawnInfo.DelayTime;
+			waveTime = Time.time + (masterSpawnInfo != null ? masterSpawnInfo.DelayTime : 0.0f);
 		}
 
 		public void Update() {
