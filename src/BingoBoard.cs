@@ -164,6 +164,9 @@ public class BingoBoard : MonoBehaviour
     /// </summary>
     private void _ShowBingoRewardAlarm (int minRewardCount, int maxRewardCount)
     {
+        if(null == bingoRewardAlarmCount)
+            return;
+
         if(0 < minRewardCount || 0 < maxRewardCount) {
             bingoRewardAlarmCount.gameObject.SetActive(true);
             bingoRewardAlarmCount.text = "!";
