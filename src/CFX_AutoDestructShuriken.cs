@@ -18,9 +18,8 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
             float num2 = Mathf.Max(particleSystem.startLifetime, num1);
             num1 = num2;
         }
-        // The delay is counted from enable and covers only the longest start lifetime, not the
-        // emission duration.
-        this.Invoke("Die", num1);
+        // Removal waits until the whole system, including emission, is no longer alive.
+        this.StartCoroutine("CheckIfAlive");
     }
 
     private void Die() {
