@@ -127,7 +127,7 @@ public class CSVTableBase<T1, T2> : CSVReader<T2>
 
 	protected void ReadNext( ref float storedata, int indexColumn, int nIndexLow )
 	{
-			storedata = Convert.ToSingle( _GetString( indexColumn, nIndexLow ) );
+			storedata = Convert.ToSingle( _GetString( indexColumn, nIndexLow ), System.Globalization.CultureInfo.InvariantCulture );
 	}
 
 	protected void ReadNext( ref bool storedata, int indexColumn, int nIndexLow )
@@ -138,7 +138,7 @@ public class CSVTableBase<T1, T2> : CSVReader<T2>
 	}
 	protected void ReadNext( ref double storedata, int indexColumn, int nIndexLow )
 	{
-		storedata = Convert.ToDouble(_GetString(indexColumn, nIndexLow));
+		storedata = Convert.ToDouble(_GetString(indexColumn, nIndexLow), System.Globalization.CultureInfo.InvariantCulture);
 	}
 	//서버의 마스터 데이터로 Update하는 함수
 	public virtual void SetFromMasterTable()
