@@ -39,7 +39,7 @@ public class CameraRenderObject : MonoBehaviour
         Material material = new Material( materialRender );
         material.shader = Shader.Find( materialRender.shader.name );
 
-        material.mainTexture = _renderTarget.renderTexture;
+        material.mainTexture = camera.targetTexture;
 
         texture.material = material;
     }
