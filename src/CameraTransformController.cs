@@ -72,6 +72,10 @@ public class CameraTransformController : MonoBehaviour {
 				}
 				else
 				{
+					if(movementController != null)
+					{
+						movementController.enabled = false;
+					}
 					movementController = _movementControllerObj.GetComponent<TransformMoveFollowLocalType>();
 					movementController.enabled = true;
 				}
@@ -97,6 +101,10 @@ public class CameraTransformController : MonoBehaviour {
 				}
 				else
 				{
+					if(movementController != null)
+					{
+						movementController.enabled = false;
+					}
 					movementController = _movementControllerObj.GetComponent<TransformMoveFollow>();
 					movementController.enabled = true;
 				}
@@ -120,6 +128,10 @@ public class CameraTransformController : MonoBehaviour {
 				}
 				else
 				{
+					if(movementController != null)
+					{
+						movementController.enabled = false;
+					}
 					movementController = _movementControllerObj.GetComponent<TransformMoveInGameCameraType>();
 					movementController.enabled = true;
 				}
