@@ -29,6 +29,9 @@ public class CarBodyBounce : MonoBehaviour {
     }
 
     void OnCollisionEnter(Collision collision) {
+        if (!enabled) {
+            return;
+        }
         for (int i = 0; i < collision.contacts.Length; i++) {
             if (collision.contacts[i].otherCollider.gameObject.layer == LayerMask.NameToLayer("Floor")) {
                     // Skips contacts where this collider is itself on the floor layer.
