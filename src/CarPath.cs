@@ -275,7 +275,8 @@ public class CarPath : MonoBehaviour
         for (int i = startIndex; i < endIndex; i++)
         {
             int index = (i + listCount) % listCount;
-            list.Add(detail_PathInfo[index].path[pathIndex].center);
+            int subPathIndex = detail_PathInfo[index].path.Count <= pathIndex ? 0 : pathIndex;
+            list.Add(detail_PathInfo[index].path[subPathIndex].center);
         }
 
         if (prev)
@@ -585,7 +586,7 @@ public class CarPath : MonoBehaviour
                 // counts as shorter; sectionSpeed[0] must exist on every section, which the second
                 // speed pass ensures.
                 float d2 = (detail_PathInfo[i].sectionSpeed[0] + detail_PathInfo[(i + 1) % dpiListCount].sectionSpeed[0]) * 0.5f;
-                detail_PathInfo[i].length = detail_PathInfo[i].length / d2;
+                detail_PathInfo[i].length = (detail_PathInfo[(i + 1) % dpiListCount].path[0].center - detail_PathInfo[i].path[0].center).magnitude / d2;
 
             }
 
