@@ -86,15 +86,15 @@ public class TrackPositionZone
 	public void SetLeft(float targetValue, float time) {
 		zoneLeft = targetValue;
 		zoneLeftTween.Start(time, targetValue, TWEEN_TYPE.EASE_IN_OUT);
-		if(completeMove_ZoneRight != null)
-			zonePosTween.callBack = completeMove_ZoneRight;
+		if(completeMove_ZoneLeft != null)
+			zoneLeftTween.callBack = completeMove_ZoneLeft;
 	}
 
 	public void SetRight(float targetValue, float time) {
 		zoneRight = targetValue;
 		zoneRightTween.Start(time, targetValue, TWEEN_TYPE.EASE_IN_OUT);
-		if(completeMove_ZoneLeft != null)
-			zonePosTween.callBack = completeMove_ZoneLeft;
+		if(completeMove_ZoneRight != null)
+			zoneRightTween.callBack = completeMove_ZoneRight;
 	}
 
 	
