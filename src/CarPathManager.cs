@@ -78,7 +78,7 @@ public class CarPathManager : MonoBehaviour
 	void SyncTime() {			// 정상적으로 sync 요청에 대해 response 받으면 호출되는 delegate 함수
 		// Difference between the server clock since the last reset and the local passedTime;
 		// GetDiffRatio uses it.
-		_serverDiffTime = Singleton<BattleServerClient>.Instance.Time - _serverTime + passedTime;
+		_serverDiffTime = Singleton<BattleServerClient>.Instance.Time - _serverTime - passedTime;
 	}
 
 	public float GetDiffRatio() {
