@@ -244,7 +244,7 @@ public class CarPathRunner : MonoBehaviour {
                 if (appliedTime < 0.4f)
                     ratio = (appliedTime - 0.4f) / 0.6f;
 
-                currentDriftAngle += spinSpeed * ratio * timeDelta;
+                currentDriftAngle += spinSpeed * ratio * Time.deltaTime;
             }
             else
             {
