@@ -24,6 +24,10 @@ using UnityStandardAssets.ImageEffects;
 		public void UpdateUI(bool isMine)
 		{
 			Camera camera = Singleton<MafiaCameraManager>.Instance.FindCamera(MafiaCustomCameraType.AgitCamera);
+			if (camera != null)
+			{
+				colorCorrection = camera.GetComponent<ColorCorrectionCurves>();
+			}
 
 			// A zero saturation is never stored, so the value restored on disable is the last
 			// non-greyscale one.
