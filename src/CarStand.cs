@@ -32,8 +32,8 @@ public class CarStand : MonoBehaviour {
 
     public void SetCar(uint carSkinID)
     {
-        // Asking for the skin that is already shown does nothing. This is why the else branch of
-        // ChangeCarMaterial does not rebuild a car with the same ID.
+        // Asking for the skin that is already shown does nothing. The else branch of
+        // ChangeCarMaterial changes the stored ID first so the car with the same ID is rebuilt.
         if (carSkinID == masterSkinID)
         {
             return;
@@ -88,7 +88,9 @@ public class CarStand : MonoBehaviour {
         }
         else
         {
-            SetCar(masterSkinID);
+            var skinID = masterSkinID;
+            masterSkinID = ~skinID;
+            SetCar(skinID);
         }
     }
 }
