@@ -230,8 +230,9 @@ public class CashShopPackageInfo : MonoBehaviour
 			break;
 		case PackageState.LockedState:
 			_SetGray(true);
-			// labelLock is not null-checked here, so locked-capable prefabs must assign it.
-			labelLock.text = _masterPackageData.GetOfferTypeString();
+			// labelLock is optional like the other widgets and skipped when null.
+			if (labelLock != null)
+				labelLock.text = _masterPackageData.GetOfferTypeString();
 			break;
 		}
 	}
@@ -428,10 +429,12 @@ public class CashShopPackageInfo : MonoBehaviour
 		wasINAPP_GET_ITEM.resWasDataErrorFn += (MasterData.WASObject_Error _packet) =>
 		{
 			RadioStation.SetStopCurrencyUpdate(false);
+			Singleton<NotificationManager>.Instance.SetNotificationStop(false);
 		};
 		wasINAPP_GET_ITEM.resNetErrorFn += (WASPacketBase _packet) =>
 		{
 			RadioStation.SetStopCurrencyUpdate(false);
+			Singleton<NotificationManager>.Instance.SetNotificationStop(false);
 		};
 	}
 
