@@ -69,7 +69,7 @@ public class ChallengeGunPivot : MonoBehaviour
 			_challengeID = challengeID;
 			// Reuses an existing card under the pivot and makes one only if none exists, so
 			// repeated calls never stack cards.
-			_gunCard = gunCardPivot.GetComponentInChildren<GunIcon>();
+			_gunCard = gunCardPivot.GetComponentInChildren<GunIcon>(true);
 			
 			if( null == _gunCard )
 			{
