@@ -18,7 +18,10 @@ public class ChangeLayer : MonoBehaviour {
 	}
 	
 	void OnDisable() {
-		if (rollbackWhenDisable) PluginUtil.SetLayerRecursive(target, lastLayer);
+		if (rollbackWhenDisable) {
+			CancelInvoke("SetLayer");
+			PluginUtil.SetLayerRecursive(target, lastLayer);
+		}
 	}
 	
 	// Update is called once per frame
