@@ -263,20 +263,21 @@ public class CharInfoBox : MonoBehaviour
 
     /// <summary>
     /// Requires an owned character, because it reads _currentCharacterInfo; the success handler
-    /// reads that field again when the reply arrives, so it may point to a character selected after
-    /// the request was sent.
+    /// uses the character id taken when the request was sent, so a character selected afterwards
+    /// does not affect it.
     /// </summary>
     private void _SendLevelUp()
     {
         WAS_LEVEL_UP_CHARACTER levelUpPacket = new WAS_LEVEL_UP_CHARACTER();
-        levelUpPacket.reqData.character_master_id = _currentCharacterInfo.character_master_id;
+        var characterMasterId = _currentCharacterInfo.character_master_id;
+        levelUpPacket.reqData.character_master_id = characterMasterId;
 
         levelUpPacket.resWasDataSuccessFn += (_packet) =>
         {
             // Updates are broadcast before the effect plays, so listeners can refresh the panel
             // first and the effect still starts afterwards.
             RadioStation.UserDataUpdated();
-            RadioStation.SpecifiedCharacterUpdate(_currentCharacterInfo.character_master_id);
+            RadioStation.SpecifiedCharacterUpdate(characterMasterId);
             RadioStation.MyATKChanged();
 
             _ShowLevelUpEffect(true);
