@@ -16,11 +16,14 @@ public class CharacterAccessoryStatDiffInfo : MonoBehaviour {
     {
         labelLevel.text = Localization.Format("Code_Level_No_Dot", accLevel);
         var acc = MasterTable.Instance.GetMasterAccessory(accID, accLevel);
-        // A missing master entry is only logged; the _UpdateStat calls below then throw on the
-        // null entry.
+        // A missing master entry is logged and its stat lines are hidden.
         if (acc == null)
         {
             MafiaDebug.Debug.LogErrorFormat("CharacterAccessoryStatDiffInfo - Invalid Acc {0}:ID, {1}:Level", accID, accLevel);
+            labelStatInfo1.gameObject.SetActive(false);
+            labelStatInfo2.gameObject.SetActive(false);
+            labelStatInfo3.gameObject.SetActive(false);
+            return;
         }
 
         _UpdateStat(acc, CharacterAccessorySkillNumber.Skill1, labelStatInfo1);
