@@ -178,6 +178,8 @@ public class CharacterCostumeCell : GridCellBase
             this.objectLock.SetActive(false);
         }
 
+        this.gameObject.SetActive(true);
+
         this.costumeState.UpdateCostumeState(this.currentCostumeState, this.cellData.costumeInfo);
     }
 
