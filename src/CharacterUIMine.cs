@@ -19,14 +19,18 @@ public class CharacterUIMine : MonoBehaviour
 	[HideInInspector]
 	public string disableCharacterIconName;
 	/// <summary>
-	/// Never assigned in the code shown, so every colorCorrection branch is skipped unless a
-	/// subclass or reflection sets it.
+	/// Taken from the agit camera in UpdateUI; every colorCorrection branch is skipped when that
+	/// camera or its component is missing.
 	/// </summary>
 	private UnityStandardAssets.ImageEffects.ColorCorrectionCurves colorCorrection;
 	private float lastSaturation;
 	public void UpdateUI(bool isMine)
 	{
 		Camera camera = Singleton.Singleton<MafiaCameraManager>.Instance.FindCamera(MafiaCustomCameraType.AgitCamera);
+		if (camera != null)
+		{
+			colorCorrection = camera.GetComponent<UnityStandardAssets.ImageEffects.ColorCorrectionCurves>();
+		}
 		if (colorCorrection != null)
 		{
 			// Saved before the not-owned branch forces saturation to 0, so OnDisable can put the
