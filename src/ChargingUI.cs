@@ -87,7 +87,7 @@ public class ChargingUI : MonoBehaviour {
 				accSineY += speed * Time.deltaTime * chargingValue;
 				positionY = movementY * Mathf.Sin (Mathf.Deg2Rad * accSineY * 3) * chargingValue;
 
-				transform.localPosition = new Vector3 (positionX, positionY, 0);
+				transform.localPosition = initLocalPosition + new Vector3 (positionX, positionY, 0);
 			}
 			yield return null;
 		}
