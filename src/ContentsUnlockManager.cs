@@ -40,11 +40,11 @@ public class ContentsUnlockManager : Singleton.Singleton<ContentsUnlockManager>
 		if (ActiveSystem == false) { return; }
 		for (int i = 0; i < dataList.Count; i++)
 		{
-			// An entry missing from the local table ends the whole call, so later entries in the
-			// list are not queued and no playback is started.
+			// An entry missing from the local table is skipped; later entries in the
+			// list are still queued.
 			if (Singleton.Singleton<CSVManager>.Instance.contentsGuideTable.IsContainData(dataList[i].ID) == false)	//내 로컬 테이블에 없으면 플레이할 필요 없음
 			{
-				return;
+				continue;
 			}
 
 			// ShowOnce entries leave the local table as soon as they are queued, so a second
