@@ -38,7 +38,7 @@ public class Cooltimer : MonoBehaviour
 			_lastTimeSpan = timeRemain;
 			labelCooltime.text = PluginUtil.TimeToString(_lastTimeSpan, timeDepth);
 		}
-		else
+		else if (timeRemain.TotalSeconds <= 0)
 		{
 			// Stopping first means the callback fires once, even if it restarts the timer.
 			Stop();
