@@ -274,6 +274,7 @@ public class DoneJob : BaseJob
 		RadioStation.SetStopCurrencyUpdate(true);
 
 		uint rewardExpAmount = 0;
+		bool rewardPopupCallbackSet = false;
 
 		//걍 던져!
 		Singleton<CEO>.Instance.ShowLoadingIndicator(true);
@@ -308,7 +309,7 @@ public class DoneJob : BaseJob
 						{
                             lastCreatedBingoFlyEffect = _CreateFlyBingo(getIDArr[i], bingoButton, this.transform.position);
 							// If pooling fails for the last card, no callback is set and the
-							// reward notice is not shown from here.
+							// reward notice is shown once the reply has been handled.
 							if (lastCreatedBingoFlyEffect != null)
 							{
 								//자랑할게 아니라 풍선이 모두 내린 후 보상창 띄워줌
@@ -316,6 +317,7 @@ public class DoneJob : BaseJob
 								{
 									//마지막 항목을 셋팅하며 콜백 생성
 									lastCreatedBingoFlyEffect.onEndCallback = _ShowRewardPopup;
+									rewardPopupCallbackSet = true;
 								}
 								else
 								{
@@ -332,6 +334,10 @@ public class DoneJob : BaseJob
 		dp.resWasDataSuccessFn += (_packet) =>
 		{
 			MafiaDebug.Debug.Log("[Indicator]", "_WaitForJobReward post_update");
+			if (!rewardPopupCallbackSet)
+			{
+				_ShowRewardPopup();
+			}
 		};
 		dp.resWasDataErrorFn += (_packet) =>
 		{
@@ -341,8 +347,8 @@ public class DoneJob : BaseJob
 		{
 			RadioStation.SetStopCurrencyUpdate(false);
 		};
-		// The reward popup depends on a bingo card flying in; with no bingo ids in the reply, the
-		// notice is never shown.
+		// The reward popup waits for the last bingo card to fly in; with no bingo ids in the reply,
+		// the notice is shown when the reply succeeds.
 		dp.Send(false);
 	}
 
