@@ -45,7 +45,7 @@ public class DragPanelScroll : MonoBehaviour
 		// The depths are read before any panel is reset, so they reflect the panels' starting
 		// setup: index 0 on top and index 1 below.
 		firstDepth = firstPanel.depth;
-		secondDepth = leftPanel.depth;
+		secondDepth = rightPanel.depth;
 
 		for( int i = 0; i < pageCount; ++i )
 		{
