@@ -45,8 +45,10 @@ public class Emoji : MonoBehaviour
             return;
         }
 
-        // A new emoji cuts the running one short, so that one stays visible and is not hidden.
+        // A new emoji cuts the running one short and hides it.
         StopAllCoroutines();
+        for (int i = 0; i < _emojiList.Count; ++i)
+            _emojiList[i].SetActive(false);
         StartCoroutine(PlayCoroutine(emojiID));
     }
 
