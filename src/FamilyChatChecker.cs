@@ -23,12 +23,9 @@ public class FamilyChatChecker : ChatTabRedDot
 
     public override void OnDisable()
     {
-        if (Singleton.Singleton<LocalUserData>.Instance.family != null)
-        {
-            Singleton.Singleton<ChatManager>.Instance.updatedMessageCallback -= _CheckNewMessage;
-            // Stops the pending _ShowRedDot timer.
-            CancelInvoke();
-        }
+        Singleton.Singleton<ChatManager>.Instance.updatedMessageCallback -= _CheckNewMessage;
+        // Stops the pending _ShowRedDot timer.
+        CancelInvoke();
     }
 
     protected void _CheckFamilyShopRefresh()
