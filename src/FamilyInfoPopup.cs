@@ -97,6 +97,10 @@ public class FamilyInfoPopup : PopupBase
 
 		// code 기반으로 이름 표시
 		MasterData.MasterFamilyRegion myRegion = MasterTable.Instance.GetMasterFamilyRegion( Singleton<NativeManager>.Instance.nativeController.NativeLocale.CountryCode );
+		if( myRegion == null )
+		{
+			myRegion = MasterTable.Instance.GetDefaultMasterFamilyRegion();
+		}
 		familyRegion.text		= myRegion.Name;
 		_familyRegion			= myRegion.Code2;
 
