@@ -287,6 +287,7 @@ public class FamilyShopCell : GridCellBase
 			soldOut.gameObject.SetActive(false);
 
 			amountLabel.gameObject.SetActive(true);
+			priceLabel.gameObject.SetActive(true);
 			amountLabel.text = Localization.Format("Family_Shop_ProductCount", RemainCount);
 
 			// Price is per unit, in team points.
