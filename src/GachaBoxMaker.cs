@@ -87,8 +87,10 @@ public class GachaBoxMaker : MonoBehaviour
 
 	public void ShowGuaranteeEnable(bool enable, uint epicCount, uint rareCount)
 	{
-        // Only PvP boxes have guarantee info, so other box types ignore the request.
-        if (enable && _boxType == DefsBox.BoxType.PvpBox)
+        // Only PvP boxes have guarantee info, so the panel is shown for them alone.
+        bool show = enable && _boxType == DefsBox.BoxType.PvpBox;
+        prefabBoxGuarantee.gameObject.SetActive(show);
+        if (show)
         {
             prefabBoxGuarantee.Instance.UpdateGuaranteeInfo(epicCount, rareCount);
         }
