@@ -384,8 +384,8 @@ public class GachaPopup : PopupBase
 
             MasterData.MasterRewardTable masterReward =
             RewardUIManager.GetMasterRewardInfo(rewardInfo[i].type1, rewardInfo[i].type2);
-            // A missing master entry only warns; the code below still reads
-            // masterReward.RewardGrade, which fails on null.
+            // A missing master entry only warns; the reward info and grade effects below
+            // are then left unset.
             if (masterReward == null)
             {
                 SimpleInfoPopup.ShowSimpleInfo(string.Format("Invalid Reward - type1 :{0} type2 : {1}", rewardInfo[i].type1, rewardInfo[i].type2), SimpleInfoPopupData.SimpleInfoType.Warning);
@@ -393,7 +393,8 @@ public class GachaPopup : PopupBase
 
             _UpdateRewardCard(rewardInfo[i]);
 
-            boxRewardInfo.UpdateReward(masterReward, rewardInfo[i]);
+            if (masterReward != null)
+                boxRewardInfo.UpdateReward(masterReward, rewardInfo[i]);
 
             yield return null;
 
@@ -446,13 +447,14 @@ public class GachaPopup : PopupBase
             openEffect.gameObject.SetActive(true);
 
             // The open effect follows the reward grade; guns also get the gun effect.
-            openEffect.SetGrade(masterReward.RewardGrade);
+            if (masterReward != null)
+                openEffect.SetGrade(masterReward.RewardGrade);
 
             gachaCount.gameObject.SetActive(false);
 
             boxRewardUIRoot.SetActive(true);
 
-            if (rewardInfo[i].RewardType == DefsReward.RewardType.GUN)
+            if (rewardInfo[i].RewardType == DefsReward.RewardType.GUN && masterReward != null)
                 gunEffect.SetGrade(masterReward.RewardGrade);
 
             yield return null;
