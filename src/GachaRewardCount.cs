@@ -164,7 +164,7 @@ public class GachaRewardCount : MonoBehaviour
 			{
 				listMaxCount.Add(new GachaCountExpInfo(Singleton<LocalUserData>.Instance.user_max_exp, Singleton<LocalUserData>.Instance.user_exp));
 
-				if(isMaxLevel)
+				if(!isMaxLevel)
 				{
 					_RecursiveGetExpMaxCounts(Singleton<LocalUserData>.Instance.user_level - 1
 						, reward.amount - Singleton<LocalUserData>.Instance.user_exp, ref listMaxCount);
@@ -226,6 +226,9 @@ public class GachaRewardCount : MonoBehaviour
 		case DefsReward.RewardType.GUN:
 			{
 				MasterData.WAS_GunInfo gun = Singleton<LocalUserData>.Instance.GetGunInfo(reward.type2);
+				if(null == gun)
+					textureIcon.mainTexture = RewardUIManager.GetRewardIconTexture(reward);
+				else
 				textureIcon.mainTexture = RewardUIManager
 					.GetRewardIconTexture(DefsReward.RewardType.CARD
 							, (uint)(1 + (gun.MasterGun.Rarity_TGunRarity_ID-1)));
@@ -292,7 +295,11 @@ public class GachaRewardCount : MonoBehaviour
 			{
 				// Each experience segment stands for one level below the current one.
 				startLevel = currentLevel - ((uint)prevMaxCounts.Count - 1);
-				startCount = startLevel + (float)prevMaxCounts[0].remainExp / (float)prevMaxCounts[0].maxExp;
+				// The lowest segment holds the experience the reward added at that level; when only the
+				// current level's segment was collected (as at max level), the bar starts where it ends.
+				GachaCountExpInfo lowest = prevMaxCounts[prevMaxCounts.Count - 1];
+				float startExp = (1 == prevMaxCounts.Count ? lowest.remainExp : (float)lowest.maxExp - lowest.remainExp);
+				startCount = startLevel + startExp / (float)lowest.maxExp;
 			}
 		}
 		else
