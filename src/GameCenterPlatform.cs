@@ -66,10 +66,10 @@ public class GameCenterPlatform : BasePlatform {
    }
 
    public override void Login4Platform(Action<bool> loginCallback) {
-      // Does not return here, so with a canceled flag the callback can fire twice: false now and
-      // again after _Login4Platform.
+      // With a canceled flag the callback reports failure at once and the login is not attempted.
       if (PlatformManager.Instance.GameCenterCanceled && null != loginCallback) {
          loginCallback(false);
+         return;
       }
 
       _Login4Platform((success, err) => {
@@ -97,12 +97,12 @@ public class GameCenterPlatform : BasePlatform {
    }
 
    /// <summary>
-   /// Yields until _waitForVerifySuccess is true; the flag is set at the start, so the loop ends on
-   /// the first check.
+   /// Yields until _waitForVerifySuccess is true; the flag stays false until the native verify
+   /// callback has delivered the signature data.
    /// </summary>
    public IEnumerator GameCenterUserVerify() {
       try {
-         _waitForVerifySuccess = true;
+         _waitForVerifySuccess = null != _gameCenterObject;
       }
       catch {
          _ShowGameCenterVerifyFailedPopup(Localization.Format("Info_GameCenter_Verify_Error_Fail", "Exception"));
