@@ -75,8 +75,8 @@ public class GoldBoxInfo : BaseBoxInfo
 		progressbar.gameObject.SetActive(GoldBoxState.PROGRESS == data.goldBoxInfo.State);
 
 		buyBtn.SetActive(GoldBoxState.IDLE == data.goldBoxInfo.State);
-		// This reads master.NeedGem, which is null when the gold box lookup above has failed.
-		buyBtnScript.isEnabled = Singleton<LocalUserData>.Instance.IsEnoughGem(master.NeedGem);
+		// This reads master.NeedGem only when the gold box lookup above has succeeded.
+		buyBtnScript.isEnabled = null != master && Singleton<LocalUserData>.Instance.IsEnoughGem(master.NeedGem);
 		// The delegates are cleared before adding, so repeated refreshes do not stack the
 		// cash-shop popup.
 		buyBtnScript.onDisableClick.Clear();
