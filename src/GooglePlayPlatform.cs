@@ -147,19 +147,21 @@ public class GooglePlayPlatform : BasePlatform {
 			yield return new WaitForSeconds(_waitCheckTime);
 		}
 
-		login.reqData.xigncode_cookie = _xignCodeSeed;
+		login.reqData.xigncode_cookie = Singleton<NativeManager>.Instance.xignCodeCookie;
 		login.reqData.platform_id = platform_id;
 
 		Debug.Log ("[Platform]", "[GPGS]GetPhoneData : " + Singleton<PlatformManager>.Instance.nativeManager.userPhoneData);
 
 		bool waitingForResponse = true;
+		bool authCodeFailed = false;
 
-		// Both callbacks clear the wait. On failure the login continues here without setting
-		// auth_code, and the message's button starts a second, fresh login.
+		// Both callbacks clear the wait. On failure this login stops here without sending,
+		// and the message's button starts a fresh login.
 		RequestAuthCode(
 			()=> {waitingForResponse = false; login.reqData.auth_code = _authCode;},
 			()=> 
 				{
+					authCodeFailed = true;
 					waitingForResponse = false;
 					Singleton<CEO>.Instance.ShowCommonMessage("Info_Msg_FailedToGetAuthCode", ()=>
 						{
@@ -176,6 +178,9 @@ public class GooglePlayPlatform : BasePlatform {
 		{
 			yield return new WaitForSeconds (_waitCheckTime);
 		}
+
+		if (authCodeFailed)
+			yield break;
 
 		// The base step adds push, locale and market data, then sends.
 		yield return StartCoroutine(base._Login4WAS(login, success, failed));
