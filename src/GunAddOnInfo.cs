@@ -129,6 +129,11 @@ public class GunAddOnInfo : MonoBehaviour
     /// </summary>
     void UpdateInfo()
     {
+        if( _loadedCard == null || _loadedCard.masterAddOn == null )
+        {
+            return;
+        }
+
         labelName.text = _loadedCard.masterAddOn.GetAddOnName();
 
         if( gradeRibbon != null )
