@@ -307,8 +307,8 @@ public class GunControlManager : MonoBehaviour
 	{
 		if (targetGun != null && Singleton.Singleton<BattlePlayerManager>.Instance.NeedSendNet(targetGun.Owner.player))
 		{
-			// Sends the selected gun's full magazine size before refilling the target gun locally.
-			Singleton.Singleton<BattleServerClient>.Instance.sendPacketHandler.SendHideReload(targetGun.Owner, targetGun.Owner.gunManager.selectedGun.magazine.GetMaxMagazineSize());
+			// Sends the target gun's full magazine size before refilling it locally.
+			Singleton.Singleton<BattleServerClient>.Instance.sendPacketHandler.SendHideReload(targetGun.Owner, targetGun.magazine.GetMaxMagazineSize());
 			targetGun.magazine.ChangeMagazine();
 		}
 	}
