@@ -201,6 +201,7 @@ public class GunController : MonoBehaviour
 			return;
 		}
 		base.transform.parent = gunObjectParent;
+		PluginUtil.InitLocalTransform(base.transform);
 		if (gunRigidBody != null)
 		{
 			gunRigidBody.isKinematic = true;
