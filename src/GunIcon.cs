@@ -137,12 +137,11 @@ public class GunIcon : MonoBehaviour, ICardObject
 
 
 	/// <summary>
-	/// Reads CurrentWASGunInfo without a null check, so a card filled only from a master row fails
-	/// here when this event fires.
+	/// Ignores the event when no owned record is set, as on a card filled only from a master row.
 	/// </summary>
 	void			SpecifiedGunUpdate( uint id )
 	{
-		if ( CurrentWASGunInfo.gun_master_id == id )
+		if ( CurrentWASGunInfo != null && CurrentWASGunInfo.gun_master_id == id )
 		{
 			// Challenge cards keep the record they were given instead of being swapped for the
 			// local user's copy.
