@@ -221,8 +221,9 @@ public class GunInfoPopup : PopupBase
 
     public void OnLevelSliderSnaped()
     {
-        // A snap always jumps to the wildcard ceiling, whatever the slider position was.
-        uint value = _upgradableLevelWithWildcard;
+        // A snap onto the snap point picks the level reachable with owned cards; one onto the
+        // check point picks the wildcard ceiling.
+        uint value = levelSlider.value == Mathf.Clamp01(levelSlider.snapValue) ? _upgradableLevel : _upgradableLevelWithWildcard;
 
         _OnLevelChanged(value);
     }
