@@ -39,26 +39,26 @@ public class GunLockSelectionUIElement : GunSelectionUIElement
 
 		if ( info.IsAlreadyGunSelection ) // 저장된 값이 있을 경우.
 		{
-			// A pool gun that matches none of the saved ids leaves its pivot untouched here,
+			// A pool gun that matches none of the saved ids is skipped here,
 			// because this screen shows only the three slotted guns.
 			for ( int i = 0, cnt = info.gun_pool_client.Length; i < cnt; ++i )
 			{
 				if ( info.gun_id1 == info.gun_pool_client[ i ].gun_id )
 				{
-					pivots[ i ].UpdateChallengeGun( info.challenge_idx, info.gun_pool_client[ i ].gun_id, false, false );
-					pivots[ i ].SetSlot( GunSlot.Slot1 );
+					pivots[ 0 ].UpdateChallengeGun( info.challenge_idx, info.gun_pool_client[ i ].gun_id, false, false );
+					pivots[ 0 ].SetSlot( GunSlot.Slot1 );
 					_slot1SelectedGunID = info.gun_id1;
 				}
 				else if ( info.gun_id2 == info.gun_pool_client[ i ].gun_id )
 				{
-					pivots[ i ].UpdateChallengeGun( info.challenge_idx, info.gun_pool_client[ i ].gun_id, false, false );
-					pivots[ i ].SetSlot( GunSlot.Slot2 );
+					pivots[ 1 ].UpdateChallengeGun( info.challenge_idx, info.gun_pool_client[ i ].gun_id, false, false );
+					pivots[ 1 ].SetSlot( GunSlot.Slot2 );
 					_slot2SelectedGunID = info.gun_id2;
 				}
 				else if ( info.driver_gun_id == info.gun_pool_client[ i ].gun_id )
 				{
-					pivots[ i ].UpdateChallengeGun( info.challenge_idx, info.gun_pool_client[ i ].gun_id, false, false );
-					pivots[ i ].SetSlot( GunSlot.SlotDriver );
+					pivots[ 2 ].UpdateChallengeGun( info.challenge_idx, info.gun_pool_client[ i ].gun_id, false, false );
+					pivots[ 2 ].SetSlot( GunSlot.SlotDriver );
 					_driverSelectedGunID = info.driver_gun_id;
 				}
 			}
