@@ -54,7 +54,7 @@ public class GunRecoilBehaviour : GunRecoilBehaviourBase
 		float verticalFOV =  Singleton<GameManager>.Instance.cameraManager.MainGameCamera.fieldOfView;
 		float horizontalFOV = Singleton<GameManager>.Instance.cameraManager.MainGameCamera.aspect;
 
-		float horizontalFOVdeg = verticalFOV/horizontalFOV;
+		float horizontalFOVdeg = verticalFOV*horizontalFOV;
 		// Converts the pixel offset to degrees: half the screen height maps to half the vertical
 		// field of view.
 		float upDownAngle = _curAimPosition.y / _screenSize.y * verticalFOV;
@@ -89,6 +89,7 @@ public class GunRecoilBehaviour : GunRecoilBehaviourBase
 			// Decay duration is recomputed from the current offset at the faster rate, so
 			// releasing the trigger shortens recovery.
 			_decrementDuration = _curAimPosition.magnitude / _curDecrement;
+			_decrementStartTime = Time.time;
 		}
 		else
 		{
