@@ -293,7 +293,7 @@ public class GunTable : CSVTableBase<uint, MasterData.MasterGunInfo>
         gunInfo.stat.AnimationID = (int)info.AnimationID;
 
         int bulletAtOnce = gunInfo.stat.bulletCountAtOnce;
-        gunInfo.stat.damageOneBullet = (float)gunInfo.stat.damage / bulletAtOnce == 0f ? 1 : bulletAtOnce;
+        gunInfo.stat.damageOneBullet = (float)gunInfo.stat.damage / (bulletAtOnce == 0 ? 1 : bulletAtOnce);
 
 
         // Enum.Parse throws if Category is not an exact GunCategory name, so the Category text
