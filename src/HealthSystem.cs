@@ -246,7 +246,7 @@ public class HealthSystem : MonoBehaviour
 				if ( ary[i].ratio > coreRatio )
 				{
 					coreRatio = ary[i].ratio;
-					coreHitBoxIndex = i;
+					coreHitBoxIndex = index;
 				}
 
 				index++;
