@@ -55,6 +55,11 @@ namespace HutongGames.PlayMaker.Actions
                 return (lv.gun_level > rv.gun_level) ? -1 : 1;
             });
 
+            if (data.Count < 3)
+            {
+                return;
+            }
+
             WAS_CHANGE_GODFATHER_CHALLENGE_GUN packet = new WAS_CHANGE_GODFATHER_CHALLENGE_GUN();
             packet.reqData.challenge_idx = Singleton.Singleton<LocalUserData>.Instance.GetPlayingChallengeInfo().challenge_idx;
             // Needs at least three owned guns, and the three top guns must differ for the
