@@ -15,11 +15,14 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnEnter()
         {
-            // If the popup is already hidden on entry, Finished is never sent.
+            // If the popup is already hidden on entry, Finished is sent right away.
             isClosed = !TutorialActions.instance.IsShowedPopup(popupName.Value);
 
             if (popupName != null)
                 PopupManager.Close(popupName.Value);
+
+            if (isClosed == true && Finished != null)
+                Fsm.Event(Finished);
 
         }
 
