@@ -37,8 +37,7 @@ namespace HutongGames.PlayMaker.Actions
 
 		private void _SetTimer()
 		{
-			// The handler is added here but never removed in OnExit, so every re-entry adds
-			// another subscription.
+			// The handler is added here and removed again in OnExit.
 			_data.skill.coolTimer.OnCoolCallBack += _AddCargeCount;
 			_data.skill.coolTimer.ResumeCool(_data.skill.skillData.coolTime, _data.skill.addSkillStat.coolTimeRatio);
 		}
@@ -156,6 +155,7 @@ namespace HutongGames.PlayMaker.Actions
             base.OnExit();
             
             _RemoveCallbacks();
+            _data.skill.coolTimer.OnCoolCallBack -= _AddCargeCount;
         }
 	}
 }
