@@ -45,10 +45,13 @@ namespace HutongGames.PlayMaker.Actions
         
         private void _CrouchAnimate()
         {
-            // Assigning a float replaces the FsmFloat reference instead of setting Value, so the
-            // shared FSM variable itself is not updated here.
-            hideToStandTransition = 0.0f;
-            _data.animator.SetStandCrouchValue(hideToStandTransition.Value);
+            // Setting Value updates the shared FSM variable itself, so other states see it
+            // pinned at 0.
+            hideToStandTransition.Value = 0.0f;
+            if (_data.animator != null)
+            {
+                _data.animator.SetStandCrouchValue(hideToStandTransition.Value);
+            }
         }
 
         private void _SetExitStateData()
