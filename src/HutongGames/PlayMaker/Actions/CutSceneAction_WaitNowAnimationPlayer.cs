@@ -41,13 +41,13 @@ namespace HutongGames.PlayMaker.Actions
 		}
 
 		/// <summary>
-		/// Reads layer 0 only and compares clip length in seconds with normalizedTime; a looping
-		/// state keeps normalizedTime growing, so it ends once that passes the length.
+		/// Reads layer 0 only and compares normalizedTime with one full play of the clip; a looping
+		/// state keeps normalizedTime growing, so it ends once that passes one.
 		/// </summary>
 		private bool _AnimatorIsPlaying()
 		{
-			return _animator.animator.GetCurrentAnimatorStateInfo(0).length >
-				_animator.animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+			return _animator.animator.GetCurrentAnimatorStateInfo(0).normalizedTime <
+				1f;
 		}
 
 		private void _CheckFinish()
