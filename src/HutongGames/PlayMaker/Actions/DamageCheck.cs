@@ -23,6 +23,7 @@ namespace HutongGames.PlayMaker.Actions
         UILabel progressLabel;
         public override void OnEnter()
         {
+            maxHP = 0f;
             BattlePlayerManager battlePlayerManager = Singleton<BattlePlayerManager>.Instance;
             // Needs an enemy player that has the selected units. maxHP is the sum of the chosen
             // units' maximum HP.
