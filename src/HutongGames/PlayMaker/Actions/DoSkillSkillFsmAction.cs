@@ -137,12 +137,12 @@ namespace HutongGames.PlayMaker.Actions
 		}
 
 		/// <summary>
-		/// This dereferences _btn without a check, and the commander callback is registered whether
-		/// or not a button exists.
+		/// The commander callback is registered whether or not a button exists, so _btn may be null.
 		/// </summary>
 		public void ReadyCursorInput()
 		{
-			_btn.SetExtenalState(BaseSkillButton.ButtonState.Input2);
+			if (_btn != null)
+				_btn.SetExtenalState(BaseSkillButton.ButtonState.Input2);
 		}
 
         public override void OnEnter()
