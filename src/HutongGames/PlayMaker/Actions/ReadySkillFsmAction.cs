@@ -96,9 +96,9 @@ namespace HutongGames.PlayMaker.Actions
                     _btn.SetExtenalState(BaseSkillButton.ButtonState.Input1);
                 }
 
-                // Both the remaining time and the max must differ before the cooldown display
-                // refreshes.
-                if (_oldSkillCoolTime_Cur != _data.skill.coolTimer.RemainTime && _oldSkillCoolTime_Max != _data.skill.MaxSkillCoolTime)
+                // A change in either the remaining time or the max refreshes the cooldown
+                // display.
+                if (_oldSkillCoolTime_Cur != _data.skill.coolTimer.RemainTime || _oldSkillCoolTime_Max != _data.skill.MaxSkillCoolTime)
                 {
                     _oldSkillCoolTime_Cur = _data.skill.coolTimer.RemainTime;
                     _oldSkillCoolTime_Max = _data.skill.MaxSkillCoolTime;
