@@ -40,9 +40,9 @@ namespace HutongGames.PlayMaker.Actions
                     string popupname = null == list[i].popupName ? null : list[i].popupName.Value;
                     string targetsubobjname = null == list[i].targetSubObjectName ? null : list[i].targetSubObjectName.Value;
                     string targetobjectname = null == list[i].targetObject ? null : list[i].targetObject.Value;
-                    // id must be set, or this call throws. A null SupplyUIName falls back to the
+                    // id must be set, or this call throws. A null or empty SupplyUIName falls back to the
                     // default "FocusSuppluUI" name.
-                    TutorialActions.instance.FocusSupply(list[i].id.Value, list[i].isUp, popupname, targetsubobjname, targetobjectname, list[i].offset_position, list[i].rotation, list[i].SupplyUIName == null ? "FocusSuppluUI" : list[i].SupplyUIName);
+                    TutorialActions.instance.FocusSupply(list[i].id.Value, list[i].isUp, popupname, targetsubobjname, targetobjectname, list[i].offset_position, list[i].rotation, string.IsNullOrEmpty(list[i].SupplyUIName) ? "FocusSuppluUI" : list[i].SupplyUIName);
                 }
             }
 
