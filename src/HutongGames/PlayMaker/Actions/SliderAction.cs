@@ -16,6 +16,8 @@ namespace HutongGames.PlayMaker.Actions
 
 		UISlider Slider;
 		float ActionTime = 0;
+		float curStartValue = 0;
+		float curEndValue = 0;
 
 		public override void Reset()
 		{
@@ -35,6 +37,8 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
+			curStartValue = StartValue.Value;
+			curEndValue = EndValue.Value;
 			Slider = SliderObject.Value.GetComponent<UISlider>();
 			if(Slider != null)
 				Slider.value = StartValue.Value / MaxValue.Value;
@@ -62,10 +66,10 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				// Zero duration jumps straight to the final fill, reducing EndValue into the
 				// 0..MaxValue range first, so 250 over 100 shows as 0.5.
-				while(EndValue.Value > MaxValue.Value)
-					EndValue.Value -= MaxValue.Value;
+				while(curEndValue > MaxValue.Value)
+					curEndValue -= MaxValue.Value;
 
-				Slider.value = EndValue.Value / MaxValue.Value;
+				Slider.value = curEndValue / MaxValue.Value;
 
 				if(EndEvent != null)
 					Fsm.Event(EndEvent);
@@ -75,12 +79,12 @@ namespace HutongGames.PlayMaker.Actions
 			}
 
 			//증감 확인
-			bool increase = (MaxValue.Value >= EndValue.Value) ? true : false;
+			bool increase = (MaxValue.Value >= curEndValue) ? true : false;
 			// When EndValue is past MaxValue, the target for this lap is what remains beyond one
-			// full gauge.
-			float nowEndValue = (increase) ? EndValue.Value : EndValue.Value - MaxValue.Value;
+			// full gauge, at most one full gauge.
+			float nowEndValue = (increase) ? curEndValue : Mathf.Min(curEndValue - MaxValue.Value, MaxValue.Value);
 
-			float addValue = (nowEndValue - StartValue.Value) / MaxValue.Value / ActionTime;
+			float addValue = (nowEndValue - curStartValue) / MaxValue.Value / ActionTime;
 
 			Slider.value += addValue * Time.deltaTime;
 			//증가
@@ -88,7 +92,7 @@ namespace HutongGames.PlayMaker.Actions
 			{
 				if(increase)
 				{
-					Slider.value = EndValue.Value / MaxValue.Value;
+					Slider.value = curEndValue / MaxValue.Value;
 					if(EndEvent != null)
 						Fsm.Event(EndEvent);
 
@@ -99,8 +103,8 @@ namespace HutongGames.PlayMaker.Actions
 					// A wrap lap: restart the gauge from empty and shrink EndValue by one
 					// MaxValue, so a later frame takes the final lap.
 					Slider.value = 0.0f;
-					StartValue.Value = 0.0f;
-					EndValue.Value -= MaxValue.Value;
+					curStartValue = 0.0f;
+					curEndValue -= MaxValue.Value;
 				}
 			}
 		}
