@@ -37,10 +37,13 @@ namespace HutongGames.PlayMaker.Actions
         
         private void _CrouchAnimate()
         {
-            // Assigning a float replaces the FsmFloat reference rather than setting the shared
-            // variable's Value.
-            hideToStandTransition = 1.0f;
-            _data.animator.SetStandCrouchValue(hideToStandTransition.Value);
+            // Setting Value updates the shared FSM variable itself, so other states see it
+            // pinned at 1.
+            hideToStandTransition.Value = 1.0f;
+            if (_data.animator != null)
+            {
+                _data.animator.SetStandCrouchValue(hideToStandTransition.Value);
+            }
         }
         
         private void _SetEnterUI()
