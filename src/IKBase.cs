@@ -16,10 +16,12 @@ public class IKBase : MonoBehaviour
         if(bEnable == true)
         {
             Attach(0.0f);
+            weight = 1.0f;
         }
         else
         {
             Detach(0.0f);
+            weight = 0.0f;
         }
     }
     
