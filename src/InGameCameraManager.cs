@@ -649,8 +649,7 @@ public class InGameCameraManager : MonoBehaviour
 			cinematicCameraTransformController.transform.rotation = mainGameCamera.transform.rotation;
 			FollowCinematicCamera(target, 1, 8, 0);
 		}
-		// This blends the main camera's FOV toward the cinematic FOV, even though the main camera
-		// is already disabled at this point.
+		// This blends the cinematic camera's FOV from the main camera's FOV to its own.
 		StartCoroutine(LerpCameraFov(mainGameCamera, cinematicCamera, interpolationTime));
 	}
 
@@ -722,17 +721,15 @@ public class InGameCameraManager : MonoBehaviour
 	public IEnumerator ChangeCameraToIngameCamera()
 	{
 		{
-			StartCoroutine(LerpCameraFov(cinematicCamera, mainGameCamera, toMainCamTime));
-		
 			// The offset is relative to the main camera, so the blend still lands on the main
 			// camera if it moves while the transition runs.
 			_LerpCameraStartPosition = cinematicCamera.transform.position - mainGameCamera.transform.position;
 			_LerpCameraTramform_To = mainGameCamera.transform;
 			_LerpCameraTramform_From = cinematicCamera.transform;
 
-			// Skip the blend and the listener update when the cinematic camera is already within
-			// 0.01 units and 1 degree of the main camera; LateUpdate never runs for this case, so
-			// both cameras are switched here directly.
+			// Skip the blend when the cinematic camera is already within 0.01 units and 1 degree
+			// of the main camera; LateUpdate never runs for this case, so both cameras and the
+			// listener are switched here directly.
 			if ( (0.01f >= _LerpCameraStartPosition.magnitude)
 				&& (1.0f >= Quaternion.Angle(_LerpCameraTramform_To.rotation, _LerpCameraTramform_From.rotation)))
 			{
@@ -740,6 +737,8 @@ public class InGameCameraManager : MonoBehaviour
 				mainGameCamera.gameObject.SetActive(true);
 				cinematicCamera.enabled = false;
 				cinematicCamera.gameObject.SetActive(false);
+				Singleton.Singleton<SoundManager>.Instance.SetAudioListener(mainGameCameraListner);
+				StartCoroutine(LerpCameraFov(cinematicCamera, mainGameCamera, toMainCamTime));
 				yield break;
 			}
 			
@@ -767,18 +766,18 @@ public class InGameCameraManager : MonoBehaviour
             yield break;
 
         // The FOV blend uses scaled Time.time, unlike the position blend, so with timeScale 0 it
-        // never finishes. The loop writes only the source camera's field of view; the target
-        // camera keeps its own.
+        // never finishes. The loop writes only the target camera's field of view, starting from
+        // the source camera's value; the source camera keeps its own.
         while (Time.time - startTime < duration)
         {
             timeRatio = Mathf.Clamp01((Time.time - startTime) / duration);
 
-            from.fieldOfView	= tweenTypeFunction.Invoke(fromFov, toFov, timeRatio);
-	        MafiaDebug.Debug.Log($"[CAMERA]", $" Cinematic fov :" + from.fieldOfView);
+            to.fieldOfView	= tweenTypeFunction.Invoke(fromFov, toFov, timeRatio);
+	        MafiaDebug.Debug.Log($"[CAMERA]", $" Cinematic fov :" + to.fieldOfView);
             yield return null;
         }
 
-        from.fieldOfView = toFov;
+        to.fieldOfView = toFov;
     }
 
 	/// <summary>
@@ -826,8 +825,8 @@ public class InGameCameraManager : MonoBehaviour
 				_LerpCameraTramform_From.rotation = _LerpCameraTramform_To.rotation;
 
                 // Because of the early return in ChangeCameraToIngameCamera, the main camera can
-                // only be enabled here if another path enabled it. In that case the FOV blend that
-                // was already started is not started again.
+                // only be enabled here if another path enabled it. Otherwise its FOV blend starts
+                // here, as it is switched on.
                 if (!mainGameCamera.enabled)
                 {
                     StartCoroutine(LerpCameraFov(cinematicCamera, mainGameCamera, 0.5f));
@@ -945,14 +944,16 @@ public class InGameCameraManager : MonoBehaviour
 
 	IEnumerator _SetAimTarget(Transform targetTransform, bool autoTarget = false)
 	{
-		// Wait until LoadCamera has run and the movement controller exists. The loop also waits
-		// while the requested target is already the look-at target, so assigning the current
-		// target again blocks until the target changes.
-		while (!_InitData || null == MainCameraTransformController || null == MainCameraTransformController.movementController || MainCameraTransformController.movementController.lookAtTarget == targetTransform)
+		// Wait until LoadCamera has run and the movement controller exists. Assigning the target
+		// that is already the look-at target does nothing.
+		while (!_InitData || null == MainCameraTransformController || null == MainCameraTransformController.movementController)
 		{
 			MafiaDebug.Debug.Log($"[AIM ERROR]" ,$"김민수에게 바로 전달 바랍니다.!! (aim) SetAimTarget MainCameraTransformController is null! ");
 			yield return null;
 		}
+
+		if (MainCameraTransformController.movementController.lookAtTarget == targetTransform)
+			yield break;
 
 		if (null == targetTransform)
 		{
