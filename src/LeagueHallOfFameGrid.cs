@@ -28,8 +28,7 @@ public class LeagueHallOfFameGrid : MonoBehaviour
         //2번째 줄 : 리스트 
 
         labelSeasonName.gameObject.SetActive(true);
-        // A null or empty ranking shows the no-rank object, and the next _AddCells would throw on
-        // a null array.
+        // A null or empty ranking shows the no-rank object.
         objectNoRank.SetActive(hallOfFame.season_top_ranking == null || hallOfFame.season_top_ranking.Length == 0);
 
 		// Season 0 uses the CBT label in place of a season number.
@@ -56,7 +55,7 @@ public class LeagueHallOfFameGrid : MonoBehaviour
 	private void _AddCells(WASObjectSeasonTopRanking[] ranks)
 	{
 		LeagueHallOfFameGridCell cell = null;
-		for (int i = 0; i < ranks.Length; ++i)
+		for (int i = 0; ranks != null && i < ranks.Length; ++i)
 		{
 			// Ranks 1 to 3 use the top-cell prefab.
 			if(ranks[i].user_rank <=3 )
