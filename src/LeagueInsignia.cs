@@ -28,9 +28,11 @@ public class LeagueInsignia : MonoBehaviour
 
 		_targetSprite = targetSprite;
 
-		// FormatList must be sorted by ascending InsigniaPoint; a point above every entry leaves
-		// temp empty and temp[0] throws.
+		// FormatList must be sorted by ascending InsigniaPoint; a point above every entry uses
+		// the last (highest) entry.
 		List < LeagueInsigniaData> temp = FormatList.FindAll(obj => obj.InsigniaPoint >= insigniaPoint);
+		if (temp.Count == 0)
+			temp.Add(FormatList[FormatList.Count - 1]);
 
 		UpdateUI(L_EdgeSprite, temp[0].EdgeSpriteName, 1);
 		L_EdgeSprite.width = Mathf.RoundToInt(_targetSprite.width * temp[0].EdgeWidthRatio);
