@@ -132,7 +132,8 @@ public class LeaguePopup : PopupBase
                     _leagueTopRanking = LitJson.JsonMapper.ToObject<WASObjectLeague[]>(reader);
                     // The grid is rebuilt from the data handler itself, so no success callback is
                     // needed here.
-                    StartCoroutine(UpdateTopRanking());
+                    if (currentPopupState == LeaguePopupState.AllLeague)
+                        StartCoroutine(UpdateTopRanking());
                 }
                 return WasDataResult.Success;
             };
@@ -189,7 +190,8 @@ public class LeaguePopup : PopupBase
                 if (_str == "league_group_ranking")
                 {
                     _leagueMyGroupRanking = LitJson.JsonMapper.ToObject<WASObjectLeagueGroupRanking>(reader);
-                    StartCoroutine(UpdateMyRanking());
+                    if (currentPopupState == LeaguePopupState.MyLeague)
+                        StartCoroutine(UpdateMyRanking());
 
                 }
 
@@ -253,7 +255,8 @@ public class LeaguePopup : PopupBase
                 {
                     _leagueLocalRanking = LitJson.JsonMapper.ToObject<WASObjectLeague[]>(reader);
 
-                    StartCoroutine(UpdateLocalRanking());
+                    if (currentPopupState == LeaguePopupState.LocalLeague)
+                        StartCoroutine(UpdateLocalRanking());
                 }
                 return WasDataResult.Success;
             };
