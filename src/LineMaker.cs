@@ -27,9 +27,9 @@ public class LineMaker : MonoBehaviour
 
         for (int i = 1; i < transformList.Count - 1; i++)
         {
-            // With 5 children, i = 1, 2, 3 gives rates of 1/3, 2/3 and 1. The last inner point
-            // lands on the last child.
-            float fRate = (float)i / (float)(transformList.Count - 2);
+            // With 5 children, i = 1, 2, 3 gives rates of 1/4, 2/4 and 3/4. The inner points
+            // lie between the first and last child.
+            float fRate = (float)i / (float)(transformList.Count - 1);
 
             transformList[i].position = Vector3.Lerp(Vector3.Lerp(transformList[0].position, pivot.position , fRate),
                                             Vector3.Lerp(pivot.position, transformList[transformList.Count-1].position, fRate)
