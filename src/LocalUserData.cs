@@ -418,7 +418,7 @@ public class LocalUserData : UserData
 
 	/// <summary>
 	/// For every owned costume, records which character wears it by matching the character's head
-	/// or body costume id against the costume's account_idx. When several characters match, the
+	/// or body costume id against the costume's costume_master_id. When several characters match, the
 	/// last one in the array wins. Costumes that match nothing keep their previous owner.
 	/// </summary>
 	public void OnCostumeChanged()
@@ -433,11 +433,11 @@ public class LocalUserData : UserData
 			for( int j = 0; j < character.Length; ++j)
 			{
 				var characterInfo = character[j];
-				if (characterInfo.head_costume_master_id == costumeInfo.account_idx)
+				if (characterInfo.head_costume_master_id == costumeInfo.costume_master_id)
 				{
 				    costumeInfo.character_master_id = characterInfo.character_master_id;
 				}
-				else if (characterInfo.body_costume_master_id == costumeInfo.account_idx)
+				else if (characterInfo.body_costume_master_id == costumeInfo.costume_master_id)
 				{
 				    costumeInfo.character_master_id = characterInfo.character_master_id;
 				}
