@@ -92,6 +92,7 @@ namespace MAFIA
             // Reset to None so the first Update sees a difference from the CEO state and draws the
             // state label.
             _state = MailTiltleState.None;
+            _disableUpdate = false;
             masterDataProgress.gameObject.SetActive(false);
             mfSceneManager.Instance.ChangeScene(SCENE_TYPE.SCENE_LOGIN, "Login");
 
