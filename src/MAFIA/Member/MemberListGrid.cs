@@ -49,6 +49,7 @@ namespace MAFIA.Member
 
         private GameObject _currentEventReceiver;
         private bool _isAvailableSelect = true;
+        private float _currentJobTime = -1f;
 
         /// <summary>
         /// Resets the all-members toggle, so every refresh starts on the player's own members, and
@@ -56,6 +57,7 @@ namespace MAFIA.Member
         /// </summary>
         public void UpdateCell(GameObject eventReceiver = null) {
             _currentEventReceiver = eventReceiver;
+            _currentJobTime = -1f;
 
             if (null != toggleAllMember) {
                 toggleAllMember.value  = false;
@@ -67,6 +69,7 @@ namespace MAFIA.Member
 
         public void UpdateCell(float jobTime, GameObject eventReceiver = null) {
             _currentEventReceiver = eventReceiver;
+            _currentJobTime = jobTime;
 
             if (null != toggleAllMember) {
                 toggleAllMember.value   = false;
@@ -325,7 +328,7 @@ namespace MAFIA.Member
         /// </summary>
         public void OnToggleAllMember() {
             if (null != _currentEventReceiver) {
-                AddMembers();
+                AddMembers(_currentJobTime);
                 scrollView.ResetPosition();
             }
         }
@@ -348,7 +351,7 @@ namespace MAFIA.Member
             } else {
                 sortType    = MemberListSort.Rarity;
             }
-            AddMembers();
+            AddMembers(_currentJobTime);
         }
 
         /// <summary>
@@ -361,7 +364,7 @@ namespace MAFIA.Member
             } else {
                 sortType    = MemberListSort.Level;
             }
-            AddMembers();
+            AddMembers(_currentJobTime);
         }
     }
 }
