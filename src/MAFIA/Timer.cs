@@ -380,10 +380,11 @@ namespace MAFIA
 					StopTimer();
 					if (fn != null)
 					{
-						// One-shot mode clears the callbacks after firing so a later StartTimer
+						// One-shot mode clears the callbacks before firing so a later StartTimer
 						// won't rerun them unless set again.
-						fn();
+						Action callback = fn;
 						fn = null;
+						callback();
 					}
 				}
 				else
