@@ -21,7 +21,14 @@ public class Common
 	public const RmiID MatchReply = (RmiID)(3000 + 1504); 
 	public const RmiID Res_FriendlMatchRequest = (RmiID)(3000 + 1505); 
 	public const RmiID Res_Error = (RmiID)(3000 + 1506); 
-	public static RmiID[] RmiIDList; 
+	public static RmiID[] RmiIDList = new RmiID[] { 
+		Res_EnterMatchServer, 
+		Res_MatchRequest, 
+		Res_CancelMatchRequest, 
+		MatchReply, 
+		Res_FriendlMatchRequest, 
+		Res_Error 
+	}; 
 } 
 /// <summary>
 /// Sending side. Each method writes the message ID first and then its arguments in a fixed order.
