@@ -399,6 +399,7 @@ public class MafiaBaseAnimator : MonoBehaviour {
 
 	public void EndCustomAnimation()
 	{
+		_cutsceneAni = false;
 		if(endCustomAnimationCallback != null)
 		{
 			endCustomAnimationCallback();
