@@ -193,14 +193,15 @@ public class MafiaCameraManager : Singleton.Singleton<MafiaCameraManager> {
 	
 	public void TurnOffAllCameraWithoutUI()
 	{
-		for (int i = 0; i < Camera.allCameras.Length; ++i)
+		Camera[] cams = Camera.allCameras;
+		for (int i = 0; i < cams.Length; ++i)
 		{
 			// UI cameras are identified only by these two exact names; any other camera is
 			// disabled and remembered.
-			if (Camera.allCameras[i].name != "UICamera" && Camera.allCameras[i].name != "UICamera3D")
+			if (cams[i].name != "UICamera" && cams[i].name != "UICamera3D")
 			{
-				Camera.allCameras[i].enabled = false;
-				disabledCamera.Add(Camera.allCameras[i]);
+				cams[i].enabled = false;
+				disabledCamera.Add(cams[i]);
 			}
 		}
 	}
