@@ -546,7 +546,7 @@ public class MafiaCar : UnitCar
 			}
 			
 			_curDamageLevel = DamagedLevel.Damaged1;
-			eventCallbackHandler.CallEvent (BATTLE_EVENT_TYPE.SHOOTER_STAND, 2000.0f);
+			eventCallbackHandler.CallEvent (BATTLE_EVENT_TYPE.CAR_DAMAGE_STATE01, 2000.0f);
 
 			if (player.playerInfo.playerData.controlledTarget) {
 				Singleton.Singleton<NativeManager>.Instance.Viberate (NativeManager.VIBRATE_TYPE.CAR_DAMAGED_LEVEL_01);
@@ -1062,13 +1062,13 @@ public class MafiaCar : UnitCar
 
 	void EndFlickFlack()
 	{
-		// This returns early when there is no animator, so the death cleanup below runs only
-		// through the animator's callback. The handler is removed first so it runs only once.
+		// Without an animator the death cleanup below runs directly. With one, it runs through the
+		// animator's callback. The handler is removed first so it runs only once.
 		if(null != carAnimator && null != carAnimator.explosionCallback) 
 		{
 			carAnimator.explosionCallback -= EndFlickFlack;
 		}
-		else
+		else if(null != carAnimator)
 		{
 			return;
 		}
