@@ -85,8 +85,7 @@ public class MafiaCarWaypoint : MonoBehaviour
 
     public void OnEnter(GameObject activator)
     {
-        // With no path manager the trigger check is skipped, but the FSM event check below still
-        // reads it.
+        // With no path manager the trigger check and the FSM event check below are skipped.
         if (Singleton<PathManagerGetter>.Instance.pathManager != null)
         {
             if (!Singleton<PathManagerGetter>.Instance.pathManager.enableTrigger)
@@ -97,7 +96,7 @@ public class MafiaCarWaypoint : MonoBehaviour
             enabler.SetEnable(true);
         }
 
-        if (!Singleton.Singleton<PathManagerGetter>.Instance.pathManager.enableFsmEvent)
+        if (Singleton<PathManagerGetter>.Instance.pathManager != null && !Singleton.Singleton<PathManagerGetter>.Instance.pathManager.enableFsmEvent)
             return;
 
         if(entered == null || EnterEventList == null)
