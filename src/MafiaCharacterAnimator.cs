@@ -91,9 +91,14 @@ public class MafiaCharacterAnimator : MafiaShooterBaseAnimator {
 			return;
 		}
 
-		// IsBusy reports true from here on; this class never clears the flag.
+		// IsBusy reports true from here on, until CrouchEnd clears the flag.
 		_changingStatus = true;
 		base.Crouch();
+	}
+
+	public override void CrouchEnd()
+	{
+		_changingStatus = false;
 	}
 
 	public override void Uncrouch()
@@ -107,7 +112,9 @@ public class MafiaCharacterAnimator : MafiaShooterBaseAnimator {
     }
 
 	public override void UncrouchEnd()
-	{ }
+	{
+		_changingStatus = false;
+	}
 
     public virtual void OnEnable()
     { 
