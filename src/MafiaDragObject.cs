@@ -49,7 +49,7 @@ public class MafiaDragObject : MonoBehaviour {
         {
             // Drop succeeds only when the object under the touch on release carries the configured
             // tag.
-            if (UICamera.currentTouch.current.tag == this.dropGameObjectTag)
+            if (UICamera.currentTouch.current != null && UICamera.currentTouch.current.tag == this.dropGameObjectTag)
             {
                 OnHittedDropEvent.Execute();
             }
