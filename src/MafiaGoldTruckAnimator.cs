@@ -7,11 +7,12 @@ public class MafiaGoldTruckAnimator : MafiaCarAnimator
 
     #region UNITY CALLBACK
     /// <summary>
-    /// This hides the base Awake; Unity calls only this one, so the base hashes are never set and
-    /// the inherited shaking and death calls send -1.
+    /// This hides the base Awake; Unity calls only this one, so it calls the base Awake to set the
+    /// base hashes used by the inherited shaking and death calls.
     /// </summary>
     public void Awake()
     {
+        base.Awake();
         trigDamage = Animator.StringToHash("TrigDamage");
         trigBreak = Animator.StringToHash("TrigKnockBack");
     }
