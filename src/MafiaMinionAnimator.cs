@@ -71,7 +71,7 @@ public class MafiaMinionAnimator : MafiaShooterBaseAnimator {
 	}
 	
 	/// <summary>
-	/// Leaving agit and crouching marks the minion busy, and nothing in this class clears it.
+	/// Leaving agit and crouching marks the minion busy until the crouch end hook clears it.
 	/// </summary>
 	public override void CombatReady()
 	{
@@ -113,6 +113,7 @@ public class MafiaMinionAnimator : MafiaShooterBaseAnimator {
 	}
 
 	public override void CrouchEnd(){		
+		_changingStatus = false;
 	}
 	
 	public override void Uncrouch()
@@ -126,7 +127,9 @@ public class MafiaMinionAnimator : MafiaShooterBaseAnimator {
 	}
 	
 	public override void UncrouchEnd()
-	{ }
+	{
+		_changingStatus = false;
+	}
 	
 	public virtual void OnEnable()
 	{ 
