@@ -182,10 +182,9 @@ public class MafiaQuestManager : Singleton<MafiaQuestManager>
 
 		for (int i = 0; i < eventQuest.Length; i++)
 		{
-			// Unlike the daily and weekly checks, event quests that report IsOpened() are skipped
-			// here. The point and reward checks below do the opposite and skip the ones that are
-			// not opened.
-			if (eventQuest[i].IsOpened() == true) continue;
+			// Like the point and reward checks below, event quests that are not opened are
+			// skipped here.
+			if (eventQuest[i].IsOpened() == false) continue;
 			if (eventQuest[i].IsComplete() == true) continue;
 			if (eventQuest[i].IsClear() == false) continue;
 
@@ -634,9 +633,9 @@ public class MafiaQuestManager : Singleton<MafiaQuestManager>
 				MasterData.MasterQuestEventProgress[] masterQuestEventProgress = MasterTable.Instance.GetMasterQuestEventProgress(groupID);
 				for (int i = 0; i < masterQuestEventProgress.Length; ++i)
 				{
-					// The loop index i is used both for progress steps and for the group's quest
-					// list, so the two lists are read in parallel by position.
-					if (!clssifiedEventQuest[groupID][i].IsOpened())
+					// Steps are not tied to quests by position, so only skip when no quest of the
+					// group is opened.
+					if (!clssifiedEventQuest[groupID].Exists(x => x.IsOpened()))
 					{
 						continue;
 					}
