@@ -63,7 +63,7 @@ public class ScenarioProgressChecker : MonoBehaviour
 
             DateTime tempTime = Singleton.Singleton<ScenarioManager>.Instance.LastOpenDateTime.AddSeconds(GetTimeDuration());
             // Keeps the earliest time at which a box opens.
-            if (DateTime.Compare(t,tempTime) > 0)
+            if (t == DateTime.MinValue || DateTime.Compare(t,tempTime) > 0)
             {
                 t = tempTime;
             }
