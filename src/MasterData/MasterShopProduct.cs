@@ -220,9 +220,8 @@ namespace MasterData
                 uint itemCount = 0;
                 for( int i = 0; i < itemSet.Length; ++i )
                 {
-                    // A non-box row with Amount above 1 can still match slots past its own single
-                    // slot within the inner loop.
-                    for( int j = 0; j < itemSet[i].Amount; ++j )
+                    // A non-box row matches only its own single slot within the inner loop.
+                    for( int j = 0; j < ( DefsReward.ChangeRewardTypeToBoxType( (DefsReward.RewardType)itemSet[i].Type1 ) != DefsBox.BoxType.None ? itemSet[i].Amount : 1 ); ++j )
                     {
                         if( itemCount + j == rewardIndex )
                         {
