@@ -35,6 +35,11 @@ namespace MasterObject
 			// rather than from a file path.
 			int result = lzip.decompress_File(string.Empty, outputPath, progress, data, progress2);
 			yield return null;
+			if (result < 1)
+			{
+				MafiaDebug.Debug.Log("[MasterData]", string.Format("MasterLocalData Decompress Failed {0}", result));
+				yield break;
+			}
 	
 			// The progress value is reused, so it is reset here before parsing reports its own
 			// fraction.
@@ -197,6 +202,9 @@ namespace MasterObject
 			yield return null;
 
 			yield return StartCoroutine(saveData.DecompressData());
+			// A failed unpack is saved without its version, so the next start downloads again.
+			if (!saveData.isDecompressed)
+				saveData.version = 0;
 			GameDataManager.SaveData(_GetMasterDataPath(masterDataVersionFIle), saveData);
 			MafiaDebug.Debug.Log("[MasterData]", "MasterDataManager _DecompressAndSaveMasterData End");
 		}
@@ -208,7 +216,16 @@ namespace MasterObject
 			// Freshly downloaded data arrives still compressed, so it goes through
 			// decompress-and-save here before tables are loaded.
 			if(!masterData.isDecompressed)
+			{
 				yield return StartCoroutine(_DecompressAndSaveMasterData(masterData));
+				if(!masterData.isDecompressed)
+				{
+					if (CallBackError != null)
+						CallBackError();
+
+					yield break;
+				}
+			}
 
 			Singleton.Singleton<CEO>.Instance.mainTitleState = MAFIA.MailTiltleState.LoadMasterData;
 			int index = 0;
