@@ -52,11 +52,14 @@ namespace MasterObject
 			string[] columns = _SplitCsvLine(lines[0]);
 			List<string> columnNames = new List<string>();
 
-			//Empty Column은 제외
+			//Empty Column은 자리만 유지 (데이터 매핑에서는 제외)
 			for (int i = 0; i < columns.Length; i++)
 			{
 				if (columns[i].Length < 1)
+				{
+					columnNames.Add(string.Empty);
 					continue;
+				}
 				columnNames.Add(columns[i]);
 			}
 			MafiaDebug.Debug.Log("[MasterData]", string.Format("MasterDataManager Parse Column [ {0} ]", string.Join(", ", columnNames.ToArray())));
