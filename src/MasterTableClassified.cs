@@ -361,6 +361,7 @@ public class MasterTableClassified
 			if( remainExp > master_gun_company_friendship_classified[companyID][i].NeedFriendshipPoint )
 			{
 				remainExp -= master_gun_company_friendship_classified[companyID][i].NeedFriendshipPoint;
+				level = master_gun_company_friendship_classified[companyID][i].FriendshipLevel;
 				continue;
 			}
 
