@@ -139,6 +139,7 @@ public class MemberCollectionInfo : MonoBehaviour
             spriteFuncIcon.alpha = 1.0f;
         }
 
+        buttonCollect.isEnabled = !disable;
         // The red dot follows the button's isEnabled, not its active state.
         objectRedDot.SetActive(buttonCollect.isEnabled);
     }
