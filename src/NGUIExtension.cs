@@ -55,8 +55,8 @@ public static class NGUIExtension
         // 7.
         int maxIdx = Mathf.RoundToInt( total - window / unit );
 
-        // An index past the limit becomes one below it, e.g. 9 with limit 7 becomes 6.
-        idx = idx > maxIdx ? maxIdx - 1 : idx;
+        // An index past the limit becomes the limit, e.g. 9 with limit 7 becomes 7.
+        idx = idx > maxIdx ? maxIdx : idx;
 
         Vector3 cop = sv.panel.clipOffset;
 
@@ -97,7 +97,7 @@ public static class NGUIExtension
 
         int maxIdx = Mathf.RoundToInt( total - window / unit );
 
-        idx = idx > maxIdx ? maxIdx - 1 : idx;
+        idx = idx > maxIdx ? maxIdx : idx;
 
         Vector3 cop = sv.panel.clipOffset;
 
