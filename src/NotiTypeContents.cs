@@ -71,9 +71,8 @@ public class NotiTypeContents : ContentsGuideDataBase
         }
         else if(tableData.TitleID == "GUN_LEVEL_SWAP")
         {
-             // This branch never invokes callback, so the queue coroutine waits indefinitely after
-             // it.
-             PopupManager.Open<GunLevelSwapHelpPopup>(null, null, null);
+             // This branch hands callback to the popup, so the queue coroutine continues after it.
+             PopupManager.Open<GunLevelSwapHelpPopup>(null, null, callback);
         }
         else
         {
