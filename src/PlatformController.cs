@@ -38,9 +38,9 @@ public class PlatformController : Singleton<PlatformController>
 			return;
 		}
 		if (LoginPrepare.gameObject.activeSelf) {
-			// Restarting a running FSM closes the move flow first, then resets the FSM before it
+			// Restarting a running FSM closes the login-prepare flow first, then resets the FSM before it
 			// is activated again.
-			EndMoveAccount();
+			EndLoginPrepare();
 			LoginPrepare.Reset();
 		}
 		LoginPrepare.gameObject.SetActive(true);
@@ -63,7 +63,7 @@ public class PlatformController : Singleton<PlatformController>
 		}
 
 		if (Login.gameObject.activeSelf) {
-			EndMoveAccount();
+			EndLogin();
 			Login.Reset();
 		}
 		Login.gameObject.SetActive(true);
