@@ -171,6 +171,7 @@ public class PlayerUIController : MonoBehaviour
 		if(element != null && !hpGauges.ContainsKey(element.unitId))
 		{
 			element.unitId = unitId;
+			hpGaugeList.Remove(element);
 			_AddGauge(element);
 		}
 		else
