@@ -621,7 +621,15 @@ public class PopupManager : MonoBehaviour
         if (data.autoControlled && created && !activateAll)
         {
             base_popup = _GetPopupInActivate(data);
-            data.uid = base_popup.popupBaseData.uid;
+            if (base_popup == null)
+            {
+                data.uid = _GenUniqId(data);
+                base_popup = _InstancePopup(data);
+            }
+            else
+            {
+                data.uid = base_popup.popupBaseData.uid;
+            }
         }
         else if (created && activateAll)
         {
@@ -1089,14 +1097,16 @@ public class PopupManager : MonoBehaviour
         {
             if (openedList[i].popupBaseData.id == data.id)
             {
-                // For onlyOne popups the existing uid is carried over so later lookups by this
-                // data still find the same instance.
-                if (openedList[i].onlyOne)
+                // The existing uid is carried over so later lookups by this data still find the
+                // same instance; popups that are not onlyOne get their own copy of the data.
+                PopupData target = data;
+                if (!openedList[i].onlyOne)
                 {
-                    data.uid = openedList[i].popupBaseData.uid;
+                    target = new PopupData(data.autoControlled, -1, data.id, data.data, data.callbackOpenEnd, data.callbackCloseEnd);
                 }
+                target.uid = openedList[i].popupBaseData.uid;
 
-                openedList[i].popupBaseData = data;
+                openedList[i].popupBaseData = target;
 
                 openedList[i].OnUpdateData(data.data);
                 hit = true;
