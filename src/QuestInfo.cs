@@ -130,7 +130,7 @@ public class QuestInfo : MonoBehaviour
 		
 		//셀을 없어지 게 한다			
 		TweenAlpha tweenAlpha = TweenAlpha.Begin(questCell. gameObject, timeCellDisappear,0);
-		tweenAlpha.animationCurve = AnimationCurve.EaseInOut(0, 1, 1f, 0);
+		tweenAlpha.animationCurve = AnimationCurve.EaseInOut(0, 0, 1f, 1);
 		
 		// The claimed cell fades to 0 over timeCellDisappear while sliding 100 units right.
 		TweenPosition tweenPosition = TweenPosition.Begin(questCell.gameObject,
