@@ -29,7 +29,8 @@ public class ReadyForBattleInfo : MonoBehaviour {
 			leagueName.gameObject.SetActive(false);
 			leagueMark.gameObject.SetActive(false);
 			familyName.gameObject.SetActive(false);
-			titleTex.gameObject.SetActive(false);
+			if(titleTex != null)
+				titleTex.gameObject.SetActive(false);
 			return;
 		}
 
