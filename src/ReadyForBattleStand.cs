@@ -81,13 +81,13 @@ public class ReadyForBattleStand : MonoBehaviour {
 		// Takes the bone's layer so the stand camera renders the gun.
 		PluginUtil.SetLayerRecursive(weapon, mafiaAnimator.weaponBone.gameObject.layer);
 
+		GameObject subWeapon = gunHandType == GunHandFireType.DualFire ? Instantiate(weapon) as GameObject : null;
 		weapon.GetComponent<GunController>().GetMovingGunPart().transform.parent = mafiaAnimator.weaponPartBone;
 		PluginUtil.InitLocalTransform(weapon.GetComponent<GunController>().GetMovingGunPart().transform);
 
 		if (gunHandType == GunHandFireType.DualFire) {
-			// The copy is made after the moving part has been moved, so it is left out of the
-			// copy, and the copy only gets its own moving part if it has one.
-			GameObject subWeapon = Instantiate(weapon) as GameObject;
+			// The copy is made before the moving part has been moved, so the copy has its own
+			// moving part.
 			subWeapon.transform.parent = mafiaAnimator.weaponBone_left;
 			PluginUtil.InitLocalTransform(subWeapon.transform);
 			
