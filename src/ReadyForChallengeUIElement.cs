@@ -71,8 +71,8 @@ public class ReadyForChallengeUIElement : ChallengeModeUIElement
     /// </summary>
     private bool _canceling;
     /// <summary>
-    /// Once true it ends the elapsed-time loop and makes _CancelMatch ignore cancels; nothing shown
-    /// here clears it.
+    /// Once true it ends the elapsed-time loop and makes _CancelMatch ignore cancels; StartChallenge
+    /// clears it for each new search.
     /// </summary>
     private bool _connectingBattleServer;
 
@@ -496,6 +496,7 @@ public class ReadyForChallengeUIElement : ChallengeModeUIElement
         {
             battleButton.isEnabled = false;
             _matchRequested = false;
+            _connectingBattleServer = false;
 
             CEO.Instance.lockAndroidBackButton = true;
             StopCoroutine("_UpdateMatchingElapsedTime");
