@@ -15,9 +15,9 @@ public class RegionSelectionPopup : PopupBase
         _curData = data as RegionSelectionPopupData;
 
         _regions = MasterTable.Instance.master_family_local.OrderBy(x => x.Order).ToArray();
-        // Indices run from minus the count up to zero, so the handler takes the absolute value to
-        // index the regions.
-        wrapContent.minIndex = -_regions.Length;
+        // Indices run from minus the last array index up to zero, so the handler takes the absolute
+        // value to index the regions.
+        wrapContent.minIndex = -(_regions.Length - 1);
         wrapContent.maxIndex = 0;
 
         wrapContent.onInitializeItem = OnInitialzeItem;
@@ -32,8 +32,7 @@ public class RegionSelectionPopup : PopupBase
         if(null != inst)
         {
             idx = Mathf.Abs(realIndex);
-            // realIndex equal to minus the count maps past the end of the array and is left as it
-            // is.
+            // An index past the end of the array is left as it is.
             if(idx < _regions.Length)
             {
                 inst.UpdateUI(_regions[idx]);
