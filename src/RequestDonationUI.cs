@@ -36,6 +36,7 @@ public class RequestDonationUI : BaseChatUI
 
     private RequestDonation				_curData;
 	private UIPanel						_panel;
+	private Coroutine					_expireRoutine;
 
 
 	/// <summary>
@@ -143,8 +144,10 @@ public class RequestDonationUI : BaseChatUI
 				}
 			}
 
-			// Starts the expiry timer. Each update starts a new one; OnDisable stops them all.
-			StartCoroutine(_CheckExpiredTime());
+			// Starts the expiry timer. Each update replaces the previous one; OnDisable stops them all.
+			if (_expireRoutine != null)
+				StopCoroutine(_expireRoutine);
+			_expireRoutine = StartCoroutine(_CheckExpiredTime());
 		}
         else
             MafiaDebug.Debug.LogError("Can't set message data");
@@ -188,7 +191,7 @@ public class RequestDonationUI : BaseChatUI
 	/// </summary>
 	public void Donate()
 	{
-		if (_curData == null)
+		if (_curData == null || !donationButton.isEnabled)
 			return;
 
 		// An expired request is hidden locally and never sent to the server.
@@ -202,7 +205,7 @@ public class RequestDonationUI : BaseChatUI
 		}
 
 		// Currency display updates stay paused until the reward animation plays, or until a
-		// network error resumes them.
+		// network or server error resumes them.
 		RadioStation.SetStopCurrencyUpdate(true);
 		donationButton.isEnabled = false;
 
@@ -265,9 +268,11 @@ public class RequestDonationUI : BaseChatUI
 		};
 
 		// Uses assignment, not +=, so any earlier error handler is replaced. Currency updates are
-		// not resumed on this path.
+		// resumed on this path.
 		donate.resWasDataErrorFn		= (_packet) =>
 		{
+            RadioStation.SetStopCurrencyUpdate(false);
+            donationButton.isEnabled = (_curData != null && _curData.IsDonationable() == DonationAvailableType.Donationable);
             SimpleInfoPopup.ShowSimpleInfo(_packet.errmessage, SimpleInfoPopupData.SimpleInfoType.Warning);
 		};
 
