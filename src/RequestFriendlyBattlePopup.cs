@@ -201,6 +201,18 @@ public class RequestFriendlyBattlePopup : PopupBase
             Singleton<GameManager>.Instance.battleSceneManagerHolder.GameSceneNetCtrl.Req_WAS_Match();
         };
 
+        was.resWasDataErrorFn += (_error) =>
+        {
+            sendButton.isEnabled = true;
+            sendLabel.text = Localization.Get("Family_Send");
+        };
+
+        was.resNetErrorFn += (_packet) =>
+        {
+            sendButton.isEnabled = true;
+            sendLabel.text = Localization.Get("Family_Send");
+        };
+
         was.Send(false);
     }
 
