@@ -51,14 +51,14 @@ public class RewardBoxItem : MonoBehaviour
             for (int i = 0; i < chaptersByDiffculty.Count; i++)
             {
                 addStarCount = 0;
-                // Earlier chapters give all their star spots. The saved chapter and every later
-                // one count spots up to and including story_spot, unlike
-                // EpisodeInfo.ClearStarCount, which excludes it.
+                // Earlier chapters give all their star spots. The saved chapter counts spots up
+                // to and including story_spot, unlike EpisodeInfo.ClearStarCount, which
+                // excludes it; later chapters give none.
                 if(chaptersByDiffculty[i].Chapter < progress.story_chapter)
                 {
                     addStarCount = MasterTableClassified.Instance.master_spot_dic[chaptersByDiffculty[i].GroupID].FindAll(obj => obj.RewardStar != 0).Count;
                 }
-                else
+                else if (chaptersByDiffculty[i].Chapter == progress.story_chapter)
                 {
                     addStarCount = MasterTableClassified.Instance.master_spot_dic[chaptersByDiffculty[i].GroupID].FindAll(obj => obj.RewardStar > 0 && !(obj.Spot > progress.story_spot)).Count;
                 }
