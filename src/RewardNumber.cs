@@ -22,8 +22,8 @@ public class RewardNumber : MonoBehaviour {
 		startValue = 0;
 		endValue = value;
 		// Length grows with digit count: 1000 gives 3.2 seconds, 5 gives about 0.9. A value of 0
-		// gives Log10(0), negative infinity.
-		animLength = Mathf.Log10(Mathf.Abs(value)) + 0.2f;
+		// is treated as 1 and gives 0.2 seconds.
+		animLength = Mathf.Log10(Mathf.Max(1, Mathf.Abs(value))) + 0.2f;
 		start = false;
 	}
 
