@@ -119,11 +119,11 @@ public class RewardUIManager
 	}
 
 	/// <summary>
-	/// This overload passes no callbacks to the popup, so callBack is never invoked here.
+	/// This overload invokes callBack when the popup closes.
 	/// </summary>
 	static public void ShowMemberGacha(MasterData.WasObject_GachaMemberInfo[] gachaMember, System.Action callBack = null)
 	{
-		PopupManager.Open<MemberBuyResultPopup>( new MemberBuyResultPopupData( gachaMember ) );
+		ShowMemberGacha( new MemberBuyResultPopupData( gachaMember ), callBack );
 	}
 
 	static public void ShowMemberGacha(MemberBuyResultPopupData gachaMember, System.Action callBack)
@@ -155,7 +155,7 @@ public class RewardUIManager
 			ShowGacha( new GachaPopupData( rewards , RewardUITypeToBoxType( rewardData.RewardUI ), rewardData.RewardGrade ), callBackOpen, callBackClose );
 			break;
 		default:
-			ShowBaseRewardUI(rewards, NotificationRewardCategory.Category_Mail);
+			ShowBaseRewardUI(rewards, NotificationRewardCategory.Category_Mail, callBackClose);
 			break;
 		}
 	}
