@@ -585,7 +585,7 @@ public class ScenarioManager : Singleton.Singleton<ScenarioManager>
                 }
                 else
                 {
-                    PlayCutScene(playstep.CutSceneInfo.Prefab, playstep.CutSceneInfo.AssetBundle, (popupbase) => { _PlayStoryStart(popupbase); }, _NextStep, true);
+                    PlayCutScene(playstep.CutSceneInfo.Prefab, playstep.CutSceneInfo.AssetBundle, (popupbase) => { _PlayStoryStart(popupbase); }, (popupbase) => { _NextStep(); }, true);
                 }
                 break;
             case DefsScenario.StepType.Dialog:
