@@ -51,6 +51,8 @@ public class SearchTab : FamilyTabBase
     /// </summary>
     private uint _curSearchPage = 1;
     private uint _totalSearchPageCount = 1;
+    private bool _searchWithOption = false;
+    private int _nextPageRequestedAt = -1;
 
     private List<WorldFamilyCell> _cells = new List<WorldFamilyCell>();
     private List<WASObject_Family> _recommendFamilies = new List<WASObject_Family>();
@@ -245,13 +247,13 @@ public class SearchTab : FamilyTabBase
 
     #region search family part
     /// <summary>
-    /// With the panel open, its filters are sent and the panel closes. Otherwise only a non-empty
-    /// keyword is sent with default region and zero filters. An empty keyword with the panel closed
-    /// sends nothing.
+    /// When the search started with the panel open, its filters are sent and the panel closes.
+    /// Otherwise only a non-empty search bar keyword is sent with default region and zero filters.
+    /// An empty keyword with the panel closed sends nothing.
     /// </summary>
     private void _SendRequestForSearchFamily(uint pageNum)
     {
-        if (_showSearchOption)
+        if (_searchWithOption)
         {
             WAS_SEARCH_FAMILY req = new WAS_SEARCH_FAMILY();
             req.reqData.keyword = searchOption.keywordInput.value;
@@ -273,12 +275,12 @@ public class SearchTab : FamilyTabBase
             _showSearchOption = false;
             searchOption.gameObject.SetActive(false);
         }
-        else if (!string.IsNullOrEmpty(searchOption.keywordInput.value))
+        else if (!string.IsNullOrEmpty(searchInput.value))
         {
             MasterFamilyRegion defaultRegion = MasterTable.Instance.GetDefaultMasterFamilyRegion();
 
             WAS_SEARCH_FAMILY req = new WAS_SEARCH_FAMILY();
-            req.reqData.keyword = searchOption.keywordInput.value;
+            req.reqData.keyword = searchInput.value;
             req.reqData.member_count = 0;
             req.reqData.fame = 0;
             req.reqData.join_available = 0;
@@ -314,14 +316,17 @@ public class SearchTab : FamilyTabBase
                 {
                     noSearchResult.SetActive(false);
                 }
-                _ClearFamilies();
+                if (_curSearchPage == 1)
+                {
+                    _ClearFamilies();
+                }
                 _AddSearchFamilyList(_families);
                 break;
             case "total_count":
                 uint softMax = LitJson.JsonMapper.ToObject<uint>(reader);
-                // Integer division by 50. For example, total_count 120 gives 2 pages and 40 gives
-                // 0.
-                _totalSearchPageCount = softMax / 50;
+                // Rounded-up division by 50. For example, total_count 120 gives 3 pages and 40 gives
+                // 1.
+                _totalSearchPageCount = (softMax + 49) / 50;
                 break;
         }
                
@@ -412,12 +417,13 @@ public class SearchTab : FamilyTabBase
                 }
                 // Asks for the next page when the row 5 from the end is initialised. For example,
                 // with 50 rows this fires at row 45.
-                if (realIndex == _searchFamilies.Count - 5)
+                if (realIndex == _searchFamilies.Count - 5 && _nextPageRequestedAt != _searchFamilies.Count)
                 {
-                    // The page counter advances even when no request is sent for it.
-                    ++_curSearchPage;
-                    if (_curSearchPage <= _totalSearchPageCount)
+                    // The page counter advances only when a request is sent for it.
+                    if (_curSearchPage < _totalSearchPageCount)
                     {
+                        _nextPageRequestedAt = _searchFamilies.Count;
+                        ++_curSearchPage;
                         _SendRequestForSearchFamily(_curSearchPage);
                     }
                 }
@@ -466,6 +472,8 @@ public class SearchTab : FamilyTabBase
         recommendList.SetActive(false);
         _isSearchingNow = true;
         _curSearchPage = 1;
+        _nextPageRequestedAt = -1;
+        _searchWithOption = _showSearchOption;
         _SendRequestForSearchFamily(_curSearchPage);
     }
     #endregion searchbar
