@@ -258,9 +258,9 @@ public class ShooterAI : ShooterBaseAI
 	{
 		float magazineRatio = OwnerShooter.gunManager.selectedGun.magazine.GetMagazineRatio();
 		if (magazineRatio <= shooterAIPersonalData.reloadBulletRatioStart) {
-			// This reduces to tickDeltaTime * magazineRatio. Example: ratio 0.2 adds 0.02 per tick
+			// This adds tickDeltaTime * (1 - magazineRatio). Example: ratio 0.2 adds 0.08 per tick
 			// until it is capped at 1.
-			shooterAIData.reload += tickDeltaTime * shooterAIPersonalData.reloadBulletRatioStart * magazineRatio / shooterAIPersonalData.reloadBulletRatioStart;
+			shooterAIData.reload += tickDeltaTime * (1f - magazineRatio);
 			if (shooterAIData.reload > 1f) {
 				shooterAIData.reload = 1f;
 			}
