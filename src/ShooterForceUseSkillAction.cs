@@ -36,6 +36,10 @@ public class ShooterForceUseSkillAction : RAIN.Action.RAINAction
         {
             // Skill is looked up every tick so a new selectedSkillIndex takes effect immediately.
             _skill = _btBind.GetSkill(_btBind.selectedSkillIndex);
+            if ( _skill == null )
+            {
+                return ActionResult.FAILURE;
+            }
 
             ShooterCommandEx.cmd_Shooter_Stand(_myUnit, true);
             GunCommandEx.cmd_Gun_Detrigger(_myUnit.gunManager.selectedGun, false);
