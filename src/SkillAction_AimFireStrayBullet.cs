@@ -133,14 +133,14 @@ public class SkillAction_AimFireStrayBullet : SkillControllerBase
   }
 
   /// <summary>
-  /// The muzzle is resolved only once; an assigned muzzleTransform skips the gun lookup, and _gun
-  /// stays unset in that case.
+  /// The gun is looked up on every run; the muzzle is resolved only once, and an assigned
+  /// muzzleTransform is kept as it is.
   /// </summary>
   private void _SetGunMuzzle()
   {
+    _gun = BattleObject.GetGun(OwnerBehaviour.OwnerObj) as BulletGun;
     if(muzzleTransform == null)
     {
-      _gun = BattleObject.GetGun(OwnerBehaviour.OwnerObj) as BulletGun;
       muzzleTransform = _gun.gunController.NowController.myGunAnimator.muzzle.transform;
     }
   }
@@ -219,6 +219,7 @@ public class SkillAction_AimFireStrayBullet : SkillControllerBase
       }
       else
       {
+        _hitBox = null;
       }
     }
     else
@@ -268,19 +269,19 @@ public class SkillAction_AimFireStrayBullet : SkillControllerBase
           dir += muzzleTransform.position;
         }
 
-        _hitBoxLocalPos = dir;
+        _hitBoxLocalPos = _hitBox.transform.InverseTransformPoint(dir);
 
         mfObjectPoolElement bullet = Singleton<mfObjectPoolManager>.Instance.Spawn(projectilePrefab.gameObject);
         if(bullet != null)
         {
           SkillProjectile proj = bullet.GetComponent<SkillProjectile>();
           proj.endCallBack = _OnExplosion;
-          proj.Fire(owner.transform, muzzleTransform.position, null, _hitBoxLocalPos);
+          proj.Fire(owner.transform, muzzleTransform.position, null, dir);
           // Pooled projectiles return to the pool after 5 seconds whether or not they exploded.
           bullet.Despawn(5.0f);
         }
       }
-      else
+      else if(_hitBox != null)
       {
         mfObjectPoolElement bullet = Singleton<mfObjectPoolManager>.Instance.Spawn(projectilePrefab.gameObject);
         if(bullet != null)
@@ -355,9 +356,9 @@ public class SkillAction_AimFireStrayBullet : SkillControllerBase
         new SkillDataConvertor.StringSet(_AimThrow_unitId, _unitId.ToString()),
         new SkillDataConvertor.StringSet(_AimThrow_Hitted, _hitted.ToString()),
         new SkillDataConvertor.StringSet(_AimThrow_boxId, _hitBoxIndex.ToString()),
-        new SkillDataConvertor.StringSet(_AimThrow_Hitpos_x, _hitBoxLocalPos.x.ToString()),
-        new SkillDataConvertor.StringSet(_AimThrow_Hitpos_y, _hitBoxLocalPos.y.ToString()),
-        new SkillDataConvertor.StringSet(_AimThrow_Hitpos_z, _hitBoxLocalPos.z.ToString()),
+        new SkillDataConvertor.StringSet(_AimThrow_Hitpos_x, _hitBoxLocalPos.x.ToString(System.Globalization.CultureInfo.InvariantCulture)),
+        new SkillDataConvertor.StringSet(_AimThrow_Hitpos_y, _hitBoxLocalPos.y.ToString(System.Globalization.CultureInfo.InvariantCulture)),
+        new SkillDataConvertor.StringSet(_AimThrow_Hitpos_z, _hitBoxLocalPos.z.ToString(System.Globalization.CultureInfo.InvariantCulture)),
       }
       );
   }
@@ -366,9 +367,9 @@ public class SkillAction_AimFireStrayBullet : SkillControllerBase
     _unitId = System.Convert.ToInt32(packetData.variables[_AimThrow_unitId]);
     _hitted = System.Convert.ToBoolean(packetData.variables[_AimThrow_Hitted]);
     _hitBoxIndex = System.Convert.ToInt32(packetData.variables[_AimThrow_boxId]);
-    _hitBoxLocalPos.x = System.Convert.ToSingle(packetData.variables[_AimThrow_Hitpos_x]);
-    _hitBoxLocalPos.y = System.Convert.ToSingle(packetData.variables[_AimThrow_Hitpos_y]);
-    _hitBoxLocalPos.z = System.Convert.ToSingle(packetData.variables[_AimThrow_Hitpos_z]);
+    _hitBoxLocalPos.x = System.Convert.ToSingle(packetData.variables[_AimThrow_Hitpos_x], System.Globalization.CultureInfo.InvariantCulture);
+    _hitBoxLocalPos.y = System.Convert.ToSingle(packetData.variables[_AimThrow_Hitpos_y], System.Globalization.CultureInfo.InvariantCulture);
+    _hitBoxLocalPos.z = System.Convert.ToSingle(packetData.variables[_AimThrow_Hitpos_z], System.Globalization.CultureInfo.InvariantCulture);
 
     _targetUnit = Singleton<BattlePlayerManager>.Instance.GetUnit(_unitId);
   }
