@@ -4,6 +4,7 @@ using MafiaPacket;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.UI;
 using Singleton;
+using System.Globalization;
 
 
 
@@ -23,7 +24,7 @@ public class AimThrowTarget
   public GameObject _hitBox;
   /// <summary>
   /// Holds hitbox-local coordinates on a hit. On a miss it holds the sent vector, and after _Fire
-  /// it holds a world point.
+  /// it holds the landing point in the space of _hitBox.
   /// </summary>
   public Vector3 _hitBoxLocalPos = Vector3.zero;
 }
@@ -136,14 +137,14 @@ public class SkillAction_AimThrow : SkillControllerBase
   }
 
   /// <summary>
-  /// The muzzle is resolved only once; an assigned muzzleTransform skips the gun lookup, and _gun
-  /// stays unset in that case.
+  /// The muzzle is resolved only once; an assigned muzzleTransform skips the muzzle lookup, and _gun
+  /// is looked up in either case.
   /// </summary>
   private void _SetGunMuzzle()
   {
+    _gun = BattleObject.GetGun( OwnerBehaviour.OwnerObj ) as BulletGun;
     if ( muzzleTransform == null )
     {
-      _gun = BattleObject.GetGun( OwnerBehaviour.OwnerObj ) as BulletGun;
       muzzleTransform = _gun.gunController.NowController.myGunAnimator.muzzle.transform;
     }
   }
@@ -254,9 +255,9 @@ public class SkillAction_AimThrow : SkillControllerBase
           dir += muzzleTransform.position;
         }
 
-        // The world landing point overwrites the local position, and explosion targeting then
-        // transforms it through the bullet board.
-        targetData._hitBoxLocalPos = dir;
+        // The world landing point is stored in the bullet board's local space, and explosion
+        // targeting then transforms it back through the bullet board.
+        targetData._hitBoxLocalPos = targetData._hitBox.transform.InverseTransformPoint( dir );
 
         mfObjectPoolElement bullet = Singleton<mfObjectPoolManager>.Instance.Spawn( projectilePrefab.gameObject );
         if ( bullet != null )
@@ -265,11 +266,11 @@ public class SkillAction_AimThrow : SkillControllerBase
 
           proj.endCallBack = _OnExplosion;
           proj.targetData = targetData;
-          proj.Fire( owner.transform, muzzleTransform.position, null, targetData._hitBoxLocalPos );
+          proj.Fire( owner.transform, muzzleTransform.position, null, dir );
           bullet.Despawn( 5.0f );
         }
       }
-      else
+      else if ( targetData._hitBox != null )
       {
         mfObjectPoolElement bullet = Singleton<mfObjectPoolManager>.Instance.Spawn( projectilePrefab.gameObject );
         if ( bullet != null )
@@ -351,9 +352,9 @@ public class SkillAction_AimThrow : SkillControllerBase
         new SkillDataConvertor.StringSet( _AimThrow_unitId, targetData._unitId.ToString() ),
         new SkillDataConvertor.StringSet( _AimThrow_Hitted, targetData._hitted.ToString() ),
         new SkillDataConvertor.StringSet( _AimThrow_boxId, targetData._hitBoxIndex.ToString() ),
-        new SkillDataConvertor.StringSet( _AimThrow_Hitpos_x, targetData._hitBoxLocalPos.x.ToString() ),
-        new SkillDataConvertor.StringSet( _AimThrow_Hitpos_y, targetData._hitBoxLocalPos.y.ToString() ),
-        new SkillDataConvertor.StringSet( _AimThrow_Hitpos_z, targetData._hitBoxLocalPos.z.ToString() ),
+        new SkillDataConvertor.StringSet( _AimThrow_Hitpos_x, targetData._hitBoxLocalPos.x.ToString( CultureInfo.InvariantCulture ) ),
+        new SkillDataConvertor.StringSet( _AimThrow_Hitpos_y, targetData._hitBoxLocalPos.y.ToString( CultureInfo.InvariantCulture ) ),
+        new SkillDataConvertor.StringSet( _AimThrow_Hitpos_z, targetData._hitBoxLocalPos.z.ToString( CultureInfo.InvariantCulture ) ),
       }
       );
   }
@@ -364,9 +365,9 @@ public class SkillAction_AimThrow : SkillControllerBase
     targetData._unitId = System.Convert.ToInt32( packetData.variables[_AimThrow_unitId] );
     targetData._hitted = System.Convert.ToBoolean( packetData.variables[_AimThrow_Hitted] );
     targetData._hitBoxIndex = System.Convert.ToInt32( packetData.variables[_AimThrow_boxId] );
-    targetData._hitBoxLocalPos.x = System.Convert.ToSingle( packetData.variables[_AimThrow_Hitpos_x] );
-    targetData._hitBoxLocalPos.y = System.Convert.ToSingle( packetData.variables[_AimThrow_Hitpos_y] );
-    targetData._hitBoxLocalPos.z = System.Convert.ToSingle( packetData.variables[_AimThrow_Hitpos_z] );
+    targetData._hitBoxLocalPos.x = System.Convert.ToSingle( packetData.variables[_AimThrow_Hitpos_x], CultureInfo.InvariantCulture );
+    targetData._hitBoxLocalPos.y = System.Convert.ToSingle( packetData.variables[_AimThrow_Hitpos_y], CultureInfo.InvariantCulture );
+    targetData._hitBoxLocalPos.z = System.Convert.ToSingle( packetData.variables[_AimThrow_Hitpos_z], CultureInfo.InvariantCulture );
 
     targetData._targetUnit = Singleton<BattlePlayerManager>.Instance.GetUnit( targetData._unitId );
 
