@@ -60,10 +60,12 @@ public class SkillAction_DriverEnd : SkillControllerBase
 	{
 		Unit target = BattleObject.GetUnit(OwnerBehaviour.OwnerObj);
 		
-		// Ending here doesn't return, so the target's player is still read right after.
+		// Ending here returns before the target's player is read.
 		if( target == null )
 		{
+			driver = null;
 			_OnEndState();
+			return;
 		}
 		
 		driver = target.player.GetMainDriver() as Driver;
@@ -87,6 +89,11 @@ public class SkillAction_DriverEnd : SkillControllerBase
 	
 	void _EndDriver()
 	{	
+		if( driver == null )
+		{
+			return;
+		}
+		
 		driver.inputController.CrouchPressed();
 		
 		_OnEndState();
