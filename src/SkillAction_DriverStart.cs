@@ -117,7 +117,9 @@ public class SkillAction_DriverStart : SkillControllerBase
 		
 		if( target == null )
 		{
+			driver = null;
 			_OnEndState();
+			return;
 		}
 		
 		driver = target.player.GetMainDriver() as Driver;
@@ -137,6 +139,11 @@ public class SkillAction_DriverStart : SkillControllerBase
 	
 	public override void RecvPacket (SkillRelayDataInfos data)
 	{
+		if( driver == null )
+		{
+			return;
+		}
+		
 		_StartDriver();	
 		
 		StartCoroutine( _EndCallBack() );
@@ -192,6 +199,11 @@ public class SkillAction_DriverStart : SkillControllerBase
 	
 	void _registerCallBacks()
 	{
+		if( driver == null )
+		{
+			return;
+		}
+		
 		if( driverHealthSystem == null )
 		{
 			if( OwnerBehaviour.OwnerObj != null && OwnerBehaviour.OwnerObj.GetBattleObjectType() != MAFIA.BATTLE_OBJECT_TYPE.GUN && driver != null )
