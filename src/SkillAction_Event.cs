@@ -29,8 +29,8 @@ public class SkillAction_Event : SkillControllerBase
 	
 	void _SendPacket()
 	{
-		// The event sent is always the first event, whatever the event type field is set to.
-		SkillRelayDataInfos sendData = SkillDataConvertor.CreateEventPacket(MAFIA.EVENT_AI_TYPE.EVENT01.ToString());
+		// The event sent is the one set in the event type field.
+		SkillRelayDataInfos sendData = SkillDataConvertor.CreateEventPacket(eventType.ToString());
 		
 		if( sendData != null )
 		{
