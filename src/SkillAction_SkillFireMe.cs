@@ -179,13 +179,17 @@ public class SkillAction_SkillFireMe : SkillStateBase
         // 타격률
         float damageRatio = 1f;
 
-        // The damage ratio is parsed here but never applied to the targets, so the percents from
-        // _GetTarget are sent unchanged.
+        // A damage ratio from the packet variables replaces the fire data's ratio before the targets
+        // are built, as SkillAction_SkillFire overrides each target's percent with it.
         if (packetData.variables.ContainsKey((ObscuredString)SkillBehaviourPacketPlayer.skillFireDamageRatio))
         {
             damageRatio = Convert.ToSingle((string)packetData.variables[(ObscuredString)SkillBehaviourPacketPlayer.skillFireDamageRatio]);
-        }
 
+            for (int i = 0; i < _SEIds.Count; i++)
+            {
+                _SEIds[i].damageRatio = damageRatio;
+            }
+        }
 
         SkillTargetInfos skillTarget = _GetTarget(targetType, _SEIds);
 
