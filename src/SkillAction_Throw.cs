@@ -51,11 +51,15 @@ public class SkillAction_Throw : SkillControllerBase
 	private void _Throw()
 	{
         _SetPaketData();
-        _InitEndCondition();
 
-		// With no targets the skill is cancelled, but execution still continues below.
+		// With no targets the skill is cancelled and nothing more runs.
 		if (packetData.targets.Count <= 0)
+		{
 			CancleSkill();
+			return;
+		}
+
+        _InitEndCondition();
 
 		if (handTransform == null)
 			handTransform = OwnerBehaviour.mafiaAnimator.weaponBone;
