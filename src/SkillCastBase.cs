@@ -37,6 +37,7 @@ public class SkillCastBase : SkillStateBase
     public override void OnStartState()
     {
 		end = false;
+		nowInturruptValue = inturruptValue;
         _ActivateHpbar();
         _StartAnimation();
 		_SetEndCallback();
@@ -131,7 +132,7 @@ public class SkillCastBase : SkillStateBase
 			}
 			break;
 		default:
-			break;
+			return;
 		}
 
 		// Clamped to zero so the bar never shows a negative ratio. With budget 3 in COUNT mode,
