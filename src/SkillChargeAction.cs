@@ -402,7 +402,7 @@ public class SkillChargeActionObj_DmgRatio : SkillChargeActionObjBase
                                 lastAttacker = BattlePlayerManager.Instance.GetUnit(dtUnit.attack_actor_id);
                                 
                                 // Hits dealt by a driver never charge.
-                                if (lastAttacker.GetBattleObjectType() == BATTLE_OBJECT_TYPE.DRIVER)
+                                if (lastAttacker != null && lastAttacker.GetBattleObjectType() == BATTLE_OBJECT_TYPE.DRIVER)
                                 {
                                     return;
                                 }
@@ -440,7 +440,7 @@ public class SkillChargeActionObj_DmgRatio : SkillChargeActionObjBase
                             {
                                 lastAttacker = BattlePlayerManager.Instance.GetUnit(dtUnit.attack_actor_id);
 
-                                if (lastAttacker.GetBattleObjectType() == BATTLE_OBJECT_TYPE.DRIVER)
+                                if (lastAttacker != null && lastAttacker.GetBattleObjectType() == BATTLE_OBJECT_TYPE.DRIVER)
                                 {
                                     return;
                                 }
