@@ -1,5 +1,6 @@
 using MafiaPacket;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -117,9 +118,9 @@ public class SkillController_InputActiveSlide : SkillControllerBase
     const string CURSOR_INPUT = "cursorInput";
     public void _SendPacket(float value)
     {
-        // The value is sent as text and parsed back in RecvPacket, so both sides use the same
-        // culture's number format.
-        var packet = SkillDataConvertor.CreateStringPacket(CURSOR_INPUT, value.ToString());
+        // The value is sent as text and parsed back in RecvPacket, so both sides use the
+        // invariant culture's number format.
+        var packet = SkillDataConvertor.CreateStringPacket(CURSOR_INPUT, value.ToString(CultureInfo.InvariantCulture));
         if (packet != null)
         {
             SendPacket(packet);
@@ -130,7 +131,7 @@ public class SkillController_InputActiveSlide : SkillControllerBase
     {
         // Reads the relayed value from packetPlayer's variables, not from the packet itself. It
         // must already have been stored under CURSOR_INPUT, or the cast or parse fails.
-        float value = Convert.ToSingle((string)OwnerBehaviour.packetPlayer.variables[CURSOR_INPUT]);
+        float value = Convert.ToSingle((string)OwnerBehaviour.packetPlayer.variables[CURSOR_INPUT], CultureInfo.InvariantCulture);
         _ExitProcess(value);
     }
 
