@@ -10,7 +10,7 @@ public class SkillController_TeamTarget : SkillControllerBase
 {
     Player OwnerPlayer = null;
     /// <summary>
-    /// Never assigned in the code shown, so test mode needs it set elsewhere before running.
+    /// Never assigned in the code shown; test mode falls back to the owner's player when it is null.
     /// </summary>
     Player testTarget = null;
 
@@ -39,6 +39,10 @@ public class SkillController_TeamTarget : SkillControllerBase
     protected override void _RunTest()
     {
         OwnerPlayer = testTarget;
+        if (OwnerPlayer == null)
+        {
+            _SetTarget();
+        }
         // FRIENDLY means the owner's own team. Any other setting targets the other team.
         BATTLE_TEAM sendTeam = (team == BATTLE_TEAM.FRIENDLY) ? OwnerPlayer.playerInfo.playerData.team : Singleton.Singleton<BattlePlayerManager>.Instance.GetOtherTeam(OwnerPlayer.playerInfo.playerData.team);
         Unit[] target = _GetTarget(sendTeam, targetType);
