@@ -69,6 +69,7 @@ public class SkillSpawnCast : SkillStateBase
 	}
 	private void _ActivateHpbar()
 	{
+		nowInturruptValue = inturruptValue;
 		if(hpBar == null)
 			return;
 
@@ -158,7 +159,7 @@ public class SkillSpawnCast : SkillStateBase
 			}
 			break;
 		default:
-			break;
+			return;
 		}
 
 		if(nowInturruptValue <= 0f)
@@ -216,7 +217,10 @@ public class SkillSpawnCast : SkillStateBase
 
     private void _EndFail()
     {
-        OwnerBehaviour.mafiaAnimator.SetCustomAnimationNum(castFailAniNum);
+        if (OwnerBehaviour.mafiaAnimator != null)
+        {
+            OwnerBehaviour.mafiaAnimator.SetCustomAnimationNum(castFailAniNum);
+        }
 		_End();
     }
 
