@@ -108,10 +108,10 @@ public class Skill_Status_EffectTable : CSVTableBase<uint, MasterData.MasterSkil
         satausEffectInfo.SEId = Convert.ToUInt32(tableInfo.StatusEffectID);
 
         // 스킬 Id
-        satausEffectInfo.SkillId = Convert.ToUInt32(tableInfo.StatusEffectID);
+        satausEffectInfo.SkillId = Convert.ToUInt32(tableInfo.SkillID);
 
         // 연계된 스킬 Id
-        satausEffectInfo.StatusEffectGroupID = Convert.ToUInt32(tableInfo.StatusEffectID);
+        satausEffectInfo.StatusEffectGroupID = Convert.ToUInt32(tableInfo.StatusEffectGroupID);
 
         // desc is taken from the Name column. Neither Desc nor Value_Desc is used here.
         satausEffectInfo.desc = Convert.ToString(tableInfo.Name);
