@@ -89,13 +89,12 @@ public class SoundManager : Singleton.Singleton<SoundManager>
         while (true)
         {
             dt = Time.realtimeSinceStartup - nowTime;
-            // Once the elapsed time passes the duration, the last computed step is applied and the
-            // loop ends, so the final level is whatever the previous frame produced rather than
-            // exactly 0 or 1.
+            // Once the elapsed time passes the duration, the end level is applied and the loop
+            // ends, so the final level is exactly 0 or 1.
             if (time < dt)
             {
+                soundVol = fadeIn ? 1 : 0;
                 SetVolume(category, soundVol);
-                soundVol = 0;
                 break;
             }
 
