@@ -20,7 +20,7 @@ public class StatusEffectFireCaller
     MafiaPacket.StatusEffectTargetInfos _target_delete = new MafiaPacket.StatusEffectTargetInfos();
 
     /// <summary>
-    /// Only the targets are cleared. The packet list _target keeps every entry from earlier sends.
+    /// Only the targets are cleared. The packet list _target is rebuilt on each send.
     /// </summary>
     public void ClearData()
     {
@@ -46,6 +46,8 @@ public class StatusEffectFireCaller
 
     void _InitData()
     {
+        _target.StatusEffectTarget_list.Clear();
+        _target.unit_count_ = 0;
         if (OwnerSE == null)
         {
             // Without an owner effect, an empty sender is built and no targets are added.
