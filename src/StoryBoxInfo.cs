@@ -74,8 +74,22 @@ public class StoryBoxInfo : BaseBoxInfo
     }
 	#endregion
 
+	MasterData.MasterStoryBoxInfo lastStoryBoxInfo;
+	DefsBox.StoryBoxObject lastStoryBox;
+
+	void RefreshUI()
+	{
+		if(lastStoryBoxInfo != null && lastStoryBox != null)
+		{
+			OnUpdateUI(lastStoryBoxInfo, lastStoryBox);
+		}
+	}
+
 	void OnUpdateUI( MasterData.MasterStoryBoxInfo storyBoxInfo, DefsBox.StoryBoxObject storyBox )
 	{
+		lastStoryBoxInfo = storyBoxInfo;
+		lastStoryBox = storyBox;
+
 		if(prefabBuyButton != null)
 		{
 			prefabBuyButton.gameObject.SetActive(false);
@@ -225,7 +239,7 @@ public class StoryBoxInfo : BaseBoxInfo
 		}
 		yield return null;
 		TimeUI.SetActive(false);
-		Invoke("OnUpdateUI", 0.1f);
+		Invoke("RefreshUI", 0.1f);
 	}
 	
 	/// <summary>
