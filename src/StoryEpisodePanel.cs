@@ -151,6 +151,7 @@ public class StoryEpisodePanel : StoryPanel
         if(Target == null || PerformanceDuration == 0)
         {
             ChangePanel(episode);
+            RadioStation.StoryModeTouchLock(false);
             yield break;
         }
 
