@@ -175,6 +175,13 @@ public class StorySpotPanel : StoryPanel {
             _nextSpot.ActionNextSpotSetting();
         }
 
+        if (_clearSpot == null)
+        {
+            BoxUI.UpdateRewardBoxUI(Singleton<ScenarioManager>.Instance.StarCount);
+            ActionAllDone();
+            return;
+        }
+
         uint SaveLocation = _clearSpot.Spot;
 
         // The saved spot makes CheckAction skip this animation from now on.
