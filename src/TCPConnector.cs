@@ -67,7 +67,7 @@ public class TCPConnector
             socket.DontFragment = true;
             socket.NoDelay = true;
             // Connects asynchronously; state stays Connecting until the callback succeeds. A
-            // failed connect only logs and leaves it Connecting.
+            // failed connect logs, closes the client and returns it to Idle.
             socket.BeginConnect(
                 endPoint,
                 new AsyncCallback(ConnectCallback),
@@ -104,6 +104,10 @@ public class TCPConnector
         catch (Exception e)
         {
             MafiaDebug.Debug.Log("ConnectCallback Error :" + e.ToString());
+            if (ar.AsyncState == this.socket)
+            {
+                Disconnect();
+            }
         }
     }
 
