@@ -22,6 +22,12 @@ public class RayBullet : BulletBase
 
 	Coroutine _FireTargetCoroutine;
 
+	public void InitData(BulletFireData data)
+	{
+		_targetData = data;
+		InitData();
+	}
+
 	public void InitData()
 	{
 		//시작 트랜스폼 

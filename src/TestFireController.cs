@@ -44,7 +44,7 @@ public class TestFireController : MonoBehaviour {
 		// The start offset is stored in start's local space, so it follows start if start moves or
 		// turns.
 		data.startLocalAddPos = start.InverseTransformPoint(startMuzzle.position);
-		ray.InitData ();
+		ray.InitData (data);
 		// The gun's movement since the previous shot is handed to the bullet, then the reference
 		// point is reset to the current position.
 		_gunMovement = start.position - _gunMovement;
