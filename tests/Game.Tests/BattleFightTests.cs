@@ -55,6 +55,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnHpSyncListingAUnitNotSpawnedHereStillAppliesToTheOtherUnits()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.MatchToBattle();
+				Unit unit = SpawnMyUnit(11, 100f);
+				HPInfo info = new HPInfo { hpinfo_unit_count = 2 };
+				foreach (int unitId in new[] { 12, 11 })
+				{
+					HPInfoUnit hit = new HPInfoUnit { damage_type_list_count = 1 };
+					hit.unit_info.unit_id = unitId;
+					hit.damage_type_list.Add(new DamageTypeUnit { hp = 60f, hp_regen_max = 100 });
+					info.hpinfo_unit_list.Add(hit);
+				}
+
+				world.Battle.Send.HPSync(world.Battle.Client, RmiContext.ReliableSend, "room-1", info);
+				Game.RunUntil(() => unit.health.currentHP == 60f);
+			}
+		}
+
+		[Fact]
 		public void LeavingThroughTheInBattleMenuTellsTheBattleServer()
 		{
 			using (BattleWorld world = new BattleWorld())
