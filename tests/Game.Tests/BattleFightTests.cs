@@ -76,6 +76,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AUnitAlreadyInTheBattleGoesIntoPlayWithItsPlayer()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.MatchToBattle();
+				Unit unit = SpawnMyUnit(11, 100f);
+				unit.AI = new GameObject("AI").AddComponent<UnitAI>();
+				unit.player.AddUnit(unit);
+
+				unit.player.OnPlay();
+
+				Assert.Contains(unit, BattlePlayerManager.Instance.GetUnitAll(true));
+				Assert.Same(unit, BattlePlayerManager.Instance.GetUnit(11));
+			}
+		}
+
+		[Fact]
 		public void LeavingThroughTheInBattleMenuTellsTheBattleServer()
 		{
 			using (BattleWorld world = new BattleWorld())
