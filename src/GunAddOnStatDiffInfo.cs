@@ -19,6 +19,10 @@ public class GunAddOnStatDiffInfo : MonoBehaviour
         if( addOn == null )
         {
             MafiaDebug.Debug.LogErrorFormat( "GunAddOnStatDiffInfo - Invalid AddOn {0}:ID, {1}:Level", addOnID, addOnLevel );
+            labelStatInfo1.gameObject.SetActive( false );
+            labelStatInfo2.gameObject.SetActive( false );
+            labelStatInfo3.gameObject.SetActive( false );
+            return;
         }
 
         _UpdateStat( addOn, GunAddOnStatNumber.Stat1, labelStatInfo1 );
