@@ -91,6 +91,7 @@ namespace Game.Tests
 				Assert.False(screen.WasRequested("GachaPopup"));
 				Assert.Equal(100u, LocalUserData.Instance.user_gem);
 				Assert.NotNull(Singleton<StoreManager>.Instance.GetProductInfoByProductName("package_21").receipt);
+				Assert.False(Singleton<NotificationManager>.Instance.GetNotificationStop());
 			}
 		}
 
