@@ -73,6 +73,52 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ACellHiddenForAHiddenCostumeShowsAgainWhenReboundToAVisibleOne()
+		{
+			using (new ArmoryWorld())
+			{
+				CharacterCostumeCell cell = CostumeCell(31, 60);
+				cell.SetCell(new CharacterCostumeCellData(new MasterShop_Costume { ID = 32, ID_TCostume_ID = 32, Name = "Costume_Secret", Hide = 1 }));
+				Assert.False(cell.gameObject.activeSelf);
+
+				cell.SetCell(new CharacterCostumeCellData(new MasterShop_Costume { ID = 31, ID_TCostume_ID = 31, Name = "Costume_Hat", PriceType = (uint)DefsShop.CURRENCY_TYPE.PRICE_TYPE_GEM, Price = 60 }));
+
+				Assert.True(cell.gameObject.activeSelf);
+				Assert.True(cell.buyButton.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void ALevelUpReplyArrivingAfterAnUnownedCharacterIsShownStillUpdatesTheRaisedOne()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				MasterTable.Instance.master_character_client = new[]
+				{
+					new MasterCharacterInfo { CharacterID = 7, Level = 1, UnlockUserLevel = 1 },
+					new MasterCharacterInfo { CharacterID = 7, Level = 2, UnlockUserLevel = 1 },
+					new MasterCharacterInfo { CharacterID = 8, Level = 1, UnlockUserLevel = 1 },
+				};
+				WASObject_CharacterInfo owned = new WASObject_CharacterInfo { character_master_id = 7, character_level = 1, character_stats = new WAS_CharacterStat(), member_bonus_stats = new WAS_CharacterStat(), talent_bonus_stats = new WAS_CharacterStat(), family_bonus_stats = new WAS_CharacterStat() };
+				Singleton<LocalUserData>.Instance.character = new[] { owned };
+				Singleton<LocalUserData>.Instance.member_collection = new WASObject_MemberCollection[0];
+				Singleton<LocalUserData>.Instance.talent = new WASObject_Talent[0];
+				world.Server.Reply(WASPacket.WASAPI.LEVEL_UP_CHARACTER, "{\"character\":[{\"character_master_id\":7,\"character_level\":2}]}");
+				CharInfoBox box = Prefab.Make<CharInfoBox>(active: true);
+				box.SetCharacterInfo(owned, null);
+				uint updated = 0;
+				RadioStation.OnSpecifiedCharacterUpdate += id => updated = id;
+
+				box.OnLevelUpButton();
+				box.SetCharacterInfo(MasterTable.Instance.master_character_client[2]);
+				Game.Settle();
+
+				Assert.Equal(7u, updated);
+				Assert.True(box.levelUpEffect.activeSelf);
+			}
+		}
+
 		[Theory]
 		[InlineData(4u, 4u)]
 		[InlineData(9u, 5u)]
