@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using MAFIA.Job;
 using MasterData;
 using Singleton;
@@ -79,6 +80,24 @@ namespace Game.Tests
 
 				Assert.Equal(WASJobStatus.JOB_STATUS_END, reported);
 				Assert.False(job.timer.gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void CollectingAJobWhoseReplyHasNoBingoCardsShowsItsRewards()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				ServerClock();
+				DoneJob job = Prefab.Make<DoneJob>(null, true);
+				job.InitData(new WASObject_JobInfo { job_slot_master_id = 4, job_status = 3, job_reward_gold = 1200 });
+				world.Server.Reply(WASPacket.WASAPI.GET_END_JOB_REWARD, "{\"job_reward_gold\":1200}");
+
+				job.Collect();
+				Game.RunUntil(() => world.Popups.WasRequested("NotificationPopup"));
+
+				NotificationRewardData shown = (NotificationRewardData)world.Popups.DataOf("NotificationPopup");
+				Assert.Equal(1200u, shown.notificationData.Single().amount);
 			}
 		}
 
