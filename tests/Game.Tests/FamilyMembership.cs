@@ -170,6 +170,23 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void FoundingFromACountryWithoutARegionStartsOnTheDefaultRegion()
+		{
+			Game.Reset();
+			FamilyUi.Player(0);
+			FamilyTables();
+			MasterTable.Instance.master_family_local = new[] { new MasterFamilyRegion { Order = 1, Name = "Region_Home", Code2 = Country + "X" } };
+			using (new WasServer())
+			using (Popups screen = new Popups(Prefab.Make<FamilyInfoPopup>()))
+			{
+				PopupManager.Open<FamilyInfoPopup>(new FamilyInfoPopupData());
+				Game.RunUntil(() => screen.Opened<FamilyInfoPopup>() != null);
+
+				Assert.Equal("Region_Home", screen.Opened<FamilyInfoPopup>().familyRegion.text);
+			}
+		}
+
 		[Theory]
 		[InlineData(500ul, true)]
 		[InlineData(900ul, false)]
