@@ -60,7 +60,9 @@ public class PvpGoldBoxSlotInfo : MonoBehaviour {
 		selectorUI.Select((int)state);
 
 		MasterData.MasterGoldBox tableInfo = MasterTable.Instance.GetGoldBoxInfo(Singleton<LocalUserData>.Instance.league.league_master_id);
-		price.text = tableInfo.NeedGem.ToString("N0");
+		if (null != tableInfo) {
+			price.text = tableInfo.NeedGem.ToString("N0");
+		}
 		
 		MasterData.MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo(34, Singleton<LocalUserData>.Instance.gold_box.BoxID);
 		frontBox.mainTexture = GetBoxIcon(rewardInfo.Icon_Rtexture);
