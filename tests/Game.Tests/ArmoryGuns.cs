@@ -52,6 +52,29 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void EquippingAnAddOnWhileACardOfAnUnownedGunIsShownFinishesTheEquip()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				WAS_GunInfo gun = OwnGun(101, 3);
+				GunIcon unowned = Prefab.Make<GunIcon>(null, true);
+				unowned.labelDPS = null;
+				unowned.UpdateGunIcon(new MasterGunInfo { ID = 10201, GunID = 102, Level = 1, Rarity_TGunRarity_ID = 1 });
+				WAS_GunAddOn addOn = new WAS_GunAddOn { gun_addon_master_id = 7 };
+				Singleton<LocalUserData>.Instance.gun_addon = new WAS_GunAddOn[0];
+				GunAddOnSelectPopup popup = Prefab.Popup<GunAddOnSelectPopup>();
+				popup.OnOpenEnter(new GunAddOnEquipInfo(gun, GunAddOnSlotNumber.Slot1), () => { });
+				popup.OnSelectAddOnCell(Prefab.Make<GunAddOnSelectCell>(null, true), addOn);
+				world.Server.Reply(WASPacket.WASAPI.EQUIP_GUN_ADDON, "{\"gun\":[{\"gun_master_id\":101,\"gun_level\":3,\"gun_addon_master_id1\":7}]}");
+
+				popup.SendEquipGunAddOn();
+				Game.RunUntil(() => world.Popups.WasRequested<SimpleInfoPopup>());
+
+				Assert.Equal("Label_Add_On_Equipped", world.Popups.LastNotice);
+			}
+		}
+
 		static GunLevelSwapPopup SwapPopup()
 		{
 			return Prefab.Popup<GunLevelSwapPopup>(p =>
