@@ -15,10 +15,15 @@ namespace CL2MM
 		public const Nettention.Proud.RmiID FriendlMatchRequest = (RmiID)4004;
 		public const Nettention.Proud.RmiID FriendMatchOk = (RmiID)4005;
 		/// <summary>
-		/// Filled elsewhere; GetRmiIDList returns whatever is here, including null if it is never
-		/// assigned.
+		/// The IDs above, which GetRmiIDList returns.
 		/// </summary>
-		public static Nettention.Proud.RmiID[] RmiIDList;
+		public static Nettention.Proud.RmiID[] RmiIDList = new Nettention.Proud.RmiID[]{
+			EnterMatchServer,
+			MatchRequest,
+			CancelMatchRequest,
+			FriendlMatchRequest,
+			FriendMatchOk,
+		};
 	}
 	public class Proxy : RmiProxy
 	{
