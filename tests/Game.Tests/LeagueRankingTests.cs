@@ -111,6 +111,28 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ARankingThatArrivesAfterItsTabWasLeftDoesNotReplaceTheShownTab()
+		{
+			Game.Reset();
+			using (System.Threading.ManualResetEventSlim late = new System.Threading.ManualResetEventSlim())
+			using (WasServer server = new WasServer())
+			using (Popups ui = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.GET_LEAGUE_TOP_RANK, request => { late.Wait(5000); return "{\"league_top_ranking\":[" + Rank(5, "Don", 1) + "]}"; });
+				server.Reply(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK, "{\"league_group_ranking\":{\"league_group_idx\":3,\"ranking\":[" + Rank(9001, "Me", 1) + "]}}");
+				LeaguePopup popup = LeaguePopupOn(ui, AllLeague);
+				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.GET_LEAGUE_TOP_RANK).Count == 1);
+
+				popup.OnSelectMyLeague();
+				Game.RunUntil(() => Shown(popup).SequenceEqual(new[] { "Me" }));
+				late.Set();
+				Game.Settle();
+
+				Assert.Equal(new[] { "Me" }, Shown(popup));
+			}
+		}
+
 		static string Season(uint season, params string[] names)
 		{
 			return "{\"season\":" + season + ",\"season_top_ranking\":[" + string.Join(",", names.Select((n, i) => "{\"user_nickname\":\"" + n + "\",\"user_rank\":" + (i + 1) + ",\"user_fame\":900}")) + "]}";
