@@ -133,6 +133,25 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void MyGroupRankingIsShownForAWinCountAboveTheHighestInsigniaStep()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (Popups ui = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.GET_LEAGUE_MY_GROUP_RANK, "{\"league_group_ranking\":{\"league_group_idx\":3,\"ranking\":[" + Rank(5, "Don", 1) + "," + Rank(9001, "Me", 2) + "]}}");
+				LeaguePopup popup = LeaguePopupOn(ui, LocalLeague);
+				LocalUserData.Instance.league.godfather_win_count = 1500;
+
+				popup.OnSelectMyLeague();
+				Game.RunUntil(() => Shown(popup).Length == 2);
+
+				Assert.Equal(new[] { "Don", "Me" }, Shown(popup));
+				Assert.True(popup.leagueMark.gameObject.activeSelf);
+			}
+		}
+
 		static string Season(uint season, params string[] names)
 		{
 			return "{\"season\":" + season + ",\"season_top_ranking\":[" + string.Join(",", names.Select((n, i) => "{\"user_nickname\":\"" + n + "\",\"user_rank\":" + (i + 1) + ",\"user_fame\":900}")) + "]}";
