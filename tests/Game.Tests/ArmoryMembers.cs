@@ -81,5 +81,24 @@ namespace Game.Tests
 				Assert.Equal(done, cell.memberCollectionInfo.objectCompleted.activeSelf);
 			}
 		}
+
+		[Fact]
+		public void AJobsMemberListKeepsTheRewardForTheJobTimeWhenSorted()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				Own(0, 3);
+				Singleton<LocalUserData>.Instance.members[0].member_job_reward_gold_per_hour = 100;
+				MemberListGrid grid = Prefab.Make<MemberListGrid>();
+				Prefab.Cells<MemberListGridCell>(grid, c => c.memberCardPrefab = Prefab.Make<MemberCardJobSelect>());
+				grid.gameObject.SetActive(true);
+				grid.UpdateCell(1.5f, grid.gameObject);
+
+				grid.OnSortTypeLevel();
+				Game.Frames(1);
+
+				Assert.Equal("+150", grid.GetComponentsInChildren<MemberCardJobSelect>(true)[0].labelRewardAmount.text);
+			}
+		}
 	}
 }
