@@ -180,6 +180,32 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MasterDataThatCannotBeUnpackedIsDownloadedAgainAtTheNextStart()
+		{
+			BootWorld.Begin();
+			using (WasServer server = new WasServer())
+			using (BootCdn cdn = new BootCdn())
+			{
+				string address = cdn.Serve("broken.zip", new byte[] { 1, 2, 3 });
+				string tables = cdn.Serve("master.zip", BootWorld.MasterTables());
+				server.Reply(WASPacket.WASAPI.GET_SERVER_INFO, request => ServerInfo(3, address, address));
+				new WAS_GET_SERVER_INFO().Send(false);
+				Game.RunUntil(() => cdn.Hits("broken.zip") == 1);
+				Game.Frames(30);
+
+				address = tables;
+				MasterTable.Instance.master_agit = null;
+				bool loaded = false;
+				Singleton<MasterObject.MasterDataManager>.Instance.CallBackLoadMasterDataEnd = () => loaded = true;
+				new WAS_GET_SERVER_INFO().Send(false);
+				Game.RunUntil(() => loaded);
+
+				Assert.Equal("Agit1", MasterTable.Instance.GetMasterAgit(1).AgitSceneName);
+				Assert.Equal(1, cdn.Hits("master.zip"));
+			}
+		}
+
+		[Fact]
 		public void ServerInfoThatCannotBeReachedAsksForARestart()
 		{
 			BootWorld.Graphs graphs = BootWorld.Begin();
