@@ -212,5 +212,31 @@ namespace Game.Tests
 				Assert.Equal(redDot, eventTab.objectRedDot.activeSelf);
 			}
 		}
+
+		[Fact]
+		public void AnEventWithMoreRewardStepsThanQuestsShowsItsNextStepOnTheTab()
+		{
+			Game.Reset();
+			using (WasServer server = new WasServer())
+			using (Popups ui = new Popups())
+			{
+				Master(ListRow(1));
+				MasterTable.Instance.master_quest_event_schedule = new[] { new MasterQuestEventSchedule { GroupID = 9, Name = "Event_9" } };
+				MasterTable.Instance.master_quest_event_progress = new[]
+				{
+					new MasterQuestEventProgress { GroupID = 9, Step = 1, QuestPercent = 50, QuestRewardType1 = (uint)DefsReward.RewardType.GEM, QuestRewardAmount = 5 },
+					new MasterQuestEventProgress { GroupID = 9, Step = 2, QuestPercent = 100, QuestRewardType1 = (uint)DefsReward.RewardType.GEM, QuestRewardAmount = 5 },
+				};
+				MafiaQuestManager.Instance.dailyQuest = Daily(Quest(101, 1, 0, 3));
+				MafiaQuestManager.Instance.eventQuest = LitJson.JsonMapper.ToObject<WASObject_QuestEvent[]>("[{\"quest_idx\":1,\"group_id\":9,\"day\":1,\"count1\":3,\"condition1\":3,\"quest_point\":10,\"complete\":1,\"insert_datetime\":\"" + LeagueUi.ServerTime(Util.GetServerTime()) + "\"}]");
+				MafiaQuestManager.Instance.ClassifyEventQuest();
+				MafiaQuestManager.Instance.eventQuestProgress = new[] { new WASObject_QuestProgress { type = (uint)QuestType.QUEST_EVENT, group_id = 9, step = 1 } };
+
+				QuestPopup popup = OpenQuests(ui);
+
+				QuestTabButtonGridCell eventTab = (QuestTabButtonGridCell)popup.tabButtonGrid.cellList[1];
+				Assert.True(eventTab.objectRedDot.activeSelf);
+			}
+		}
 	}
 }
