@@ -265,5 +265,21 @@ namespace Game.Tests
 				Assert.Equal(canBuy, cell.buyButton.IsEnabled);
 			}
 		}
+
+		[Fact]
+		public void TheShopStillClosesAfterTheMoneyBarAsksForItAgain()
+		{
+			Game.Reset();
+			using (new WasServer())
+			using (Popups screen = new Popups())
+			{
+				CashShopPopup shop = OpenShop(screen);
+				Prefab.Make<MoneyBar>().CashShop_Gem();
+				Game.Frames(2);
+
+				shop.Close();
+				Game.RunUntil(() => !screen.Manager.openedList.Contains(shop));
+			}
+		}
 	}
 }
