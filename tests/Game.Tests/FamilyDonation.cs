@@ -101,6 +101,27 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AnErrorReplyToADonationShowsTheServersMessageAndLetsThePlayerDonateAgain()
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			DonationTables();
+			ChatServer chat = new ChatServer();
+			using (WasServer server = new WasServer())
+			using (Popups screen = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.DONATE, "{\"error\":{\"errno\":30,\"type\":1,\"errmessage\":\"request closed\"}}");
+				chat.Join();
+				RequestDonationUI row = Row(Request(2002));
+
+				row.Donate();
+				Game.RunUntil(() => screen.LastNotice == "request closed");
+
+				Assert.True(row.donationButton.isEnabled);
+			}
+		}
+
 		[Theory]
 		[InlineData(10, new[] { "DonatedWASUpdateDone 500 70 2002 11 5 Vito" })]
 		[InlineData(45, new[] { "DonatedWASUpdateDone 500 70 2002 11 2 Vito", "DonatedWASUpdateDone 500 70 2002 11 3 Vito" })]
