@@ -73,6 +73,28 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void SearchingFromTheSearchBarAsksForFamiliesByItsText()
+		{
+			Game.Reset();
+			FamilyUi.Player(0);
+			FamilyTables();
+			using (WasServer server = new WasServer())
+			using (Popups screen = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.SEARCH_FAMILY, "{\"search_family_list\":[],\"total_count\":0}");
+				SearchTab tab = Prefab.Make<SearchTab>(null, true);
+				tab.searchInput.value = "Tattaglia";
+
+				tab.SendSearchFamily();
+				Game.RunUntil(() => server.RequestsOf(WASPacket.WASAPI.SEARCH_FAMILY).Count > 0);
+
+				LitJson.JsonData request = server.RequestsOf(WASPacket.WASAPI.SEARCH_FAMILY)[0];
+				Assert.Equal("Tattaglia", (string)request["keyword"]);
+				Assert.Equal(Country, (string)request["family_local"]);
+			}
+		}
+
 		[Theory]
 		[InlineData(true, 0u, FamilyJoinType.Public, 10u, 48, 20u, "Code_Already_Family")]
 		[InlineData(false, 900u, FamilyJoinType.Public, 10u, 48, 20u, "Code_Low_Fame")]
