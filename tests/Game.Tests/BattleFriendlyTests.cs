@@ -91,6 +91,27 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AFamilyChallengeTheServerRefusesCanBeSentAgain()
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				MasterTable.Instance.master_map = new MasterData.MasterMapInfo[0];
+				LocalUserData.Instance.family = new MasterData.WASObject_Family { family_idx = 60 };
+				world.Was.Reply(WASPacket.WASAPI.FAMILY_BATTLE_REQUEST, "{\"error\":{\"errno\":40,\"type\":1,\"errmessage\":\"busy\"}}");
+				RequestFriendlyBattlePopup popup = Prefab.Popup<RequestFriendlyBattlePopup>();
+				popup.OnOpenEnter(new RequestFriendlyBattlePopupData(MAFIA.FRIENDLY_BATTLE_TYPE.FAMILY), () => { });
+
+				popup.Send();
+				Assert.False(popup.sendButton.isEnabled);
+				world.WaitForRequest(WASPacket.WASAPI.FAMILY_BATTLE_REQUEST);
+				Game.Settle();
+
+				Assert.True(popup.sendButton.isEnabled);
+				Assert.Equal("Family_Send", popup.sendLabel.text);
+			}
+		}
+
 		[Theory]
 		[InlineData(false, "FriendMatchOk 555 7 1200 9")]
 		[InlineData(true, "FriendlMatchRequest 900 7 1200 8")]
