@@ -37,13 +37,13 @@ public class SkillAction_Throw2 : SkillActionBase
     public override void OnStartState()
     {
         _SetPaketData();
-        _InitEndCondition();
-        // With no targets the skill is cancelled, but execution continues below, so the animation
-        // and fire steps still run on an empty target list.
+        // With no targets the skill is cancelled and nothing more runs.
         if (packetData.targets.Count <= 0)
         {
             CancleSkill();
+            return;
         }
+        _InitEndCondition();
 
         // The hand transform is looked up once and cached, so later starts reuse the first effect
         // position found.
