@@ -41,13 +41,14 @@ public class SkillAction_DualThrow : SkillActionBase
 	public override void OnStartState()
 	{	
 		_SetPaketData();
-		_InitEndCondition();				
 				
         if (packetData.targets.Count <= 0)
         {			
-			// Without targets the skill is cancelled, but the code below still runs.
+			// Without targets the skill is cancelled and nothing more runs.
 			CancleSkill();
+			return;
 		}
+		_InitEndCondition();				
 		
 		orderLeft = leftFirst;
 		
