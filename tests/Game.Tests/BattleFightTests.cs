@@ -143,6 +143,39 @@ namespace Game.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.NONE, 0f)]
+		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.HP, 50f)]
+		public void AHitSmallerThanTheCastsInterruptBudgetDoesNotBreakTheCast(MAFIA.SKILL_CAST_INTURRUPT_TYPE type, float budget)
+		{
+			using (BattleWorld world = new BattleWorld())
+			{
+				world.MatchToBattle();
+				Unit unit = SpawnMyUnit(11, 100f);
+				GameObject skill = new GameObject("Skill");
+				SkillCastBase cast = new GameObject("Cast").AddComponent<SkillCastBase>();
+				SkillStateBase failed = new GameObject("Failed").AddComponent<SkillStateBase>();
+				cast.transform.parent = skill.transform;
+				failed.transform.parent = skill.transform;
+				cast.inturruptType = type;
+				cast.inturruptValue = budget;
+				cast.castingTime = 5f;
+				cast.nextState_fail = failed;
+				SkillBehaviour behaviour = skill.AddComponent<SkillBehaviour>();
+				behaviour.OwnerObj = unit;
+				behaviour.startState = cast;
+				behaviour.StartBehaviour();
+				int hits = 0;
+				unit.health.onDamageHpCallback += (damage, ratio) => hits++;
+
+				SyncHP(world, 11, 60f);
+				Game.RunUntil(() => hits == 1);
+
+				Assert.True(cast.gameObject.activeSelf);
+				Assert.False(failed.gameObject.activeSelf);
+			}
+		}
+
 		[Fact]
 		public void ASkillChargesFastOnceThenEveryScaledCoolTimeUpToItsMaximum()
 		{
