@@ -12,18 +12,8 @@ public class CFX_AutoDestructShuriken : MonoBehaviour
     }
 
     private void OnEnable() {
-        float num1 = 0.0f;
-        // The results include this object's own system, so at least one lifetime is always read.
-        foreach (ParticleSystem particleSystem in this.GetComponentsInChildren<ParticleSystem>()) {
-            float num2 = Mathf.Max(particleSystem.startLifetime, num1);
-            num1 = num2;
-        }
         // Removal waits until the whole system, including emission, is no longer alive.
         this.StartCoroutine("CheckIfAlive");
-    }
-
-    private void Die() {
-        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     private IEnumerator CheckIfAlive() {
