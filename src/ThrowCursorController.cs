@@ -35,6 +35,7 @@ public class ThrowCursorController : MonoBehaviour {
 
 	public void ThrowCancel()
 	{
+		state = throwState.none;
 		ShowThrowReady(false);
 	}
 
