@@ -34,6 +34,7 @@ public class ThrowDrag : MonoBehaviour
             else
             {
                 // Releasing the press resets the whole state, so the callback must be armed again.
+                _pressed = false;
                 CancelDrag();
             }
         }
