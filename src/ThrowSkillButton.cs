@@ -153,7 +153,7 @@ public class ThrowSkillButton : CoolTimeSkillButton
                     }
                     _gaugeTime = throwGaugeDuration;
                     _signal = -1f;
-                    yield return new WaitForSeconds(maxSleepTime);
+                    yield return new WaitForSecondsRealtime(maxSleepTime);
                 }
                 else if (_gaugeTime <= 0f)
                 {
