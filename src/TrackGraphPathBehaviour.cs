@@ -343,14 +343,13 @@ public class TrackGraphPathBehaviour : TrackBehaviourBase
         var bp = _runner.transform.position + followTarget;
 
         var dir = bp - ap;
-        // Squared length, compared with the squared step: near the target it returns distance
-        // squared, and far away the step is squared too, not speed * deltaTime.
-        var distance = dir.sqrMagnitude;
+        // Length to the target, capped at the step of speed * deltaTime.
+        var distance = dir.magnitude;
         dir.Normalize();
 
         var movement = dir * Time.deltaTime * graphPosMaker.speed;
-        if (distance > movement.sqrMagnitude)
-            distance = movement.sqrMagnitude;
+        if (distance > movement.magnitude)
+            distance = movement.magnitude;
 
         return ap + dir * distance;
     }
