@@ -46,6 +46,7 @@ public class Tutorial : MonoBehaviour
 	string defaultEffect;
 	int defaultUntilStep;
 	float defaultAutoSkipTime;
+	bool defaultsSaved;
 
 	private AIRig tutorialAI;
 	public AIRig AIRigObject
@@ -84,7 +85,7 @@ public class Tutorial : MonoBehaviour
 	///------------------Default Param----------------------
 	void SaveDefaultDialogueParam()
 	{
-		// Captures the values found in working memory when StartAI runs, as designed in the rig,
+		// Captures the values found in working memory when StartAI first runs, as designed in the rig,
 		// so later resets return to them.
 		defaultStartStep = tutorialAI.AI.WorkingMemory.GetItem<int>(step);
 		defaultFontColor = tutorialAI.AI.WorkingMemory.GetItem<Color>(dialogueFontColor);
@@ -116,6 +117,8 @@ public class Tutorial : MonoBehaviour
 		tutorialAI.AI.WorkingMemory.SetItem<float>(subRotation, defaultSubRotation);
 		tutorialAI.AI.WorkingMemory.SetItem<float>(positionX, defaultPositionX);
 		tutorialAI.AI.WorkingMemory.SetItem<float>(positionY, defaultPositionY);
+		tutorialAI.AI.WorkingMemory.SetItem<float>(subPositionX, defaultSubPositionX);
+		tutorialAI.AI.WorkingMemory.SetItem<float>(subPositionY, defaultSubPositionY);
 		tutorialAI.AI.WorkingMemory.SetItem<string>(subImage, defaultSubImageName);
 		tutorialAI.AI.WorkingMemory.SetItem<string>(dialogueImage, defaultDialogueImageName);
 		tutorialAI.AI.WorkingMemory.SetItem<string>(stroyName, defaultStoryName);
@@ -130,12 +133,16 @@ public class Tutorial : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Order matters: defaults must be saved before ResetAI writes them back, or the reset would
-	/// restore values from the previous run.
+	/// Defaults are saved on the first call only, before ResetAI writes them back, so a later run's
+	/// reset restores the designed values, not those the previous run left.
 	/// </summary>
 	public void StartAI()
 	{
-		SaveDefaultDialogueParam();
+		if (!defaultsSaved)
+		{
+			SaveDefaultDialogueParam();
+			defaultsSaved = true;
+		}
 		ResetAI();
 		tutorialAI.enabled = true;
 	}
