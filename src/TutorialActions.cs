@@ -414,7 +414,9 @@ public class TutorialActions : MonoBehaviour
 
         if (!_TryFindTargetPopup(targetPopupName, out findPopupObject))
         {
-            // Unlike GetTarget, this does not check for a null inGameUI before using it.
+            // As in GetTarget, a missing inGameUI means the target cannot be found.
+            if (Singleton<GameManager>.Instance.inGameUI == null)
+                return false;
             findPopupObject = _GetChildObj(Singleton<GameManager>.Instance.inGameUI.UIAnchor, null, targetPopupName);
             if (findPopupObject == null)
                 return false;
