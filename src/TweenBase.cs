@@ -87,6 +87,12 @@ public class TweenBase
 		case LeanTweenType.easeInOutSine:
 			tweenFunction = LeanTween.easeInOutSine;
 			break;
+		case LeanTweenType.easeInExpo:
+			tweenFunction = LeanTween.easeInExpo;
+			break;
+		case LeanTweenType.easeOutExpo:
+			tweenFunction = LeanTween.easeOutExpo;
+			break;
 		case LeanTweenType.easeInOutExpo:
 			tweenFunction = LeanTween.easeInOutExpo;
 			break;
