@@ -28,8 +28,8 @@ public class TweenFloat : TweenBase {
 		base.Update();
 
 		// For example, 0.3 s into a 0.6 s tween gives ratio 0.5. A duration of zero gives
-		// Infinity, which is clamped to 1.
-		float ratio = (systemTime - startTime) / toTime;
+		// ratio 1.
+		float ratio = toTime != 0 ? (systemTime - startTime) / toTime : 1;
 
 		if (ratio > 1)
 		{
