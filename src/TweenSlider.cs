@@ -20,6 +20,7 @@ public class TweenSlider : UITweener
     public static TweenSlider Begin(GameObject go, float duration, float sliderVal)
     {
         TweenSlider slider = UITweener.Begin<TweenSlider>(go, duration);
+        slider.from = go.GetComponent<UISlider>().value;
         slider.to = sliderVal;
         // A zero or negative duration jumps straight to the end value and stops the tween.
         if (duration <= 0f)
