@@ -7,6 +7,7 @@ public class UIButtonLabel_Disable : UIButtonLabel {
 
 	private Color prevColor;
 	private Vector3 prevLocalPosition;
+	private bool hasPrev;
 
 	protected override void Awake ()
 	{
@@ -22,14 +23,17 @@ public class UIButtonLabel_Disable : UIButtonLabel {
 			// restore it.
 			prevColor = label.color;
 			prevLocalPosition = label.transform.localPosition;
+			hasPrev = true;
 			label.color = color;
 			label.transform.localPosition = localPosition;
 			break;	
-		// If the first state seen is not Disabled, this applies the saved defaults, which are
-		// still unset at that point.
+		// Restores the saved look only once a Disabled state has saved it.
 		default:
-			label.color = prevColor;
-			label.transform.localPosition = prevLocalPosition;
+			if (hasPrev)
+			{
+				label.color = prevColor;
+				label.transform.localPosition = prevLocalPosition;
+			}
 			break;
 		}
 	}
