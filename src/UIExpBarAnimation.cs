@@ -37,6 +37,7 @@ public class UIExpBarAnimation : MonoBehaviour
 			_toValue = value + _toLevel;
 			_passedTime = 0f;
 			animationCallBack = callBack;
+			StopAllCoroutines();
 			StartCoroutine(AnimatingLabel());
 		}
 		else
