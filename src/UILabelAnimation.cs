@@ -32,7 +32,7 @@ public class UILabelAnimation : MonoBehaviour
 
     public void OnDisable()
     {
-        StopCoroutine(AnimatingLabel());
+        StopAllCoroutines();
     }
 
     /// <summary>
@@ -82,9 +82,9 @@ public class UILabelAnimation : MonoBehaviour
     {
         while (true)
         {
-            // When from equals to, nothing runs and the callback is never invoked, so a call whose
-            // start already equals its target never fires its callback.
-            if (_toValue != _fromValue)
+            // When from equals to and no callback is pending, nothing runs. A pending callback still
+            // fires once the end time passes, even if the start already equals the target.
+            if (_toValue != _fromValue || animationCallBack != null)
             {
                 // Once past the end time, the label snaps to the exact target. This covers frames
                 // whose summed deltas fall short of duration.
