@@ -38,7 +38,7 @@ public class UIProgressBarAnimation : MonoBehaviour
 
     public void OnDisable()
     {
-        StopCoroutine(AnimatingLabel());
+        StopAllCoroutines();
     }
 
     /// <summary>
