@@ -64,9 +64,16 @@ public class UIWidgetRenderQueue : MonoBehaviour
                     int index = i - 1;
 
                     // Walks back to the nearest earlier widget that owns a draw call.
-                    while (_widget.panel.widgets[index].drawCall == null)
+                    while (index >= 0 && _widget.panel.widgets[index].drawCall == null)
                     {
                         --index;
+                    }
+
+                    // No earlier draw call yet: use the panel's starting queue and look again next call.
+                    if (index < 0)
+                    {
+                        _renderer.material.renderQueue = _widget.panel.startingRenderQueue;
+                        return;
                     }
 
                     // Same depth shares that draw call's queue; a lower depth goes one above it,
