@@ -235,7 +235,7 @@ public class Unit : BattleObject {
 		if(AI != null) {
 			AI.transform.parent = null;
 			AI.Enable(false);
-            DestroyImmediate(AI);
+            DestroyImmediate(AI.gameObject);
 		}
 	}
 
