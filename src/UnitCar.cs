@@ -43,11 +43,12 @@ public class UnitCar : Unit
 		// decides which body is used.
 		bodyRigidbody = GetComponentInChildren<Rigidbody>();
 		// The created target object is placed 0.3 units above the model, or above the root if no
-		// model is set, but it is never assigned to centerTarget.
+		// model is set, and is used as centerTarget.
 		if (centerTarget == null)
 		{
 			GameObject target = new GameObject();
 			target.transform.parent = transform;
+			centerTarget = target.transform;
 
 			if (carModel != null)
 			{
@@ -276,6 +277,14 @@ public class UnitCar : Unit
 	{
 		// Reverses Explosion by making every child collider a trigger again, including the ones
 		// Explosion made solid.
+		if (colliders != null)
+		{
+			for (int i = 0; i < colliders.Length; ++i)
+			{
+				if (colliders[i] != null && (colliders[i].gameObject.layer == LayerMask.NameToLayer("BulletBoard") || colliders[i].gameObject.layer == LayerMask.NameToLayer("Ignore Raycast")))
+					colliders[i].gameObject.SetActive(true);
+			}
+		}
 		colliders = GetComponentsInChildren<Collider>();
 		for (int i = 0; i < colliders.Length; ++i)
 		{
