@@ -97,7 +97,10 @@ public class UserAimControlTiltPvd : UserAimControl
 
 	public void Update()
 	{
-		Aim( Input.acceleration );
+		if( SystemInfo.deviceType == DeviceType.Handheld )
+			Aim( Input.acceleration );
+		else
+			Aim( Input.mousePosition );
 	}
 
 	public override void Aim( Vector3 pos )
@@ -149,8 +152,11 @@ public class UserAimControlTiltPvd : UserAimControl
 		if( new_rot_vector.x > 180 )		new_rot_vector.x -= 360;
 		if( new_rot_vector.y > 180 )		new_rot_vector.y -= 360;
 		
-		aim.x = new_rot_vector.y;
-		aim.y = -new_rot_vector.x;
+		aim.x = Mathf.Tan( new_rot_vector.y * Mathf.Deg2Rad );
+		aim.y = -Mathf.Tan( new_rot_vector.x * Mathf.Deg2Rad ) / Mathf.Cos( new_rot_vector.y * Mathf.Deg2Rad );
+		// UpdateRotation negates y on a handheld device, so the pitch sign is flipped back there.
+		if( SystemInfo.deviceType == DeviceType.Handheld )
+			aim.y = -aim.y;
 		aim.z = 0;
 
 		// Setting realAim equal to aim makes the smoothing start from the new direction with zero
