@@ -90,17 +90,17 @@ public class UserDataGunSelectionUIElement : GunSelectionUIElement
                 pivots[0].UpdateChallengeGun(info.challenge_idx, gunPool[0].gun_id);
                 pivots[0].SetSlot(GunSlot.Slot1);
                 _slot1SelectedGunID = gunPool[0].gun_id;
-                gunPool.RemoveAll(x => x.gun_id == gunPool[0].gun_id);
+                gunPool.RemoveAll(x => x.gun_id == _slot1SelectedGunID);
 
                 pivots[1].UpdateChallengeGun(info.challenge_idx, gunPool[0].gun_id);
                 pivots[1].SetSlot(GunSlot.Slot2);
                 _slot2SelectedGunID = gunPool[0].gun_id;
-                gunPool.RemoveAll(x => x.gun_id == gunPool[0].gun_id);
+                gunPool.RemoveAll(x => x.gun_id == _slot2SelectedGunID);
 
                 pivots[2].UpdateChallengeGun(info.challenge_idx, gunPool[0].gun_id);
                 pivots[2].SetSlot(GunSlot.SlotDriver);
                 _driverSelectedGunID = gunPool[0].gun_id;
-                gunPool.RemoveAll(x => x.gun_id == gunPool[0].gun_id);
+                gunPool.RemoveAll(x => x.gun_id == _driverSelectedGunID);
             }
         }
 
