@@ -246,7 +246,7 @@ public class Util
             case LeanTweenType.easeOutBack:
                 return LeanTween.easeOutBack;
             case LeanTweenType.easeInOutBack:
-                return LeanTween.easeInOutElastic;
+                return LeanTween.easeInOutBack;
             case LeanTweenType.easeInElastic:
                 return LeanTween.easeInElastic;
             case LeanTweenType.easeOutElastic:
