@@ -156,6 +156,15 @@ public class WASClient : Singleton<WASClient>
 			string packetData = Singleton<WASClientPacketManager>.Instance.LoadWASPacket(packet.API_ID);
 			if (packetData != null)
 			{
+				packet.responseData = packetData;
+				try
+				{
+					packet.responseJsonData = LitJson.JsonMapper.ToObject(packetData);
+				}
+				catch
+				{
+					Debug.LogErrorFormat("Json Error \n{0}", packet.responseData);
+				}
 				packet.Recv();
 			}
 			else
@@ -236,8 +245,10 @@ public static class WASFunctionsEX
 	/// </summary>
 	public static string ToString(this WASPacketBase _packet, string _param)
 	{
-		if (_packet == null) return string.Empty;
-		return _packet.responseJsonData[_param].ToJson();
+		if (_packet == null || _packet.responseJsonData == null || !_packet.responseJsonData.IsObject) return string.Empty;
+		if (!((System.Collections.IDictionary)_packet.responseJsonData).Contains(_param)) return string.Empty;
+		LitJson.JsonData value = _packet.responseJsonData[_param];
+		return value == null ? string.Empty : value.ToJson();
 	}
 
 	/// <summary>
