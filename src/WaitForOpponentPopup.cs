@@ -27,7 +27,17 @@ public class WaitForOpponentPopup : PopupBase
 		LeanTween.cancel(messagePivot);
 		LeanTween.moveLocalY(messagePivot, 0f, 0.3f, hashtable);
 		// The delay matches the 0.3 s slide-out, so the popup closes once the slide finishes.
-		Invoke("_CloseEnd", 0.3f);
+		// A hidden popup cannot run the wait and has no slide to show, so it closes at once.
+		if (gameObject.activeInHierarchy)
+			StartCoroutine(_CloseEndRealtime(0.3f));
+		else
+			_CloseEnd();
+	}
+
+	private IEnumerator _CloseEndRealtime(float seconds)
+	{
+		yield return new WaitForSecondsRealtime(seconds);
+		_CloseEnd();
 	}
 
 	private void _CloseEnd()
