@@ -40,6 +40,11 @@ public class cGunInfo
 
         this.ID = that.ID;
         this.category = that.category;
+        this.Icon = that.Icon;
+        this.Level = that.Level;
+        this.UnlockLeague = that.UnlockLeague;
+        this.Company_TGunCompany_ID = that.Company_TGunCompany_ID;
+        this.Rarity_TGunRarity_ID = that.Rarity_TGunRarity_ID;
         this.slot = that.slot;
         // If the source has no stat, the copy's stat stays null.
         if (that.stat != null)
