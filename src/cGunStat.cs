@@ -292,9 +292,9 @@ public class cGunStat
         this.decrementRotation = 20f;           // 원위치 ( 회전 )
         this.decrementPosition = 0.5f;           // 원위치 ( 이동 )
 
-        // This reset value differs from the field initializer, so a fresh object and a reset
-        // object do not match here.
-        this.reduceCoolMagicNum = 6f;
+        // This reset value matches the field initializer, so a fresh object and a reset
+        // object agree here.
+        this.reduceCoolMagicNum = 60f;
     }
 
     /// <summary>
