@@ -79,12 +79,12 @@ public class cGoldTruck : cCarInfo
 	}
 
 	/// <summary>
-	/// Unlike the car fields, lockInfo and boxInfo are shared with the source, not cloned.
+	/// Like the car fields, lockInfo and boxInfo are cloned from the source, not shared.
 	/// </summary>
 	protected cGoldTruck(cGoldTruck that) : base(that)
 	{
-       this.lockInfo = that.lockInfo;
-       this.boxInfo = that.boxInfo;
+       this.lockInfo = that.lockInfo != null ? that.lockInfo.Clone() as cPropInfo : null;
+       this.boxInfo = that.boxInfo != null ? that.boxInfo.Clone() : null;
 	}
 
 	/// <summary>
