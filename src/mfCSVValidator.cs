@@ -67,14 +67,14 @@ public class mfCSVValidator : MonoBehaviour
 		
 		if(pathFileData.LoadFile(configDataPath))
 		{
-			// Paths are read from the third column of the path file's first six rows, in this order:
+			// Paths are read from the third row of the path file, one per column, in this order:
 			// tables, schema, bundles, localization, asset localization, log file.
-			_tablePath 					= pathFileData.csvFileData[2,0];
-			_validatorSchemaFilePath	= pathFileData.csvFileData[2,1];
+			_tablePath 					= pathFileData.csvFileData[0,2];
+			_validatorSchemaFilePath	= pathFileData.csvFileData[1,2];
 			_assetBundlePath 			= pathFileData.csvFileData[2,2];
-			_localizationFilePath 		= pathFileData.csvFileData[2,3];
-			_assetLocalizationFilePath	= pathFileData.csvFileData[2,4];
-			_saveLogFilePath			= pathFileData.csvFileData[2,5];
+			_localizationFilePath 		= pathFileData.csvFileData[3,2];
+			_assetLocalizationFilePath	= pathFileData.csvFileData[4,2];
+			_saveLogFilePath			= pathFileData.csvFileData[5,2];
 		}
 		else
 		{
