@@ -323,10 +323,14 @@ public class mfProxyServer
         for (int i = 0; i < statustargetInfos.StatusEffectTarget_list.Count; i++)
         {
             if (clientMode == false && m_C2BTProxy != null)
-                return m_C2BTProxy.StartStatusEffect(remote, rmiContext, statustargetInfos.StatusEffectTarget_list[i].player_id,
+            {
+                if (!m_C2BTProxy.StartStatusEffect(remote, rmiContext, statustargetInfos.StatusEffectTarget_list[i].player_id,
                                                                                 statustargetInfos.StatusEffectTarget_list[i].unit_id,
                                                                                 statustargetInfos.StatusEffectTarget_list[i].gun_idx,
-                                                                                statustargetInfos.StatusEffectTarget_list[i].statueEffectId);
+                                                                                statustargetInfos.StatusEffectTarget_list[i].statueEffectId))
+                    return false;
+                continue;
+            }
 
             // The loopback passes the whole target set back, not the current element.
             Singleton.Singleton<BattleServerClient>.Instance.S2CStub.ReStartStatusEffect(remote, rmiContext, statustargetInfos);
