@@ -81,7 +81,7 @@ public class mfSEActionBehaviour_CallNextSE_CarDamage : mfSEActionBehaviourBase
         
         switch(type)
         {
-        case BATTLE_EVENT_TYPE.SHOOTER_STAND:
+        case BATTLE_EVENT_TYPE.CAR_DAMAGE_STATE01:
                 damageLevel = DamagedLevel.Damaged1;
             break;
 
