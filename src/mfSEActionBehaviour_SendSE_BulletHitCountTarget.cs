@@ -131,13 +131,13 @@ public class mfSEActionBehaviour_SendSE_BulletHitCountTarget : mfSEActionBehavio
 		} else {
 			_oldHittedTargetUnitId = hitUnitId;
 			Unit unit= Singleton<BattlePlayerManager>.Instance.GetUnit(hitUnitId);
-			// A hit with no resolvable unit still counts toward the threshold, and the send then
-			// receives a null unit.
+			// A hit with no resolvable unit still counts toward the threshold, but nothing is sent
+			// for it.
 			if (unit == null || _CheckTargetType(unit)) {
 				//unit null or unit type
 				_hitCount ++;
 				if (_hitCount >= hitCount) {
-					if (_CheckPercent ()) {
+					if (unit != null && _CheckPercent ()) {
 						_SendStausEffect ( unit );
 					}
 					// The count resets after reaching the threshold whether the roll passes or
