@@ -141,6 +141,7 @@ public class mfSEActionBehaviour_SendSE_BulletHittedTarget : mfSEActionBehaviour
 		}
 		// The apply list is sent empty; only the delete list carries entries.
 		infos.unit_count_ = infos.StatusEffectTarget_list.Count;
+		oldinfos.unit_count_ = oldinfos.StatusEffectTarget_list.Count;
 		Singleton<BattleServerClient>.Instance.sendPacketHandler.StatusEffectFire ( _OwnerGun.Owner.player.playerInfo.playerData.player_id, _OwnerGun.Owner.unitBaseInfo.nUnitId, (int)_OwnerGun.gunInfo.ID, (int)_OwnerSE.info.SEId, infos, oldinfos );
 		_oldTarget = null;
 	}
