@@ -90,6 +90,9 @@ public class mfSEActionBehaviour_SendSE_EventTarget : mfSEActionBehaviourBase {
 			//my self
 			hitterUnit = BattleObject.GetUnit (_OwnerSE.OwnerSEHolder.OwnerBattleObject);
 		}
+		if (hitterUnit == null) {
+			return ;
+		}
 
 		//find unit
 		BattleObject tmpObj = _OwnerSE.OwnerSEHolder.OwnerBattleObject;
