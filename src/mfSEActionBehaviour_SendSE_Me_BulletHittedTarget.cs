@@ -208,7 +208,7 @@ public class mfSEActionBehaviour_SendSE_Me_BulletHittedTarget : mfSEActionBehavi
 		Unit tmpUnit = Singleton< BattlePlayerManager >.Instance.GetUnit( unitId );
 
 		if( tmpUnit == null ||
-		    _myUnit == null && tmpUnit.unitBaseInfo.nUnitId != _myUnit.unitBaseInfo.nUnitId )
+		    _myUnit == null )
 		{
 			return;
 		}
