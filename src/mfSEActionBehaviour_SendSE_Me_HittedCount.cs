@@ -136,7 +136,7 @@ public class mfSEActionBehaviour_SendSE_Me_HittedCount : mfSEActionBehaviourBase
 		Unit tmpUnit = Singleton< BattlePlayerManager >.Instance.GetUnit( unitId );
 
 		if( tmpUnit == null ||
-		    _myUnit == null && tmpUnit.unitBaseInfo.nUnitId != _myUnit.unitBaseInfo.nUnitId )
+		    _myUnit == null || tmpUnit.unitBaseInfo.nUnitId != _myUnit.unitBaseInfo.nUnitId )
 		{
 			return;
 		}
