@@ -314,6 +314,13 @@ public class mfSEAction_ChangeGunStat : mfSEActionBase
 					Changed = false;
 				}
 				break;
+            case GUN_STAT_TYPE.RELOADTIME_CHECK_BULLETCOUNT:
+				if (Reset == true && Changed == true)
+				{
+					targetGun.gunData.add_reloadRatio -= AddedGunStat01;
+					Changed = false;
+				}
+				break;
             default:
                 break;
         }
