@@ -10,7 +10,7 @@ public class mfSEAction_TickDamage : mfSEActionBase
 
 	public static mfSEActionBase Create(mfStatusEffectBase se, sSEActionInfo data)
 	{
-		return new mfSEAction_ChangeBulletStat()
+		return new mfSEAction_TickDamage()
 		{
 			OwnerSE = se,
 			data = data
