@@ -514,6 +514,7 @@ public class mfSECondition_GunState : mfSEConditionBase
       if( _checkState == TargetGunStateType.RELOAD )
       {
         myGun.eventCallbackHandler.EraseEvent(BATTLE_EVENT_TYPE.RELOAD, _Reloaded);
+        _registCallback = false;
       }
     }
   }
