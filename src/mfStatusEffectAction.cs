@@ -26,11 +26,23 @@ public class mfStatusEffectAction : MonoBehaviour
             return;
         }
 
-        action.End();
+        bool running = isActiveAndEnabled;
+        mfSEActionBase.STATE previousState = action.state;
+        if (running)
+        {
+            action.End();
+        }
 
         CreateSEAction(OwnerstatusEffect, action.data);
 
-        action.Start();
+        if (running)
+        {
+            action.Start();
+        }
+        else
+        {
+            action.state = previousState;
+        }
     }
 
     public void SetActive(bool value)
@@ -94,6 +106,10 @@ public class mfStatusEffectAction : MonoBehaviour
 
     public void ForceUpdate()
     {
+        if (action == null)
+        {
+            return;
+        }
         ForceUpdated = true;
         if (action.state == mfSEActionBase.STATE.ENTER || action.state == mfSEActionBase.STATE.UPDATE)
         {
