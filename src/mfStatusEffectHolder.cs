@@ -68,7 +68,7 @@ public class mfStatusEffectHolder : MonoBehaviour {
 
     public void EndSE (uint SEID) {
 
-        for (int i = 0; i < SEs.Count; ++i) {
+        for (int i = SEs.Count - 1; i >= 0; --i) {
             if (SEs[i].info.SEId == SEID) {
                 EndSE (SEs[i]);
             }
