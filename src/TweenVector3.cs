@@ -28,7 +28,7 @@ public class TweenVector3 : TweenBase {
 		base.Update();
 
 		// Reads Time.time directly instead of the systemTime captured by the base class.
-		float ratio = (Time.time - startTime) / toTime;
+		float ratio = toTime != 0 ? (Time.time - startTime) / toTime : 1;
 
 		if (ratio > 1)
 		{
