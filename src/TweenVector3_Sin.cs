@@ -46,7 +46,7 @@ public class TweenVector3_Sin : TweenBase {
 			return;
 
 		base.Update();
-		float ratio = (systemTime - startTime) / toTime;
+		float ratio = toTime != 0 ? (systemTime - startTime) / toTime : 1;
 		
 		if (ratio > 1)
 		{
