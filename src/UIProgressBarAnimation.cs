@@ -115,8 +115,8 @@ public class UIProgressBarAnimation : MonoBehaviour
         while (true)
         {
             // Floats are compared exactly, so the coroutine stops only after _fromValue is
-            // assigned _toValue.
-            if (_toValue != _fromValue)
+            // assigned _toValue and no callback is pending.
+            if (_toValue != _fromValue || animationCallBack != null)
             {
                 // Past the end time, the label and bar snap to the target and the one-shot
                 // callback fires.
