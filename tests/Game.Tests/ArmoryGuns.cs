@@ -127,6 +127,28 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void AfterASwapTheHighGunsEmptyGaugeRefillsToItsNewCount()
+		{
+			using (ArmoryWorld world = new ArmoryWorld())
+			{
+				WAS_GunInfo high = OwnGun(101, 7);
+				high.gun_max_count = 4;
+				OwnGun(102, 3);
+				SwapRules(12, 1000, 1);
+				GunLevelSwapPopup popup = SwapPopup();
+				popup.OnOpenEnter(high, () => { });
+				PickSwapPartner(world, popup, 102);
+				world.Server.Reply(WASPacket.WASAPI.SWAP_GUN_LEVEL, "{\"gun\":[{\"gun_master_id\":101,\"gun_level\":3,\"gun_count\":2,\"gun_max_count\":4},{\"gun_master_id\":102,\"gun_level\":7}],\"user\":{\"user_dm\":700,\"gun_level_swap_coupon\":0}}");
+				popup.OnSwap();
+				((InfoPopupData)world.Popups.DataOf("InfoPopup")).btn1CallBack();
+				Game.RunUntil(() => Singleton<LocalUserData>.Instance.gun_level_swap_coupon == 0);
+
+				popup.SwapEffect.ActionLeftUI();
+				Game.RunUntil(() => popup.SwapEffect.LeftProgress.progressBar.value == 0.5f);
+			}
+		}
+
 		[Theory]
 		[InlineData(1000u, 0u, 3u, "Label_SwapGunLevel_Not_Enough_Ticket_Resource")]
 		[InlineData(1000u, 1u, 0u, "Label_SwapGun_Not_Selected")]
