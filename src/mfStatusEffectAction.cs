@@ -27,7 +27,6 @@ public class mfStatusEffectAction : MonoBehaviour
         }
 
         bool running = isActiveAndEnabled;
-        mfSEActionBase.STATE previousState = action.state;
         if (running)
         {
             action.End();
@@ -38,10 +37,6 @@ public class mfStatusEffectAction : MonoBehaviour
         if (running)
         {
             action.Start();
-        }
-        else
-        {
-            action.state = previousState;
         }
     }
 
