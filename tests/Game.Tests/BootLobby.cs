@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Job 5: from the notice board into the lobby, with the once-a-day lobby visit.</summary>
+	/// <summary>From the notice board into the lobby, with the once-a-day lobby visit.</summary>
 	public class BootLobby
 	{
 		static void LoggedInWithLastLobbyVisit(DateTime lastVisit)

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Job 2: login and account creation through the Login graph's actions (§C).</summary>
+	/// <summary>Login and account creation through the Login graph's actions.</summary>
 	public class BootLogin
 	{
 		internal static BootWorld.Graphs TestAccount()

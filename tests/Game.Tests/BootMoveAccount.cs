@@ -5,8 +5,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Job 4: link or move the account to another platform, through the MoveAccount graph's actions
-	/// (§C). Sign-in stays signed out unless a test lets it through (Game Center); for the other
+	/// Link or move the account to another platform, through the MoveAccount graph's actions.
+	/// Sign-in stays signed out unless a test lets it through (Game Center); for the other
 	/// targets the steps after the target's account check are entered as the graph would after a
 	/// CHECK_PLATFORM reply.
 	/// </summary>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Job 3: a dormant, withdrawing or banned account at login.</summary>
+	/// <summary>A dormant, withdrawing or banned account at login.</summary>
 	public class BootRestricted
 	{
 		static string Refused(WAS_Result errno)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Job 1: boot, title and the preparation before login; where master data comes from (§B).</summary>
+	/// <summary>Boot, title and the preparation before login; where master data comes from.</summary>
 	public class BootStart
 	{
 		static string ServerInfo(uint version, string cdn, string was)

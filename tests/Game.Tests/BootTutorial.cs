@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Job 6: the notice board's tutorial sync and forced onboarding before the lobby.</summary>
+	/// <summary>The notice board's tutorial sync and forced onboarding before the lobby.</summary>
 	public class BootTutorial
 	{
 		static List<int> Ids(WasServer server, WASPacket.WASAPI api)

@@ -11,8 +11,7 @@ namespace Game.Tests
 	/// <summary>
 	/// What the Bootstrap scene and the editor assets give the start of the game, built in code: the
 	/// popup layer with the start's popups built as their prefabs, the platform controller with its
-	/// LoginPrepare, Login and MoveAccount graphs (states and transitions as jobs.md §C reads them),
-	/// and the contents of scenes that load empty here.
+	/// LoginPrepare, Login and MoveAccount graphs, and the contents of scenes that load empty here.
 	/// </summary>
 	public static class BootWorld
 	{
