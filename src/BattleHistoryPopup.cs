@@ -82,14 +82,14 @@ public class BattleHistoryPopup : PopupBase
         // For example, 125 seconds shows as "2:05".
         if (0 < histories[0].nPlaytimeSec)
         {
-            int num = histories[0].nPlaytimeSec / 60;
-            int num2 = histories[0].nPlaytimeSec % 60;
-            playTime.text = $"{num}:{num2.ToString("D2")}";
+            int minutes = histories[0].nPlaytimeSec / 60;
+            int seconds = histories[0].nPlaytimeSec % 60;
+            playTime.text = $"{minutes}:{seconds.ToString("D2")}";
         }
         myInfo.Init(BuildString((int)Singleton<LocalUserData>.Instance.user_level, Singleton<LocalUserData>.Instance.user_nickname), Singleton<LocalUserData>.Instance.family);
         opponentInfo.Init(BuildString((int)Singleton<EnemyUserData>.Instance.user_level, Singleton<EnemyUserData>.Instance.user_nickname), Singleton<EnemyUserData>.Instance.family);
         // Combined damage of both players; it is the denominator for the gauge split.
-        float num3 = histories[0].nTotalDmg + histories[1].nTotalDmg;
+        float totalDamage = histories[0].nTotalDmg + histories[1].nTotalDmg;
         // The entry whose nUserId matches the local account is "mine", whatever its order in the
         // list.
         if (Singleton<LocalUserData>.Instance.account_idx == histories[0].nUserId)
@@ -100,7 +100,7 @@ public class BattleHistoryPopup : PopupBase
             myCarLabel.text = BuildString(histories[0].nCarLevel, Singleton<LocalUserData>.Instance.selectedCar.MasterCar.GetCarName());
             opponentCharacterLabel.text = BuildString(histories[1].nShooterLevel, Singleton<EnemyUserData>.Instance.selectedShooter.Master.Local_Name);
             opponentCarLabel.text = BuildString(histories[1].nCarLevel, Singleton<EnemyUserData>.Instance.selectedCar.MasterCar.GetCarName());
-            AddDamageInfoCells(histories, 0, 1, num3);
+            AddDamageInfoCells(histories, 0, 1, totalDamage);
         }
         else
         {
@@ -110,7 +110,7 @@ public class BattleHistoryPopup : PopupBase
             myCarLabel.text = BuildString(histories[1].nCarLevel, Singleton<LocalUserData>.Instance.selectedCar.MasterCar.GetCarName());
             opponentCharacterLabel.text = BuildString(histories[0].nShooterLevel, Singleton<EnemyUserData>.Instance.selectedShooter.Master.Local_Name);
             opponentCarLabel.text = BuildString(histories[0].nCarLevel, Singleton<EnemyUserData>.Instance.selectedCar.MasterCar.GetCarName());
-            AddDamageInfoCells(histories, 1, 0, num3);
+            AddDamageInfoCells(histories, 1, 0, totalDamage);
         }
     }
 
@@ -141,45 +141,45 @@ public class BattleHistoryPopup : PopupBase
     {
         List<DamageInfoGridCellData> list = new List<DamageInfoGridCellData>();
         StartCoroutine(_UpdateUserDamageGauge(histories[myIndex].nTotalDmg / totalDamage));
-        float num = histories[myIndex].nTotalDmg;
-        float num2 = histories[opponentIndex].nTotalDmg;
-        float num3 = histories[myIndex].nTotalDmg_Shooter_1 + histories[myIndex].nTotalDmg_Car_1;
-        string title = BuildString(histories[myIndex].nGunLevel_1, MasterTable.Instance.GetMasterGunInfo((uint)histories[myIndex].nGunId_1).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[myIndex].fAccuracy_rate_1, histories[myIndex].fHeadAccuracy_rate_1));
-        float num4 = histories[opponentIndex].nTotalDmg_Shooter_1 + histories[opponentIndex].nTotalDmg_Car_1;
-        string title2 = BuildString(histories[opponentIndex].nGunLevel_1, MasterTable.Instance.GetMasterGunInfo((uint)histories[opponentIndex].nGunId_1).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[opponentIndex].fAccuracy_rate_1, histories[opponentIndex].fHeadAccuracy_rate_1));
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun1, (uint)histories[myIndex].nGunId_1, title, num3, num, histories[myIndex].nTotalDmg_Car_1));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun1, (uint)histories[opponentIndex].nGunId_1, title2, num4, num2, histories[opponentIndex].nTotalDmg_Car_1));
-        num3 = histories[myIndex].nTotal_Skill_dmg_Shooter_1 + histories[myIndex].nTotal_Skill_dmg_Car_1;
-        num4 = histories[opponentIndex].nTotal_Skill_dmg_Shooter_1 + histories[opponentIndex].nTotal_Skill_dmg_Car_1;
+        float myTotalDamage = histories[myIndex].nTotalDmg;
+        float opponentTotalDamage = histories[opponentIndex].nTotalDmg;
+        float myDamage = histories[myIndex].nTotalDmg_Shooter_1 + histories[myIndex].nTotalDmg_Car_1;
+        string myTitle = BuildString(histories[myIndex].nGunLevel_1, MasterTable.Instance.GetMasterGunInfo((uint)histories[myIndex].nGunId_1).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[myIndex].fAccuracy_rate_1, histories[myIndex].fHeadAccuracy_rate_1));
+        float opponentDamage = histories[opponentIndex].nTotalDmg_Shooter_1 + histories[opponentIndex].nTotalDmg_Car_1;
+        string opponentTitle = BuildString(histories[opponentIndex].nGunLevel_1, MasterTable.Instance.GetMasterGunInfo((uint)histories[opponentIndex].nGunId_1).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[opponentIndex].fAccuracy_rate_1, histories[opponentIndex].fHeadAccuracy_rate_1));
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun1, (uint)histories[myIndex].nGunId_1, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotalDmg_Car_1));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun1, (uint)histories[opponentIndex].nGunId_1, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotalDmg_Car_1));
+        myDamage = histories[myIndex].nTotal_Skill_dmg_Shooter_1 + histories[myIndex].nTotal_Skill_dmg_Car_1;
+        opponentDamage = histories[opponentIndex].nTotal_Skill_dmg_Shooter_1 + histories[opponentIndex].nTotal_Skill_dmg_Car_1;
         // Skill rows reuse the gun title built just above.
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[myIndex].nSkillId_1, title, num3, num, histories[myIndex].nTotal_Skill_dmg_Car_1));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[opponentIndex].nSkillId_1, title2, num4, num2, histories[opponentIndex].nTotal_Skill_dmg_Car_1));
-        num3 = histories[myIndex].nTotalDmg_Shooter_2 + histories[myIndex].nTotalDmg_Car_2;
-        title = BuildString(histories[myIndex].nGunLevel_2, MasterTable.Instance.GetMasterGunInfo((uint)histories[myIndex].nGunId_2).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[myIndex].fAccuracy_rate_2, histories[myIndex].fHeadAccuracy_rate_2));
-        num4 = histories[opponentIndex].nTotalDmg_Shooter_2 + histories[opponentIndex].nTotalDmg_Car_2;
-        title2 = BuildString(histories[opponentIndex].nGunLevel_2, MasterTable.Instance.GetMasterGunInfo((uint)histories[opponentIndex].nGunId_2).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[opponentIndex].fAccuracy_rate_2, histories[opponentIndex].fHeadAccuracy_rate_2));
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun2, (uint)histories[myIndex].nGunId_2, title, num3, num, histories[myIndex].nTotalDmg_Car_2));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun2, (uint)histories[opponentIndex].nGunId_2, title2, num4, num2, histories[opponentIndex].nTotalDmg_Car_2));
-        num3 = histories[myIndex].nTotal_Skill_dmg_Shooter_2 + histories[myIndex].nTotal_Skill_dmg_Car_2;
-        num4 = histories[opponentIndex].nTotal_Skill_dmg_Shooter_2 + histories[opponentIndex].nTotal_Skill_dmg_Car_2;
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[myIndex].nSkillId_2, title, num3, num, histories[myIndex].nTotal_Skill_dmg_Car_2));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[opponentIndex].nSkillId_2, title2, num4, num2, histories[opponentIndex].nTotal_Skill_dmg_Car_2));
-        num3 = histories[myIndex].nTotal_GrenadeDmg_Shooter + histories[myIndex].nTotal_GrenadeDmg_Car;
-        num4 = histories[opponentIndex].nTotal_GrenadeDmg_Shooter + histories[opponentIndex].nTotal_GrenadeDmg_Car;
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 101u, title, num3, num, histories[myIndex].nTotal_GrenadeDmg_Car));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 101u, title2, num4, num2, histories[opponentIndex].nTotal_GrenadeDmg_Car));
-        num3 = histories[myIndex].nTotal_DriverDmg_Shooter + histories[myIndex].nTotal_DriverDmg_Car;
-        num4 = histories[opponentIndex].nTotal_DriverDmg_Shooter + histories[opponentIndex].nTotal_DriverDmg_Car;
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 1901u, title, num3, num, histories[myIndex].nTotal_DriverDmg_Car));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 1901u, title2, num4, num2, histories[opponentIndex].nTotal_DriverDmg_Car));
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[myIndex].nSkillId_1, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_Skill_dmg_Car_1));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[opponentIndex].nSkillId_1, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_Skill_dmg_Car_1));
+        myDamage = histories[myIndex].nTotalDmg_Shooter_2 + histories[myIndex].nTotalDmg_Car_2;
+        myTitle = BuildString(histories[myIndex].nGunLevel_2, MasterTable.Instance.GetMasterGunInfo((uint)histories[myIndex].nGunId_2).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[myIndex].fAccuracy_rate_2, histories[myIndex].fHeadAccuracy_rate_2));
+        opponentDamage = histories[opponentIndex].nTotalDmg_Shooter_2 + histories[opponentIndex].nTotalDmg_Car_2;
+        opponentTitle = BuildString(histories[opponentIndex].nGunLevel_2, MasterTable.Instance.GetMasterGunInfo((uint)histories[opponentIndex].nGunId_2).GetLocalName(), Localization.Format("CODE_AVG_HEAD", histories[opponentIndex].fAccuracy_rate_2, histories[opponentIndex].fHeadAccuracy_rate_2));
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun2, (uint)histories[myIndex].nGunId_2, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotalDmg_Car_2));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_ShooterGun2, (uint)histories[opponentIndex].nGunId_2, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotalDmg_Car_2));
+        myDamage = histories[myIndex].nTotal_Skill_dmg_Shooter_2 + histories[myIndex].nTotal_Skill_dmg_Car_2;
+        opponentDamage = histories[opponentIndex].nTotal_Skill_dmg_Shooter_2 + histories[opponentIndex].nTotal_Skill_dmg_Car_2;
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[myIndex].nSkillId_2, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_Skill_dmg_Car_2));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[opponentIndex].nSkillId_2, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_Skill_dmg_Car_2));
+        myDamage = histories[myIndex].nTotal_GrenadeDmg_Shooter + histories[myIndex].nTotal_GrenadeDmg_Car;
+        opponentDamage = histories[opponentIndex].nTotal_GrenadeDmg_Shooter + histories[opponentIndex].nTotal_GrenadeDmg_Car;
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 101u, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_GrenadeDmg_Car));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 101u, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_GrenadeDmg_Car));
+        myDamage = histories[myIndex].nTotal_DriverDmg_Shooter + histories[myIndex].nTotal_DriverDmg_Car;
+        opponentDamage = histories[opponentIndex].nTotal_DriverDmg_Shooter + histories[opponentIndex].nTotal_DriverDmg_Car;
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 1901u, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_DriverDmg_Car));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 1901u, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_DriverDmg_Car));
         // Sources with zero share are dropped, so the two lists may differ in length.
         myDamageInfos.RemoveAll((Damageinfo x) => x.totalRatio == 0f);
         opponentDamageInfos.RemoveAll((Damageinfo x) => x.totalRatio == 0f);
         myDamageInfos.Sort((Damageinfo x1, Damageinfo x2) => x2.totalRatio.CompareTo(x1.totalRatio));
         opponentDamageInfos.Sort((Damageinfo x1, Damageinfo x2) => x2.totalRatio.CompareTo(x1.totalRatio));
         // Rows run to the longer list; the shorter side is given null cells.
-        int num5 = (myDamageInfos.Count > opponentDamageInfos.Count) ? myDamageInfos.Count : opponentDamageInfos.Count;
-        for (int i = 0; i < num5; i++)
+        int rowCount = (myDamageInfos.Count > opponentDamageInfos.Count) ? myDamageInfos.Count : opponentDamageInfos.Count;
+        for (int i = 0; i < rowCount; i++)
         {
             if (i >= myDamageInfos.Count)
             {
