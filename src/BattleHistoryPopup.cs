@@ -166,12 +166,12 @@ public class BattleHistoryPopup : PopupBase
         opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, (uint)histories[opponentIndex].nSkillId_2, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_Skill_dmg_Car_2));
         myDamage = histories[myIndex].nTotal_GrenadeDmg_Shooter + histories[myIndex].nTotal_GrenadeDmg_Car;
         opponentDamage = histories[opponentIndex].nTotal_GrenadeDmg_Shooter + histories[opponentIndex].nTotal_GrenadeDmg_Car;
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 101u, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_GrenadeDmg_Car));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 101u, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_GrenadeDmg_Car));
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, BattleHistoryUI.DefsBattleHistory.grenadeSkill, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_GrenadeDmg_Car));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, BattleHistoryUI.DefsBattleHistory.grenadeSkill, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_GrenadeDmg_Car));
         myDamage = histories[myIndex].nTotal_DriverDmg_Shooter + histories[myIndex].nTotal_DriverDmg_Car;
         opponentDamage = histories[opponentIndex].nTotal_DriverDmg_Shooter + histories[opponentIndex].nTotal_DriverDmg_Car;
-        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 1901u, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_DriverDmg_Car));
-        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, 1901u, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_DriverDmg_Car));
+        myDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, BattleHistoryUI.DefsBattleHistory.driverSkill, myTitle, myDamage, myTotalDamage, histories[myIndex].nTotal_DriverDmg_Car));
+        opponentDamageInfos.Add(new Damageinfo(BattleHistoryUI.BattleHistoryType.Damage_Skill, BattleHistoryUI.DefsBattleHistory.driverSkill, opponentTitle, opponentDamage, opponentTotalDamage, histories[opponentIndex].nTotal_DriverDmg_Car));
         // Sources with zero share are dropped, so the two lists may differ in length.
         myDamageInfos.RemoveAll((Damageinfo x) => x.totalRatio == 0f);
         opponentDamageInfos.RemoveAll((Damageinfo x) => x.totalRatio == 0f);
