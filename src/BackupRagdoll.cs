@@ -18,7 +18,7 @@ public class BackupRagdoll : MonoBehaviour
     for (int index = 0; index < componentsInChildren.Length; ++index)
     {
       CharacterJoint component = componentsInChildren[index].GetComponent<CharacterJoint>();
-      if ((bool) ((Object) component))
+      if (component)
       {
         RagdollData ragdollData = new RagdollData();
         ragdollData.owner = component.transform;
@@ -37,7 +37,7 @@ public class BackupRagdoll : MonoBehaviour
         ragdollData.swingAxis = component.swingAxis;
         this.backupData.Add(ragdollData);
         // The joint has to go before its Rigidbody, because a CharacterJoint depends on it.
-        UnityEngine.Object.Destroy((UnityEngine.Object) component);
+        UnityEngine.Object.Destroy(component);
       }
       else
       {
@@ -46,8 +46,8 @@ public class BackupRagdoll : MonoBehaviour
       }
       // Colliders are turned off while their bodies are missing, so the animated mesh does not
       // collide; AddRigidbody turns them back on.
-      UnityEngine.Object.Destroy((UnityEngine.Object) componentsInChildren[index]);
-      ((Component) componentsInChildren[index]).GetComponent<Collider>().enabled = false;
+      UnityEngine.Object.Destroy(componentsInChildren[index]);
+      componentsInChildren[index].GetComponent<Collider>().enabled = false;
     }
   }
 
@@ -68,17 +68,17 @@ public class BackupRagdoll : MonoBehaviour
   public void RestoreRagdoll()
   {
     for (int index = 0; index < this.anotherRigidbodyOwner.Count; ++index)
-      this.AddRigidbody(((Component) this.anotherRigidbodyOwner[index]).gameObject, this.anotherRigidbodyMass[index]);
+      this.AddRigidbody(this.anotherRigidbodyOwner[index].gameObject, this.anotherRigidbodyMass[index]);
     for (int index = 0; index < this.backupData.Count; ++index)
-      this.AddRigidbody(((Component) this.backupData[index].owner).gameObject, this.backupData[index].rigidbodyMass);
+      this.AddRigidbody(this.backupData[index].owner.gameObject, this.backupData[index].rigidbodyMass);
     for (int index = 0; index < this.backupData.Count; ++index)
     {
       Quaternion localRotation = this.backupData[index].owner.localRotation;
       // The bind rotation is set for a moment while the joint is created, so the joint frame
       // matches the one saved in Awake; the animated pose is then put back.
       this.backupData[index].owner.localRotation = this.backupData[index].defaultRot;
-      CharacterJoint characterJoint = ((Component) this.backupData[index].owner).gameObject.AddComponent<CharacterJoint>();
-      characterJoint.connectedBody = ((Component) this.backupData[index].jointTarget).GetComponent<Rigidbody>();
+      CharacterJoint characterJoint = this.backupData[index].owner.gameObject.AddComponent<CharacterJoint>();
+      characterJoint.connectedBody = this.backupData[index].jointTarget.GetComponent<Rigidbody>();
       characterJoint.anchor = this.backupData[index].anchor;
       characterJoint.axis = this.backupData[index].axis;
       characterJoint.connectedAnchor = this.backupData[index].connectedAnchor;
