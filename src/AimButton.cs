@@ -35,7 +35,7 @@ public class AimButton : MonoBehaviour
     if (Singleton<Option>.Instance.aimType == Option.AimType.AUTO)
       this.enabled = false;
     this.GetComponent<UIDragObject>().enabled = false;
-    if ((bool) ((Object) this.followTouchPoint))
+    if (this.followTouchPoint)
       this.followTouchPoint.SetActive(false);
   }
 
@@ -46,7 +46,7 @@ public class AimButton : MonoBehaviour
 
   private void Update()
   {
-    if ((Object) this._pad == (Object) null)
+    if (this._pad == null)
     {
       this._pad = FindObjectOfType<UserAimControlPad>();
     }
@@ -62,7 +62,7 @@ public class AimButton : MonoBehaviour
 
   private void OnDrag(object delta)
   {
-    if ((Object) this._pad == (Object) null)
+    if (this._pad == null)
       this._pad = FindObjectOfType<UserAimControlPad>();
     Vector2 vector2 = (Vector2) delta;
     if (!this._zoomed)
@@ -71,17 +71,17 @@ public class AimButton : MonoBehaviour
       // While zoomed, the zoom ratio and the zoom sensitivity (a percentage, hence 0.01) both
       // scale the motion; at 100% and a ratio of 2 with zoomOffset 1, a drag moves half as far.
       vector2 *= this._dpiDelta * this._zoomRatio * Singleton<Option>.Instance.ZoomSensitivity * 0.01f;
-      if ((bool)Singleton<GameManager>.Instance.inGameUI)
+      if (Singleton<GameManager>.Instance.inGameUI)
         Singleton<GameManager>.Instance.inGameUI.screenEffectManager.OnDrag(vector2);
     }
-    if ((Object) this._pad != (Object) null && this._aim)
+    if (this._pad != null && this._aim)
       this._pad.Aim(new Vector3(vector2.x, vector2.y, 0.0f) + this._pad.aim);
     if (this._aim) {
       // These totals are only kept while aiming, and OnDragStart resets them for each new drag.
       this._dragDistSqr += vector2.sqrMagnitude;
       this._dragVector += vector2;
     }
-    if ((Object) this.followTouchPoint != (Object) null)
+    if (this.followTouchPoint != null)
       this.followTouchPoint.transform.position = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(UICamera.currentTouch.pos.x, UICamera.currentTouch.pos.y, 0.0f));
   }
 
@@ -126,13 +126,13 @@ public class AimButton : MonoBehaviour
     this._aim = true;
     this._dragDistSqr = 0f;
     this._dragVector = Vector2.zero;
-    if ((Object) this.followTouchPoint != (Object) null)
+    if (this.followTouchPoint != null)
       this.followTouchPoint.gameObject.SetActive(true);
   }
 
   private void OnDragEnd() {
     this._aim = false;
-    if ((Object) this.followTouchPoint != (Object) null)
+    if (this.followTouchPoint != null)
       this.followTouchPoint.gameObject.SetActive(false);
   }
 
