@@ -64,22 +64,22 @@ public class AimButton : MonoBehaviour
   {
     if (this._pad == null)
       this._pad = FindObjectOfType<UserAimControlPad>();
-    Vector2 vector2 = (Vector2) delta;
+    Vector2 dragDelta = (Vector2) delta;
     if (!this._zoomed)
-      vector2 *= this._dpiDelta;
+      dragDelta *= this._dpiDelta;
     else {
       // While zoomed, the zoom ratio and the zoom sensitivity (a percentage, hence 0.01) both
       // scale the motion; at 100% and a ratio of 2 with zoomOffset 1, a drag moves half as far.
-      vector2 *= this._dpiDelta * this._zoomRatio * Singleton<Option>.Instance.ZoomSensitivity * 0.01f;
+      dragDelta *= this._dpiDelta * this._zoomRatio * Singleton<Option>.Instance.ZoomSensitivity * 0.01f;
       if (Singleton<GameManager>.Instance.inGameUI)
-        Singleton<GameManager>.Instance.inGameUI.screenEffectManager.OnDrag(vector2);
+        Singleton<GameManager>.Instance.inGameUI.screenEffectManager.OnDrag(dragDelta);
     }
     if (this._pad != null && this._aim)
-      this._pad.Aim(new Vector3(vector2.x, vector2.y, 0.0f) + this._pad.aim);
+      this._pad.Aim(new Vector3(dragDelta.x, dragDelta.y, 0.0f) + this._pad.aim);
     if (this._aim) {
       // These totals are only kept while aiming, and OnDragStart resets them for each new drag.
-      this._dragDistSqr += vector2.sqrMagnitude;
-      this._dragVector += vector2;
+      this._dragDistSqr += dragDelta.sqrMagnitude;
+      this._dragVector += dragDelta;
     }
     if (this.followTouchPoint != null)
       this.followTouchPoint.transform.position = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(UICamera.currentTouch.pos.x, UICamera.currentTouch.pos.y, 0.0f));
