@@ -70,7 +70,7 @@ public class AnimationSetter : MonoBehaviour
   {
     // An existing state with this name is kept, so running this again does not duplicate or
     // overwrite a clip.
-    if ((TrackedReference) this.ani[name] != (TrackedReference) null)
+    if (this.ani[name] != null)
       return;
     // The final true adds a loop frame at the end of each sub-clip.
     this.ani.AddClip(this.ani.clip, name, begin, end, true);
