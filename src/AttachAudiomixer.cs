@@ -18,7 +18,7 @@ public class AttachAudiomixer : MonoBehaviour
       return;
     for (int index = 0; index < components.Length; ++index) {
       AudioMixerGroup outputAudioMixerGroup = components[index].outputAudioMixerGroup;
-      if ((Object) outputAudioMixerGroup != (Object) null) {
+      if (outputAudioMixerGroup != null) {
         AudioMixerGroup[] matchingGroups = Singleton<SoundManager>.Instance.mixer.FindMatchingGroups(outputAudioMixerGroup.name);
         // When several groups match by name, the first one is used; when none match, the old group
         // is kept.
