@@ -277,9 +277,9 @@ public class CarPathRunner : MonoBehaviour {
                 float tt = (pos - t1) / (t2 - t1);
 
                 int pathSwitch1 = pathIndex < Path.detail_PathInfo[section].driftAngle.Count ? pathIndex : 0;
-                float angle1 = (float)Path.detail_PathInfo[section].driftAngle[pathSwitch1];
+                float angle1 = Path.detail_PathInfo[section].driftAngle[pathSwitch1];
                 int pathSwitch2 = pathIndex < Path.detail_PathInfo[(section + 1) % cnt].driftAngle.Count ? pathIndex : 0;
-                float angle2 = (float)Path.detail_PathInfo[(section + 1) % cnt].driftAngle[pathSwitch2];
+                float angle2 = Path.detail_PathInfo[(section + 1) % cnt].driftAngle[pathSwitch2];
                 currentDriftAngle = (angle1 + (angle2 - angle1) * tt);
             }
         }
