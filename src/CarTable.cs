@@ -94,7 +94,7 @@ public class CarTable : CSVTableBase<uint, MasterData.MasterCarInfo>
 		// that null is still added to skinInfo.
 		cCarSkinInfo skinInfo = Singleton<CSVManager>.Instance.carSkinTable.TocCarSkinInfo(info.DefaultSkin_TCarSkin_ID);
 		ret.skinInfo.Add(skinInfo);
-		ret.maxHP = (float)info.HP;
+		ret.maxHP = info.HP;
 		ret.stat.mobility = info.Mobility;		
 
 		ret.stat.WaitTimeMin = info.WaitTimeMin;
