@@ -20,11 +20,11 @@ public class AspectRepositioner : MonoBehaviour
     float aspect = (float) widh / (float) height;
     // A 1920x1080 screen gives about 1.778, which matches a preset of 1.78. When several presets
     // are close, the first one in the list wins.
-    AspectParam aspectParam = this.aspectParams.Find((Predicate<AspectParam>) (p => (double) Mathf.Abs(p.aspect - aspect) < 0.05000000074505806));
+    AspectParam aspectParam = this.aspectParams.Find(p => (double) Mathf.Abs(p.aspect - aspect) < 0.05000000074505806);
     if (aspectParam == null) {
         // If nothing matches, the preset marked isDefault is used; when there is none, null is
         // returned and the transform stays as it is.
-        return this.aspectParams.Find((Predicate<AspectParam>) (p => p.isDefault == true));
+        return this.aspectParams.Find(p => p.isDefault == true);
     }
     return aspectParam;
   }
