@@ -32,12 +32,12 @@ public class CashShopNoProduct : MonoBehaviour
     if (show)
     {
       GameObject defaultNoProduct = this.noProductSelector.Select((int)NoProductSelector.Default);
-      var package = defaultNoProduct.GetComponent<UILabel>();
+      var defaultLabel = defaultNoProduct.GetComponent<UILabel>();
 
-      if (package == null)
+      if (defaultLabel == null)
         MafiaDebug.Debug.LogError("Can't find UILabel in Default No Product");
       else if (!string.IsNullOrEmpty(localMsg))
-        package.text = Localization.Get(localMsg);
+        defaultLabel.text = Localization.Get(localMsg);
     }
   }
 
