@@ -64,9 +64,9 @@ public class ChallengeRewardStatus : ChallengeModeStatus
 		MasterData.BaseReward[] onceRewards = null;
 		bool _levelUp = false;
 		Singleton<NotificationManager>.Instance.SetNotificationStop(true);
-		WAS_GET_CHALLENGE_BOX_REWARD wAS_GET_CHALLENGE_BOX_REWARD = new WAS_GET_CHALLENGE_BOX_REWARD();
-		wAS_GET_CHALLENGE_BOX_REWARD.reqData.challenge_idx = this._curInfo.challenge_idx;
-		wAS_GET_CHALLENGE_BOX_REWARD.resWasDataSuccessFn += delegate(WASPacketBase _packet)
+		WAS_GET_CHALLENGE_BOX_REWARD packet = new WAS_GET_CHALLENGE_BOX_REWARD();
+		packet.reqData.challenge_idx = this._curInfo.challenge_idx;
+		packet.resWasDataSuccessFn += delegate(WASPacketBase _packet)
 		{
 			// One-time rewards are shown first as a notification, and the box opening plays only
 			// after it closes.
@@ -85,7 +85,7 @@ public class ChallengeRewardStatus : ChallengeModeStatus
 		};
 		// The response fields are parsed as they stream in; the success callback runs after this,
 		// so the captured locals are filled by then.
-		wAS_GET_CHALLENGE_BOX_REWARD.resReadWasCustomDataFn += delegate(LitJson.JsonReader _reader, string _str)
+		packet.resReadWasCustomDataFn += delegate(LitJson.JsonReader _reader, string _str)
 		{
 			if (_str.Equals("challenge_box_rewards"))
 			{
@@ -97,16 +97,16 @@ public class ChallengeRewardStatus : ChallengeModeStatus
 			}
 			else if (_str.Equals("challenge_level_up"))
 			{
-				uint num = LitJson.JsonMapper.ToObject<uint>(_reader);
+				uint challengeLevelUp = LitJson.JsonMapper.ToObject<uint>(_reader);
 				// Any nonzero value counts as a level-up.
-				if (num != 0u)
+				if (challengeLevelUp != 0u)
 				{
 					_levelUp = true;
 				}
 			}
 			return WasDataResult.Success;
 		};
-		wAS_GET_CHALLENGE_BOX_REWARD.Send(true);
+		packet.Send(true);
 	}
 
 	private void _PlayBoxReward(uint rewardID, uint winCount, MasterData.BaseReward[] boxRewards, bool levelUp)
