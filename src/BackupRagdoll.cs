@@ -14,10 +14,10 @@ public class BackupRagdoll : MonoBehaviour
 
   private void Awake()
   {
-    Rigidbody[] componentsInChildren = this.GetComponentsInChildren<Rigidbody>();
-    for (int index = 0; index < componentsInChildren.Length; ++index)
+    Rigidbody[] rigidbodies = this.GetComponentsInChildren<Rigidbody>();
+    for (int index = 0; index < rigidbodies.Length; ++index)
     {
-      CharacterJoint component = componentsInChildren[index].GetComponent<CharacterJoint>();
+      CharacterJoint component = rigidbodies[index].GetComponent<CharacterJoint>();
       if (component)
       {
         RagdollData ragdollData = new RagdollData();
@@ -41,13 +41,13 @@ public class BackupRagdoll : MonoBehaviour
       }
       else
       {
-        this.anotherRigidbodyOwner.Add(componentsInChildren[index].transform);
-        this.anotherRigidbodyMass.Add(componentsInChildren[index].mass);
+        this.anotherRigidbodyOwner.Add(rigidbodies[index].transform);
+        this.anotherRigidbodyMass.Add(rigidbodies[index].mass);
       }
       // Colliders are turned off while their bodies are missing, so the animated mesh does not
       // collide; AddRigidbody turns them back on.
-      UnityEngine.Object.Destroy(componentsInChildren[index]);
-      componentsInChildren[index].GetComponent<Collider>().enabled = false;
+      UnityEngine.Object.Destroy(rigidbodies[index]);
+      rigidbodies[index].GetComponent<Collider>().enabled = false;
     }
   }
 
