@@ -49,14 +49,14 @@ public class ChallengeModeCellBinder : GridCellBase
 				if (challengeInfo.IsEvent)
 				{
 					MasterData.MasterChallengeEvent masterChallengeEvent = MasterTable.Instance.GetMasterChallengeEvent(challengeInfo.challenge_master_id);
-					UnityEngine.GameObject gameObject = Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.GameObject>(masterChallengeEvent.Prefab_AssetBundleName, masterChallengeEvent.StartPrefab, LoadedAssetType.GameObject);
-					challengeModeCell = gameObject.GetComponent<ChallengeModeCell>();
+					UnityEngine.GameObject prefab = Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.GameObject>(masterChallengeEvent.Prefab_AssetBundleName, masterChallengeEvent.StartPrefab, LoadedAssetType.GameObject);
+					challengeModeCell = prefab.GetComponent<ChallengeModeCell>();
 				}
 				else
 				{
 					MasterData.MasterChallengeNormal masterChallengeNormal = MasterTable.Instance.GetMasterChallengeNormal(challengeInfo.challenge_master_id);
-					UnityEngine.GameObject gameObject2 = Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.GameObject>(masterChallengeNormal.Prefab_AssetBundleName, masterChallengeNormal.StartPrefab, LoadedAssetType.GameObject);
-					challengeModeCell = gameObject2.GetComponent<ChallengeModeCell>();
+					UnityEngine.GameObject prefab = Singleton<ResourceManager>.Instance.LoadAsset<UnityEngine.GameObject>(masterChallengeNormal.Prefab_AssetBundleName, masterChallengeNormal.StartPrefab, LoadedAssetType.GameObject);
+					challengeModeCell = prefab.GetComponent<ChallengeModeCell>();
 				}
 				if (null != challengeModeCell)
 				{
