@@ -139,7 +139,7 @@ public class DamageSummaryInfo : MonoBehaviour
 			case BattleHistoryUI.BattleHistoryType.Damage_ShooterGun1:
 			case BattleHistoryUI.BattleHistoryType.Damage_ShooterGun2:
 				// Shooter guns both show the summary text and an icon from reward category 10.
-				MasterData.MasterRewardTable mR = MasterTable.Instance.GetMasterRewardInfo(10, info.id);
+				MasterData.MasterRewardTable mR = MasterTable.Instance.GetMasterRewardInfo((uint)DefsReward.RewardType.GUN, info.id);
 				if(mR != null) {
 					actorTexture.mainTexture = mR.GetRewardIcon();
 					
