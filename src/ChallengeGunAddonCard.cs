@@ -15,7 +15,7 @@ public class ChallengeGunAddonCard : MonoBehaviour
 		_gunAddonLevel = level;
 
 		// 보상 스팩테이블에서 가져옴
-		var rewardInfo = MasterTable.Instance.GetMasterRewardInfo(20u, masterID);
+		var rewardInfo = MasterTable.Instance.GetMasterRewardInfo((uint)DefsReward.RewardType.GUN_ADDON, masterID);
 		if (rewardInfo == null)
 		{
 			MafiaDebug.Debug.LogErrorFormat("Gun AddOn Card - Invalid reward Info : {0}", masterID);
