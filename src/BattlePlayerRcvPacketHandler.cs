@@ -336,8 +336,8 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
             {
                 // In this branch both defense_type 100 and 110 count as a head hit; the branch for
                 // other shooters below counts only 100.
-                if (bullet_info.unit_list[i].defense_type == 100 
-                    || bullet_info.unit_list[i].defense_type == 110 )
+                if (bullet_info.unit_list[i].defense_type == (int)DefenseTypeEnum.DefShooterHead 
+                    || bullet_info.unit_list[i].defense_type == (int)DefenseTypeEnum.DefShooterBody )
                 {
                     // Like the hit-event calls below, this is skipped when shooter_unit is null.
                     if (shooter_unit != null)
@@ -346,12 +346,12 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
                     }
                 }
                 
-                if (bullet_info.unit_list[i].attack_type == 10) //총 발사 객체는 타입이 10
+                if (bullet_info.unit_list[i].attack_type == (int)AttackTypeEnum.AtkNormal) //총 발사 객체는 타입이 10
                 {
                     Unit unit = Singleton<BattlePlayerManager>.Instance.GetUnit(bullet_info.unit_list[i].unit_id);
                     // defense_type 0 and 999 never raise hit events; every other value does, once
                     // for the target and once for the shooter's selected gun.
-                    if (bullet_info.unit_list[i].defense_type != 0 && bullet_info.unit_list[i].defense_type != 999)
+                    if (bullet_info.unit_list[i].defense_type != (int)DefenseTypeEnum.DefInitial && bullet_info.unit_list[i].defense_type != (int)DefenseTypeEnum.DefShield)
                     {
                         if (unit != null)
                         {
@@ -379,16 +379,16 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
         {
 
             // As in the branch above, the head hit is skipped when unit_shooter is null.
-            if (bullet_info.unit_list[i].defense_type == 100 && unit_shooter != null)
+            if (bullet_info.unit_list[i].defense_type == (int)DefenseTypeEnum.DefShooterHead && unit_shooter != null)
             {
                 unit_shooter.headShotCounter.HitHead();
             }
-            if (bullet_info.unit_list[i].attack_type == 10) //총 발사 객체는 타입이 10
+            if (bullet_info.unit_list[i].attack_type == (int)AttackTypeEnum.AtkNormal) //총 발사 객체는 타입이 10
             {
                 Unit unit = Singleton<BattlePlayerManager>.Instance.GetUnit(bullet_info.unit_list[i].unit_id);
                 if (unit != null)
                 {
-                    if (bullet_info.unit_list[i].defense_type != 0 && bullet_info.unit_list[i].defense_type != 999)
+                    if (bullet_info.unit_list[i].defense_type != (int)DefenseTypeEnum.DefInitial && bullet_info.unit_list[i].defense_type != (int)DefenseTypeEnum.DefShield)
                     {
                         unit.eventCallbackHandler.CallEvent(BATTLE_EVENT_TYPE.RCV_HITTED_BY_GUN, bullet_info.unit_list[i].unit_id);
                     }
@@ -411,7 +411,7 @@ public class BattlePlayerRcvPacketHandler : MonoBehaviour
                         unit_shooter.gunManager.selectedGun.AddFireGunInfo(fire_gun_time, bullet_info.unit_list[i].bullet_checker_x, bullet_info.unit_list[i].bullet_checker_y, ++driver_bullet_count);
                     }
 
-                    if (bullet_info.unit_list[i].defense_type != 0 && bullet_info.unit_list[i].defense_type != 999)
+                    if (bullet_info.unit_list[i].defense_type != (int)DefenseTypeEnum.DefInitial && bullet_info.unit_list[i].defense_type != (int)DefenseTypeEnum.DefShield)
                     {
                         unit_shooter.gunManager.selectedGun.eventCallbackHandler.CallEvent(BATTLE_EVENT_TYPE.RCV_HIT_GUN, bullet_info.unit_list[i].unit_id);
                     }
