@@ -10,9 +10,9 @@ public class AddOnIndicator : BaseIndicator
 	{ 
 		if(!onlyRedDot)
 		{
-			var dt = SLUD.IsSavedNewRewardData( DefsReward.RewardType.GUN_ADDON, addOnID );
+			var isNew = SLUD.IsSavedNewRewardData( DefsReward.RewardType.GUN_ADDON, addOnID );
 
-			newIndicator.SetActive(dt);
+			newIndicator.SetActive(isNew);
 		}
 		else
 		{
