@@ -21,8 +21,7 @@ public class CharacterStateUI : UnityEngine.MonoBehaviour
 	public void Init(MasterData.WASObject_CharacterInfo info)
 	{
 		this.nameLabel.text = info.Master.Local_Name;
-		float num = info.character_stats.hp + info.member_bonus_stats.hp + info.talent_bonus_stats.hp + info.family_bonus_stats.hp;
-		this.hpLabel.text = num.ToString("N0");
+		this.hpLabel.text = (info.character_stats.hp + info.member_bonus_stats.hp + info.talent_bonus_stats.hp + info.family_bonus_stats.hp).ToString("N0");
 		this.armorLabel.text = (info.character_stats.armor + info.member_bonus_stats.armor + info.talent_bonus_stats.armor + info.family_bonus_stats.armor).ToString();
 		this.hpRegenLabel.text = (info.character_stats.hp_regen + info.member_bonus_stats.hp_regen + info.talent_bonus_stats.hp_regen + info.family_bonus_stats.hp_regen).ToString();
 		uint[] specialSkillList = info.Master.GetSpecialSkillList();
