@@ -248,10 +248,10 @@ public class FireChainStrayBullet : BattleSmartObjectBase
             Unit toTarget = Singleton<BattlePlayerManager>.Instance.GetUnit(chainData.targetUnitID);
             _targetUnit = toTarget;
 
-            Vector3 fromPos = (Vector3)fromTarget.transform.position;
+            Vector3 fromPos = fromTarget.transform.position;
             fromPos.y += 0.5f;
 
-            Vector3 toPos = (Vector3)toTarget.transform.position;
+            Vector3 toPos = toTarget.transform.position;
             toPos.y += 0.5f;
             
             projectile.Fire(fromTarget.transform, fromPos, toTarget.transform, toPos);
