@@ -26,7 +26,7 @@ public class GoldBoxInfo : BaseBoxInfo
 		data = baseBox as DefsBox.GoldBoxObject;
 
         // 창고 박스 생성
-        boxMaker.Instance.CreateGachaBox(baseBox as DefsBox.BaseBoxObject);
+        boxMaker.Instance.CreateGachaBox(baseBox);
 		boxMaker.Instance.LoadedBox.PlayAppear();
 
 		UpdateUI();
