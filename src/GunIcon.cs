@@ -214,15 +214,15 @@ public class GunIcon : MonoBehaviour, ICardObject
 		}
 		// Gun 등급별 BackGround
 		if ( gunSpriteGradeBackGround != null )
-			gunSpriteGradeBackGround.SetGrade( (GunGrade) _curWASGunInfo.GunGrade );
+			gunSpriteGradeBackGround.SetGrade( _curWASGunInfo.GunGrade );
 		// Gun 등급별 Label
 		if ( gunLabelGradeGunName != null )
-			gunLabelGradeGunName.SetGrade( (GunGrade) _curWASGunInfo.GunGrade );
+			gunLabelGradeGunName.SetGrade( _curWASGunInfo.GunGrade );
 
 		if ( gunLabelGradeGunLevel != null )
 		{
 			gunLabelGradeGunLevel.gameObject.SetActive( true );
-			gunLabelGradeGunLevel.SetGrade( (GunGrade) _curWASGunInfo.GunGrade );
+			gunLabelGradeGunLevel.SetGrade( _curWASGunInfo.GunGrade );
 		}
 
 
