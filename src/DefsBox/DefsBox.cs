@@ -87,7 +87,7 @@ namespace DefsBox
 			updateCallback		= callback;
 			goldBoxInfo			= boxInfo;
 			// The gold box ID serves as the index, so equality depends on it.
-			this.BoxIndex		= (uint)boxInfo.BoxID;
+			this.BoxIndex		= boxInfo.BoxID;
 			this.BaseBoxType	= BoxType.GoldBox;
 			this.ShopBox = null;
 		}
