@@ -966,12 +966,12 @@ public class LocalUserData : UserData
 	/// </summary>
 	public float GetTotalATKWithCustomGuns(MasterData.WAS_GunInfo mainGun, MasterData.WAS_GunInfo subGun, MasterData.WAS_GunInfo driverGun)
 	{
-		float mainScore = mainGun != null ? (float)(mainGun.GetGunScore(0)) : 1f;
-		float subScore = subGun != null ? (float)(subGun.GetGunScore(0)) : 1f;
-		float driverScore = driverGun != null ? (float)(driverGun.GetGunScore(0)) : 1f;
-		float scoreRatioHigh = (float)MasterTable.Instance.GetMasterAttDefScoreValue("GunScoreRatioHigh");
-		float scoreRatioLow = (float)MasterTable.Instance.GetMasterAttDefScoreValue("GunScoreRatioLow");
-		float driverSlotMulti = (float)MasterTable.Instance.GetMasterAttDefScoreValue("DriverSlotMulti");
+		float mainScore = mainGun != null ? mainGun.GetGunScore(0) : 1f;
+		float subScore = subGun != null ? subGun.GetGunScore(0) : 1f;
+		float driverScore = driverGun != null ? driverGun.GetGunScore(0) : 1f;
+		float scoreRatioHigh = MasterTable.Instance.GetMasterAttDefScoreValue("GunScoreRatioHigh");
+		float scoreRatioLow = MasterTable.Instance.GetMasterAttDefScoreValue("GunScoreRatioLow");
+		float driverSlotMulti = MasterTable.Instance.GetMasterAttDefScoreValue("DriverSlotMulti");
 		if (mainScore < subScore)
 		{
 			subScore *= scoreRatioHigh;
@@ -992,8 +992,8 @@ public class LocalUserData : UserData
 	/// </summary>
 	public float GetTotalDEF()
 	{
-		float characterScore = (float)(selectedShooter.GetCharacterScore());
-		float carScore = (float)(selectedCar.GetCarScore());
+		float characterScore = selectedShooter.GetCharacterScore();
+		float carScore = selectedCar.GetCarScore();
 		return Mathf.Floor(characterScore) + Mathf.Floor(carScore);
 	}
 
