@@ -33,7 +33,7 @@ namespace HutongGames.PlayMaker.Actions
             {
                 //슈터 최대체력
                 Unit shooter = enemyPlayer.GetUnit(MAFIA.CharType.Shooter00);
-                maxHP += (float)shooter.health.maxHP;
+                maxHP += shooter.health.maxHP;
             }
 
             if (AddCar.Value == true)
