@@ -68,7 +68,7 @@ public class InGameUI : MonoBehaviour
 
     private void OnEnable()
     {
-        ((MonoBehaviour) Singleton.Singleton<GameManager>.Instance).enabled = true;
+        Singleton.Singleton<GameManager>.Instance.enabled = true;
     }
 
     public void OnLoaded_Battle()
@@ -121,7 +121,7 @@ public class InGameUI : MonoBehaviour
             shooter.gunManager.selectedGun.gunData.NowGunStat.movementX, (float)shooter.gunManager.selectedGun.gunData.NowGunStat.movementY, (float)shooter.gunManager.selectedGun.gunData.NowGunStat.movementZ,
             shooter.gunManager.selectedGun.gunData.NowGunStat.amplitudeX, (float)shooter.gunManager.selectedGun.gunData.NowGunStat.amplitudeZ,
             shooter.gunManager.selectedGun.gunData.NowGunStat.decrementRotation, shooter.gunManager.selectedGun.gunData.NowGunStat.decrementPosition);
-        MafiaDebug.Debug.Log("[Recoil]", string.Format("SetRecoilParam2 : {0}", (object) shooter.gunManager.selectedGun.gunInfo.gunPrefab));
+        MafiaDebug.Debug.Log("[Recoil]", string.Format("SetRecoilParam2 : {0}", shooter.gunManager.selectedGun.gunInfo.gunPrefab));
 
         if (Singleton.Singleton<GameManager>.Instance.battleSceneManagerHolder.GetNowBattleType() != MafiaPacket.BattleType.PVE_Story)
         {
