@@ -817,7 +817,7 @@ namespace MAFIA
         {
             foreach (var e in passengers_charType)
             {
-                function((Unit)e.Value.shooter);
+                function(e.Value.shooter);
             }
 
             // The car always runs last, after all passengers.
@@ -834,15 +834,15 @@ namespace MAFIA
             {
                 if (shooterType == SHOOTER_TYPE.ALL)
                 {
-                    function((ShooterBase)e.Value.shooter);
+                    function(e.Value.shooter);
                 }
                 else if ( (e.Key == CharType.Driver) && (shooterType == SHOOTER_TYPE.DRIVER) )
                 {
-                    function((ShooterBase)e.Value.shooter);
+                    function(e.Value.shooter);
                 }
                 else if ((e.Key != CharType.Driver) && (shooterType != SHOOTER_TYPE.DRIVER))
                 {
-                    function((ShooterBase)e.Value.shooter);
+                    function(e.Value.shooter);
                 }
             }
         }
