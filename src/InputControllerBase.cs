@@ -166,8 +166,8 @@ public class InputControllerBase : MonoBehaviour
             // Set to now just before the check, so elapsed time is zero and only the car HP drop
             // clause can be true.
             lastHPSyncTime = Time.time;
-            float term = checkMinTerm ? MIN_HP_SYNC_TERM : MAX_HP_SYNC_TERM;
-            if ((Time.time - lastHPSyncTime > term) || (preCarHP > 0 && owner_car.health.currentHP <= 0))
+            float hpSyncTerm = checkMinTerm ? MIN_HP_SYNC_TERM : MAX_HP_SYNC_TERM;
+            if ((Time.time - lastHPSyncTime > hpSyncTerm) || (preCarHP > 0 && owner_car.health.currentHP <= 0))
             {
                 lastHPSyncTime = Time.time;
             }
@@ -180,8 +180,8 @@ public class InputControllerBase : MonoBehaviour
             
             // Example: with checkMinTerm false, a packet goes out once more than 0.25 s have
             // passed since the last one.
-            float term2 = checkMinTerm ? MIN_AIM_DIRECTION_SYNC_TERM : MAX_AIM_DIRECTION_SYNC_TERM;
-            if (Owner.gunManager.selectedGun != null && (Time.time - lastAimDirectionSyncTime > term2))
+            float aimSyncTerm = checkMinTerm ? MIN_AIM_DIRECTION_SYNC_TERM : MAX_AIM_DIRECTION_SYNC_TERM;
+            if (Owner.gunManager.selectedGun != null && (Time.time - lastAimDirectionSyncTime > aimSyncTerm))
             {
                 // Stays (0,0) when the target has no bullet board.
                 Vector2 _bulletHolePos = Vector2.zero;
