@@ -581,20 +581,20 @@ public class InGameCameraManager : MonoBehaviour
 	{
 		// Both the cinematic and the main camera must carry a CustomFilmScreen; if either one is
 		// missing, neither is changed.
-		var oldScreen = cinematicCameraBase.GetComponentInChildren<CustomFilmScreen>(true);
-		var oldScreen2 = mainGameCamera.GetComponentInChildren<CustomFilmScreen>(true);
-		if (null == oldScreen || null == oldScreen2)
+		var cinematicFilmScreen = cinematicCameraBase.GetComponentInChildren<CustomFilmScreen>(true);
+		var mainFilmScreen = mainGameCamera.GetComponentInChildren<CustomFilmScreen>(true);
+		if (null == cinematicFilmScreen || null == mainFilmScreen)
 			return;
 
 		if (isActive)
 		{
-			oldScreen.OnScreen();
-			oldScreen2.OnScreen();
+			cinematicFilmScreen.OnScreen();
+			mainFilmScreen.OnScreen();
 		}
 		else
 		{
-			oldScreen.OffScreen();
-			oldScreen2.OffScreen();
+			cinematicFilmScreen.OffScreen();
+			mainFilmScreen.OffScreen();
 		}
 	}
 
