@@ -70,12 +70,12 @@ public class LastDamageInfoUI : MonoBehaviour
 					if( info.FromWhere == EnumLastDamageInfo.LDI_DRIVER )
 					{
 						damageMethodName.text = Localization.Get("Label_BattleResult_KilledBy_Subject_Driver");
-						fireSkillID = 1901;
+						fireSkillID = BattleHistoryUI.DefsBattleHistory.driverSkill;
 					}
 					else if( info.FromWhere == EnumLastDamageInfo.LDI_ENGINFIRE )
 					{
 						damageMethodName.text = Localization.Get("Label_BattleResult_KilledBy_Subject_EngineFire");
-						fireSkillID = 99999;
+						fireSkillID = BattleHistoryUI.DefsBattleHistory.engineSkill;
 					}
 
 					skillIcon.gameObject.SetActive( true );
