@@ -120,7 +120,7 @@ public class MoneyBarPopup : PopupBase
 			}
 		}
 		this.currentPivotX = 0;
-		bool flag = false;
+		bool isTotalRewardShown = false;
 		// With CurrencyAilgn set, currencies stack downward in one column instead of a row, and
 		// the background is left as it is.
 		if ((this.currentType & MoneyBarType.CurrencyAilgn) == MoneyBarType.CurrencyAilgn)
@@ -146,7 +146,7 @@ public class MoneyBarPopup : PopupBase
 					}
 					if (this.currencyPivots[j].pivotType == MoneyBarType.TotalReward)
 					{
-						flag = true;
+						isTotalRewardShown = true;
 					}
 				}
 				else
@@ -157,7 +157,7 @@ public class MoneyBarPopup : PopupBase
 		}
 		else
 		{
-			int num = 0;
+			int backgroundWidth = 0;
 			// Walks backwards so the row grows leftward from X 0, keeping the last pivot at the
 			// right edge.
 			for (int k = this.currencyPivots.Length - 1; k >= 0; k--)
@@ -171,12 +171,12 @@ public class MoneyBarPopup : PopupBase
 					// TotalReward, e.g. widths 100, 80 and TotalReward 60 give 180.
 					if (this.currencyPivots[k].pivotType != MoneyBarType.ATK_DEF)
 					{
-						num += this.currencyPivots[k].Width;
+						backgroundWidth += this.currencyPivots[k].Width;
 					}
 					if (this.currencyPivots[k].pivotType == MoneyBarType.TotalReward)
 					{
-						flag = true;
-						num -= this.currencyPivots[k].Width;
+						isTotalRewardShown = true;
+						backgroundWidth -= this.currencyPivots[k].Width;
 						// When TotalReward shows, the background starts at TotalReward's left
 						// edge; otherwise it is reset to the origin.
 						this.currencyBackground.transform.localPosition = new Vector3((float)this.currentPivotX, 0f);
@@ -188,14 +188,14 @@ public class MoneyBarPopup : PopupBase
 				}
 			}
 			// No counted width means nothing to back, so the background is hidden.
-			if (0 < num)
+			if (0 < backgroundWidth)
 			{
 				this.currencyBackground.gameObject.SetActive(true);
-				if (!flag)
+				if (!isTotalRewardShown)
 				{
 					this.currencyBackground.transform.localPosition = Vector3.zero;
 				}
-				this.currencyBackground.width = num;
+				this.currencyBackground.width = backgroundWidth;
 			}
 			else
 			{
