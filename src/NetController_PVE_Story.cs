@@ -64,14 +64,14 @@ public class NetController_PVE_Story : NetController_PVE_Base
 	public override void Req_Was_EndMatch()
 	{
 		Player userPlayer = Singleton<BattlePlayerManager>.Instance.GetUserPlayer();
-		WAS_END_STORY_BATTLE wAS_END_STORY_BATTLE = new WAS_END_STORY_BATTLE();
-		wAS_END_STORY_BATTLE.reqData.story_difficulty = this.OwnerStoryManager.battleInfo.difficulty;
-		wAS_END_STORY_BATTLE.reqData.story_chapter = this.OwnerStoryManager.battleInfo.chapter;
-		wAS_END_STORY_BATTLE.reqData.story_spot = this.OwnerStoryManager.battleInfo.spot;
-		wAS_END_STORY_BATTLE.reqData.story_step = this.OwnerStoryManager.battleInfo.step;
+		WAS_END_STORY_BATTLE storyEnd = new WAS_END_STORY_BATTLE();
+		storyEnd.reqData.story_difficulty = this.OwnerStoryManager.battleInfo.difficulty;
+		storyEnd.reqData.story_chapter = this.OwnerStoryManager.battleInfo.chapter;
+		storyEnd.reqData.story_spot = this.OwnerStoryManager.battleInfo.spot;
+		storyEnd.reqData.story_step = this.OwnerStoryManager.battleInfo.step;
 		// Only the "battle_result" field is read here; every other field is accepted and left for
 		// default handling.
-		wAS_END_STORY_BATTLE.resReadWasCustomDataFn += delegate(LitJson.JsonReader _reader, string _str)
+		storyEnd.resReadWasCustomDataFn += delegate(LitJson.JsonReader _reader, string _str)
 		{
 			if (_str == "battle_result")
 			{
@@ -79,7 +79,7 @@ public class NetController_PVE_Story : NetController_PVE_Base
 			}
 			return WasDataResult.Success;
 		};
-		wAS_END_STORY_BATTLE.resWasDataSuccessFn += delegate(WASPacketBase _packet)
+		storyEnd.resWasDataSuccessFn += delegate(WASPacketBase _packet)
 		{
 			// Assumes battleResult was filled by the reader above before this success callback
 			// runs.
@@ -107,13 +107,13 @@ public class NetController_PVE_Story : NetController_PVE_Base
 		};
 		// Server-side errors still mark the result as received so the battle can close instead of
 		// waiting.
-		wAS_END_STORY_BATTLE.resWasDataErrorFn += delegate(MasterData.WASObject_Error _error)
+		storyEnd.resWasDataErrorFn += delegate(MasterData.WASObject_Error _error)
 		{
 			Singleton<GameManager>.Instance.recievedGameResult = true;
 		};
 		// Uses assignment rather than += so only one network error handler runs, and it sends the
 		// player back to the lobby.
-		wAS_END_STORY_BATTLE.resNetErrorFn = delegate(WASPacketBase _packet)
+		storyEnd.resNetErrorFn = delegate(WASPacketBase _packet)
 		{
 			PopupManager.InfoOK(Localization.Format("Info_Msg_UnstableServer", new object[]
 			{
@@ -123,7 +123,7 @@ public class NetController_PVE_Story : NetController_PVE_Base
 				Singleton<GameManager>.Instance.battleSceneManagerHolder.GetManager.ExitGameToLobby(GAME_ZONE_TYPE.Lobby);
 			});
 		};
-		wAS_END_STORY_BATTLE.Send(true);
+		storyEnd.Send(true);
 	}
 
 	/// <summary>
@@ -254,25 +254,25 @@ public class NetController_PVE_Story : NetController_PVE_Base
 	/// </summary>
 	public void Req_WAS_PVEStart()
 	{
-		WAS_START_STORY_BATTLE wAS_START_STORY_BATTLE = new WAS_START_STORY_BATTLE();
-		wAS_START_STORY_BATTLE.reqData.story_difficulty = this.OwnerStoryManager.battleInfo.difficulty;
-		wAS_START_STORY_BATTLE.reqData.story_chapter = this.OwnerStoryManager.battleInfo.chapter;
-		wAS_START_STORY_BATTLE.reqData.story_spot = this.OwnerStoryManager.battleInfo.spot;
-		wAS_START_STORY_BATTLE.reqData.story_step = this.OwnerStoryManager.battleInfo.step;
-		wAS_START_STORY_BATTLE.resWasDataSuccessFn += delegate(WASPacketBase _packet)
+		WAS_START_STORY_BATTLE storyStart = new WAS_START_STORY_BATTLE();
+		storyStart.reqData.story_difficulty = this.OwnerStoryManager.battleInfo.difficulty;
+		storyStart.reqData.story_chapter = this.OwnerStoryManager.battleInfo.chapter;
+		storyStart.reqData.story_spot = this.OwnerStoryManager.battleInfo.spot;
+		storyStart.reqData.story_step = this.OwnerStoryManager.battleInfo.step;
+		storyStart.resWasDataSuccessFn += delegate(WASPacketBase _packet)
 		{
 			this._CancelTimOutTimer();
 			this.Req_BS_StroyJoin();
 		};
-		wAS_START_STORY_BATTLE.resWasDataErrorFn += delegate(MasterData.WASObject_Error _error)
+		storyStart.resWasDataErrorFn += delegate(MasterData.WASObject_Error _error)
 		{
 			this._CancelMatch(NetControllerBase.NetErrorType.NONE, null);
 		};
-		wAS_START_STORY_BATTLE.resNetErrorFn = delegate(WASPacketBase _packet)
+		storyStart.resNetErrorFn = delegate(WASPacketBase _packet)
 		{
 			this._CancelMatch(NetControllerBase.NetErrorType.WAS_LOAD_OPPONENT_FAIL, null);
 		};
-		wAS_START_STORY_BATTLE.Send(true);
+		storyStart.Send(true);
 		// This timer is set after Send; the success callback cancels it before joining.
 		base._ResetTimeOutTimer(delegate
 		{
