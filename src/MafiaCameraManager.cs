@@ -68,7 +68,7 @@ public class MafiaCameraManager : Singleton.Singleton<MafiaCameraManager> {
 		{
 			// The pool holds components, so the Camera is looked up on the same object each call
 			// and may be null.
-			return ((MafiaCameraBase)mafiaCameraPool[camType]).GetComponent<Camera>();
+			return mafiaCameraPool[camType].GetComponent<Camera>();
 		}
 		
 		return null;
