@@ -258,7 +258,7 @@ namespace MasterData
 
 			float MemberPower = MasterTable.Instance.GetMasterAttDefScoreBuff_MemberRatio( Singleton.Singleton<LocalUserData>.Instance.GetMemberCollectionLevelByBuffType( DefsMember.MemberCollectionBuffType.CharacterType ) );
 			float TalentPower = MasterTable.Instance.GetMasterAttDefScoreBuff_DefTalentRatio( Singleton.Singleton<LocalUserData>.Instance.GetTalentPointsByType( WASObject_Talent.TalentType.CharacterType ) );
-			float FamilyPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FamilyRatio(Singleton.Singleton<LocalUserData>.Instance.family == null ? 0 : (uint)Singleton.Singleton<LocalUserData>.Instance.family.family_level);
+			float FamilyPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FamilyRatio(Singleton.Singleton<LocalUserData>.Instance.family == null ? 0 : Singleton.Singleton<LocalUserData>.Instance.family.family_level);
 
 			// The buffs are added, not multiplied. For example, 200 × (1 + 0.1 + 0.05 + 0) = 230.
 			float PowerValue =  CharacterPower * ( 1.0f + MemberPower + TalentPower + FamilyPower );
