@@ -139,7 +139,7 @@ namespace MasterData
 
 			float MemberPower = MasterTable.Instance.GetMasterAttDefScoreBuff_MemberRatio( Singleton.Singleton<LocalUserData>.Instance.GetMemberCollectionLevelByBuffType( DefsMember.MemberCollectionBuffType.CarType ) );
 			float TalentPower = MasterTable.Instance.GetMasterAttDefScoreBuff_DefTalentRatio( Singleton.Singleton<LocalUserData>.Instance.GetTalentPointsByType( WASObject_Talent.TalentType.CarType ) );
-			float FamilyPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FamilyRatio((uint)(Singleton.Singleton<LocalUserData>.Instance.family == null ? 0 : Singleton.Singleton<LocalUserData>.Instance.family.family_level));
+			float FamilyPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FamilyRatio(Singleton.Singleton<LocalUserData>.Instance.family == null ? 0 : Singleton.Singleton<LocalUserData>.Instance.family.family_level);
 			// The buffs are added: base × (1 + member + talent + family).
 			float PowerValue =  CarPower * ( 1.0f + MemberPower + TalentPower + FamilyPower );
 
