@@ -302,7 +302,7 @@ namespace MasterData
 	        FrendShipPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FriendshipRatio(targetCompanyFriendLevel);
 
 	        float TalentPower = MasterTable.Instance.GetMasterAttDefScoreBuff_AttTalentRatio(Singleton.Singleton<LocalUserData>.Instance.GetTalentPointsByType(WASObject_Talent.TalentType.AttackType));
-	        float FamilyPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FamilyRatio((uint)(Singleton.Singleton<LocalUserData>.Instance.family == null ? 0 : Singleton.Singleton<LocalUserData>.Instance.family.family_level));
+	        float FamilyPower = MasterTable.Instance.GetMasterAttDefScoreBuff_FamilyRatio(Singleton.Singleton<LocalUserData>.Instance.family == null ? 0 : Singleton.Singleton<LocalUserData>.Instance.family.family_level);
 
 	        // The ratios add together rather than multiply. For example, a base of 100 with ratios
 	        // 0.1, 0.2 and 0.05 gives 100 × 1.35 = 135.
