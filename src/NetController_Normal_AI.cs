@@ -313,7 +313,7 @@ public class NetController_Normal_AI : NetControllerBase {
 	public bool Res_MS_Match(ulong user_id, ulong vs_user_id, string room_id, int type, string server_ip, int server_port, int code, ulong sMatch_Time)
 	{
 		// Any code other than complete re-sends the match request and restarts the timeout.
-		if(code != (int)NET_CONST.MATCH_SERVER_MATCH_COMPLETE)
+		if(code != NET_CONST.MATCH_SERVER_MATCH_COMPLETE)
 		{
 			Req_MS_Match();
 		}
