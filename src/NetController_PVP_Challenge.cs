@@ -133,7 +133,7 @@ public class NetController_PVP_Challenge : NetController_PVP_User
         ulong sMatch_Time
         )
     {
-        if (code == (int)NET_CONST.MATCH_SERVER_REQUEST_AI)
+        if (code == NET_CONST.MATCH_SERVER_REQUEST_AI)
         {
             Req_MS_Match();
             return true;
