@@ -140,7 +140,7 @@ public class NetController_PVP_Friend : NetControllerBase
         )
     {
         _CancelTimOutTimer();
-        if (code != (int)NET_CONST.MATCH_SERVER_MATCH_COMPLETE)
+        if (code != NET_CONST.MATCH_SERVER_MATCH_COMPLETE)
         {
             Req_MS_Match();
             return true;
