@@ -80,13 +80,13 @@ public class NotificationProducts : NotificationBaseDialog
             // 반드시 FitToWidget 보다 나중에 Resize 해줌
             buttonCloseWidget.leftAnchor.target = fitToTexture.cachedTransform;
             buttonCloseWidget.leftAnchor.relative = 1f;
-            buttonCloseWidget.leftAnchor.absolute = (int)-buttonCloseWidget.width;
+            buttonCloseWidget.leftAnchor.absolute = -buttonCloseWidget.width;
             buttonCloseWidget.rightAnchor.target = fitToTexture.cachedTransform;
             buttonCloseWidget.rightAnchor.relative = 1f;
             buttonCloseWidget.rightAnchor.absolute = 0;
             buttonCloseWidget.bottomAnchor.target = fitToTexture.cachedTransform;
             buttonCloseWidget.bottomAnchor.relative = 1f;
-            buttonCloseWidget.bottomAnchor.absolute = (int)-buttonCloseWidget.height;
+            buttonCloseWidget.bottomAnchor.absolute = -buttonCloseWidget.height;
             buttonCloseWidget.topAnchor.target = fitToTexture.cachedTransform;
             buttonCloseWidget.topAnchor.relative = 1f;
             buttonCloseWidget.topAnchor.absolute = 0;
