@@ -28,7 +28,7 @@ public class PelvedexExitService : PelvedexServicePlatform
 	{
 		PelvedexExitResult    result = LitJson.JsonMapper.ToObject(json, typeof(PelvedexExitResult)) as PelvedexExitResult;
 		
-		return (PelvedexServiceResult)result;
+		return result;
 	}
 }
 
