@@ -65,7 +65,7 @@ public class PelvedexUDWResult : PelvedexServiceResult
 
 		if( jd.ContainsKey("data") )
 		{
-			data		= (JsonData)jd["data"];
+			data		= jd["data"];
 			ParseVersionStatusData();
 		}
 		
