@@ -79,13 +79,13 @@ public class PelvedexRequestManager : Singleton<PelvedexRequestManager>
 		string[][] substitutes = 	new string[][] 
 		{ 
 			new string[]{"$SSN$", PELVEDEX_SSN_VALUE },
-			new string[]{"$MARKET$", ((int)_GetMarketCode()).ToString()},
+			new string[]{"$MARKET$", _GetMarketCode().ToString()},
 			new string[]{"$USER_NICKNAME$", WWW.EscapeURL(Singleton<LocalUserData>.Instance.user_nickname)},
 			new string[]{"$GAME_NAME$", "1474271887"},			
 			new string[]{"$LEVEL$", string.Format("Lv.{0}", Singleton<LocalUserData>.Instance.user_level.ToString())},
 			new string[]{"$DEVICE_INFO$", SystemInfo.deviceModel},
 			new string[]{"$OS_VER$", SystemInfo.operatingSystem},
-			new string[]{"$PLATFORM$", ((int)_GetMarketCode()).ToString()},
+			new string[]{"$PLATFORM$", _GetMarketCode().ToString()},
 			new string[]{"$VERSION$", Application.version},
 			new string[]{"$BUNDLEID$", Application.identifier},
 			new string[]{"$GUSN$", Singleton<LocalUserData>.Instance.account_idx == 0 ? string.Empty : Singleton<LocalUserData>.Instance.account_idx.ToString()},
@@ -94,7 +94,7 @@ public class PelvedexRequestManager : Singleton<PelvedexRequestManager>
 			new string[]{"$DEVICEUNIQUEID$", SystemInfo.deviceUniqueIdentifier},		
 			new string[]{"$PFUSN$", Singleton<PlatformManager>.Instance.GetNowPlatform == null ? string.Empty : Singleton<PlatformManager>.Instance.GetNowPlatform.platform_id },
 			new string[]{"$ZONE$", "1" },
-			new string[]{"$PTYPE$", ((int)_GetPlatformCode()).ToString() },
+			new string[]{"$PTYPE$", _GetPlatformCode().ToString() },
 			new string[]{"$COUNTRY$", Singleton<CEO>.Instance.CountryCode.ToString() },
 			new string[]{"$MISSIONID$", Singleton<LocalUserData>.Instance.account_idx == 0 ? "1" : "2"}
 		};
