@@ -154,7 +154,7 @@ public class MafiaHPGauge : MonoBehaviour
 
 	protected void UpdateHPText(float currentHP)
 	{
-		if ((bool)text)
+		if (text)
 		{
 			// Rounded up so a car with a fraction of HP left never shows 0.
 			float calculated_hp = Mathf.Ceil (currentHP);
