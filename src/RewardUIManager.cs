@@ -33,7 +33,7 @@ public class RewardUIManager
 
     static public Texture GetRewardIconTexture(MasterData.BaseReward reward)
     {
-        return GetRewardIconTexture((uint)reward.type1, (uint)reward.type2);
+        return GetRewardIconTexture(reward.type1, reward.type2);
     }
 
     static public Texture GetRewardIconTexture(DefsReward.RewardType type1, uint type2)
