@@ -45,7 +45,7 @@ public class ScreenResolutionSelectPopup : PopupBase
             return;
         }
 
-        MafiaPlayerPrefs.SetInt("ScreenResolution", (int) resolutionButton.resolution);
+        MafiaPlayerPrefs.SetInt("ScreenResolution", resolutionButton.resolution);
         Singleton<CEO>.Instance.RestartSimple();
     }
 
