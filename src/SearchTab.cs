@@ -263,7 +263,7 @@ public class SearchTab : FamilyTabBase
             req.reqData.fame = (uint)searchOption.fameCondition;
             req.reqData.join_available = (uint)searchOption.availableJoin;
             req.reqData.family_local = searchOption.regionCode;
-            req.reqData.page = (uint)pageNum;
+            req.reqData.page = pageNum;
 
             // The list is only switched on after a successful response.
             req.resReadWasCustomDataFn += (_reader, _str) => WaitForSearchFamily(_reader, _str);
@@ -286,7 +286,7 @@ public class SearchTab : FamilyTabBase
             req.reqData.join_available = 0;
             // Without the panel, the search uses the default region's Code2.
             req.reqData.family_local = defaultRegion.Code2;
-            req.reqData.page = (uint)pageNum;
+            req.reqData.page = pageNum;
 
             req.resReadWasCustomDataFn += (_reader, _str) => WaitForSearchFamily(_reader, _str);
             req.resWasDataSuccessFn += (_packet) =>
