@@ -468,7 +468,7 @@ public class SkillChargeActionObj_DmgRatio : SkillChargeActionObjBase
             return;
         }
 
-        float add = (float)((float)damage / (float)maxHp * (float)this.chargeInfo.ChargeValue);
+        float add = damage / maxHp * (float)this.chargeInfo.ChargeValue;
 
         OwnerSkillChargeAction.AddValue(add);
     }
