@@ -70,7 +70,7 @@ public class StoryBoxInfo : BaseBoxInfo
 			}
 		}
 		
-		OnUpdateUI((MasterData.MasterStoryBoxInfo)masterStoryBoxInfo, storyBox);
+		OnUpdateUI(masterStoryBoxInfo, storyBox);
     }
 	#endregion
 
