@@ -78,8 +78,8 @@ public class StoryEpisodeItem : MonoBehaviour
         }
 
         // Each star is 66 units wide, so 3 of 5 stars makes the fill 198 wide on a 330-wide back.
-        progressBack.width = (int)(66 * Info.MaxStarCount);
-        progressFore.width = (int)(66 * Info.ClearStarCount);
+        progressBack.width = 66 * Info.MaxStarCount;
+        progressFore.width = 66 * Info.ClearStarCount;
         _pageIdx = pageIdx;
 
         InitPerformance();
