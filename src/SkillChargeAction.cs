@@ -154,9 +154,7 @@ public class SkillChargeAction
     /// </summary>
     private float _GetRatio_Round(int digits = 2)
     {
-        float round = (float)Math.Round((double)this._value, digits);
-        
-        return round;
+        return (float)Math.Round((double)this._value, digits);
     }
 
     /// <summary>
