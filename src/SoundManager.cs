@@ -244,8 +244,7 @@ public class SoundManager : Singleton.Singleton<SoundManager>
             return;
 		
 		// Disable all listener
-		object findObject = FindObjectsOfType(typeof(AudioListener));
-		AudioListener[] otherListeners = findObject as AudioListener[];
+		AudioListener[] otherListeners = FindObjectsOfType(typeof(AudioListener)) as AudioListener[];
 		if (otherListeners != null)
 		{
 			for (int i = 0; i < otherListeners.Length; i++)
