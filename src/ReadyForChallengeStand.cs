@@ -18,9 +18,7 @@ public class ReadyForChallengeStand : MonoBehaviour
 	{
 		if (null != this.characterStand.characterModel)
 		{
-			GameObject characterModel = this.characterStand.characterModel;
-			MafiaCharacterAnimator component = characterModel.GetComponent<MafiaCharacterAnimator>();
-			component.PlayCostume();
+			this.characterStand.characterModel.GetComponent<MafiaCharacterAnimator>().PlayCostume();
 		}
 	}
 
@@ -28,9 +26,7 @@ public class ReadyForChallengeStand : MonoBehaviour
 	{
 		if (null != this.characterStand.characterModel)
 		{
-			GameObject characterModel = this.characterStand.characterModel;
-			MafiaCharacterAnimator component = characterModel.GetComponent<MafiaCharacterAnimator>();
-			component.TrigSearch();
+			this.characterStand.characterModel.GetComponent<MafiaCharacterAnimator>().TrigSearch();
 		}
 	}
 
@@ -38,9 +34,7 @@ public class ReadyForChallengeStand : MonoBehaviour
 	{
 		if (null != this.characterStand.characterModel)
 		{
-			GameObject characterModel = this.characterStand.characterModel;
-			MafiaCharacterAnimator component = characterModel.GetComponent<MafiaCharacterAnimator>();
-			component.PlayBattleReady(opponent);
+			this.characterStand.characterModel.GetComponent<MafiaCharacterAnimator>().PlayBattleReady(opponent);
 		}
 	}
 
@@ -48,9 +42,7 @@ public class ReadyForChallengeStand : MonoBehaviour
 	{
 		if (null != this.characterStand.characterModel)
 		{
-			GameObject characterModel = this.characterStand.characterModel;
-			MafiaCharacterAnimator component = characterModel.GetComponent<MafiaCharacterAnimator>();
-			component.PlayBattleReady(isEnemy);
+			this.characterStand.characterModel.GetComponent<MafiaCharacterAnimator>().PlayBattleReady(isEnemy);
 		}
 	}
 
