@@ -38,7 +38,7 @@ public class PvpFreeBoxSlotInfo : MonoBehaviour {
 		// Selector index 0 is the waiting look and 1 the ready look.
 		selectorUI.Select(isWaitingFreeBox ? 0 : 1);
 		MasterData.MasterLeaguePvPBox leaguePvBox = MasterTable.Instance.GetMasterLeaguePvPBoxByLeagueAndGrade(Singleton<LocalUserData>.Instance.league.league_master_id, 8);
-		MasterData.MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo(21, leaguePvBox.ID);
+		MasterData.MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo((uint)DefsReward.RewardType.PVP_BOX, leaguePvBox.ID);
 	
 		// A box still on cooldown loads the "_Gray" variant of the icon, e.g. "Box" becomes
 		// "Box_Gray".
