@@ -64,7 +64,7 @@ public class PvpGoldBoxSlotInfo : MonoBehaviour {
 			price.text = tableInfo.NeedGem.ToString("N0");
 		}
 		
-		MasterData.MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo(34, Singleton<LocalUserData>.Instance.gold_box.BoxID);
+		MasterData.MasterRewardTable rewardInfo = MasterTable.Instance.GetMasterRewardInfo((uint)DefsReward.RewardType.GOLD_BOX, Singleton<LocalUserData>.Instance.gold_box.BoxID);
 		frontBox.mainTexture = GetBoxIcon(rewardInfo.Icon_Rtexture);
 
 		// The box is drawn at half alpha while it is waiting to be bought or cooling down.
