@@ -30,16 +30,16 @@ public class ShellEjecter : MonoBehaviour
 
 	public void CreateShell(Vector3 velocity)
 	{
-		mfObjectPoolElement mfObjectPoolElement = Singleton.Singleton<mfObjectPoolManager>.Instance.Spawn(bulletPrefab);
-		if (mfObjectPoolElement == null)
+		mfObjectPoolElement shell = Singleton.Singleton<mfObjectPoolManager>.Instance.Spawn(bulletPrefab);
+		if (shell == null)
 		{
 			return;
 		}
 		// Shells return to the pool after 5 seconds.
-		mfObjectPoolElement.Despawn(5f);
-		mfObjectPoolElement.transform.position = ejecterParent.position;
+		shell.Despawn(5f);
+		shell.transform.position = ejecterParent.position;
 		// Shell prefabs are scaled down to 0.012 of their size.
-		mfObjectPoolElement.transform.localScale = Vector3.one * 0.012f;
-		mfObjectPoolElement.transform.rotation = base.transform.rotation;
+		shell.transform.localScale = Vector3.one * 0.012f;
+		shell.transform.rotation = base.transform.rotation;
 	}
 }
