@@ -34,7 +34,7 @@ public class UnitProp : Unit {
 	/// </summary>
 	public void GenHitBox() {
 		DefaultHitboxGenerator default_hit_boxes = gameObject.GetComponentInChildren<DefaultHitboxGenerator>();
-		if((bool)default_hit_boxes) {
+		if(default_hit_boxes) {
 			default_hit_boxes.GenerateHitBox(this);
 		}
 
