@@ -114,11 +114,11 @@ public class mfBundleAssetFileChecker : MonoBehaviour
 			
 			// The name is cut at its first '.', so "Icon.png" becomes "Icon" and "a.b.png" becomes
 			// "a".
-			int index2 = assetName.IndexOf('.');
-			if( index2 < 0 )
+			int dotIndex = assetName.IndexOf('.');
+			if( dotIndex < 0 )
 				return;
 			
-			assetName = assetName.Substring( 0, index2 );					
+			assetName = assetName.Substring( 0, dotIndex );					
 			
 			_AddAssetName( fileName, assetName );
 		}
