@@ -158,7 +158,7 @@ namespace C2C
 					summary.hostTag = hostTag;
 					// Elapsed time covers only the handler call, in milliseconds from the precise
 					// clock, for example 1042 minus 1030 gives 12.
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
@@ -204,7 +204,7 @@ namespace C2C
 					summary.rmiName = "";
 					summary.hostID = remote;
 					summary.hostTag = hostTag;
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
@@ -254,7 +254,7 @@ namespace C2C
 					summary.rmiName = "";
 					summary.hostID = remote;
 					summary.hostTag = hostTag;
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
@@ -299,7 +299,7 @@ namespace C2C
 					summary.rmiName = "";
 					summary.hostID = remote;
 					summary.hostTag = hostTag;
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
@@ -355,7 +355,7 @@ namespace C2C
 					summary.rmiName = "";
 					summary.hostID = remote;
 					summary.hostTag = hostTag;
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
@@ -413,7 +413,7 @@ namespace C2C
 					summary.rmiName = "";
 					summary.hostID = remote;
 					summary.hostTag = hostTag;
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
@@ -462,7 +462,7 @@ namespace C2C
 					summary.rmiName = "";
 					summary.hostID = remote;
 					summary.hostTag = hostTag;
-					summary.elapsedTime = (long)(Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs);
+					summary.elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - timeMs;
 					this.AfterRmiInvocation(summary);
 				}
 				return true;
