@@ -66,7 +66,7 @@ namespace C2C
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
             // The number is written first because the receiver reads it to pick the handler before
             // reading any arguments; it must equal Common.RelayAimDirection.
-            RmiID _RmiID = (RmiID)5001; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayAimDirection; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_info);
             Marshaler.Write(msg, pos_x);
             Marshaler.Write(msg, pos_y);
@@ -88,7 +88,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5001; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayAimDirection; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_info);
             Marshaler.Write(msg, pos_x);
             Marshaler.Write(msg, pos_y);
@@ -98,7 +98,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5002; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayBattleData; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_data);
             HostID[] remotes = new HostID[1];
             remotes[0] = remote;
@@ -110,7 +110,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5002; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayBattleData; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_data);
             return RmiSend(remotes, rmiContext, msg, RmiName_RelayBattleData, _RmiID);
         }
@@ -122,7 +122,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5003; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayEmoji; msg.Write(_RmiID);
             Marshaler.Write(msg, player_id);
             Marshaler.Write(msg, Emoji_Id);
             HostID[] remotes = new HostID[1];
@@ -135,7 +135,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5003; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayEmoji; msg.Write(_RmiID);
             Marshaler.Write(msg, player_id);
             Marshaler.Write(msg, Emoji_Id);
             return RmiSend(remotes, rmiContext, msg, RmiName_RelayEmoji, _RmiID);
@@ -144,7 +144,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5004; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayReload; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_info);
             HostID[] remotes = new HostID[1];
             remotes[0] = remote;
@@ -156,7 +156,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5004; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayReload; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_info);
             return RmiSend(remotes, rmiContext, msg, RmiName_RelayReload, _RmiID);
         }
@@ -168,7 +168,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5005; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelaySkillStart; msg.Write(_RmiID);
             Marshaler.Write(msg, player_id);
             Marshaler.Write(msg, unit_id);
             Marshaler.Write(msg, gun_idx);
@@ -183,7 +183,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5005; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelaySkillStart; msg.Write(_RmiID);
             Marshaler.Write(msg, player_id);
             Marshaler.Write(msg, unit_id);
             Marshaler.Write(msg, gun_idx);
@@ -198,7 +198,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5006; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelaySkillRelayInfo; msg.Write(_RmiID);
 			Marshaler.Write(msg, player_id);
 			Marshaler.Write(msg, unit_id);
 			Marshaler.Write(msg, gun_idx);
@@ -213,7 +213,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5006; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelaySkillRelayInfo; msg.Write(_RmiID);
 			Marshaler.Write(msg, player_id);
 			Marshaler.Write(msg, unit_id);
 			Marshaler.Write(msg, gun_idx);
@@ -228,7 +228,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5007; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayZoomInfo; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_info);
             Marshaler.Write(msg, bZoom);
             HostID[] remotes = new HostID[1];
@@ -241,7 +241,7 @@ namespace C2C
         {
             Message msg = new Message();
             msg.SimplePacketMode = this.core.IsSimplePacketMode();
-            RmiID _RmiID = (RmiID)5007; msg.Write(_RmiID);
+            RmiID _RmiID = Common.RelayZoomInfo; msg.Write(_RmiID);
             MafiaMarshaler.Write(msg, battle_info);
             Marshaler.Write(msg, bZoom);
             return RmiSend(remotes, rmiContext, msg, RmiName_RelayZoomInfo, _RmiID);
