@@ -77,7 +77,7 @@ public class Proxy: RmiProxy
 		// The RmiID goes first in the payload and is passed again to RmiSend; the two values must
 		// match each other and the ID the receiving stub dispatches on, or the message reaches the
 		// wrong handler or none.
-		RmiID __rmiID = (RmiID)(4501);
+		RmiID __rmiID = Common.ReplyCMD_Order;
 		__msg.Write(__rmiID);
 		// Fields are marshaled positionally with no names or tags, so the receiver must read them
 		// in exactly this order and with these types. Reordering, adding or dropping a field here
@@ -85,7 +85,7 @@ public class Proxy: RmiProxy
 		Nettention.Proud.Marshaler.Write(__msg, OrderMsg);
 		// The return value is RmiSend's result; callers that ignore it get no other sign that the
 		// send failed.
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4501));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReplyCMD_Order);
 	}
 
 	/// <summary>
@@ -96,10 +96,10 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4501);
+		RmiID __rmiID = Common.ReplyCMD_Order;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, OrderMsg);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4501));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReplyCMD_Order);
 	}
 
 	/// <summary>
@@ -110,7 +110,7 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4502);
+		RmiID __rmiID = Common.StartLoading;
 		__msg.Write(__rmiID);
 		// The two plain values go through the Proud marshaler and the three structures through
 		// MafiaMarshaler. The receiver must use the matching marshaler for each position, because
@@ -122,7 +122,7 @@ public class Proxy: RmiProxy
 		MafiaPacket.MafiaMarshaler.Write(__msg, loading_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, spawninfo);
 		MafiaPacket.MafiaMarshaler.Write(__msg, waveinfo);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4502));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.StartLoading);
 	}
 
 	/// <summary>
@@ -133,14 +133,14 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4502);
+		RmiID __rmiID = Common.StartLoading;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, userPlayerID);
 		Nettention.Proud.Marshaler.Write(__msg, RoomHost_UserID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, loading_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, spawninfo);
 		MafiaPacket.MafiaMarshaler.Write(__msg, waveinfo);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4502));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.StartLoading);
 	}
 
 	/// <summary>
@@ -151,22 +151,22 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4503);
+		RmiID __rmiID = Common.BattleStart;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_start_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_start_param);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4503));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BattleStart);
 	}
 
 	public bool BattleStart(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleStartInfo battle_start_info, MafiaPacket.BattleStartParam battle_start_param)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4503);
+		RmiID __rmiID = Common.BattleStart;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_start_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_start_param);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4503));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BattleStart);
 	}
 
 	/// <summary>
@@ -177,20 +177,20 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4504);
+		RmiID __rmiID = Common.ChangeRoomHost;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, RoomHost_UserID);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4504));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ChangeRoomHost);
 	}
 
 	public bool ChangeRoomHost(HostID[] remotes, RmiContext rmiContext, System.Int32 RoomHost_UserID)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4504);
+		RmiID __rmiID = Common.ChangeRoomHost;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, RoomHost_UserID);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4504));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ChangeRoomHost);
 	}
 
 	/// <summary>
@@ -201,68 +201,68 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4505);
+		RmiID __rmiID = Common.RelayHideStart;
 		__msg.Write(__rmiID);
 		// A string is marshaled with its length, so room_id can be empty. What null does depends
 		// on Nettention.Proud.Marshaler.
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4505));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayHideStart);
 	}
 
 	public bool RelayHideStart(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4505);
+		RmiID __rmiID = Common.RelayHideStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4505));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayHideStart);
 	}
 
 	public bool RelayHideEnd(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4506);
+		RmiID __rmiID = Common.RelayHideEnd;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4506));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayHideEnd);
 	}
 
 	public bool RelayHideEnd(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4506);
+		RmiID __rmiID = Common.RelayHideEnd;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4506));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayHideEnd);
 	}
 
 	public bool RelayStand(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4507);
+		RmiID __rmiID = Common.RelayStand;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4507));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayStand);
 	}
 
 	public bool RelayStand(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4507);
+		RmiID __rmiID = Common.RelayStand;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4507));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayStand);
 	}
 
 	/// <summary>
@@ -273,50 +273,50 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4508);
+		RmiID __rmiID = Common.RelayReloadEnd;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		// reload_count follows the structure, so a receiver can reach it only after decoding
 		// BattleInfo.
 		Nettention.Proud.Marshaler.Write(__msg, reload_count);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4508));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayReloadEnd);
 	}
 
 	public bool RelayReloadEnd(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, System.Int32 reload_count)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4508);
+		RmiID __rmiID = Common.RelayReloadEnd;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, reload_count);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4508));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayReloadEnd);
 	}
 
 	public bool RelayGunSwap(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, System.Int32 gun_index)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4509);
+		RmiID __rmiID = Common.RelayGunSwap;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, gun_index);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4509));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayGunSwap);
 	}
 
 	public bool RelayGunSwap(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, System.Int32 gun_index)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4509);
+		RmiID __rmiID = Common.RelayGunSwap;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, gun_index);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4509));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayGunSwap);
 	}
 
 	/// <summary>
@@ -327,24 +327,24 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4510);
+		RmiID __rmiID = Common.RelayShoot;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, bullet_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4510));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayShoot);
 	}
 
 	public bool RelayShoot(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, MafiaPacket.BulletInfo bullet_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4510);
+		RmiID __rmiID = Common.RelayShoot;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, bullet_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4510));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayShoot);
 	}
 
 	/// <summary>
@@ -355,24 +355,24 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4511);
+		RmiID __rmiID = Common.RelayTaunt;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, vs_battle_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4511));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.RelayTaunt);
 	}
 
 	public bool RelayTaunt(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, MafiaPacket.BattleInfo vs_battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4511);
+		RmiID __rmiID = Common.RelayTaunt;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		MafiaPacket.MafiaMarshaler.Write(__msg, vs_battle_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4511));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.RelayTaunt);
 	}
 
 	/// <summary>
@@ -383,26 +383,26 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4512);
+		RmiID __rmiID = Common.DisconnectFromServer;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, user_id);
 		Nettention.Proud.Marshaler.Write(__msg, vs_user_id);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, code);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4512));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.DisconnectFromServer);
 	}
 
 	public bool DisconnectFromServer(HostID[] remotes, RmiContext rmiContext, System.UInt64 user_id, System.UInt64 vs_user_id, System.String room_id, System.Int32 code)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4512);
+		RmiID __rmiID = Common.DisconnectFromServer;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, user_id);
 		Nettention.Proud.Marshaler.Write(__msg, vs_user_id);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, code);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4512));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.DisconnectFromServer);
 	}
 
 	/// <summary>
@@ -413,52 +413,52 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4513);
+		RmiID __rmiID = Common.BuffStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, user_id);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, type);
 		Nettention.Proud.Marshaler.Write(__msg, level);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4513));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BuffStart);
 	}
 
 	public bool BuffStart(HostID[] remotes, RmiContext rmiContext, System.Int32 user_id, System.String room_id, System.Int32 type, System.Int32 level)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4513);
+		RmiID __rmiID = Common.BuffStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, user_id);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, type);
 		Nettention.Proud.Marshaler.Write(__msg, level);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4513));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BuffStart);
 	}
 
 	public bool BuffEnd(HostID remote, RmiContext rmiContext, System.Int32 user_id, System.String room_id, System.Int32 type, System.Int32 level)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4514);
+		RmiID __rmiID = Common.BuffEnd;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, user_id);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, type);
 		Nettention.Proud.Marshaler.Write(__msg, level);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4514));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BuffEnd);
 	}
 
 	public bool BuffEnd(HostID[] remotes, RmiContext rmiContext, System.Int32 user_id, System.String room_id, System.Int32 type, System.Int32 level)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4514);
+		RmiID __rmiID = Common.BuffEnd;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, user_id);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, type);
 		Nettention.Proud.Marshaler.Write(__msg, level);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4514));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BuffEnd);
 	}
 
 	/// <summary>
@@ -469,106 +469,106 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4515);
+		RmiID __rmiID = Common.BattleEnd;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, end_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4515));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BattleEnd);
 	}
 
 	public bool BattleEnd(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleEndInfo end_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4515);
+		RmiID __rmiID = Common.BattleEnd;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, end_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4515));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BattleEnd);
 	}
 
 	public bool HPSync(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.HPInfo hp_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4516);
+		RmiID __rmiID = Common.HPSync;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, hp_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4516));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.HPSync);
 	}
 
 	public bool HPSync(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.HPInfo hp_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4516);
+		RmiID __rmiID = Common.HPSync;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, hp_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4516));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.HPSync);
 	}
 
 	public bool SpawnFromServer(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.SpawnInfo spawn_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4517);
+		RmiID __rmiID = Common.SpawnFromServer;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, spawn_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4517));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.SpawnFromServer);
 	}
 
 	public bool SpawnFromServer(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.SpawnInfo spawn_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4517);
+		RmiID __rmiID = Common.SpawnFromServer;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, spawn_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4517));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.SpawnFromServer);
 	}
 
 	public bool DespawnFromServer(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.SpawnedContextInfo spawn_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4518);
+		RmiID __rmiID = Common.DespawnFromServer;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, spawn_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4518));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.DespawnFromServer);
 	}
 
 	public bool DespawnFromServer(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.SpawnedContextInfo spawn_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4518);
+		RmiID __rmiID = Common.DespawnFromServer;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, spawn_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4518));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.DespawnFromServer);
 	}
 
 	public bool PVEEnd(HostID remote, RmiContext rmiContext, MafiaPacket.BattleEndInfo end_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4519);
+		RmiID __rmiID = Common.PVEEnd;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, end_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4519));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.PVEEnd);
 	}
 
 	public bool PVEEnd(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleEndInfo end_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4519);
+		RmiID __rmiID = Common.PVEEnd;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, end_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4519));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.PVEEnd);
 	}
 
 	/// <summary>
@@ -578,42 +578,42 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4520);
+		RmiID __rmiID = Common.PVENewWave;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, wave_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4520));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.PVENewWave);
 	}
 
 	public bool PVENewWave(HostID[] remotes, RmiContext rmiContext, MafiaPacket.WaveInfo wave_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4520);
+		RmiID __rmiID = Common.PVENewWave;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, wave_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4520));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.PVENewWave);
 	}
 
 	public bool CancelBattle(HostID remote, RmiContext rmiContext, System.String room_id, System.Int32 code)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4521);
+		RmiID __rmiID = Common.CancelBattle;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, code);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4521));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.CancelBattle);
 	}
 
 	public bool CancelBattle(HostID[] remotes, RmiContext rmiContext, System.String room_id, System.Int32 code)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4521);
+		RmiID __rmiID = Common.CancelBattle;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		Nettention.Proud.Marshaler.Write(__msg, code);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4521));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.CancelBattle);
 	}
 
 	/// <summary>
@@ -624,40 +624,40 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4522);
+		RmiID __rmiID = Common.ReStartStatusEffect;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, statustargetInfos);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4522));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReStartStatusEffect);
 	}
 
 	public bool ReStartStatusEffect(HostID[] remotes, RmiContext rmiContext, MafiaPacket.StatusEffectTargetInfos statustargetInfos)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4522);
+		RmiID __rmiID = Common.ReStartStatusEffect;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, statustargetInfos);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4522));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReStartStatusEffect);
 	}
 
 	public bool ReEndStatusEffect(HostID remote, RmiContext rmiContext, MafiaPacket.StatusEffectTargetInfos statustargetInfos)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4523);
+		RmiID __rmiID = Common.ReEndStatusEffect;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, statustargetInfos);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4523));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReEndStatusEffect);
 	}
 
 	public bool ReEndStatusEffect(HostID[] remotes, RmiContext rmiContext, MafiaPacket.StatusEffectTargetInfos statustargetInfos)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4523);
+		RmiID __rmiID = Common.ReEndStatusEffect;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, statustargetInfos);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4523));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReEndStatusEffect);
 	}
 
 	/// <summary>
@@ -668,52 +668,52 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4524);
+		RmiID __rmiID = Common.ReSkillStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4524));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReSkillStart);
 	}
 
 	public bool ReSkillStart(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id, System.Int32 unit_id, System.Int32 gun_idx, System.Int32 skillId)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4524);
+		RmiID __rmiID = Common.ReSkillStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4524));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReSkillStart);
 	}
 
 	public bool ReEndSkill(HostID remote, RmiContext rmiContext, System.Int32 player_id, System.Int32 unit_id, System.Int32 gun_idx, System.Int32 skillId)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4525);
+		RmiID __rmiID = Common.ReEndSkill;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4525));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReEndSkill);
 	}
 
 	public bool ReEndSkill(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id, System.Int32 unit_id, System.Int32 gun_idx, System.Int32 skillId)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4525);
+		RmiID __rmiID = Common.ReEndSkill;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4525));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReEndSkill);
 	}
 
 	/// <summary>
@@ -723,40 +723,40 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4526);
+		RmiID __rmiID = Common.PlayerDead;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4526));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.PlayerDead);
 	}
 
 	public bool PlayerDead(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4526);
+		RmiID __rmiID = Common.PlayerDead;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4526));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.PlayerDead);
 	}
 
 	public bool PlayerRunaway(HostID remote, RmiContext rmiContext, System.Int32 player_id)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4527);
+		RmiID __rmiID = Common.PlayerRunaway;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4527));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.PlayerRunaway);
 	}
 
 	public bool PlayerRunaway(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4527);
+		RmiID __rmiID = Common.PlayerRunaway;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4527));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.PlayerRunaway);
 	}
 
 	/// <summary>
@@ -767,44 +767,44 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4528);
+		RmiID __rmiID = Common.ServerErrorInfo;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, error_code);
 		Nettention.Proud.Marshaler.Write(__msg, error_message);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4528));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ServerErrorInfo);
 	}
 
 	public bool ServerErrorInfo(HostID[] remotes, RmiContext rmiContext, System.Int32 error_code, System.String error_message)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4528);
+		RmiID __rmiID = Common.ServerErrorInfo;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, error_code);
 		Nettention.Proud.Marshaler.Write(__msg, error_message);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4528));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ServerErrorInfo);
 	}
 
 	public bool AchievementCount(HostID remote, RmiContext rmiContext, System.Int32 _id, System.Int32 count)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4529);
+		RmiID __rmiID = Common.AchievementCount;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, _id);
 		Nettention.Proud.Marshaler.Write(__msg, count);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4529));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.AchievementCount);
 	}
 
 	public bool AchievementCount(HostID[] remotes, RmiContext rmiContext, System.Int32 _id, System.Int32 count)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4529);
+		RmiID __rmiID = Common.AchievementCount;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, _id);
 		Nettention.Proud.Marshaler.Write(__msg, count);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4529));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.AchievementCount);
 	}
 
 	/// <summary>
@@ -814,22 +814,22 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4530);
+		RmiID __rmiID = Common.ReLoadingState;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, Percentage);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4530));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReLoadingState);
 	}
 
 	public bool ReLoadingState(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id, System.Int32 Percentage)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4530);
+		RmiID __rmiID = Common.ReLoadingState;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, Percentage);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4530));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReLoadingState);
 	}
 
 	/// <summary>
@@ -839,132 +839,132 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4531);
+		RmiID __rmiID = Common.FinishLoadingAllUser;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, loding_finnishTime);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4531));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.FinishLoadingAllUser);
 	}
 
 	public bool FinishLoadingAllUser(HostID[] remotes, RmiContext rmiContext, System.UInt64 loding_finnishTime)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4531);
+		RmiID __rmiID = Common.FinishLoadingAllUser;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, loding_finnishTime);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4531));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.FinishLoadingAllUser);
 	}
 
 	public bool HideReloadResponse(HostID remote, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, System.Int32 reload_count)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4532);
+		RmiID __rmiID = Common.HideReloadResponse;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, reload_count);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4532));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.HideReloadResponse);
 	}
 
 	public bool HideReloadResponse(HostID[] remotes, RmiContext rmiContext, System.String room_id, MafiaPacket.BattleInfo battle_info, System.Int32 reload_count)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4532);
+		RmiID __rmiID = Common.HideReloadResponse;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, room_id);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, reload_count);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4532));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.HideReloadResponse);
 	}
 
 	public bool BT2C_RelayBattleData(HostID remote, RmiContext rmiContext, MafiaPacket.BattleData battle_data)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4533);
+		RmiID __rmiID = Common.BT2C_RelayBattleData;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_data);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4533));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BT2C_RelayBattleData);
 	}
 
 	public bool BT2C_RelayBattleData(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleData battle_data)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4533);
+		RmiID __rmiID = Common.BT2C_RelayBattleData;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_data);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4533));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BT2C_RelayBattleData);
 	}
 
 	public bool BT2C_RelayEmoji(HostID remote, RmiContext rmiContext, System.Int32 player_id, System.Int32 Emoji_Id)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4534);
+		RmiID __rmiID = Common.BT2C_RelayEmoji;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, Emoji_Id);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4534));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BT2C_RelayEmoji);
 	}
 
 	public bool BT2C_RelayEmoji(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id, System.Int32 Emoji_Id)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4534);
+		RmiID __rmiID = Common.BT2C_RelayEmoji;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, Emoji_Id);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4534));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BT2C_RelayEmoji);
 	}
 
 	public bool BT2C_RelayReload(HostID remote, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4535);
+		RmiID __rmiID = Common.BT2C_RelayReload;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4535));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BT2C_RelayReload);
 	}
 
 	public bool BT2C_RelayReload(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4535);
+		RmiID __rmiID = Common.BT2C_RelayReload;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4535));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BT2C_RelayReload);
 	}
 
 	public bool BT2C_RelaySkillStart(HostID remote, RmiContext rmiContext, System.Int32 player_id, System.Int32 unit_id, System.Int32 gun_idx, System.Int32 skillId)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4536);
+		RmiID __rmiID = Common.BT2C_RelaySkillStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4536));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BT2C_RelaySkillStart);
 	}
 
 	public bool BT2C_RelaySkillStart(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id, System.Int32 unit_id, System.Int32 gun_idx, System.Int32 skillId)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4536);
+		RmiID __rmiID = Common.BT2C_RelaySkillStart;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4536));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BT2C_RelaySkillStart);
 	}
 
 	/// <summary>
@@ -975,28 +975,28 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4537);
+		RmiID __rmiID = Common.BT2C_RelaySkillRelayInfo;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
 		MafiaPacket.MafiaMarshaler.Write(__msg, data);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4537));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BT2C_RelaySkillRelayInfo);
 	}
 
 	public bool BT2C_RelaySkillRelayInfo(HostID[] remotes, RmiContext rmiContext, System.Int32 player_id, System.Int32 unit_id, System.Int32 gun_idx, System.Int32 skillId, MafiaPacket.SkillRelayDataInfos data)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4537);
+		RmiID __rmiID = Common.BT2C_RelaySkillRelayInfo;
 		__msg.Write(__rmiID);
 		Nettention.Proud.Marshaler.Write(__msg, player_id);
 		Nettention.Proud.Marshaler.Write(__msg, unit_id);
 		Nettention.Proud.Marshaler.Write(__msg, gun_idx);
 		Nettention.Proud.Marshaler.Write(__msg, skillId);
 		MafiaPacket.MafiaMarshaler.Write(__msg, data);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4537));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BT2C_RelaySkillRelayInfo);
 	}
 
 	/// <summary>
@@ -1007,22 +1007,22 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4538);
+		RmiID __rmiID = Common.BT2C_RelayZoomInfo;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, bZoom);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4538));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.BT2C_RelayZoomInfo);
 	}
 
 	public bool BT2C_RelayZoomInfo(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, System.Boolean bZoom)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4538);
+		RmiID __rmiID = Common.BT2C_RelayZoomInfo;
 		__msg.Write(__rmiID);
 		MafiaPacket.MafiaMarshaler.Write(__msg, battle_info);
 		Nettention.Proud.Marshaler.Write(__msg, bZoom);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4538));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.BT2C_RelayZoomInfo);
 	}
 
 	/// <summary>
@@ -1033,18 +1033,18 @@ public class Proxy: RmiProxy
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4599);
+		RmiID __rmiID = Common.ReRTTCheck;
 		__msg.Write(__rmiID);
-		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, (RmiID)(4599));
+		return RmiSend(new HostID[1] { remote }, rmiContext, __msg, string.Empty, Common.ReRTTCheck);
 	}
 
 	public bool ReRTTCheck(HostID[] remotes, RmiContext rmiContext)
 	{
 		Message __msg = new Message();
 		__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-		RmiID __rmiID = (RmiID)(4599);
+		RmiID __rmiID = Common.ReRTTCheck;
 		__msg.Write(__rmiID);
-		return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)(4599));
+		return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.ReRTTCheck);
 	}
 
 	/// <summary>
