@@ -211,123 +211,123 @@ namespace BT2C
 			}
 			switch(__RmiID)
 			{
-			case (RmiID)4501:
+			case Common.ReplyCMD_Order:
 				ProcessReceivedMessage_ReplyCMD_Order(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4502:
+			case Common.StartLoading:
 				ProcessReceivedMessage_StartLoading(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4503:
+			case Common.BattleStart:
 				ProcessReceivedMessage_BattleStart(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4504:
+			case Common.ChangeRoomHost:
 				ProcessReceivedMessage_ChangeRoomHost(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4505:
+			case Common.RelayHideStart:
 				ProcessReceivedMessage_RelayHideStart(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4506:
+			case Common.RelayHideEnd:
 				ProcessReceivedMessage_RelayHideEnd(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4507:
+			case Common.RelayStand:
 				ProcessReceivedMessage_RelayStand(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4508:
+			case Common.RelayReloadEnd:
 				ProcessReceivedMessage_RelayReloadEnd(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4509:
+			case Common.RelayGunSwap:
 				ProcessReceivedMessage_RelayGunSwap(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4510:
+			case Common.RelayShoot:
 				ProcessReceivedMessage_RelayShoot(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4511:
+			case Common.RelayTaunt:
 				ProcessReceivedMessage_RelayTaunt(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4512:
+			case Common.DisconnectFromServer:
 				ProcessReceivedMessage_DisconnectFromServer(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4513:
+			case Common.BuffStart:
 				ProcessReceivedMessage_BuffStart(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4514:
+			case Common.BuffEnd:
 				ProcessReceivedMessage_BuffEnd(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4515:
+			case Common.BattleEnd:
 				ProcessReceivedMessage_BattleEnd(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4516:
+			case Common.HPSync:
 				ProcessReceivedMessage_HPSync(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4517:
+			case Common.SpawnFromServer:
 				ProcessReceivedMessage_SpawnFromServer(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4518:
+			case Common.DespawnFromServer:
 				ProcessReceivedMessage_DespawnFromServer(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4519:
+			case Common.PVEEnd:
 				ProcessReceivedMessage_PVEEnd(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4520:
+			case Common.PVENewWave:
 				ProcessReceivedMessage_PVENewWave(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4521:
+			case Common.CancelBattle:
 				ProcessReceivedMessage_CancelBattle(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4522:
+			case Common.ReStartStatusEffect:
 				ProcessReceivedMessage_ReStartStatusEffect(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4523:
+			case Common.ReEndStatusEffect:
 				ProcessReceivedMessage_ReEndStatusEffect(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4524:
+			case Common.ReSkillStart:
 				ProcessReceivedMessage_ReSkillStart(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4525:
+			case Common.ReEndSkill:
 				ProcessReceivedMessage_ReEndSkill(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4526:
+			case Common.PlayerDead:
 				ProcessReceivedMessage_PlayerDead(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4527:
+			case Common.PlayerRunaway:
 				ProcessReceivedMessage_PlayerRunaway(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4528:
+			case Common.ServerErrorInfo:
 				ProcessReceivedMessage_ServerErrorInfo(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4529:
+			case Common.AchievementCount:
 				ProcessReceivedMessage_AchievementCount(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4530:
+			case Common.ReLoadingState:
 				ProcessReceivedMessage_ReLoadingState(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4531:
+			case Common.FinishLoadingAllUser:
 				ProcessReceivedMessage_FinishLoadingAllUser(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4532:
+			case Common.HideReloadResponse:
 				ProcessReceivedMessage_HideReloadResponse(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4533:
+			case Common.BT2C_RelayBattleData:
 				ProcessReceivedMessage_BT2C_RelayBattleData(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4534:
+			case Common.BT2C_RelayEmoji:
 				ProcessReceivedMessage_BT2C_RelayEmoji(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4535:
+			case Common.BT2C_RelayReload:
 				ProcessReceivedMessage_BT2C_RelayReload(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4536:
+			case Common.BT2C_RelaySkillStart:
 				ProcessReceivedMessage_BT2C_RelaySkillStart(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4537:
+			case Common.BT2C_RelaySkillRelayInfo:
 				ProcessReceivedMessage_BT2C_RelaySkillRelayInfo(__msg,pa,hostTag,remote);
 				break;
-			case (RmiID)4538:
+			case Common.BT2C_RelayZoomInfo:
 				ProcessReceivedMessage_BT2C_RelayZoomInfo(__msg,pa,hostTag,remote);
 				break;
 			// 4599 stands apart from the 4501–4538 run, so a new ID added after 4538 must not
 			// reuse it.
-			case (RmiID)4599:
+			case Common.ReRTTCheck:
 				ProcessReceivedMessage_ReRTTCheck(__msg,pa,hostTag,remote);
 				break;
 			default:
@@ -370,13 +370,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + OrderMsg.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4501, RmiName_ReplyCMD_Order, __memTxt);
+				NotifyCallFromStub(Common.ReplyCMD_Order, RmiName_ReplyCMD_Order, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4501;
+				__summary.rmiID = Common.ReplyCMD_Order;
 				__summary.rmiName = RmiName_ReplyCMD_Order;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -391,7 +391,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4501;
+				__summary.rmiID = Common.ReplyCMD_Order;
 				__summary.rmiName = RmiName_ReplyCMD_Order;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -440,13 +440,13 @@ namespace BT2C
 				__memTxt = __memTxt + loading_info.ToString()+",";
 				__memTxt = __memTxt + spawninfo.ToString()+",";
 				__memTxt = __memTxt + waveinfo.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4502, RmiName_StartLoading, __memTxt);
+				NotifyCallFromStub(Common.StartLoading, RmiName_StartLoading, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4502;
+				__summary.rmiID = Common.StartLoading;
 				__summary.rmiName = RmiName_StartLoading;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -459,7 +459,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4502;
+				__summary.rmiID = Common.StartLoading;
 				__summary.rmiName = RmiName_StartLoading;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -492,13 +492,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + battle_start_info.ToString()+",";
 				__memTxt = __memTxt + battle_start_param.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4503, RmiName_BattleStart, __memTxt);
+				NotifyCallFromStub(Common.BattleStart, RmiName_BattleStart, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4503;
+				__summary.rmiID = Common.BattleStart;
 				__summary.rmiName = RmiName_BattleStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -511,7 +511,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4503;
+				__summary.rmiID = Common.BattleStart;
 				__summary.rmiName = RmiName_BattleStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -542,13 +542,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + RoomHost_UserID.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4504, RmiName_ChangeRoomHost, __memTxt);
+				NotifyCallFromStub(Common.ChangeRoomHost, RmiName_ChangeRoomHost, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4504;
+				__summary.rmiID = Common.ChangeRoomHost;
 				__summary.rmiName = RmiName_ChangeRoomHost;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -561,7 +561,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4504;
+				__summary.rmiID = Common.ChangeRoomHost;
 				__summary.rmiName = RmiName_ChangeRoomHost;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -591,13 +591,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4505, RmiName_RelayHideStart, __memTxt);
+				NotifyCallFromStub(Common.RelayHideStart, RmiName_RelayHideStart, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4505;
+				__summary.rmiID = Common.RelayHideStart;
 				__summary.rmiName = RmiName_RelayHideStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -610,7 +610,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4505;
+				__summary.rmiID = Common.RelayHideStart;
 				__summary.rmiName = RmiName_RelayHideStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -640,13 +640,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4506, RmiName_RelayHideEnd, __memTxt);
+				NotifyCallFromStub(Common.RelayHideEnd, RmiName_RelayHideEnd, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4506;
+				__summary.rmiID = Common.RelayHideEnd;
 				__summary.rmiName = RmiName_RelayHideEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -659,7 +659,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4506;
+				__summary.rmiID = Common.RelayHideEnd;
 				__summary.rmiName = RmiName_RelayHideEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -689,13 +689,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4507, RmiName_RelayStand, __memTxt);
+				NotifyCallFromStub(Common.RelayStand, RmiName_RelayStand, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4507;
+				__summary.rmiID = Common.RelayStand;
 				__summary.rmiName = RmiName_RelayStand;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -708,7 +708,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4507;
+				__summary.rmiID = Common.RelayStand;
 				__summary.rmiName = RmiName_RelayStand;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -745,13 +745,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
 				__memTxt = __memTxt + reload_count.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4508, RmiName_RelayReloadEnd, __memTxt);
+				NotifyCallFromStub(Common.RelayReloadEnd, RmiName_RelayReloadEnd, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4508;
+				__summary.rmiID = Common.RelayReloadEnd;
 				__summary.rmiName = RmiName_RelayReloadEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -764,7 +764,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4508;
+				__summary.rmiID = Common.RelayReloadEnd;
 				__summary.rmiName = RmiName_RelayReloadEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -800,13 +800,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
 				__memTxt = __memTxt + gun_index.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4509, RmiName_RelayGunSwap, __memTxt);
+				NotifyCallFromStub(Common.RelayGunSwap, RmiName_RelayGunSwap, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4509;
+				__summary.rmiID = Common.RelayGunSwap;
 				__summary.rmiName = RmiName_RelayGunSwap;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -819,7 +819,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4509;
+				__summary.rmiID = Common.RelayGunSwap;
 				__summary.rmiName = RmiName_RelayGunSwap;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -852,13 +852,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
 				__memTxt = __memTxt + bullet_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4510, RmiName_RelayShoot, __memTxt);
+				NotifyCallFromStub(Common.RelayShoot, RmiName_RelayShoot, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4510;
+				__summary.rmiID = Common.RelayShoot;
 				__summary.rmiName = RmiName_RelayShoot;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -871,7 +871,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4510;
+				__summary.rmiID = Common.RelayShoot;
 				__summary.rmiName = RmiName_RelayShoot;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -908,13 +908,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
 				__memTxt = __memTxt + vs_battle_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4511, RmiName_RelayTaunt, __memTxt);
+				NotifyCallFromStub(Common.RelayTaunt, RmiName_RelayTaunt, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4511;
+				__summary.rmiID = Common.RelayTaunt;
 				__summary.rmiName = RmiName_RelayTaunt;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -927,7 +927,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4511;
+				__summary.rmiID = Common.RelayTaunt;
 				__summary.rmiName = RmiName_RelayTaunt;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -966,13 +966,13 @@ namespace BT2C
 				__memTxt = __memTxt + vs_user_id.ToString()+",";
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + code.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4512, RmiName_DisconnectFromServer, __memTxt);
+				NotifyCallFromStub(Common.DisconnectFromServer, RmiName_DisconnectFromServer, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4512;
+				__summary.rmiID = Common.DisconnectFromServer;
 				__summary.rmiName = RmiName_DisconnectFromServer;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -985,7 +985,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4512;
+				__summary.rmiID = Common.DisconnectFromServer;
 				__summary.rmiName = RmiName_DisconnectFromServer;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1024,13 +1024,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + type.ToString()+",";
 				__memTxt = __memTxt + level.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4513, RmiName_BuffStart, __memTxt);
+				NotifyCallFromStub(Common.BuffStart, RmiName_BuffStart, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4513;
+				__summary.rmiID = Common.BuffStart;
 				__summary.rmiName = RmiName_BuffStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1043,7 +1043,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4513;
+				__summary.rmiID = Common.BuffStart;
 				__summary.rmiName = RmiName_BuffStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1079,13 +1079,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + type.ToString()+",";
 				__memTxt = __memTxt + level.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4514, RmiName_BuffEnd, __memTxt);
+				NotifyCallFromStub(Common.BuffEnd, RmiName_BuffEnd, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4514;
+				__summary.rmiID = Common.BuffEnd;
 				__summary.rmiName = RmiName_BuffEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1098,7 +1098,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4514;
+				__summary.rmiID = Common.BuffEnd;
 				__summary.rmiName = RmiName_BuffEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1129,13 +1129,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + end_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4515, RmiName_BattleEnd, __memTxt);
+				NotifyCallFromStub(Common.BattleEnd, RmiName_BattleEnd, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4515;
+				__summary.rmiID = Common.BattleEnd;
 				__summary.rmiName = RmiName_BattleEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1148,7 +1148,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4515;
+				__summary.rmiID = Common.BattleEnd;
 				__summary.rmiName = RmiName_BattleEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1178,13 +1178,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + hp_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4516, RmiName_HPSync, __memTxt);
+				NotifyCallFromStub(Common.HPSync, RmiName_HPSync, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4516;
+				__summary.rmiID = Common.HPSync;
 				__summary.rmiName = RmiName_HPSync;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1197,7 +1197,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4516;
+				__summary.rmiID = Common.HPSync;
 				__summary.rmiName = RmiName_HPSync;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1227,13 +1227,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + spawn_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4517, RmiName_SpawnFromServer, __memTxt);
+				NotifyCallFromStub(Common.SpawnFromServer, RmiName_SpawnFromServer, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4517;
+				__summary.rmiID = Common.SpawnFromServer;
 				__summary.rmiName = RmiName_SpawnFromServer;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1246,7 +1246,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4517;
+				__summary.rmiID = Common.SpawnFromServer;
 				__summary.rmiName = RmiName_SpawnFromServer;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1279,13 +1279,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + spawn_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4518, RmiName_DespawnFromServer, __memTxt);
+				NotifyCallFromStub(Common.DespawnFromServer, RmiName_DespawnFromServer, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4518;
+				__summary.rmiID = Common.DespawnFromServer;
 				__summary.rmiName = RmiName_DespawnFromServer;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1298,7 +1298,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4518;
+				__summary.rmiID = Common.DespawnFromServer;
 				__summary.rmiName = RmiName_DespawnFromServer;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1325,13 +1325,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + end_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4519, RmiName_PVEEnd, __memTxt);
+				NotifyCallFromStub(Common.PVEEnd, RmiName_PVEEnd, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4519;
+				__summary.rmiID = Common.PVEEnd;
 				__summary.rmiName = RmiName_PVEEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1344,7 +1344,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4519;
+				__summary.rmiID = Common.PVEEnd;
 				__summary.rmiName = RmiName_PVEEnd;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1371,13 +1371,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + wave_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4520, RmiName_PVENewWave, __memTxt);
+				NotifyCallFromStub(Common.PVENewWave, RmiName_PVENewWave, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4520;
+				__summary.rmiID = Common.PVENewWave;
 				__summary.rmiName = RmiName_PVENewWave;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1390,7 +1390,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4520;
+				__summary.rmiID = Common.PVENewWave;
 				__summary.rmiName = RmiName_PVENewWave;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1420,13 +1420,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + code.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4521, RmiName_CancelBattle, __memTxt);
+				NotifyCallFromStub(Common.CancelBattle, RmiName_CancelBattle, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4521;
+				__summary.rmiID = Common.CancelBattle;
 				__summary.rmiName = RmiName_CancelBattle;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1439,7 +1439,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4521;
+				__summary.rmiID = Common.CancelBattle;
 				__summary.rmiName = RmiName_CancelBattle;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1469,13 +1469,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + statustargetInfos.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4522, RmiName_ReStartStatusEffect, __memTxt);
+				NotifyCallFromStub(Common.ReStartStatusEffect, RmiName_ReStartStatusEffect, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4522;
+				__summary.rmiID = Common.ReStartStatusEffect;
 				__summary.rmiName = RmiName_ReStartStatusEffect;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1488,7 +1488,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4522;
+				__summary.rmiID = Common.ReStartStatusEffect;
 				__summary.rmiName = RmiName_ReStartStatusEffect;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1515,13 +1515,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + statustargetInfos.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4523, RmiName_ReEndStatusEffect, __memTxt);
+				NotifyCallFromStub(Common.ReEndStatusEffect, RmiName_ReEndStatusEffect, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4523;
+				__summary.rmiID = Common.ReEndStatusEffect;
 				__summary.rmiName = RmiName_ReEndStatusEffect;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1534,7 +1534,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4523;
+				__summary.rmiID = Common.ReEndStatusEffect;
 				__summary.rmiName = RmiName_ReEndStatusEffect;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1574,13 +1574,13 @@ namespace BT2C
 				__memTxt = __memTxt + unit_id.ToString()+",";
 				__memTxt = __memTxt + gun_idx.ToString()+",";
 				__memTxt = __memTxt + skillId.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4524, RmiName_ReSkillStart, __memTxt);
+				NotifyCallFromStub(Common.ReSkillStart, RmiName_ReSkillStart, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4524;
+				__summary.rmiID = Common.ReSkillStart;
 				__summary.rmiName = RmiName_ReSkillStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1593,7 +1593,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4524;
+				__summary.rmiID = Common.ReSkillStart;
 				__summary.rmiName = RmiName_ReSkillStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1629,13 +1629,13 @@ namespace BT2C
 				__memTxt = __memTxt + unit_id.ToString()+",";
 				__memTxt = __memTxt + gun_idx.ToString()+",";
 				__memTxt = __memTxt + skillId.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4525, RmiName_ReEndSkill, __memTxt);
+				NotifyCallFromStub(Common.ReEndSkill, RmiName_ReEndSkill, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4525;
+				__summary.rmiID = Common.ReEndSkill;
 				__summary.rmiName = RmiName_ReEndSkill;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1648,7 +1648,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4525;
+				__summary.rmiID = Common.ReEndSkill;
 				__summary.rmiName = RmiName_ReEndSkill;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1675,13 +1675,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + player_id.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4526, RmiName_PlayerDead, __memTxt);
+				NotifyCallFromStub(Common.PlayerDead, RmiName_PlayerDead, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4526;
+				__summary.rmiID = Common.PlayerDead;
 				__summary.rmiName = RmiName_PlayerDead;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1694,7 +1694,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4526;
+				__summary.rmiID = Common.PlayerDead;
 				__summary.rmiName = RmiName_PlayerDead;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1721,13 +1721,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + player_id.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4527, RmiName_PlayerRunaway, __memTxt);
+				NotifyCallFromStub(Common.PlayerRunaway, RmiName_PlayerRunaway, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4527;
+				__summary.rmiID = Common.PlayerRunaway;
 				__summary.rmiName = RmiName_PlayerRunaway;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1740,7 +1740,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4527;
+				__summary.rmiID = Common.PlayerRunaway;
 				__summary.rmiName = RmiName_PlayerRunaway;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1770,13 +1770,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + error_code.ToString()+",";
 				__memTxt = __memTxt + error_message.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4528, RmiName_ServerErrorInfo, __memTxt);
+				NotifyCallFromStub(Common.ServerErrorInfo, RmiName_ServerErrorInfo, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4528;
+				__summary.rmiID = Common.ServerErrorInfo;
 				__summary.rmiName = RmiName_ServerErrorInfo;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1789,7 +1789,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4528;
+				__summary.rmiID = Common.ServerErrorInfo;
 				__summary.rmiName = RmiName_ServerErrorInfo;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1819,13 +1819,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + _id.ToString()+",";
 				__memTxt = __memTxt + count.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4529, RmiName_AchievementCount, __memTxt);
+				NotifyCallFromStub(Common.AchievementCount, RmiName_AchievementCount, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4529;
+				__summary.rmiID = Common.AchievementCount;
 				__summary.rmiName = RmiName_AchievementCount;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1838,7 +1838,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4529;
+				__summary.rmiID = Common.AchievementCount;
 				__summary.rmiName = RmiName_AchievementCount;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1868,13 +1868,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + player_id.ToString()+",";
 				__memTxt = __memTxt + Percentage.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4530, RmiName_ReLoadingState, __memTxt);
+				NotifyCallFromStub(Common.ReLoadingState, RmiName_ReLoadingState, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4530;
+				__summary.rmiID = Common.ReLoadingState;
 				__summary.rmiName = RmiName_ReLoadingState;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1887,7 +1887,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4530;
+				__summary.rmiID = Common.ReLoadingState;
 				__summary.rmiName = RmiName_ReLoadingState;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1917,13 +1917,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + loding_finnishTime.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4531, RmiName_FinishLoadingAllUser, __memTxt);
+				NotifyCallFromStub(Common.FinishLoadingAllUser, RmiName_FinishLoadingAllUser, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4531;
+				__summary.rmiID = Common.FinishLoadingAllUser;
 				__summary.rmiName = RmiName_FinishLoadingAllUser;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1936,7 +1936,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4531;
+				__summary.rmiID = Common.FinishLoadingAllUser;
 				__summary.rmiName = RmiName_FinishLoadingAllUser;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1969,13 +1969,13 @@ namespace BT2C
 				__memTxt = __memTxt + room_id.ToString()+",";
 				__memTxt = __memTxt + battle_info.ToString()+",";
 				__memTxt = __memTxt + reload_count.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4532, RmiName_HideReloadResponse, __memTxt);
+				NotifyCallFromStub(Common.HideReloadResponse, RmiName_HideReloadResponse, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4532;
+				__summary.rmiID = Common.HideReloadResponse;
 				__summary.rmiName = RmiName_HideReloadResponse;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -1988,7 +1988,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4532;
+				__summary.rmiID = Common.HideReloadResponse;
 				__summary.rmiName = RmiName_HideReloadResponse;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2015,13 +2015,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + battle_data.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4533, RmiName_BT2C_RelayBattleData, __memTxt);
+				NotifyCallFromStub(Common.BT2C_RelayBattleData, RmiName_BT2C_RelayBattleData, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4533;
+				__summary.rmiID = Common.BT2C_RelayBattleData;
 				__summary.rmiName = RmiName_BT2C_RelayBattleData;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2034,7 +2034,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4533;
+				__summary.rmiID = Common.BT2C_RelayBattleData;
 				__summary.rmiName = RmiName_BT2C_RelayBattleData;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2064,13 +2064,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + player_id.ToString()+",";
 				__memTxt = __memTxt + Emoji_Id.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4534, RmiName_BT2C_RelayEmoji, __memTxt);
+				NotifyCallFromStub(Common.BT2C_RelayEmoji, RmiName_BT2C_RelayEmoji, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4534;
+				__summary.rmiID = Common.BT2C_RelayEmoji;
 				__summary.rmiName = RmiName_BT2C_RelayEmoji;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2083,7 +2083,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4534;
+				__summary.rmiID = Common.BT2C_RelayEmoji;
 				__summary.rmiName = RmiName_BT2C_RelayEmoji;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2110,13 +2110,13 @@ namespace BT2C
 			{
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + battle_info.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4535, RmiName_BT2C_RelayReload, __memTxt);
+				NotifyCallFromStub(Common.BT2C_RelayReload, RmiName_BT2C_RelayReload, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4535;
+				__summary.rmiID = Common.BT2C_RelayReload;
 				__summary.rmiName = RmiName_BT2C_RelayReload;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2129,7 +2129,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4535;
+				__summary.rmiID = Common.BT2C_RelayReload;
 				__summary.rmiName = RmiName_BT2C_RelayReload;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2165,13 +2165,13 @@ namespace BT2C
 				__memTxt = __memTxt + unit_id.ToString()+",";
 				__memTxt = __memTxt + gun_idx.ToString()+",";
 				__memTxt = __memTxt + skillId.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4536, RmiName_BT2C_RelaySkillStart, __memTxt);
+				NotifyCallFromStub(Common.BT2C_RelaySkillStart, RmiName_BT2C_RelaySkillStart, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4536;
+				__summary.rmiID = Common.BT2C_RelaySkillStart;
 				__summary.rmiName = RmiName_BT2C_RelaySkillStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2184,7 +2184,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4536;
+				__summary.rmiID = Common.BT2C_RelaySkillStart;
 				__summary.rmiName = RmiName_BT2C_RelaySkillStart;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2226,13 +2226,13 @@ namespace BT2C
 				__memTxt = __memTxt + gun_idx.ToString()+",";
 				__memTxt = __memTxt + skillId.ToString()+",";
 				__memTxt = __memTxt + data.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4537, RmiName_BT2C_RelaySkillRelayInfo, __memTxt);
+				NotifyCallFromStub(Common.BT2C_RelaySkillRelayInfo, RmiName_BT2C_RelaySkillRelayInfo, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4537;
+				__summary.rmiID = Common.BT2C_RelaySkillRelayInfo;
 				__summary.rmiName = RmiName_BT2C_RelaySkillRelayInfo;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2245,7 +2245,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4537;
+				__summary.rmiID = Common.BT2C_RelaySkillRelayInfo;
 				__summary.rmiName = RmiName_BT2C_RelaySkillRelayInfo;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2278,13 +2278,13 @@ namespace BT2C
 				string __memTxt = string.Empty;
 				__memTxt = __memTxt + battle_info.ToString()+",";
 				__memTxt = __memTxt + bZoom.ToString()+",";
-				NotifyCallFromStub((Nettention.Proud.RmiID)4538, RmiName_BT2C_RelayZoomInfo, __memTxt);
+				NotifyCallFromStub(Common.BT2C_RelayZoomInfo, RmiName_BT2C_RelayZoomInfo, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4538;
+				__summary.rmiID = Common.BT2C_RelayZoomInfo;
 				__summary.rmiName = RmiName_BT2C_RelayZoomInfo;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2297,7 +2297,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4538;
+				__summary.rmiID = Common.BT2C_RelayZoomInfo;
 				__summary.rmiName = RmiName_BT2C_RelayZoomInfo;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2324,13 +2324,13 @@ namespace BT2C
 			if(enableNotifyCallFromStub ) 
 			{
 				string __memTxt = string.Empty;
-				NotifyCallFromStub((Nettention.Proud.RmiID)4599, RmiName_ReRTTCheck, __memTxt);
+				NotifyCallFromStub(Common.ReRTTCheck, RmiName_ReRTTCheck, __memTxt);
 			}
 
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4599;
+				__summary.rmiID = Common.ReRTTCheck;
 				__summary.rmiName = RmiName_ReRTTCheck;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
@@ -2343,7 +2343,7 @@ namespace BT2C
 			if (enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-				__summary.rmiID = (Nettention.Proud.RmiID)4599;
+				__summary.rmiID = Common.ReRTTCheck;
 				__summary.rmiName = RmiName_ReRTTCheck;
 				__summary.hostID = remote;
 				__summary.hostTag = hostTag;
