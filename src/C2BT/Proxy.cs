@@ -28,7 +28,7 @@ namespace C2BT
             // The message starts with its numeric RmiID, which the receiver uses to choose the
             // handler. It has to be written before any argument, and it must match the ID passed
             // to RmiSend below.
-            RmiID __id = (RmiID)4001;
+            RmiID __id = Common.CMD_Order;
             __msg.Write(__id);
             // order_num is written as one Int32 after the ID, so the payload is the 4001 ID
             // followed by that one integer.
@@ -38,18 +38,18 @@ namespace C2BT
             // The single-host overload wraps the one HostID in a one-element array and goes
             // through the same RmiSend path as the multi-host overload. The bool result is
             // RmiSend's and is returned unchanged.
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4001);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.CMD_Order);
         }
         public bool CMD_Order(HostID[] remotes, RmiContext rmiContext, Int32 order_num)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4001;
+            RmiID __id = Common.CMD_Order;
             __msg.Write(__id);
             Marshaler.Write(__msg, order_num);
             // The array overload passes the caller's array straight to RmiSend without copying or
             // checking it. How an empty or null array is treated depends on RmiSend.
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4001);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.CMD_Order);
         }
 
         public const string RmiName_Join = "";
@@ -57,7 +57,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4002;
+            RmiID __id = Common.Join;
             __msg.Write(__id);
             // The start info is written before the option info. Swapping the two calls would make
             // the receiver decode each structure as the other.
@@ -65,17 +65,17 @@ namespace C2BT
             MafiaMarshaler.Write(__msg, battle_option_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4002);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Join);
         }
         public bool Join(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleStartInfo battle_start_info, MafiaPacket.BattleOptionInfo battle_option_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4002;
+            RmiID __id = Common.Join;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_start_info);
             MafiaMarshaler.Write(__msg, battle_option_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4002);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Join);
         }
 
         public const string RmiName_Ready = "";
@@ -83,22 +83,22 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4003;
+            RmiID __id = Common.Ready;
             __msg.Write(__id);
             // Ready sends only the start info, with no option info, unlike Join.
             MafiaMarshaler.Write(__msg, battle_start_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4003);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Ready);
         }
         public bool Ready(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleStartInfo battle_start_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4003;
+            RmiID __id = Common.Ready;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_start_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4003);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Ready);
         }
 
         public const string RmiName_HideStart = "";
@@ -106,23 +106,23 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4004;
+            RmiID __id = Common.HideStart;
             __msg.Write(__id);
             // BattleInfo structures go through MafiaMarshaler, while plain integers, strings,
             // floats and bools go through the library Marshaler.
             MafiaMarshaler.Write(__msg, battle_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4004);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.HideStart);
         }
         public bool HideStart(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4004;
+            RmiID __id = Common.HideStart;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4004);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.HideStart);
         }
 
         public const string RmiName_HideEnd = "";
@@ -130,21 +130,21 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4005;
+            RmiID __id = Common.HideEnd;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4005);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.HideEnd);
         }
         public bool HideEnd(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4005;
+            RmiID __id = Common.HideEnd;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4005);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.HideEnd);
         }
 
         public const string RmiName_Stand = "";
@@ -152,21 +152,21 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4006;
+            RmiID __id = Common.Stand;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4006);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Stand);
         }
         public bool Stand(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4006;
+            RmiID __id = Common.Stand;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4006);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Stand);
         }
 
         public const string RmiName_ReloadEnd = "";
@@ -174,7 +174,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4007;
+            RmiID __id = Common.ReloadEnd;
             __msg.Write(__id);
             // The battle info comes first and the Int32 reload count follows it. The receiver must
             // read them in that order.
@@ -182,17 +182,17 @@ namespace C2BT
             Marshaler.Write(__msg, reload_count);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4007);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.ReloadEnd);
         }
         public bool ReloadEnd(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, Int32 reload_count)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4007;
+            RmiID __id = Common.ReloadEnd;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, reload_count);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4007);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.ReloadEnd);
         }
 
         public const string RmiName_GunSwap = "";
@@ -200,23 +200,23 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4008;
+            RmiID __id = Common.GunSwap;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, gun_index);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4008);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.GunSwap);
         }
         public bool GunSwap(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, Int32 gun_index)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4008;
+            RmiID __id = Common.GunSwap;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, gun_index);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4008);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.GunSwap);
         }
 
         public const string RmiName_Shoot = "";
@@ -224,24 +224,24 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4009;
+            RmiID __id = Common.Shoot;
             __msg.Write(__id);
             // The shooter's battle info is written before the bullet info.
             MafiaMarshaler.Write(__msg, battle_info);
             MafiaMarshaler.Write(__msg, bullet_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4009);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Shoot);
         }
         public bool Shoot(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, MafiaPacket.BulletInfo bullet_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4009;
+            RmiID __id = Common.Shoot;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             MafiaMarshaler.Write(__msg, bullet_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4009);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Shoot);
         }
 
         public const string RmiName_Taunt = "";
@@ -249,7 +249,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4010;
+            RmiID __id = Common.Taunt;
             __msg.Write(__id);
             // Both arguments are BattleInfo of the same type. The first one written is battle_info
             // and the second is vs_battle_info, and only the order tells them apart on the
@@ -258,17 +258,17 @@ namespace C2BT
             MafiaMarshaler.Write(__msg, vs_battle_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4010);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Taunt);
         }
         public bool Taunt(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, MafiaPacket.BattleInfo vs_battle_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4010;
+            RmiID __id = Common.Taunt;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             MafiaMarshaler.Write(__msg, vs_battle_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4010);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Taunt);
         }
 
         public const string RmiName_Spawn = "";
@@ -276,7 +276,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4011;
+            RmiID __id = Common.Spawn;
             __msg.Write(__id);
             // room_id is the only string field in this protocol. It is written before the three
             // Int32 fields, and its marshaled length depends on the string, so every later field's
@@ -287,19 +287,19 @@ namespace C2BT
             Marshaler.Write(__msg, spawn_id);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4011);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Spawn);
         }
         public bool Spawn(HostID[] remotes, RmiContext rmiContext, String room_id, Int32 team_id, Int32 spawn_type_enum, Int32 spawn_id)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4011;
+            RmiID __id = Common.Spawn;
             __msg.Write(__id);
             Marshaler.Write(__msg, room_id);
             Marshaler.Write(__msg, team_id);
             Marshaler.Write(__msg, spawn_type_enum);
             Marshaler.Write(__msg, spawn_id);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4011);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Spawn);
         }
 
         public const string RmiName_StartStatusEffect = "";
@@ -307,7 +307,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4012;
+            RmiID __id = Common.StartStatusEffect;
             __msg.Write(__id);
             // The four Int32 fields go in this order: player_id, unit_id, gun_idx, then the effect
             // ID. SkillStart and C2BT_RelaySkillStart use the same layout, with a skill ID in
@@ -318,19 +318,19 @@ namespace C2BT
             Marshaler.Write(__msg, statueEffectId);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4012);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.StartStatusEffect);
         }
         public bool StartStatusEffect(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 statueEffectId)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4012;
+            RmiID __id = Common.StartStatusEffect;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
             Marshaler.Write(__msg, gun_idx);
             Marshaler.Write(__msg, statueEffectId);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4012);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.StartStatusEffect);
         }
 
         public const string RmiName_OneShootOneKill = "";
@@ -338,21 +338,21 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4013;
+            RmiID __id = Common.OneShootOneKill;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4013);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.OneShootOneKill);
         }
         public bool OneShootOneKill(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4013;
+            RmiID __id = Common.OneShootOneKill;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4013);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.OneShootOneKill);
         }
 
         public const string RmiName_SkillStart = "";
@@ -360,7 +360,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4014;
+            RmiID __id = Common.SkillStart;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
@@ -368,19 +368,19 @@ namespace C2BT
             Marshaler.Write(__msg, skillId);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4014);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.SkillStart);
         }
         public bool SkillStart(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 skillId)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4014;
+            RmiID __id = Common.SkillStart;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
             Marshaler.Write(__msg, gun_idx);
             Marshaler.Write(__msg, skillId);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4014);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.SkillStart);
         }
 
         public const string RmiName_SkillFire = "";
@@ -388,7 +388,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4015;
+            RmiID __id = Common.SkillFire;
             __msg.Write(__id);
             // This matches SkillStart's four leading integers, then adds SpawnId and a target list
             // structure. The receiver can share parsing of the common prefix only as long as that
@@ -401,13 +401,13 @@ namespace C2BT
             MafiaMarshaler.Write(__msg, target_infos);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4015);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.SkillFire);
         }
         public bool SkillFire(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 skillId, Int32 SpawnId, MafiaPacket.SkillTargetInfos target_infos)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4015;
+            RmiID __id = Common.SkillFire;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
@@ -415,7 +415,7 @@ namespace C2BT
             Marshaler.Write(__msg, skillId);
             Marshaler.Write(__msg, SpawnId);
             MafiaMarshaler.Write(__msg, target_infos);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4015);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.SkillFire);
         }
 
         public const string RmiName_EndSkill = "";
@@ -423,7 +423,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4016;
+            RmiID __id = Common.EndSkill;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
@@ -434,20 +434,20 @@ namespace C2BT
             Marshaler.Write(__msg, Damage_percent);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4016);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.EndSkill);
         }
         public bool EndSkill(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 skillId, float Damage_percent)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4016;
+            RmiID __id = Common.EndSkill;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
             Marshaler.Write(__msg, gun_idx);
             Marshaler.Write(__msg, skillId);
             Marshaler.Write(__msg, Damage_percent);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4016);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.EndSkill);
         }
 
         public const string RmiName_StatusEffectFire = "";
@@ -455,7 +455,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4017;
+            RmiID __id = Common.StatusEffectFire;
             __msg.Write(__id);
             // Fireplayer_id comes before player_id. Both are Int32, so swapping them would still
             // decode without error but would mix up the firing player and the affected player.
@@ -470,13 +470,13 @@ namespace C2BT
             MafiaMarshaler.Write(__msg, delete_target_infos);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4017);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.StatusEffectFire);
         }
         public bool StatusEffectFire(HostID[] remotes, RmiContext rmiContext, Int32 Fireplayer_id, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 root_StEffect, MafiaPacket.StatusEffectTargetInfos target_infos, MafiaPacket.StatusEffectTargetInfos delete_target_infos)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4017;
+            RmiID __id = Common.StatusEffectFire;
             __msg.Write(__id);
             Marshaler.Write(__msg, Fireplayer_id);
             Marshaler.Write(__msg, player_id);
@@ -485,7 +485,7 @@ namespace C2BT
             Marshaler.Write(__msg, root_StEffect);
             MafiaMarshaler.Write(__msg, target_infos);
             MafiaMarshaler.Write(__msg, delete_target_infos);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4017);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.StatusEffectFire);
         }
 
         public const string RmiName_TimeUpFromClient = "";
@@ -495,19 +495,19 @@ namespace C2BT
             // Exit and RTTCheck.
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4018;
+            RmiID __id = Common.TimeUpFromClient;
             __msg.Write(__id);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4018);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.TimeUpFromClient);
         }
         public bool TimeUpFromClient(HostID[] remotes, RmiContext rmiContext)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4018;
+            RmiID __id = Common.TimeUpFromClient;
             __msg.Write(__id);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4018);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.TimeUpFromClient);
         }
 
         public const string RmiName_Exit = "";
@@ -515,19 +515,19 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4019;
+            RmiID __id = Common.Exit;
             __msg.Write(__id);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4019);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.Exit);
         }
         public bool Exit(HostID[] remotes, RmiContext rmiContext)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4019;
+            RmiID __id = Common.Exit;
             __msg.Write(__id);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4019);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.Exit);
         }
 
         public const string RmiName_LoadingState = "";
@@ -535,7 +535,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4020;
+            RmiID __id = Common.LoadingState;
             __msg.Write(__id);
             // The player ID and the percentage are sent as raw Int32 values, and nothing here
             // restricts the percentage to a range.
@@ -543,17 +543,17 @@ namespace C2BT
             Marshaler.Write(__msg, Percentage);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4020);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.LoadingState);
         }
         public bool LoadingState(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 Percentage)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4020;
+            RmiID __id = Common.LoadingState;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, Percentage);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4020);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.LoadingState);
         }
 
         public const string RmiName_IsAppBackGround = "";
@@ -561,22 +561,22 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4021;
+            RmiID __id = Common.IsAppBackGround;
             __msg.Write(__id);
             // A single bool follows the ID.
             Marshaler.Write(__msg, bBack);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4021);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.IsAppBackGround);
         }
         public bool IsAppBackGround(HostID[] remotes, RmiContext rmiContext, bool bBack)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4021;
+            RmiID __id = Common.IsAppBackGround;
             __msg.Write(__id);
             Marshaler.Write(__msg, bBack);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4021);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.IsAppBackGround);
         }
 
         public const string RmiName_HideReload = "";
@@ -584,23 +584,23 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4022;
+            RmiID __id = Common.HideReload;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, reload_count);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4022);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.HideReload);
         }
         public bool HideReload(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, Int32 reload_count)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4022;
+            RmiID __id = Common.HideReload;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, reload_count);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4022);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.HideReload);
         }
 
         public const string RmiName_NewWaveResponse = "";
@@ -608,22 +608,22 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4023;
+            RmiID __id = Common.NewWaveResponse;
             __msg.Write(__id);
             // wave_index is sent as one Int32 with no other data.
             Marshaler.Write(__msg, wave_index);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4023);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.NewWaveResponse);
         }
         public bool NewWaveResponse(HostID[] remotes, RmiContext rmiContext, Int32 wave_index)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4023;
+            RmiID __id = Common.NewWaveResponse;
             __msg.Write(__id);
             Marshaler.Write(__msg, wave_index);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4023);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.NewWaveResponse);
         }
 
         public const string RmiName_C2BT_RelayBattleData = "";
@@ -631,23 +631,23 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4024;
+            RmiID __id = Common.C2BT_RelayBattleData;
             __msg.Write(__id);
             // The battle data structure is the whole payload. Its layout is set entirely by
             // MafiaMarshaler.
             MafiaMarshaler.Write(__msg, battle_data);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4024);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayBattleData);
         }
         public bool C2BT_RelayBattleData(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleData battle_data)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4024;
+            RmiID __id = Common.C2BT_RelayBattleData;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_data);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4024);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayBattleData);
         }
 
         public const string RmiName_C2BT_RelayEmoji = "";
@@ -658,23 +658,23 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4025;
+            RmiID __id = Common.C2BT_RelayEmoji;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, Emoji_Id);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4025);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayEmoji);
         }
         public bool C2BT_RelayEmoji(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 Emoji_Id)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4025;
+            RmiID __id = Common.C2BT_RelayEmoji;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, Emoji_Id);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4025);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayEmoji);
         }
 
         public const string RmiName_C2BT_RelayReload = "";
@@ -682,21 +682,21 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4026;
+            RmiID __id = Common.C2BT_RelayReload;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4026);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayReload);
         }
         public bool C2BT_RelayReload(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4026;
+            RmiID __id = Common.C2BT_RelayReload;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4026);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayReload);
         }
 
         public const string RmiName_C2BT_RelaySkillStart = "";
@@ -704,7 +704,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4027;
+            RmiID __id = Common.C2BT_RelaySkillStart;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
@@ -712,19 +712,19 @@ namespace C2BT
             Marshaler.Write(__msg, skillId);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4027);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelaySkillStart);
         }
         public bool C2BT_RelaySkillStart(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 skillId)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4027;
+            RmiID __id = Common.C2BT_RelaySkillStart;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
             Marshaler.Write(__msg, gun_idx);
             Marshaler.Write(__msg, skillId);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4027);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelaySkillStart);
         }
 
         public const string RmiName_C2BT_RelaySkillRelayInfo = "";
@@ -732,7 +732,7 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4028;
+            RmiID __id = Common.C2BT_RelaySkillRelayInfo;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
@@ -742,20 +742,20 @@ namespace C2BT
             MafiaMarshaler.Write(__msg, data);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4028);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelaySkillRelayInfo);
         }
         public bool C2BT_RelaySkillRelayInfo(HostID[] remotes, RmiContext rmiContext, Int32 player_id, Int32 unit_id, Int32 gun_idx, Int32 skillId, MafiaPacket.SkillRelayDataInfos data)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4028;
+            RmiID __id = Common.C2BT_RelaySkillRelayInfo;
             __msg.Write(__id);
             Marshaler.Write(__msg, player_id);
             Marshaler.Write(__msg, unit_id);
             Marshaler.Write(__msg, gun_idx);
             Marshaler.Write(__msg, skillId);
             MafiaMarshaler.Write(__msg, data);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4028);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelaySkillRelayInfo);
         }
 
         public const string RmiName_C2BT_RelayZoomInfo = "";
@@ -763,24 +763,24 @@ namespace C2BT
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4029;
+            RmiID __id = Common.C2BT_RelayZoomInfo;
             __msg.Write(__id);
             // The battle info comes first, then the zoom flag as a bool.
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, bZoom);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4029);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayZoomInfo);
         }
         public bool C2BT_RelayZoomInfo(HostID[] remotes, RmiContext rmiContext, MafiaPacket.BattleInfo battle_info, bool bZoom)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4029;
+            RmiID __id = Common.C2BT_RelayZoomInfo;
             __msg.Write(__id);
             MafiaMarshaler.Write(__msg, battle_info);
             Marshaler.Write(__msg, bZoom);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4029);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.C2BT_RelayZoomInfo);
         }
         public const string RmiName_RTTCheck = "";
         public bool RTTCheck(HostID remote, RmiContext rmiContext)
@@ -789,19 +789,19 @@ namespace C2BT
             __msg.SimplePacketMode = core.IsSimplePacketMode();
             // 4199 sits apart from the 4001 to 4029 run, so it has to be listed on its own
             // wherever IDs are registered.
-            RmiID __id = (RmiID)4199;
+            RmiID __id = Common.RTTCheck;
             __msg.Write(__id);
             HostID[] __remotes = new HostID[1];
             __remotes[0] = remote;
-            return RmiSend(__remotes, rmiContext, __msg, String.Empty, (RmiID)4199);
+            return RmiSend(__remotes, rmiContext, __msg, String.Empty, Common.RTTCheck);
         }
         public bool RTTCheck(HostID[] remotes, RmiContext rmiContext)
         {
             Message __msg = new Message();
             __msg.SimplePacketMode = core.IsSimplePacketMode();
-            RmiID __id = (RmiID)4199;
+            RmiID __id = Common.RTTCheck;
             __msg.Write(__id);
-            return RmiSend(remotes, rmiContext, __msg, String.Empty, (RmiID)4199);
+            return RmiSend(remotes, rmiContext, __msg, String.Empty, Common.RTTCheck);
         }
 
         public const string RmiName_First = "";
