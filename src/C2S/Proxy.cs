@@ -41,7 +41,7 @@ namespace C2S
 			// Each call is tagged on the wire by this numeric ID, not by its name. The receiving
 			// stub dispatches on the same number, so changing it here without the same change on
 			// the receiving side would send the payload to a different handler or to none.
-			RmiID _rmiID = (RmiID)9001;
+			RmiID _rmiID = Common.C2SDupli_Login;
 			// The ID must be written before any argument, because the receiver reads the ID first
 			// to choose how to parse the remaining bytes.
 			__msg.Write(_rmiID);
@@ -67,7 +67,7 @@ namespace C2S
 			// This overload builds its own message instead of calling the single-host one, so any
 			// change to the field layout has to be made in both places.
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9001;
+			RmiID _rmiID = Common.C2SDupli_Login;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , user_id);
 			// The array is passed as given; no check is made here for an empty or null array.
@@ -84,7 +84,7 @@ namespace C2S
 			// The packet mode is read from the core on every call, so a mode change on the core
 			// applies to the next message built.
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9002;
+			RmiID _rmiID = Common.C2SEnterCh;
 			__msg.Write(_rmiID);
 			// Strings go onto the wire in the marshaler's string format. A receiver reading a
 			// fixed-width field at this position would fall out of step for every field after it.
@@ -110,7 +110,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9002;
+			RmiID _rmiID = Common.C2SEnterCh;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , sPlatform);
 			Marshaler.Write(__msg , sCountry);
@@ -130,7 +130,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9003;
+			RmiID _rmiID = Common.C2SSend_Msg;
 			__msg.Write(_rmiID);
 			// The field order here differs from C2SEnterCh: user_id comes first, then the name,
 			// then the channel. Each call has its own layout, so a layout cannot be copied from
@@ -151,7 +151,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9003;
+			RmiID _rmiID = Common.C2SSend_Msg;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , user_id);
 			Marshaler.Write(__msg , user_Name);
@@ -168,7 +168,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9004;
+			RmiID _rmiID = Common.C2SSend_WhisperMsg;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , user_id);
 			Marshaler.Write(__msg , user_Name);
@@ -188,7 +188,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9004;
+			RmiID _rmiID = Common.C2SSend_WhisperMsg;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , user_id);
 			Marshaler.Write(__msg , user_Name);
@@ -205,7 +205,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9005;
+			RmiID _rmiID = Common.C2SMakeGuild;
 			__msg.Write(_rmiID);
 			// The guild index is written first here and in the other guild calls that follow. The
 			// receiver depends on that position when it parses the payload.
@@ -225,7 +225,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9005;
+			RmiID _rmiID = Common.C2SMakeGuild;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , Guild_Name);
@@ -242,7 +242,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9006;
+			RmiID _rmiID = Common.C2SEnterGuild_Channel;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , user_id);
@@ -262,7 +262,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9006;
+			RmiID _rmiID = Common.C2SEnterGuild_Channel;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , user_id);
@@ -279,7 +279,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9007;
+			RmiID _rmiID = Common.C2SUpdate_GuildInfo;
 			__msg.Write(_rmiID);
 			// This payload carries only the guild index.
 			Marshaler.Write(__msg , Guild_idx);
@@ -295,7 +295,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9007;
+			RmiID _rmiID = Common.C2SUpdate_GuildInfo;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			return RmiSend(remotes , rmiContext , __msg , string.Empty , _rmiID);
@@ -309,7 +309,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9008;
+			RmiID _rmiID = Common.C2SOut_of_Guild_Channel;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , user_id);
@@ -326,7 +326,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9008;
+			RmiID _rmiID = Common.C2SOut_of_Guild_Channel;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , user_id);
@@ -342,7 +342,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9009;
+			RmiID _rmiID = Common.C2SWasUpdateDone;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			// Both indexes are ulong. Passing them in the wrong order still compiles, but the
@@ -360,7 +360,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9009;
+			RmiID _rmiID = Common.C2SWasUpdateDone;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , info_idx);
@@ -375,7 +375,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9010;
+			RmiID _rmiID = Common.C2SMakeFriendMatch;
 			__msg.Write(_rmiID);
 			// The friendly-match calls from here through 9012 each carry one ulong match index.
 			// They differ only by their RMI ID, so that ID alone tells them apart.
@@ -392,7 +392,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9010;
+			RmiID _rmiID = Common.C2SMakeFriendMatch;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , match_idx);
 			return RmiSend(remotes , rmiContext , __msg , string.Empty , _rmiID);
@@ -408,7 +408,7 @@ namespace C2S
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
 			// This shares its payload layout with 9010 and 9012. A wrong ID here would make the
 			// receiver treat an insert as a create or a delete.
-			RmiID _rmiID = (RmiID)9011;
+			RmiID _rmiID = Common.C2SSuccInsertFriendMatch;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , match_idx);
 			HostID[] __remotes = new HostID[1]; __remotes[0] = remote;
@@ -423,7 +423,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9011;
+			RmiID _rmiID = Common.C2SSuccInsertFriendMatch;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , match_idx);
 			return RmiSend(remotes , rmiContext , __msg , string.Empty , _rmiID);
@@ -437,7 +437,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9012;
+			RmiID _rmiID = Common.C2SSuccDeleteFriendMatch;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , match_idx);
 			HostID[] __remotes = new HostID[1]; __remotes[0] = remote;
@@ -452,7 +452,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9012;
+			RmiID _rmiID = Common.C2SSuccDeleteFriendMatch;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , match_idx);
 			return RmiSend(remotes , rmiContext , __msg , string.Empty , _rmiID);
@@ -466,7 +466,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9013;
+			RmiID _rmiID = Common.C2SKickUser;
 			__msg.Write(_rmiID);
 			// The guild comes before the user. In C2SDupli_Login, by contrast, the user ID is the
 			// only field.
@@ -484,7 +484,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9013;
+			RmiID _rmiID = Common.C2SKickUser;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , user_id);
@@ -499,7 +499,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9014;
+			RmiID _rmiID = Common.C2SDonatedWASUpdateDone;
 			__msg.Write(_rmiID);
 			// There are three ulong values followed by two ints and a string, six fields in total.
 			// A change in count, type or order must be matched by the receiver, or everything read
@@ -524,7 +524,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9014;
+			RmiID _rmiID = Common.C2SDonatedWASUpdateDone;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , Guild_idx);
 			Marshaler.Write(__msg , info_idx);
@@ -543,7 +543,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9015;
+			RmiID _rmiID = Common.C2SRequest_FriendlyBattle;
 			__msg.Write(_rmiID);
 			// This call sends the most fields in the class, nine in total. It mixes ulong, string
 			// and int, so the order given here is the contract with the receiver.
@@ -570,7 +570,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9015;
+			RmiID _rmiID = Common.C2SRequest_FriendlyBattle;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , from_user_id);
 			Marshaler.Write(__msg , from_name);
@@ -592,7 +592,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9016;
+			RmiID _rmiID = Common.C2SResponse_FriendlyBattle;
 			__msg.Write(_rmiID);
 			// reason is written as a plain int. Any meaning the receiver gives to specific values
 			// is set outside this method.
@@ -611,7 +611,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9016;
+			RmiID _rmiID = Common.C2SResponse_FriendlyBattle;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , from_user_id);
 			Marshaler.Write(__msg , reason);
@@ -627,7 +627,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9017;
+			RmiID _rmiID = Common.C2SCancel_FriendlyBattle;
 			__msg.Write(_rmiID);
 			// Sender first, then target. This matches the order used in C2SRequest_FriendlyBattle.
 			Marshaler.Write(__msg , from_user_id);
@@ -644,7 +644,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9017;
+			RmiID _rmiID = Common.C2SCancel_FriendlyBattle;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , from_user_id);
 			Marshaler.Write(__msg , to_user_id);
@@ -661,7 +661,7 @@ namespace C2S
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
 			// IDs 9001 to 9018 are consecutive; the tool call below uses 9099. The receiving side
 			// must list the same numbers.
-			RmiID _rmiID = (RmiID)9018;
+			RmiID _rmiID = Common.C2SCuckoo;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , nSystemIdx);
 			Marshaler.Write(__msg , msg);
@@ -677,7 +677,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9018;
+			RmiID _rmiID = Common.C2SCuckoo;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , nSystemIdx);
 			Marshaler.Write(__msg , msg);
@@ -694,7 +694,7 @@ namespace C2S
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
 			// This ID is outside the consecutive run above. It still has to appear in the list
 			// returned by GetRmiIDList for this proxy to be registered for it.
-			RmiID _rmiID = (RmiID)9099;
+			RmiID _rmiID = Common.ToolC2S_SystemMsg;
 			__msg.Write(_rmiID);
 			// The platform and country strings come first here, the same order as in C2SEnterCh.
 			Marshaler.Write(__msg , sPlatform);
@@ -713,7 +713,7 @@ namespace C2S
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = this.core.IsSimplePacketMode();
-			RmiID _rmiID = (RmiID)9099;
+			RmiID _rmiID = Common.ToolC2S_SystemMsg;
 			__msg.Write(_rmiID);
 			Marshaler.Write(__msg , sPlatform);
 			Marshaler.Write(__msg , sCountry);
