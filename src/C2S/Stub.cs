@@ -159,63 +159,63 @@ namespace C2S
             // swapped would decode one call's fields as another's.
             switch (__msgID)
             {
-                case (Nettention.Proud.RmiID)9001:
+                case Common.C2SDupli_Login:
                     this.ProcessReceivedMessage_C2SDupli_Login(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9002:
+                case Common.C2SEnterCh:
                     this.ProcessReceivedMessage_C2SEnterCh(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9003:
+                case Common.C2SSend_Msg:
                     this.ProcessReceivedMessage_C2SSend_Msg(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9004:
+                case Common.C2SSend_WhisperMsg:
                     this.ProcessReceivedMessage_C2SSend_WhisperMsg(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9005:
+                case Common.C2SMakeGuild:
                     this.ProcessReceivedMessage_C2SMakeGuild(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9006:
+                case Common.C2SEnterGuild_Channel:
                     this.ProcessReceivedMessage_C2SEnterGuild_Channel(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9007:
+                case Common.C2SUpdate_GuildInfo:
                     this.ProcessReceivedMessage_C2SUpdate_GuildInfo(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9008:
+                case Common.C2SOut_of_Guild_Channel:
                     this.ProcessReceivedMessage_C2SOut_of_Guild_Channel(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9009:
+                case Common.C2SWasUpdateDone:
                     this.ProcessReceivedMessage_C2SWasUpdateDone(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9010:
+                case Common.C2SMakeFriendMatch:
                     this.ProcessReceivedMessage_C2SMakeFriendMatch(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9011:
+                case Common.C2SSuccInsertFriendMatch:
                     this.ProcessReceivedMessage_C2SSuccInsertFriendMatch(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9012:
+                case Common.C2SSuccDeleteFriendMatch:
                     this.ProcessReceivedMessage_C2SSuccDeleteFriendMatch(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9013:
+                case Common.C2SKickUser:
                     this.ProcessReceivedMessage_C2SKickUser(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9014:
+                case Common.C2SDonatedWASUpdateDone:
                     this.ProcessReceivedMessage_C2SDonatedWASUpdateDone(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9015:
+                case Common.C2SRequest_FriendlyBattle:
                     this.ProcessReceivedMessage_C2SRequest_FriendlyBattle(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9016:
+                case Common.C2SResponse_FriendlyBattle:
                     this.ProcessReceivedMessage_C2SResponse_FriendlyBattle(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9017:
+                case Common.C2SCancel_FriendlyBattle:
                     this.ProcessReceivedMessage_C2SCancel_FriendlyBattle(__msg, pa, hostTag, remote);
                     break;
-                case (Nettention.Proud.RmiID)9018:
+                case Common.C2SCuckoo:
                     this.ProcessReceivedMessage_C2SCuckoo(__msg, pa, hostTag, remote);
                     break;
                 // 9099 sits apart from the 9001–9018 run. Any new ID needs a case here and an
                 // entry in Common.RmiIDList.
-                case (Nettention.Proud.RmiID)9099:
+                case Common.ToolC2S_SystemMsg:
                     this.ProcessReceivedMessage_ToolC2S_SystemMsg(__msg, pa, hostTag, remote);
                     break;
                 // Unknown IDs are not consumed. The offset is restored and false tells the caller
@@ -258,14 +258,14 @@ namespace C2S
                 // user_id of 42 yields "<name> :42,".
                 string __text = Stub.RmiName_C2SDupli_Login + " :";
                 __text = __text + user_id.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9001, Stub.RmiName_C2SDupli_Login, __text);
+                base.NotifyCallFromStub(Common.C2SDupli_Login, Stub.RmiName_C2SDupli_Login, __text);
             }
             // The before-summary carries ID, name, host and tag but no time. Time only appears in
             // the after-summary.
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9001;
+                __summary.rmiID = Common.C2SDupli_Login;
                 __summary.rmiName = Stub.RmiName_C2SDupli_Login;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -284,7 +284,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9001;
+                __summary.rmiID = Common.C2SDupli_Login;
                 __summary.rmiName = Stub.RmiName_C2SDupli_Login;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -323,12 +323,12 @@ namespace C2S
                 __text = __text + ch.ToString() + ",";
                 __text = __text + user_id.ToString() + ",";
                 __text = __text + user_name.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9002, Stub.RmiName_C2SEnterCh, __text);
+                base.NotifyCallFromStub(Common.C2SEnterCh, Stub.RmiName_C2SEnterCh, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9002;
+                __summary.rmiID = Common.C2SEnterCh;
                 __summary.rmiName = Stub.RmiName_C2SEnterCh;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -343,7 +343,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9002;
+                __summary.rmiID = Common.C2SEnterCh;
                 __summary.rmiName = Stub.RmiName_C2SEnterCh;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -377,12 +377,12 @@ namespace C2S
                 __text = __text + user_Name.ToString() + ",";
                 __text = __text + ch.ToString() + ",";
                 __text = __text + msg.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9003, Stub.RmiName_C2SSend_Msg, __text);
+                base.NotifyCallFromStub(Common.C2SSend_Msg, Stub.RmiName_C2SSend_Msg, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9003;
+                __summary.rmiID = Common.C2SSend_Msg;
                 __summary.rmiName = Stub.RmiName_C2SSend_Msg;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -397,7 +397,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9003;
+                __summary.rmiID = Common.C2SSend_Msg;
                 __summary.rmiName = Stub.RmiName_C2SSend_Msg;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -431,12 +431,12 @@ namespace C2S
                 __text = __text + user_Name.ToString() + ",";
                 __text = __text + to_user_id.ToString() + ",";
                 __text = __text + msg.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9004, Stub.RmiName_C2SSend_WhisperMsg, __text);
+                base.NotifyCallFromStub(Common.C2SSend_WhisperMsg, Stub.RmiName_C2SSend_WhisperMsg, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9004;
+                __summary.rmiID = Common.C2SSend_WhisperMsg;
                 __summary.rmiName = Stub.RmiName_C2SSend_WhisperMsg;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -451,7 +451,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9004;
+                __summary.rmiID = Common.C2SSend_WhisperMsg;
                 __summary.rmiName = Stub.RmiName_C2SSend_WhisperMsg;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -484,12 +484,12 @@ namespace C2S
                 __text = __text + Guild_Name.ToString() + ",";
                 __text = __text + user_id.ToString() + ",";
                 __text = __text + user_name.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9005, Stub.RmiName_C2SMakeGuild, __text);
+                base.NotifyCallFromStub(Common.C2SMakeGuild, Stub.RmiName_C2SMakeGuild, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9005;
+                __summary.rmiID = Common.C2SMakeGuild;
                 __summary.rmiName = Stub.RmiName_C2SMakeGuild;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -504,7 +504,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9005;
+                __summary.rmiID = Common.C2SMakeGuild;
                 __summary.rmiName = Stub.RmiName_C2SMakeGuild;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -537,12 +537,12 @@ namespace C2S
                 __text = __text + user_id.ToString() + ",";
                 __text = __text + user_name.ToString() + ",";
                 __text = __text + bNewUser.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9006, Stub.RmiName_C2SEnterGuild_Channel, __text);
+                base.NotifyCallFromStub(Common.C2SEnterGuild_Channel, Stub.RmiName_C2SEnterGuild_Channel, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9006;
+                __summary.rmiID = Common.C2SEnterGuild_Channel;
                 __summary.rmiName = Stub.RmiName_C2SEnterGuild_Channel;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -557,7 +557,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9006;
+                __summary.rmiID = Common.C2SEnterGuild_Channel;
                 __summary.rmiName = Stub.RmiName_C2SEnterGuild_Channel;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -582,12 +582,12 @@ namespace C2S
             {
                 string __text = Stub.RmiName_C2SUpdate_GuildInfo + " :";
                 __text = __text + Guild_idx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9007, Stub.RmiName_C2SUpdate_GuildInfo, __text);
+                base.NotifyCallFromStub(Common.C2SUpdate_GuildInfo, Stub.RmiName_C2SUpdate_GuildInfo, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9007;
+                __summary.rmiID = Common.C2SUpdate_GuildInfo;
                 __summary.rmiName = Stub.RmiName_C2SUpdate_GuildInfo;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -602,7 +602,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9007;
+                __summary.rmiID = Common.C2SUpdate_GuildInfo;
                 __summary.rmiName = Stub.RmiName_C2SUpdate_GuildInfo;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -632,12 +632,12 @@ namespace C2S
                 __text = __text + Guild_idx.ToString() + ",";
                 __text = __text + user_id.ToString() + ",";
                 __text = __text + user_name.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9008, Stub.RmiName_C2SOut_of_Guild_Channel, __text);
+                base.NotifyCallFromStub(Common.C2SOut_of_Guild_Channel, Stub.RmiName_C2SOut_of_Guild_Channel, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9008;
+                __summary.rmiID = Common.C2SOut_of_Guild_Channel;
                 __summary.rmiName = Stub.RmiName_C2SOut_of_Guild_Channel;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -652,7 +652,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9008;
+                __summary.rmiID = Common.C2SOut_of_Guild_Channel;
                 __summary.rmiName = Stub.RmiName_C2SOut_of_Guild_Channel;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -679,12 +679,12 @@ namespace C2S
                 string __text = Stub.RmiName_C2SWasUpdateDone + " :";
                 __text = __text + Guild_idx.ToString() + ",";
                 __text = __text + info_idx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9009, Stub.RmiName_C2SWasUpdateDone, __text);
+                base.NotifyCallFromStub(Common.C2SWasUpdateDone, Stub.RmiName_C2SWasUpdateDone, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9009;
+                __summary.rmiID = Common.C2SWasUpdateDone;
                 __summary.rmiName = Stub.RmiName_C2SWasUpdateDone;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -699,7 +699,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9009;
+                __summary.rmiID = Common.C2SWasUpdateDone;
                 __summary.rmiName = Stub.RmiName_C2SWasUpdateDone;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -724,12 +724,12 @@ namespace C2S
             {
                 string __text = Stub.RmiName_C2SMakeFriendMatch + " :";
                 __text = __text + match_idx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9010, Stub.RmiName_C2SMakeFriendMatch, __text);
+                base.NotifyCallFromStub(Common.C2SMakeFriendMatch, Stub.RmiName_C2SMakeFriendMatch, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9010;
+                __summary.rmiID = Common.C2SMakeFriendMatch;
                 __summary.rmiName = Stub.RmiName_C2SMakeFriendMatch;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -744,7 +744,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9010;
+                __summary.rmiID = Common.C2SMakeFriendMatch;
                 __summary.rmiName = Stub.RmiName_C2SMakeFriendMatch;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -768,12 +768,12 @@ namespace C2S
             {
                 string __text = Stub.RmiName_C2SSuccInsertFriendMatch + " :";
                 __text = __text + match_idx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9011, Stub.RmiName_C2SSuccInsertFriendMatch, __text);
+                base.NotifyCallFromStub(Common.C2SSuccInsertFriendMatch, Stub.RmiName_C2SSuccInsertFriendMatch, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9011;
+                __summary.rmiID = Common.C2SSuccInsertFriendMatch;
                 __summary.rmiName = Stub.RmiName_C2SSuccInsertFriendMatch;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -788,7 +788,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9011;
+                __summary.rmiID = Common.C2SSuccInsertFriendMatch;
                 __summary.rmiName = Stub.RmiName_C2SSuccInsertFriendMatch;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -812,12 +812,12 @@ namespace C2S
             {
                 string __text = Stub.RmiName_C2SSuccDeleteFriendMatch + " :";
                 __text = __text + match_idx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9012, Stub.RmiName_C2SSuccDeleteFriendMatch, __text);
+                base.NotifyCallFromStub(Common.C2SSuccDeleteFriendMatch, Stub.RmiName_C2SSuccDeleteFriendMatch, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9012;
+                __summary.rmiID = Common.C2SSuccDeleteFriendMatch;
                 __summary.rmiName = Stub.RmiName_C2SSuccDeleteFriendMatch;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -832,7 +832,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9012;
+                __summary.rmiID = Common.C2SSuccDeleteFriendMatch;
                 __summary.rmiName = Stub.RmiName_C2SSuccDeleteFriendMatch;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -859,12 +859,12 @@ namespace C2S
                 string __text = Stub.RmiName_C2SKickUser + " :";
                 __text = __text + Guild_idx.ToString() + ",";
                 __text = __text + user_id.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9013, Stub.RmiName_C2SKickUser, __text);
+                base.NotifyCallFromStub(Common.C2SKickUser, Stub.RmiName_C2SKickUser, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9013;
+                __summary.rmiID = Common.C2SKickUser;
                 __summary.rmiName = Stub.RmiName_C2SKickUser;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -879,7 +879,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9013;
+                __summary.rmiID = Common.C2SKickUser;
                 __summary.rmiName = Stub.RmiName_C2SKickUser;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -919,12 +919,12 @@ namespace C2S
                 __text = __text + ngunMasterID.ToString() + ",";
                 __text = __text + ncount.ToString() + ",";
                 __text = __text + Send_user_name.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9014, Stub.RmiName_C2SDonatedWASUpdateDone, __text);
+                base.NotifyCallFromStub(Common.C2SDonatedWASUpdateDone, Stub.RmiName_C2SDonatedWASUpdateDone, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9014;
+                __summary.rmiID = Common.C2SDonatedWASUpdateDone;
                 __summary.rmiName = Stub.RmiName_C2SDonatedWASUpdateDone;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -939,7 +939,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9014;
+                __summary.rmiID = Common.C2SDonatedWASUpdateDone;
                 __summary.rmiName = Stub.RmiName_C2SDonatedWASUpdateDone;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -989,12 +989,12 @@ namespace C2S
                 __text = __text + game_type.ToString() + ",";
                 __text = __text + from_sfamilyName.ToString() + ",";
                 __text = __text + from_nfamilyidx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9015, Stub.RmiName_C2SRequest_FriendlyBattle, __text);
+                base.NotifyCallFromStub(Common.C2SRequest_FriendlyBattle, Stub.RmiName_C2SRequest_FriendlyBattle, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9015;
+                __summary.rmiID = Common.C2SRequest_FriendlyBattle;
                 __summary.rmiName = Stub.RmiName_C2SRequest_FriendlyBattle;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1009,7 +1009,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9015;
+                __summary.rmiID = Common.C2SRequest_FriendlyBattle;
                 __summary.rmiName = Stub.RmiName_C2SRequest_FriendlyBattle;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1039,12 +1039,12 @@ namespace C2S
                 __text = __text + from_user_id.ToString() + ",";
                 __text = __text + reason.ToString() + ",";
                 __text = __text + match_idx.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9016, Stub.RmiName_C2SResponse_FriendlyBattle, __text);
+                base.NotifyCallFromStub(Common.C2SResponse_FriendlyBattle, Stub.RmiName_C2SResponse_FriendlyBattle, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9016;
+                __summary.rmiID = Common.C2SResponse_FriendlyBattle;
                 __summary.rmiName = Stub.RmiName_C2SResponse_FriendlyBattle;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1059,7 +1059,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9016;
+                __summary.rmiID = Common.C2SResponse_FriendlyBattle;
                 __summary.rmiName = Stub.RmiName_C2SResponse_FriendlyBattle;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1086,12 +1086,12 @@ namespace C2S
                 string __text = Stub.RmiName_C2SCancel_FriendlyBattle + " :";
                 __text = __text + from_user_id.ToString() + ",";
                 __text = __text + to_user_id.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9017, Stub.RmiName_C2SCancel_FriendlyBattle, __text);
+                base.NotifyCallFromStub(Common.C2SCancel_FriendlyBattle, Stub.RmiName_C2SCancel_FriendlyBattle, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9017;
+                __summary.rmiID = Common.C2SCancel_FriendlyBattle;
                 __summary.rmiName = Stub.RmiName_C2SCancel_FriendlyBattle;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1106,7 +1106,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9017;
+                __summary.rmiID = Common.C2SCancel_FriendlyBattle;
                 __summary.rmiName = Stub.RmiName_C2SCancel_FriendlyBattle;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1133,12 +1133,12 @@ namespace C2S
                 string __text = Stub.RmiName_C2SCuckoo + " :";
                 __text = __text + nSystemIdx.ToString() + ",";
                 __text = __text + msg.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9018, Stub.RmiName_C2SCuckoo, __text);
+                base.NotifyCallFromStub(Common.C2SCuckoo, Stub.RmiName_C2SCuckoo, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9018;
+                __summary.rmiID = Common.C2SCuckoo;
                 __summary.rmiName = Stub.RmiName_C2SCuckoo;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1153,7 +1153,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9018;
+                __summary.rmiID = Common.C2SCuckoo;
                 __summary.rmiName = Stub.RmiName_C2SCuckoo;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1188,12 +1188,12 @@ namespace C2S
                 __text = __text + sCountry.ToString() + ",";
                 __text = __text + nSystemIdx.ToString() + ",";
                 __text = __text + msg.ToString() + ",";
-                base.NotifyCallFromStub((Nettention.Proud.RmiID)9099, Stub.RmiName_ToolC2S_SystemMsg, __text);
+                base.NotifyCallFromStub(Common.ToolC2S_SystemMsg, Stub.RmiName_ToolC2S_SystemMsg, __text);
             }
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.BeforeRmiSummary __summary = new Nettention.Proud.BeforeRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9099;
+                __summary.rmiID = Common.ToolC2S_SystemMsg;
                 __summary.rmiName = Stub.RmiName_ToolC2S_SystemMsg;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
@@ -1208,7 +1208,7 @@ namespace C2S
             if (this.enableStubProfiling)
             {
                 Nettention.Proud.AfterRmiSummary __summary = new Nettention.Proud.AfterRmiSummary();
-                __summary.rmiID = (Nettention.Proud.RmiID)9099;
+                __summary.rmiID = Common.ToolC2S_SystemMsg;
                 __summary.rmiName = Stub.RmiName_ToolC2S_SystemMsg;
                 __summary.hostID = remote;
                 __summary.hostTag = hostTag;
