@@ -61,19 +61,19 @@ namespace CL2MM
 			// default and is refused.
 			switch (__rmiID)
 			{
-			case (Nettention.Proud.RmiID)4001:
+			case Common.EnterMatchServer:
 				ProcessReceivedMessage_EnterMatchServer(__msg, pa, hostTag, remote);
 				break;
-			case (Nettention.Proud.RmiID)4002:
+			case Common.MatchRequest:
 				ProcessReceivedMessage_MatchRequest(__msg, pa, hostTag, remote);
 				break;
-			case (Nettention.Proud.RmiID)4003:
+			case Common.CancelMatchRequest:
 				ProcessReceivedMessage_CancelMatchRequest(__msg, pa, hostTag, remote);
 				break;
-			case (Nettention.Proud.RmiID)4004:
+			case Common.FriendlMatchRequest:
 				ProcessReceivedMessage_FriendlMatchRequest(__msg, pa, hostTag, remote);
 				break;
-			case (Nettention.Proud.RmiID)4005:
+			case Common.FriendMatchOk:
 				ProcessReceivedMessage_FriendMatchOk(__msg, pa, hostTag, remote);
 				break;
 			default:
@@ -110,12 +110,12 @@ namespace CL2MM
 				__text += user_id.ToString() + ",";
 				__text += fame.ToString() + ",";
 				__text += winning_streak.ToString() + ",";
-				base.NotifyCallFromStub((Nettention.Proud.RmiID)4001, RmiName_EnterMatchServer, __text);
+				base.NotifyCallFromStub(Common.EnterMatchServer, RmiName_EnterMatchServer, __text);
 			}
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = (Nettention.Proud.RmiID)4001, rmiName = RmiName_EnterMatchServer, hostID = remote, hostTag = hostTag };
+				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = Common.EnterMatchServer, rmiName = RmiName_EnterMatchServer, hostID = remote, hostTag = hostTag };
 				BeforeRmiInvocation(beforeRmiParam);
 			}
 
@@ -131,7 +131,7 @@ namespace CL2MM
 			{
 				// elapsedTime is now minus the start time in milliseconds; a start of 1000 and an
 				// end of 1015 give 15.
-				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = (Nettention.Proud.RmiID)4001, rmiName = RmiName_EnterMatchServer, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
+				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = Common.EnterMatchServer, rmiName = RmiName_EnterMatchServer, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
 				AfterRmiInvocation(afterRmiParam);
 			}
 
@@ -159,12 +159,12 @@ namespace CL2MM
 				__text += lv.ToString() + ",";
 				// The text lists the four values in read order, each followed by a comma, for
 				// example "7,120,1,10,".
-				base.NotifyCallFromStub((Nettention.Proud.RmiID)4002, RmiName_MatchRequest, __text);
+				base.NotifyCallFromStub(Common.MatchRequest, RmiName_MatchRequest, __text);
 			}
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = (Nettention.Proud.RmiID)4002, rmiName = RmiName_MatchRequest, hostID = remote, hostTag = hostTag };
+				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = Common.MatchRequest, rmiName = RmiName_MatchRequest, hostID = remote, hostTag = hostTag };
 				BeforeRmiInvocation(beforeRmiParam);
 			}
 
@@ -174,7 +174,7 @@ namespace CL2MM
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = (Nettention.Proud.RmiID)4002, rmiName = RmiName_MatchRequest, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
+				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = Common.MatchRequest, rmiName = RmiName_MatchRequest, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
 				AfterRmiInvocation(afterRmiParam);
 			}
 
@@ -192,12 +192,12 @@ namespace CL2MM
 			{
 				System.String __text = System.String.Empty;
 				__text += user_id.ToString() + ",";
-				base.NotifyCallFromStub((Nettention.Proud.RmiID)4003, RmiName_CancelMatchRequest, __text);
+				base.NotifyCallFromStub(Common.CancelMatchRequest, RmiName_CancelMatchRequest, __text);
 			}
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = (Nettention.Proud.RmiID)4003, rmiName = RmiName_CancelMatchRequest, hostID = remote, hostTag = hostTag };
+				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = Common.CancelMatchRequest, rmiName = RmiName_CancelMatchRequest, hostID = remote, hostTag = hostTag };
 				BeforeRmiInvocation(beforeRmiParam);
 			}
 
@@ -207,7 +207,7 @@ namespace CL2MM
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = (Nettention.Proud.RmiID)4003, rmiName = RmiName_CancelMatchRequest, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
+				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = Common.CancelMatchRequest, rmiName = RmiName_CancelMatchRequest, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
 				AfterRmiInvocation(afterRmiParam);
 			}
 
@@ -234,12 +234,12 @@ namespace CL2MM
 				__text += user_id.ToString() + ",";
 				__text += fame.ToString() + ",";
 				__text += type.ToString() + ",";
-				base.NotifyCallFromStub((Nettention.Proud.RmiID)4004, RmiName_FriendlMatchRequest, __text);
+				base.NotifyCallFromStub(Common.FriendlMatchRequest, RmiName_FriendlMatchRequest, __text);
 			}
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = (Nettention.Proud.RmiID)4004, rmiName = RmiName_FriendlMatchRequest, hostID = remote, hostTag = hostTag };
+				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = Common.FriendlMatchRequest, rmiName = RmiName_FriendlMatchRequest, hostID = remote, hostTag = hostTag };
 				BeforeRmiInvocation(beforeRmiParam);
 			}
 
@@ -251,7 +251,7 @@ namespace CL2MM
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = (Nettention.Proud.RmiID)4004, rmiName = RmiName_FriendlMatchRequest, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
+				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = Common.FriendlMatchRequest, rmiName = RmiName_FriendlMatchRequest, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
 				AfterRmiInvocation(afterRmiParam);
 			}
 
@@ -278,12 +278,12 @@ namespace CL2MM
 				__text += user_id.ToString() + ",";
 				__text += fame.ToString() + ",";
 				__text += type.ToString() + ",";
-				base.NotifyCallFromStub((Nettention.Proud.RmiID)4005, RmiName_FriendMatchOk, __text);
+				base.NotifyCallFromStub(Common.FriendMatchOk, RmiName_FriendMatchOk, __text);
 			}
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = (Nettention.Proud.RmiID)4005, rmiName = RmiName_FriendMatchOk, hostID = remote, hostTag = hostTag };
+				Nettention.Proud.BeforeRmiSummary beforeRmiParam = new Nettention.Proud.BeforeRmiSummary{ rmiID = Common.FriendMatchOk, rmiName = RmiName_FriendMatchOk, hostID = remote, hostTag = hostTag };
 				BeforeRmiInvocation(beforeRmiParam);
 			}
 
@@ -293,7 +293,7 @@ namespace CL2MM
 
 			if (enableStubProfiling)
 			{
-				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = (Nettention.Proud.RmiID)4005, rmiName = RmiName_FriendMatchOk, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
+				Nettention.Proud.AfterRmiSummary afterRmiParam = new Nettention.Proud.AfterRmiSummary{ rmiID = Common.FriendMatchOk, rmiName = RmiName_FriendMatchOk, hostID = remote, hostTag = hostTag, elapsedTime = Nettention.Proud.PreciseCurrentTime.GetTimeMs() - __stopWatch };
 				AfterRmiInvocation(afterRmiParam);
 			}
 
