@@ -5,8 +5,7 @@ namespace MM2CL
 { 
 /// <summary>
 /// Holds the message IDs shared by Proxy and Stub. Each ID is 3000 plus a per-message offset, so
-/// Res_EnterMatchServer is 4501 and Res_Error is 4506. Changing one here does not change the
-/// literals repeated in Proxy and Stub.
+/// Res_EnterMatchServer is 4501 and Res_Error is 4506.
 /// </summary>
 public class Common 
 { 
@@ -56,22 +55,22 @@ public class Proxy : RmiProxy
 		// Packet mode follows the core this proxy is attached to, so every message agrees with how
 		// that core frames its traffic.
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1501); 
+		RmiID __rmiID = Common.Res_EnterMatchServer; 
 		// The ID must be written before any argument, because the stub reads it first to choose
 		// the handler.
 		__msg.Write(__rmiID); 
 		HostID[] __remote = new HostID[1]; 
 		__remote[0] = remote; 
-		return RmiSend(__remote,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1501)); 
+		return RmiSend(__remote,rmiContext,__msg,string.Empty,Common.Res_EnterMatchServer); 
 	} 
 	 
 	public bool Res_EnterMatchServer(HostID[] remotes,RmiContext rmiContext) 
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1501); 
+		RmiID __rmiID = Common.Res_EnterMatchServer; 
 		__msg.Write(__rmiID); 
-		return RmiSend(remotes,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1501)); 
+		return RmiSend(remotes,rmiContext,__msg,string.Empty,Common.Res_EnterMatchServer); 
 	} 
 	 
 	/// <summary>
@@ -82,44 +81,44 @@ public class Proxy : RmiProxy
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1502); 
+		RmiID __rmiID = Common.Res_MatchRequest; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,sReq_Time); 
 		Marshaler.Write(__msg,average_time); 
 		HostID[] __remote = new HostID[1]; 
 		__remote[0] = remote; 
-		return RmiSend(__remote,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1502)); 
+		return RmiSend(__remote,rmiContext,__msg,string.Empty,Common.Res_MatchRequest); 
 	} 
 	 
 	public bool Res_MatchRequest(HostID[] remotes,RmiContext rmiContext,UInt64 sReq_Time,Int32 average_time) 
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1502); 
+		RmiID __rmiID = Common.Res_MatchRequest; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,sReq_Time); 
 		Marshaler.Write(__msg,average_time); 
-		return RmiSend(remotes,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1502)); 
+		return RmiSend(remotes,rmiContext,__msg,string.Empty,Common.Res_MatchRequest); 
 	} 
 	 
 	public bool Res_CancelMatchRequest(HostID remote,RmiContext rmiContext) 
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1503); 
+		RmiID __rmiID = Common.Res_CancelMatchRequest; 
 		__msg.Write(__rmiID); 
 		HostID[] __remote = new HostID[1]; 
 		__remote[0] = remote; 
-		return RmiSend(__remote,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1503)); 
+		return RmiSend(__remote,rmiContext,__msg,string.Empty,Common.Res_CancelMatchRequest); 
 	} 
 	 
 	public bool Res_CancelMatchRequest(HostID[] remotes,RmiContext rmiContext) 
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1503); 
+		RmiID __rmiID = Common.Res_CancelMatchRequest; 
 		__msg.Write(__rmiID); 
-		return RmiSend(remotes,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1503)); 
+		return RmiSend(remotes,rmiContext,__msg,string.Empty,Common.Res_CancelMatchRequest); 
 	} 
 	 
 	/// <summary>
@@ -131,7 +130,7 @@ public class Proxy : RmiProxy
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1504); 
+		RmiID __rmiID = Common.MatchReply; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,user_id); 
 		Marshaler.Write(__msg,vs_user_id); 
@@ -145,7 +144,7 @@ public class Proxy : RmiProxy
 		Marshaler.Write(__msg,sMatch_Time); 
 		HostID[] __remote = new HostID[1]; 
 		__remote[0] = remote; 
-		return RmiSend(__remote,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1504)); 
+		return RmiSend(__remote,rmiContext,__msg,string.Empty,Common.MatchReply); 
 	} 
 	 
 	/// <summary>
@@ -156,7 +155,7 @@ public class Proxy : RmiProxy
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1504); 
+		RmiID __rmiID = Common.MatchReply; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,user_id); 
 		Marshaler.Write(__msg,vs_user_id); 
@@ -166,7 +165,7 @@ public class Proxy : RmiProxy
 		Marshaler.Write(__msg,server_port); 
 		Marshaler.Write(__msg,code); 
 		Marshaler.Write(__msg,sMatch_Time); 
-		return RmiSend(remotes,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1504)); 
+		return RmiSend(remotes,rmiContext,__msg,string.Empty,Common.MatchReply); 
 	} 
 	 
 	/// <summary>
@@ -176,22 +175,22 @@ public class Proxy : RmiProxy
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1505); 
+		RmiID __rmiID = Common.Res_FriendlMatchRequest; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,match_idx); 
 		HostID[] __remote = new HostID[1]; 
 		__remote[0] = remote; 
-		return RmiSend(__remote,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1505)); 
+		return RmiSend(__remote,rmiContext,__msg,string.Empty,Common.Res_FriendlMatchRequest); 
 	} 
 	 
 	public bool Res_FriendlMatchRequest(HostID[] remotes,RmiContext rmiContext,UInt64 match_idx) 
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1505); 
+		RmiID __rmiID = Common.Res_FriendlMatchRequest; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,match_idx); 
-		return RmiSend(remotes,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1505)); 
+		return RmiSend(remotes,rmiContext,__msg,string.Empty,Common.Res_FriendlMatchRequest); 
 	} 
 	 
 	/// <summary>
@@ -201,22 +200,22 @@ public class Proxy : RmiProxy
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1506); 
+		RmiID __rmiID = Common.Res_Error; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,error_idx); 
 		HostID[] __remote = new HostID[1]; 
 		__remote[0] = remote; 
-		return RmiSend(__remote,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1506)); 
+		return RmiSend(__remote,rmiContext,__msg,string.Empty,Common.Res_Error); 
 	} 
 	 
 	public bool Res_Error(HostID[] remotes,RmiContext rmiContext,Int32 error_idx) 
 	{ 
 		Message __msg = new Message(); 
 		__msg.SimplePacketMode = core.IsSimplePacketMode(); 
-		RmiID __rmiID = (RmiID)(3000 + 1506); 
+		RmiID __rmiID = Common.Res_Error; 
 		__msg.Write(__rmiID); 
 		Marshaler.Write(__msg,error_idx); 
-		return RmiSend(remotes,rmiContext,__msg,string.Empty,(RmiID)(3000 + 1506)); 
+		return RmiSend(remotes,rmiContext,__msg,string.Empty,Common.Res_Error); 
 	} 
 	 
 
@@ -286,37 +285,37 @@ public class Stub : RmiStub
 		switch( rmiID) 
 		{ 
 			 
-		case (RmiID)(3000 + 1501): 
+		case Common.Res_EnterMatchServer: 
 		{ 
 			ProcessReceivedMessage_Res_EnterMatchServer(__msg,pa,hostTag,remote); 
 			break; 
 		} 
 			 
-		case (RmiID)(3000 + 1502): 
+		case Common.Res_MatchRequest: 
 		{ 
 			ProcessReceivedMessage_Res_MatchRequest(__msg,pa,hostTag,remote); 
 			break; 
 		} 
 			 
-		case (RmiID)(3000 + 1503): 
+		case Common.Res_CancelMatchRequest: 
 		{ 
 			ProcessReceivedMessage_Res_CancelMatchRequest(__msg,pa,hostTag,remote); 
 			break; 
 		} 
 			 
-		case (RmiID)(3000 + 1504): 
+		case Common.MatchReply: 
 		{ 
 			ProcessReceivedMessage_MatchReply(__msg,pa,hostTag,remote); 
 			break; 
 		} 
 			 
-		case (RmiID)(3000 + 1505): 
+		case Common.Res_FriendlMatchRequest: 
 		{ 
 			ProcessReceivedMessage_Res_FriendlMatchRequest(__msg,pa,hostTag,remote); 
 			break; 
 		} 
 			 
-		case (RmiID)(3000 + 1506): 
+		case Common.Res_Error: 
 		{ 
 			ProcessReceivedMessage_Res_Error(__msg,pa,hostTag,remote); 
 			break; 
@@ -354,13 +353,13 @@ public class Stub : RmiStub
 		if(enableNotifyCallFromStub) 
 		{ 
 			String debugStr=(string)""; 
-			NotifyCallFromStub((RmiID)(3000 + 1501),string.Empty,debugStr); 
+			NotifyCallFromStub(Common.Res_EnterMatchServer,string.Empty,debugStr); 
 		} 
 		 
 		if(enableStubProfiling) 
 		{ 
 			BeforeRmiSummary summary = new BeforeRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1501); 
+			summary.rmiID = Common.Res_EnterMatchServer; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -380,7 +379,7 @@ public class Stub : RmiStub
 		if(enableStubProfiling) 
 		{ 
 			AfterRmiSummary summary = new AfterRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1501); 
+			summary.rmiID = Common.Res_EnterMatchServer; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -411,13 +410,13 @@ public class Stub : RmiStub
 			String debugStr=(string)""; 
 			debugStr += sReq_Time.ToString()+","; 
 			debugStr += average_time.ToString()+","; 
-			NotifyCallFromStub((RmiID)(3000 + 1502),string.Empty,debugStr); 
+			NotifyCallFromStub(Common.Res_MatchRequest,string.Empty,debugStr); 
 		} 
 		 
 		if(enableStubProfiling) 
 		{ 
 			BeforeRmiSummary summary = new BeforeRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1502); 
+			summary.rmiID = Common.Res_MatchRequest; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -433,7 +432,7 @@ public class Stub : RmiStub
 		if(enableStubProfiling) 
 		{ 
 			AfterRmiSummary summary = new AfterRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1502); 
+			summary.rmiID = Common.Res_MatchRequest; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -455,13 +454,13 @@ public class Stub : RmiStub
 		if(enableNotifyCallFromStub) 
 		{ 
 			String debugStr=(string)""; 
-			NotifyCallFromStub((RmiID)(3000 + 1503),string.Empty,debugStr); 
+			NotifyCallFromStub(Common.Res_CancelMatchRequest,string.Empty,debugStr); 
 		} 
 		 
 		if(enableStubProfiling) 
 		{ 
 			BeforeRmiSummary summary = new BeforeRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1503); 
+			summary.rmiID = Common.Res_CancelMatchRequest; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -477,7 +476,7 @@ public class Stub : RmiStub
 		if(enableStubProfiling) 
 		{ 
 			AfterRmiSummary summary = new AfterRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1503); 
+			summary.rmiID = Common.Res_CancelMatchRequest; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -527,13 +526,13 @@ public class Stub : RmiStub
 			debugStr += server_port.ToString()+","; 
 			debugStr += code.ToString()+","; 
 			debugStr += sMatch_Time.ToString()+","; 
-			NotifyCallFromStub((RmiID)(3000 + 1504),string.Empty,debugStr); 
+			NotifyCallFromStub(Common.MatchReply,string.Empty,debugStr); 
 		} 
 		 
 		if(enableStubProfiling) 
 		{ 
 			BeforeRmiSummary summary = new BeforeRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1504); 
+			summary.rmiID = Common.MatchReply; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -549,7 +548,7 @@ public class Stub : RmiStub
 		if(enableStubProfiling) 
 		{ 
 			AfterRmiSummary summary = new AfterRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1504); 
+			summary.rmiID = Common.MatchReply; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -575,13 +574,13 @@ public class Stub : RmiStub
 		{ 
 			String debugStr=(string)""; 
 			debugStr += match_idx.ToString()+","; 
-			NotifyCallFromStub((RmiID)(3000 + 1505),string.Empty,debugStr); 
+			NotifyCallFromStub(Common.Res_FriendlMatchRequest,string.Empty,debugStr); 
 		} 
 		 
 		if(enableStubProfiling) 
 		{ 
 			BeforeRmiSummary summary = new BeforeRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1505); 
+			summary.rmiID = Common.Res_FriendlMatchRequest; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -597,7 +596,7 @@ public class Stub : RmiStub
 		if(enableStubProfiling) 
 		{ 
 			AfterRmiSummary summary = new AfterRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1505); 
+			summary.rmiID = Common.Res_FriendlMatchRequest; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -623,13 +622,13 @@ public class Stub : RmiStub
 		{ 
 			String debugStr=(string)""; 
 			debugStr += error_idx.ToString()+","; 
-			NotifyCallFromStub((RmiID)(3000 + 1506),string.Empty,debugStr); 
+			NotifyCallFromStub(Common.Res_Error,string.Empty,debugStr); 
 		} 
 		 
 		if(enableStubProfiling) 
 		{ 
 			BeforeRmiSummary summary = new BeforeRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1506); 
+			summary.rmiID = Common.Res_Error; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
@@ -645,7 +644,7 @@ public class Stub : RmiStub
 		if(enableStubProfiling) 
 		{ 
 			AfterRmiSummary summary = new AfterRmiSummary(); 
-			summary.rmiID = (RmiID)(3000 + 1506); 
+			summary.rmiID = Common.Res_Error; 
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
