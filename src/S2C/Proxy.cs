@@ -64,7 +64,7 @@ namespace S2C
 			// 9501 is the first ID of this interface's range; the IDs run 9501 to 9519 in
 			// declaration order, then jump to 9599 for the system notice. The value written here
 			// and the value passed to RmiSend must stay equal.
-			RmiID rmiID = (RmiID)9501;
+			RmiID rmiID = Common.S2CReEnterCh;
 			// The RmiID is always the first field in the payload, ahead of every argument.
 			msg.Write(rmiID);
 			Marshaler.Write(msg,user_id);
@@ -73,7 +73,7 @@ namespace S2C
 			// concurrent sends never overwrite each other's recipient.
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9501);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CReEnterCh);
 		}
 		
 		/// <summary>
@@ -84,11 +84,11 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9501;
+			RmiID rmiID = Common.S2CReEnterCh;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,ch);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9501);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CReEnterCh);
 		}
 		
 		/// <summary>
@@ -99,7 +99,7 @@ namespace S2C
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9502;
+			RmiID rmiID = Common.S2CBroadCast_Msg;
 			__msg.Write(rmiID);
 			Marshaler.Write(__msg,user_id);
 			Marshaler.Write(__msg,user_Name);
@@ -107,20 +107,20 @@ namespace S2C
 			Marshaler.Write(__msg,msg);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, __msg, string.Empty, (RmiID)9502);
+			return RmiSend(__remote, rmiContext, __msg, string.Empty, Common.S2CBroadCast_Msg);
 		}
 		
 		public bool S2CBroadCast_Msg(HostID[] remotes, RmiContext rmiContext , ulong user_id,string user_Name,int ch,string msg)
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9502;
+			RmiID rmiID = Common.S2CBroadCast_Msg;
 			__msg.Write(rmiID);
 			Marshaler.Write(__msg,user_id);
 			Marshaler.Write(__msg,user_Name);
 			Marshaler.Write(__msg,ch);
 			Marshaler.Write(__msg,msg);
-			return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)9502);
+			return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.S2CBroadCast_Msg);
 		}
 		
 		/// <summary>
@@ -131,7 +131,7 @@ namespace S2C
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9503;
+			RmiID rmiID = Common.S2CWhisper_Msg;
 			__msg.Write(rmiID);
 			Marshaler.Write(__msg,user_id);
 			Marshaler.Write(__msg,user_Name);
@@ -139,20 +139,20 @@ namespace S2C
 			Marshaler.Write(__msg,msg);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, __msg, string.Empty, (RmiID)9503);
+			return RmiSend(__remote, rmiContext, __msg, string.Empty, Common.S2CWhisper_Msg);
 		}
 		
 		public bool S2CWhisper_Msg(HostID[] remotes, RmiContext rmiContext , ulong user_id,string user_Name,ulong to_user_id,string msg)
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9503;
+			RmiID rmiID = Common.S2CWhisper_Msg;
 			__msg.Write(rmiID);
 			Marshaler.Write(__msg,user_id);
 			Marshaler.Write(__msg,user_Name);
 			Marshaler.Write(__msg,to_user_id);
 			Marshaler.Write(__msg,msg);
-			return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)9503);
+			return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.S2CWhisper_Msg);
 		}
 		
 		/// <summary>
@@ -163,7 +163,7 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9504;
+			RmiID rmiID = Common.S2CReMakeGuild;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,ch);
 			Marshaler.Write(msg,Guild_idx);
@@ -171,46 +171,46 @@ namespace S2C
 			Marshaler.Write(msg,bResult);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9504);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CReMakeGuild);
 		}
 		
 		public bool S2CReMakeGuild(HostID[] remotes, RmiContext rmiContext , int ch,ulong Guild_idx,ulong user_id,bool bResult)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9504;
+			RmiID rmiID = Common.S2CReMakeGuild;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,ch);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,bResult);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9504);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CReMakeGuild);
 		}
 		
 		public bool S2CReEnterGuild_Channel(HostID remote, RmiContext rmiContext , ulong user_id,ulong Guild_idx,string Guild_name)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9505;
+			RmiID rmiID = Common.S2CReEnterGuild_Channel;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,Guild_name);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9505);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CReEnterGuild_Channel);
 		}
 		
 		public bool S2CReEnterGuild_Channel(HostID[] remotes, RmiContext rmiContext , ulong user_id,ulong Guild_idx,string Guild_name)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9505;
+			RmiID rmiID = Common.S2CReEnterGuild_Channel;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,Guild_name);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9505);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CReEnterGuild_Channel);
 		}
 		
 		/// <summary>
@@ -221,22 +221,22 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9506;
+			RmiID rmiID = Common.S2CUpdate_GuildInfo;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9506);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CUpdate_GuildInfo);
 		}
 		
 		public bool S2CUpdate_GuildInfo(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9506;
+			RmiID rmiID = Common.S2CUpdate_GuildInfo;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9506);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CUpdate_GuildInfo);
 		}
 		
 		/// <summary>
@@ -247,52 +247,52 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9507;
+			RmiID rmiID = Common.S2CReOut_of_Guild_Channel;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,user_name);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9507);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CReOut_of_Guild_Channel);
 		}
 		
 		public bool S2CReOut_of_Guild_Channel(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,ulong user_id,string user_name)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9507;
+			RmiID rmiID = Common.S2CReOut_of_Guild_Channel;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,user_name);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9507);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CReOut_of_Guild_Channel);
 		}
 		
 		public bool S2CReOut_of_Guild_ChannelForGuildMember(HostID remote, RmiContext rmiContext , ulong Guild_idx,ulong user_id,string user_name)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9508;
+			RmiID rmiID = Common.S2CReOut_of_Guild_ChannelForGuildMember;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,user_name);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9508);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CReOut_of_Guild_ChannelForGuildMember);
 		}
 		
 		public bool S2CReOut_of_Guild_ChannelForGuildMember(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,ulong user_id,string user_name)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9508;
+			RmiID rmiID = Common.S2CReOut_of_Guild_ChannelForGuildMember;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			Marshaler.Write(msg,user_name);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9508);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CReOut_of_Guild_ChannelForGuildMember);
 		}
 		
 		/// <summary>
@@ -302,24 +302,24 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9509;
+			RmiID rmiID = Common.S2CWasUpdateDone;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,info_idx);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9509);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CWasUpdateDone);
 		}
 		
 		public bool S2CWasUpdateDone(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,ulong info_idx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9509;
+			RmiID rmiID = Common.S2CWasUpdateDone;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,info_idx);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9509);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CWasUpdateDone);
 		}
 		
 		/// <summary>
@@ -330,52 +330,52 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9510;
+			RmiID rmiID = Common.S2CSuccInsertFriendMatch;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,sUserName);
 			Marshaler.Write(msg,match_idx);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9510);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CSuccInsertFriendMatch);
 		}
 		
 		public bool S2CSuccInsertFriendMatch(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,string sUserName,ulong match_idx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9510;
+			RmiID rmiID = Common.S2CSuccInsertFriendMatch;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,sUserName);
 			Marshaler.Write(msg,match_idx);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9510);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CSuccInsertFriendMatch);
 		}
 		
 		public bool S2CSuccDeleteFriendMatch(HostID remote, RmiContext rmiContext , ulong Guild_idx,string sUserName,ulong match_idx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9511;
+			RmiID rmiID = Common.S2CSuccDeleteFriendMatch;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,sUserName);
 			Marshaler.Write(msg,match_idx);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9511);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CSuccDeleteFriendMatch);
 		}
 		
 		public bool S2CSuccDeleteFriendMatch(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,string sUserName,ulong match_idx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9511;
+			RmiID rmiID = Common.S2CSuccDeleteFriendMatch;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,sUserName);
 			Marshaler.Write(msg,match_idx);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9511);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CSuccDeleteFriendMatch);
 		}
 		
 		/// <summary>
@@ -386,48 +386,48 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9512;
+			RmiID rmiID = Common.S2CKickUser;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9512);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CKickUser);
 		}
 		
 		public bool S2CKickUser(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,ulong user_id)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9512;
+			RmiID rmiID = Common.S2CKickUser;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9512);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CKickUser);
 		}
 		
 		public bool S2CLogout(HostID remote, RmiContext rmiContext , ulong Guild_idx,ulong user_id)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9513;
+			RmiID rmiID = Common.S2CLogout;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9513);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CLogout);
 		}
 		
 		public bool S2CLogout(HostID[] remotes, RmiContext rmiContext , ulong Guild_idx,ulong user_id)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9513;
+			RmiID rmiID = Common.S2CLogout;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,Guild_idx);
 			Marshaler.Write(msg,user_id);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9513);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CLogout);
 		}
 		
 		/// <summary>
@@ -437,22 +437,22 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9514;
+			RmiID rmiID = Common.S2CReFail;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,code);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9514);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CReFail);
 		}
 		
 		public bool S2CReFail(HostID[] remotes, RmiContext rmiContext , int code)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9514;
+			RmiID rmiID = Common.S2CReFail;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,code);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9514);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CReFail);
 		}
 		
 		/// <summary>
@@ -464,7 +464,7 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9515;
+			RmiID rmiID = Common.S2CDonatedWASUpdateDone;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,info_idx);
 			Marshaler.Write(msg,receive_user_idx);
@@ -473,21 +473,21 @@ namespace S2C
 			Marshaler.Write(msg,Send_user_name);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9515);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CDonatedWASUpdateDone);
 		}
 		
 		public bool S2CDonatedWASUpdateDone(HostID[] remotes, RmiContext rmiContext , ulong info_idx,ulong receive_user_idx,int ngunMasterID,int ncount,string Send_user_name)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9515;
+			RmiID rmiID = Common.S2CDonatedWASUpdateDone;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,info_idx);
 			Marshaler.Write(msg,receive_user_idx);
 			Marshaler.Write(msg,ngunMasterID);
 			Marshaler.Write(msg,ncount);
 			Marshaler.Write(msg,Send_user_name);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9515);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CDonatedWASUpdateDone);
 		}
 		
 		/// <summary>
@@ -499,22 +499,22 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9516;
+			RmiID rmiID = Common.S2C_Update_GuildUserIDxInfo;
 			msg.Write(rmiID);
 			MafiaMarshaler.Write(msg,UserIDxArray);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9516);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2C_Update_GuildUserIDxInfo);
 		}
 		
 		public bool S2C_Update_GuildUserIDxInfo(HostID[] remotes, RmiContext rmiContext , List<ulong> UserIDxArray)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9516;
+			RmiID rmiID = Common.S2C_Update_GuildUserIDxInfo;
 			msg.Write(rmiID);
 			MafiaMarshaler.Write(msg,UserIDxArray);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9516);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2C_Update_GuildUserIDxInfo);
 		}
 		
 		/// <summary>
@@ -527,7 +527,7 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9517;
+			RmiID rmiID = Common.S2CRequest_FriendlyBattle;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,from_user_id);
 			Marshaler.Write(msg,from_name);
@@ -541,14 +541,14 @@ namespace S2C
 			Marshaler.Write(msg,from_nfamilyidx);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9517);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CRequest_FriendlyBattle);
 		}
 		
 		public bool S2CRequest_FriendlyBattle(HostID[] remotes, RmiContext rmiContext , ulong from_user_id,string from_name,int from_Lv,int from_fame,ulong to_user_id,int mapid,int game_type,ulong match_idx,string from_sfamilyName,int from_nfamilyidx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9517;
+			RmiID rmiID = Common.S2CRequest_FriendlyBattle;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,from_user_id);
 			Marshaler.Write(msg,from_name);
@@ -560,7 +560,7 @@ namespace S2C
 			Marshaler.Write(msg,match_idx);
 			Marshaler.Write(msg,from_sfamilyName);
 			Marshaler.Write(msg,from_nfamilyidx);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9517);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CRequest_FriendlyBattle);
 		}
 		
 		/// <summary>
@@ -571,24 +571,24 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9518;
+			RmiID rmiID = Common.S2CResponse_FriendlyBattle;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,reason);
 			Marshaler.Write(msg,match_idx);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9518);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CResponse_FriendlyBattle);
 		}
 		
 		public bool S2CResponse_FriendlyBattle(HostID[] remotes, RmiContext rmiContext , int reason,ulong match_idx)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9518;
+			RmiID rmiID = Common.S2CResponse_FriendlyBattle;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,reason);
 			Marshaler.Write(msg,match_idx);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9518);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CResponse_FriendlyBattle);
 		}
 		
 		/// <summary>
@@ -599,24 +599,24 @@ namespace S2C
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9519;
+			RmiID rmiID = Common.S2CCancel_FriendlyBattle;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,from_user_id);
 			Marshaler.Write(msg,to_user_id);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, msg, string.Empty, (RmiID)9519);
+			return RmiSend(__remote, rmiContext, msg, string.Empty, Common.S2CCancel_FriendlyBattle);
 		}
 		
 		public bool S2CCancel_FriendlyBattle(HostID[] remotes, RmiContext rmiContext , ulong from_user_id,ulong to_user_id)
 		{
 			Message msg = new Message();
 			msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9519;
+			RmiID rmiID = Common.S2CCancel_FriendlyBattle;
 			msg.Write(rmiID);
 			Marshaler.Write(msg,from_user_id);
 			Marshaler.Write(msg,to_user_id);
-			return RmiSend(remotes, rmiContext, msg, string.Empty, (RmiID)9519);
+			return RmiSend(remotes, rmiContext, msg, string.Empty, Common.S2CCancel_FriendlyBattle);
 		}
 		
 		/// <summary>
@@ -627,24 +627,24 @@ namespace S2C
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9599;
+			RmiID rmiID = Common.S2CSystemMsg;
 			__msg.Write(rmiID);
 			Marshaler.Write(__msg,nSystemIdx);
 			Marshaler.Write(__msg,msg);
 			HostID[] __remote = new HostID[1];
 			__remote[0] = remote;
-			return RmiSend(__remote, rmiContext, __msg, string.Empty, (RmiID)9599);
+			return RmiSend(__remote, rmiContext, __msg, string.Empty, Common.S2CSystemMsg);
 		}
 		
 		public bool S2CSystemMsg(HostID[] remotes, RmiContext rmiContext , int nSystemIdx,string msg)
 		{
 			Message __msg = new Message();
 			__msg.SimplePacketMode = core.IsSimplePacketMode();
-			RmiID rmiID = (RmiID)9599;
+			RmiID rmiID = Common.S2CSystemMsg;
 			__msg.Write(rmiID);
 			Marshaler.Write(__msg,nSystemIdx);
 			Marshaler.Write(__msg,msg);
-			return RmiSend(remotes, rmiContext, __msg, string.Empty, (RmiID)9599);
+			return RmiSend(remotes, rmiContext, __msg, string.Empty, Common.S2CSystemMsg);
 		}
 		
 		/// <summary>
