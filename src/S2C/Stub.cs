@@ -32,8 +32,7 @@ namespace S2C
 		/// <summary>
 		/// These IDs must equal the ones the sending side writes, or messages fall into the default
 		/// branch and are dropped. They run 9501 to 9519 without gaps, and the last one jumps to
-		/// 9599. The per-call summaries repeat the same offsets as literals, so changing a value
-		/// here means changing those too.
+		/// 9599.
 		/// </summary>
 		private const Nettention.Proud.RmiID RmiID_S2CReEnterCh = Nettention.Proud.RmiID.RmiID_None + 9501;
 		private const Nettention.Proud.RmiID RmiID_S2CBroadCast_Msg = Nettention.Proud.RmiID.RmiID_None + 9502;
@@ -55,8 +54,7 @@ namespace S2C
 		private const Nettention.Proud.RmiID RmiID_S2CResponse_FriendlyBattle = Nettention.Proud.RmiID.RmiID_None + 9518;
 		private const Nettention.Proud.RmiID RmiID_S2CCancel_FriendlyBattle = Nettention.Proud.RmiID.RmiID_None + 9519;
 		/// <summary>
-		/// This ID sits apart from the contiguous 9501 to 9519 block. Its decoder builds its
-		/// summaries with the literal 9599, which must stay equal to this offset.
+		/// This ID sits apart from the contiguous 9501 to 9519 block.
 		/// </summary>
 		private const Nettention.Proud.RmiID RmiID_S2CSystemMsg = Nettention.Proud.RmiID.RmiID_None + 9599;
 
@@ -367,9 +365,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				// Uses a literal offset rather than the RmiID_S2CReEnterCh constant, so both must
-				// change together for the summary to name the right message.
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9501;
+				beforeSummary.rmiID = RmiID_S2CReEnterCh;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -387,7 +383,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9501;
+				afterSummary.rmiID = RmiID_S2CReEnterCh;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -444,7 +440,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9502;
+				beforeSummary.rmiID = RmiID_S2CBroadCast_Msg;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -458,7 +454,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9502;
+				afterSummary.rmiID = RmiID_S2CBroadCast_Msg;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -509,7 +505,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9503;
+				beforeSummary.rmiID = RmiID_S2CWhisper_Msg;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -523,7 +519,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9503;
+				afterSummary.rmiID = RmiID_S2CWhisper_Msg;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -576,7 +572,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9504;
+				beforeSummary.rmiID = RmiID_S2CReMakeGuild;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -590,7 +586,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9504;
+				afterSummary.rmiID = RmiID_S2CReMakeGuild;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -636,7 +632,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9505;
+				beforeSummary.rmiID = RmiID_S2CReEnterGuild_Channel;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -650,7 +646,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9505;
+				afterSummary.rmiID = RmiID_S2CReEnterGuild_Channel;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -689,7 +685,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9506;
+				beforeSummary.rmiID = RmiID_S2CUpdate_GuildInfo;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -703,7 +699,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9506;
+				afterSummary.rmiID = RmiID_S2CUpdate_GuildInfo;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -750,7 +746,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9507;
+				beforeSummary.rmiID = RmiID_S2CReOut_of_Guild_Channel;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -764,7 +760,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9507;
+				afterSummary.rmiID = RmiID_S2CReOut_of_Guild_Channel;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -811,7 +807,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9508;
+				beforeSummary.rmiID = RmiID_S2CReOut_of_Guild_ChannelForGuildMember;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -825,7 +821,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9508;
+				afterSummary.rmiID = RmiID_S2CReOut_of_Guild_ChannelForGuildMember;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -867,7 +863,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9509;
+				beforeSummary.rmiID = RmiID_S2CWasUpdateDone;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -881,7 +877,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9509;
+				afterSummary.rmiID = RmiID_S2CWasUpdateDone;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -928,7 +924,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9510;
+				beforeSummary.rmiID = RmiID_S2CSuccInsertFriendMatch;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -942,7 +938,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9510;
+				afterSummary.rmiID = RmiID_S2CSuccInsertFriendMatch;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -989,7 +985,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9511;
+				beforeSummary.rmiID = RmiID_S2CSuccDeleteFriendMatch;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1003,7 +999,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9511;
+				afterSummary.rmiID = RmiID_S2CSuccDeleteFriendMatch;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1046,7 +1042,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9512;
+				beforeSummary.rmiID = RmiID_S2CKickUser;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1060,7 +1056,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9512;
+				afterSummary.rmiID = RmiID_S2CKickUser;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1102,7 +1098,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9513;
+				beforeSummary.rmiID = RmiID_S2CLogout;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1116,7 +1112,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9513;
+				afterSummary.rmiID = RmiID_S2CLogout;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1155,7 +1151,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9514;
+				beforeSummary.rmiID = RmiID_S2CReFail;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1169,7 +1165,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9514;
+				afterSummary.rmiID = RmiID_S2CReFail;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1224,7 +1220,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9515;
+				beforeSummary.rmiID = RmiID_S2CDonatedWASUpdateDone;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1238,7 +1234,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9515;
+				afterSummary.rmiID = RmiID_S2CDonatedWASUpdateDone;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1279,7 +1275,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9516;
+				beforeSummary.rmiID = RmiID_S2C_Update_GuildUserIDxInfo;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1293,7 +1289,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9516;
+				afterSummary.rmiID = RmiID_S2C_Update_GuildUserIDxInfo;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1368,7 +1364,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9517;
+				beforeSummary.rmiID = RmiID_S2CRequest_FriendlyBattle;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1385,7 +1381,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9517;
+				afterSummary.rmiID = RmiID_S2CRequest_FriendlyBattle;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1427,7 +1423,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9518;
+				beforeSummary.rmiID = RmiID_S2CResponse_FriendlyBattle;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1441,7 +1437,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9518;
+				afterSummary.rmiID = RmiID_S2CResponse_FriendlyBattle;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1483,7 +1479,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9519;
+				beforeSummary.rmiID = RmiID_S2CCancel_FriendlyBattle;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1497,7 +1493,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9519;
+				afterSummary.rmiID = RmiID_S2CCancel_FriendlyBattle;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
@@ -1539,7 +1535,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.BeforeRmiSummary beforeSummary = new Nettention.Proud.BeforeRmiSummary();
-				beforeSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9599;
+				beforeSummary.rmiID = RmiID_S2CSystemMsg;
 				beforeSummary.rmiName = string.Empty;
 				beforeSummary.hostID = remote;
 				beforeSummary.hostTag = hostTag;
@@ -1555,7 +1551,7 @@ namespace S2C
 			if(enableStubProfiling)
 			{
 				Nettention.Proud.AfterRmiSummary afterSummary = new Nettention.Proud.AfterRmiSummary();
-				afterSummary.rmiID = Nettention.Proud.RmiID.RmiID_None + 9599;
+				afterSummary.rmiID = RmiID_S2CSystemMsg;
 				afterSummary.rmiName = string.Empty;
 				afterSummary.hostID = remote;
 				afterSummary.hostTag = hostTag;
