@@ -352,7 +352,7 @@ public class Stub : RmiStub
 		 
 		if(enableNotifyCallFromStub) 
 		{ 
-			String debugStr=(string)""; 
+			String debugStr=""; 
 			NotifyCallFromStub(Common.Res_EnterMatchServer,string.Empty,debugStr); 
 		} 
 		 
@@ -383,7 +383,7 @@ public class Stub : RmiStub
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
-			summary.elapsedTime = (long)(PreciseCurrentTime.GetTimeMs()-beginTime); 
+			summary.elapsedTime = PreciseCurrentTime.GetTimeMs()-beginTime; 
 			AfterRmiInvocation(summary); 
 		} 
 	} 
@@ -407,7 +407,7 @@ public class Stub : RmiStub
 		{ 
 			// The debug text lists the arguments joined with commas, for example "5,120," with a
 			// trailing comma.
-			String debugStr=(string)""; 
+			String debugStr=""; 
 			debugStr += sReq_Time.ToString()+","; 
 			debugStr += average_time.ToString()+","; 
 			NotifyCallFromStub(Common.Res_MatchRequest,string.Empty,debugStr); 
@@ -436,7 +436,7 @@ public class Stub : RmiStub
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
-			summary.elapsedTime = (long)(PreciseCurrentTime.GetTimeMs()-beginTime); 
+			summary.elapsedTime = PreciseCurrentTime.GetTimeMs()-beginTime; 
 			AfterRmiInvocation(summary); 
 		} 
 	} 
@@ -453,7 +453,7 @@ public class Stub : RmiStub
 		 
 		if(enableNotifyCallFromStub) 
 		{ 
-			String debugStr=(string)""; 
+			String debugStr=""; 
 			NotifyCallFromStub(Common.Res_CancelMatchRequest,string.Empty,debugStr); 
 		} 
 		 
@@ -480,7 +480,7 @@ public class Stub : RmiStub
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
-			summary.elapsedTime = (long)(PreciseCurrentTime.GetTimeMs()-beginTime); 
+			summary.elapsedTime = PreciseCurrentTime.GetTimeMs()-beginTime; 
 			AfterRmiInvocation(summary); 
 		} 
 	} 
@@ -515,7 +515,7 @@ public class Stub : RmiStub
 		 
 		if(enableNotifyCallFromStub) 
 		{ 
-			String debugStr=(string)""; 
+			String debugStr=""; 
 			debugStr += user_id.ToString()+","; 
 			debugStr += vs_user_id.ToString()+","; 
 			// This calls ToString on the received strings, so it relies on room_id and server_ip
@@ -552,7 +552,7 @@ public class Stub : RmiStub
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
-			summary.elapsedTime = (long)(PreciseCurrentTime.GetTimeMs()-beginTime); 
+			summary.elapsedTime = PreciseCurrentTime.GetTimeMs()-beginTime; 
 			AfterRmiInvocation(summary); 
 		} 
 	} 
@@ -572,7 +572,7 @@ public class Stub : RmiStub
 		 
 		if(enableNotifyCallFromStub) 
 		{ 
-			String debugStr=(string)""; 
+			String debugStr=""; 
 			debugStr += match_idx.ToString()+","; 
 			NotifyCallFromStub(Common.Res_FriendlMatchRequest,string.Empty,debugStr); 
 		} 
@@ -600,7 +600,7 @@ public class Stub : RmiStub
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
-			summary.elapsedTime = (long)(PreciseCurrentTime.GetTimeMs()-beginTime); 
+			summary.elapsedTime = PreciseCurrentTime.GetTimeMs()-beginTime; 
 			AfterRmiInvocation(summary); 
 		} 
 	} 
@@ -620,7 +620,7 @@ public class Stub : RmiStub
 		 
 		if(enableNotifyCallFromStub) 
 		{ 
-			String debugStr=(string)""; 
+			String debugStr=""; 
 			debugStr += error_idx.ToString()+","; 
 			NotifyCallFromStub(Common.Res_Error,string.Empty,debugStr); 
 		} 
@@ -648,7 +648,7 @@ public class Stub : RmiStub
 			summary.rmiName = string.Empty; 
 			summary.hostID = remote; 
 			summary.hostTag = hostTag; 
-			summary.elapsedTime = (long)(PreciseCurrentTime.GetTimeMs()-beginTime); 
+			summary.elapsedTime = PreciseCurrentTime.GetTimeMs()-beginTime; 
 			AfterRmiInvocation(summary); 
 		} 
 	} 
