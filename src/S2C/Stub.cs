@@ -356,10 +356,10 @@ namespace S2C
 			// comma kept. For example, user_id 42 and ch 3 give "42,3,".
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += user_id.ToString() + ",";
-				__funcName += ch.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CReEnterCh, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += user_id.ToString() + ",";
+				__paramText += ch.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CReEnterCh, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -426,15 +426,15 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += user_id.ToString() + ",";
+				string __paramText = string.Empty;
+				__paramText += user_id.ToString() + ",";
 				// Strings are appended with ToString like the numeric fields. Any commas inside a
 				// name or message end up in the notify text unescaped, so the text cannot be split
 				// back into fields reliably.
-				__funcName += user_Name.ToString() + ",";
-				__funcName += ch.ToString() + ",";
-				__funcName += msg.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CBroadCast_Msg, string.Empty, __funcName);
+				__paramText += user_Name.ToString() + ",";
+				__paramText += ch.ToString() + ",";
+				__paramText += msg.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CBroadCast_Msg, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -494,12 +494,12 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += user_id.ToString() + ",";
-				__funcName += user_Name.ToString() + ",";
-				__funcName += to_user_id.ToString() + ",";
-				__funcName += msg.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CWhisper_Msg, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += user_id.ToString() + ",";
+				__paramText += user_Name.ToString() + ",";
+				__paramText += to_user_id.ToString() + ",";
+				__paramText += msg.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CWhisper_Msg, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -561,12 +561,12 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += ch.ToString() + ",";
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += user_id.ToString() + ",";
-				__funcName += bResult.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CReMakeGuild, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += ch.ToString() + ",";
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += user_id.ToString() + ",";
+				__paramText += bResult.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CReMakeGuild, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -622,11 +622,11 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += user_id.ToString() + ",";
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += Guild_name.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CReEnterGuild_Channel, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += user_id.ToString() + ",";
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += Guild_name.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CReEnterGuild_Channel, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -677,9 +677,9 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CUpdate_GuildInfo, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CUpdate_GuildInfo, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -736,11 +736,11 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += user_id.ToString() + ",";
-				__funcName += user_name.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CReOut_of_Guild_Channel, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += user_id.ToString() + ",";
+				__paramText += user_name.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CReOut_of_Guild_Channel, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -797,11 +797,11 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += user_id.ToString() + ",";
-				__funcName += user_name.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CReOut_of_Guild_ChannelForGuildMember, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += user_id.ToString() + ",";
+				__paramText += user_name.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CReOut_of_Guild_ChannelForGuildMember, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -854,10 +854,10 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += info_idx.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CWasUpdateDone, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += info_idx.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CWasUpdateDone, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -914,11 +914,11 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += sUserName.ToString() + ",";
-				__funcName += match_idx.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CSuccInsertFriendMatch, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += sUserName.ToString() + ",";
+				__paramText += match_idx.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CSuccInsertFriendMatch, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -975,11 +975,11 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += sUserName.ToString() + ",";
-				__funcName += match_idx.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CSuccDeleteFriendMatch, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += sUserName.ToString() + ",";
+				__paramText += match_idx.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CSuccDeleteFriendMatch, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1033,10 +1033,10 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += user_id.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CKickUser, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += user_id.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CKickUser, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1089,10 +1089,10 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += Guild_idx.ToString() + ",";
-				__funcName += user_id.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CLogout, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += Guild_idx.ToString() + ",";
+				__paramText += user_id.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CLogout, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1143,9 +1143,9 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += code.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CReFail, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += code.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CReFail, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1208,13 +1208,13 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += info_idx.ToString() + ",";
-				__funcName += receive_user_idx.ToString() + ",";
-				__funcName += ngunMasterID.ToString() + ",";
-				__funcName += ncount.ToString() + ",";
-				__funcName += Send_user_name.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CDonatedWASUpdateDone, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += info_idx.ToString() + ",";
+				__paramText += receive_user_idx.ToString() + ",";
+				__paramText += ngunMasterID.ToString() + ",";
+				__paramText += ncount.ToString() + ",";
+				__paramText += Send_user_name.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CDonatedWASUpdateDone, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1267,9 +1267,9 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += UserIDxArray.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2C_Update_GuildUserIDxInfo, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += UserIDxArray.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2C_Update_GuildUserIDxInfo, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1347,18 +1347,18 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += from_user_id.ToString() + ",";
-				__funcName += from_name.ToString() + ",";
-				__funcName += from_Lv.ToString() + ",";
-				__funcName += from_fame.ToString() + ",";
-				__funcName += to_user_id.ToString() + ",";
-				__funcName += mapid.ToString() + ",";
-				__funcName += game_type.ToString() + ",";
-				__funcName += match_idx.ToString() + ",";
-				__funcName += from_sfamilyName.ToString() + ",";
-				__funcName += from_nfamilyidx.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CRequest_FriendlyBattle, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += from_user_id.ToString() + ",";
+				__paramText += from_name.ToString() + ",";
+				__paramText += from_Lv.ToString() + ",";
+				__paramText += from_fame.ToString() + ",";
+				__paramText += to_user_id.ToString() + ",";
+				__paramText += mapid.ToString() + ",";
+				__paramText += game_type.ToString() + ",";
+				__paramText += match_idx.ToString() + ",";
+				__paramText += from_sfamilyName.ToString() + ",";
+				__paramText += from_nfamilyidx.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CRequest_FriendlyBattle, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1414,10 +1414,10 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += reason.ToString() + ",";
-				__funcName += match_idx.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CResponse_FriendlyBattle, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += reason.ToString() + ",";
+				__paramText += match_idx.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CResponse_FriendlyBattle, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1470,10 +1470,10 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += from_user_id.ToString() + ",";
-				__funcName += to_user_id.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CCancel_FriendlyBattle, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += from_user_id.ToString() + ",";
+				__paramText += to_user_id.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CCancel_FriendlyBattle, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
@@ -1526,10 +1526,10 @@ namespace S2C
 
 			if(enableNotifyCallFromStub)
 			{
-				string __funcName = string.Empty;
-				__funcName += nSystemIdx.ToString() + ",";
-				__funcName += msg.ToString() + ",";
-				NotifyCallFromStub(RmiID_S2CSystemMsg, string.Empty, __funcName);
+				string __paramText = string.Empty;
+				__paramText += nSystemIdx.ToString() + ",";
+				__paramText += msg.ToString() + ",";
+				NotifyCallFromStub(RmiID_S2CSystemMsg, string.Empty, __paramText);
 			}
 
 			if(enableStubProfiling)
