@@ -43,9 +43,9 @@ namespace CL2MM
 			// Packet mode follows the core's setting so the message format matches what the
 			// connection expects.
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.EnterMatchServer;
+			Nettention.Proud.RmiID rmiID = Common.EnterMatchServer;
 			// The RMI ID goes first; the receiving side reads it before any argument.
-			message.Write(value);
+			message.Write(rmiID);
 			// Argument order is user ID, fame, winning streak; the receiver reads them in this
 			// order.
 			Nettention.Proud.Marshaler.Write(message, user_id);
@@ -62,8 +62,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.EnterMatchServer;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.EnterMatchServer;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
 			Nettention.Proud.Marshaler.Write(message, winning_streak);
@@ -76,8 +76,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.MatchRequest;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.MatchRequest;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
 			Nettention.Proud.Marshaler.Write(message, type);
@@ -92,8 +92,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.MatchRequest;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.MatchRequest;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
 			Nettention.Proud.Marshaler.Write(message, type);
@@ -107,8 +107,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.CancelMatchRequest;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.CancelMatchRequest;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			HostID[] remotes = new HostID[]
 			{
@@ -120,8 +120,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.CancelMatchRequest;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.CancelMatchRequest;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			return base.RmiSend(remotes, rmiContext, message, "", Common.CancelMatchRequest);
 		}
@@ -133,8 +133,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.FriendlMatchRequest;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.FriendlMatchRequest;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, match_idx);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
@@ -149,8 +149,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.FriendlMatchRequest;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.FriendlMatchRequest;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, match_idx);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
@@ -164,8 +164,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.FriendMatchOk;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.FriendMatchOk;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, match_idx);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
@@ -180,8 +180,8 @@ namespace CL2MM
 		{
 			Nettention.Proud.Message message = new Nettention.Proud.Message();
 			message.SimplePacketMode = this.core.IsSimplePacketMode();
-			Nettention.Proud.RmiID value = Common.FriendMatchOk;
-			message.Write(value);
+			Nettention.Proud.RmiID rmiID = Common.FriendMatchOk;
+			message.Write(rmiID);
 			Nettention.Proud.Marshaler.Write(message, match_idx);
 			Nettention.Proud.Marshaler.Write(message, user_id);
 			Nettention.Proud.Marshaler.Write(message, fame);
