@@ -204,11 +204,11 @@ public class JobMemberSelectPopup : PopupBase
     private uint _GetRewardAmount()
     {
         var ret = 0f;
-        var sec = 60f / _currentJob.job_time_min;
+        var jobsPerHour = 60f / _currentJob.job_time_min;
         var size = _selectedMemberList.Count;
         for (int i = 0; i < size; ++i)
         {
-            ret += _selectedMemberList[i].GoldPerHour / (sec);
+            ret += _selectedMemberList[i].GoldPerHour / (jobsPerHour);
         }
         return (uint) ret;
     }
