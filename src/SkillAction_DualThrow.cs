@@ -52,15 +52,16 @@ public class SkillAction_DualThrow : SkillActionBase
 		
 		orderLeft = leftFirst;
 		
-		_StartAnimation();
+		bool animating = _StartAnimation();
 		
-		// With the animation-end type, firing waits for the action callback of the animation.
-		if( endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK )
+		// With the animation-end type, firing and ending wait for the callbacks of the animation,
+		// unless no animation plays.
+		if( endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK || !animating )
 		{
 			_Fire();	
 		}
 		
-		if( endType == MAFIA.SKILL_END_TYPE.NONE )
+		if( endType == MAFIA.SKILL_END_TYPE.NONE || ( endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK && !animating ) )
 			_End();
 	}
 	
@@ -69,10 +70,10 @@ public class SkillAction_DualThrow : SkillActionBase
 		if( OwnerBehaviour.mafiaAnimator != null && animationType != MafiaAnimationType.NONE )
 		{
 			OwnerBehaviour.mafiaAnimator.SetCustomAnimationNum(animationType);	
-			OwnerBehaviour.mafiaAnimator.actionAnimationCallback += _Fire;
 			
 			if( endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK )
 			{
+				OwnerBehaviour.mafiaAnimator.actionAnimationCallback += _Fire;
 				OwnerBehaviour.mafiaAnimator.endCustomAnimationCallback += _End;
 			}
 			

@@ -176,6 +176,58 @@ namespace Game.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData(true, MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK, MafiaAnimationType.NONE)]
+		[InlineData(true, MAFIA.SKILL_END_TYPE.TIME, MafiaAnimationType.BOSS_CAT_SKILL_01_FIRE)]
+		public void AThrowSkillThrowsOncePerTargetAndEndsWithoutAnAnimationToWaitFor(bool dual, MAFIA.SKILL_END_TYPE endType, MafiaAnimationType animationType)
+		{
+			Game.Reset();
+			Unit target = SpawnMyUnit(11, 100f);
+			Thrower thrower = new GameObject("Thrower").AddComponent<Thrower>();
+			ExplosionThowableObj throwable = new GameObject("Throwable").AddComponent<ExplosionThowableObj>();
+			throwable.throwObject = new GameObject("Model");
+			MafiaBaseAnimator animator = new GameObject("Animator").AddComponent<MafiaBaseAnimator>();
+			animator.animator = animator.gameObject.AddComponent<Animator>();
+			animator.weaponBone = animator.weaponBone_left = animator.transform;
+			target.effectManager = target.gameObject.AddComponent<BattleObjectEffectManagerSet>();
+			target.effectManager.AddManager(target.gameObject.AddComponent<BattleObjectEffectManager>());
+			target.effectManager.effectManager[0].effectSetList.Add(new BattleObjectEffectPosisionSet { transform = animator.transform });
+			GameObject skill = new GameObject("Skill");
+			SkillStateBase action;
+			if (dual)
+			{
+				SkillAction_DualThrow dualThrow = new GameObject("DualThrow").AddComponent<SkillAction_DualThrow>();
+				dualThrow.endType = endType;
+				dualThrow.endTime = 5f;
+				dualThrow.animationType = animationType;
+				dualThrow.thrower = thrower;
+				dualThrow.throwableObj = throwable;
+				action = dualThrow;
+			}
+			else
+			{
+				SkillAction_Throw2 throw2 = new GameObject("Throw2").AddComponent<SkillAction_Throw2>();
+				throw2.endType = endType;
+				throw2.endTtime = 5f;
+				throw2.animationType = animationType;
+				throw2.thrower = thrower;
+				throw2.throwableObj = throwable;
+				action = throw2;
+			}
+			action.transform.parent = skill.transform;
+			SkillBehaviour behaviour = skill.AddComponent<SkillBehaviour>();
+			behaviour.OwnerObj = target;
+			behaviour.mafiaAnimator = animator;
+			behaviour.packetPlayer.targets.Add(new SkillTargetInfo { unitId = 11 });
+
+			action.gameObject.SetActive(true);
+			action.OnStartState();
+			animator.StartAction();
+
+			Assert.Single(Object.FindObjectsOfType<mfObjectPoolElement>(), element => element.spawnedFromPool);
+			Assert.Equal(endType == MAFIA.SKILL_END_TYPE.TIME, action.gameObject.activeSelf);
+		}
+
 		[Fact]
 		public void ASkillChargesFastOnceThenEveryScaledCoolTimeUpToItsMaximum()
 		{
