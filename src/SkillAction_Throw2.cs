@@ -58,16 +58,16 @@ public class SkillAction_Throw2 : SkillActionBase
             }
         }
         
-        _StartAnimation();
+        bool animating = _StartAnimation();
 
-        // Under ANIMATION_END_CALLBACK firing waits for the animator's action callback; every
-        // other end type fires here right away.
-        if (endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK)
+        // Under ANIMATION_END_CALLBACK firing and ending wait for the animator's callbacks, unless
+        // no animation plays; every other end type fires here right away.
+        if (endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK || !animating)
         {
             _Fire();
         }
 
-        if (endType == MAFIA.SKILL_END_TYPE.NONE)
+        if (endType == MAFIA.SKILL_END_TYPE.NONE || (endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK && !animating))
         {
             _End();
         }
@@ -78,12 +78,10 @@ public class SkillAction_Throw2 : SkillActionBase
         if (OwnerBehaviour.mafiaAnimator != null && animationType != MafiaAnimationType.NONE)
         {
             OwnerBehaviour.mafiaAnimator.SetCustomAnimationNum(animationType);
-            // _Fire is subscribed whenever the animation starts, so with a non-callback end type
-            // it can fire both here and from the animator event.
-            OwnerBehaviour.mafiaAnimator.actionAnimationCallback += _Fire;
 
             if (endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK)
             {
+                OwnerBehaviour.mafiaAnimator.actionAnimationCallback += _Fire;
                 OwnerBehaviour.mafiaAnimator.endCustomAnimationCallback += _End;
             }
 

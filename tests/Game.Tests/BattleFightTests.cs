@@ -179,6 +179,8 @@ namespace Game.Tests
 		[Theory]
 		[InlineData(true, MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK, MafiaAnimationType.NONE)]
 		[InlineData(true, MAFIA.SKILL_END_TYPE.TIME, MafiaAnimationType.BOSS_CAT_SKILL_01_FIRE)]
+		[InlineData(false, MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK, MafiaAnimationType.NONE)]
+		[InlineData(false, MAFIA.SKILL_END_TYPE.TIME, MafiaAnimationType.BOSS_CAT_SKILL_01_FIRE)]
 		public void AThrowSkillThrowsOncePerTargetAndEndsWithoutAnAnimationToWaitFor(bool dual, MAFIA.SKILL_END_TYPE endType, MafiaAnimationType animationType)
 		{
 			Game.Reset();
