@@ -37,12 +37,15 @@ public class SkillAction_CutPlay : SkillControllerBase
 	{		
 		_SetPaketData();
 		_InitEndCondition();
-		_StartAnimation();
+		bool animating = _StartAnimation();
 		CreateUnObject();
 		
 		// The NONE end type finishes right away, without waiting for the animation or the timer.
 		if( endType == MAFIA.SKILL_END_TYPE.NONE )
 			EndState(null);
+		// With no animation to wait for, the animation-end type ends at once too.
+		else if( endType == MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK && !animating )
+			_OnEndState();
 	}
 
 	protected override void _RunManual() 

@@ -64,9 +64,9 @@ public class SkillAction_Throw : SkillControllerBase
 		if (handTransform == null)
 			handTransform = OwnerBehaviour.mafiaAnimator.weaponBone;
 
-		_StartAnimation();
+		bool animating = _StartAnimation();
 		//애니메이션 종료시 쓰로잉1.
-		if (endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK)
+		if (endType != MAFIA.SKILL_END_TYPE.ANIMATION_END_CALLBACK || !animating)
 		{
 			_Fire();
 		}
