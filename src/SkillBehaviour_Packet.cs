@@ -120,12 +120,12 @@ public class SkillBehaviourPacketPlayer
             var data = rcvData.Peek();
             if (rcvStates != null && data != null)
             {
+                rcvStates.Dequeue();
+                rcvData.Dequeue();
+
                 // Unpacking comes before RecvPacket, so the state sees updated targets and
                 // variables when it is notified.
                 _UnPackPacketData(data, state.OwnerBehaviour);
-
-                rcvStates.Dequeue();
-                rcvData.Dequeue();
 
                 state.RecvPacket(data);
             }

@@ -231,6 +231,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ARelayPacketThatCannotBeUnpackedIsDroppedSoTheNextOneStillPlays()
+		{
+			Game.Reset();
+			SkillBehaviourPacketPlayer player = new SkillBehaviourPacketPlayer();
+			SkillRelayDataInfos bad = new SkillRelayDataInfos { datatype = (int)MAFIA.SKILL_STATE_DATA_TYPE.UNITIDS, unit_count_ = 1 };
+			SkillRelayDataInfos good = new SkillRelayDataInfos { datatype = (int)MAFIA.SKILL_STATE_DATA_TYPE.VARIABLES, unit_count_ = 1 };
+			good.SkillRelayData_list_.Add(new SkillRelayData { skey = "hits", sdata = "3" });
+			player.AddRcvState(new GameObject("First").AddComponent<SkillStateBase>());
+			Assert.ThrowsAny<System.Exception>(() => player.AddRcvData(bad));
+
+			player.AddRcvState(new GameObject("Second").AddComponent<SkillStateBase>());
+			player.AddRcvData(good);
+
+			Assert.Equal("3", (string)player.variables["hits"]);
+			Assert.Empty(player.rcvData);
+		}
+
+		[Fact]
 		public void ASkillChargesFastOnceThenEveryScaledCoolTimeUpToItsMaximum()
 		{
 			Game.Reset();
