@@ -65,9 +65,9 @@ public class mfSECondition_Client_Percentage : mfSEConditionBase
   {
     float value = data.conditionValue1;
 
-    // Draws a value between 0 and conditionValue1 and compares it with conditionValue1 using
+    // Draws a value between 0 and 100 and compares it with the percentage conditionValue1 using
     // conditionValue2 as the inequality.
-    value = UnityEngine.Random.Range(0, value);
+    value = UnityEngine.Random.Range(0f, 100f);
 
     return Util.CheckInequality(value, (Inequality)data.conditionValue2, data.conditionValue1);
   }

@@ -249,6 +249,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AClientPercentageConditionBelowAHundredPassesOnlySomeOfTheTime()
+		{
+			Game.Reset();
+			mfSECondition_Client_Percentage condition = mfSECondition_Client_Percentage.Create(new sSEConditionInfo { conditionValue1 = 50f, conditionValue2 = (float)MAFIA.Inequality.greaterThan });
+			List<bool> rolls = new List<bool>();
+			for (int i = 0; i < 200; i++)
+				rolls.Add(condition.IsValid());
+
+			Assert.Contains(true, rolls);
+			Assert.Contains(false, rolls);
+		}
+
+		[Fact]
 		public void ASkillChargesFastOnceThenEveryScaledCoolTimeUpToItsMaximum()
 		{
 			Game.Reset();
