@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using MafiaPacket;
 using Nettention.Proud;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using Xunit;
 
@@ -294,6 +296,35 @@ namespace Game.Tests
 			pass(0.5f);
 			Assert.Equal(2, cooler.GetNowChargeCount);
 			Assert.Equal(3, charges.Count);
+		}
+
+		// Runs the action as the one state of a machine that leaves for "Done" when it finishes.
+		static PlayMakerFSM RunAction(FsmStateAction action)
+		{
+			PlayMakerFSM fsm = new GameObject("Fsm").AddComponent<PlayMakerFSM>();
+			fsm.Fsm.States = new[]
+			{
+				new FsmState { Name = "Run", Actions = new[] { action }, Transitions = new[] { new FsmTransition { FsmEvent = new FsmEvent("FINISHED"), ToState = "Done" } } },
+				new FsmState { Name = "Done", Actions = new FsmStateAction[0], Transitions = new FsmTransition[0] }
+			};
+			fsm.Fsm.StartState = "Run";
+			Game.Frames(1);
+			return fsm;
+		}
+
+		[Theory]
+		[InlineData(FSM_EventAI_Action_SetShooterAIPersonalData.ShooterAIPersonalDataType.fireSequentialMax, 3f, 3f)]
+		[InlineData(FSM_EventAI_Action_SetShooterAIPersonalData.ShooterAIPersonalDataType.fireTermSecMax, 2f, 2f)]
+		[InlineData(FSM_EventAI_Action_SetShooterAIPersonalData.ShooterAIPersonalDataType.accuracy, 2f, 0.999f)]
+		public void AnEventAiSetsTimesAndCountsAsGivenAndKeepsRatiosBelowOne(FSM_EventAI_Action_SetShooterAIPersonalData.ShooterAIPersonalDataType type, float value, float stored)
+		{
+			Game.Reset();
+			ShooterAI ai = new GameObject("AI").AddComponent<ShooterAI>();
+			ai.shooterAIPersonalData = new ShooterAIPersonalData();
+
+			RunAction(new FSM_EventAI_Action_SetShooterAIPersonalData { shooterAIObj = new FsmGameObject { Value = ai.gameObject }, Type = type, value = value });
+
+			Assert.Equal(stored, (float)typeof(ShooterAIPersonalData).GetField(type.ToString()).GetValue(ai.shooterAIPersonalData));
 		}
 	}
 }

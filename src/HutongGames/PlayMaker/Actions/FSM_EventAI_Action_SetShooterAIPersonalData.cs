@@ -4,8 +4,8 @@ using HutongGames.PlayMaker;
 namespace HutongGames.PlayMaker.Actions
 {
     /// <summary>
-    /// Writes one chosen personal-data field. Every field, including the time and count fields, is
-    /// clamped to 0.001 to 0.999.
+    /// Writes one chosen personal-data field. The ratio fields (aggressiveness and accuracy onward)
+    /// are clamped to 0.001 to 0.999; the time and count fields are written as given.
     /// </summary>
     [ActionCategory("EventAI / ShooterAI의 ShooterAIPersonalData 값을 변경하는 Action")]
     public class FSM_EventAI_Action_SetShooterAIPersonalData : FsmStateAction
@@ -61,11 +61,10 @@ namespace HutongGames.PlayMaker.Actions
                 return;
 
 
-            // The clamp applies to every Type. For example, fireSequentialMax = 3 is stored as
-            // 0.999 and fireTermSecMin = 0 as 0.001. The clamped value also overwrites the public
-            // field.
-            if (value <= 0.0f) value = 0.001f;
-            if (value >= 1.0f) value = 0.999f;
+            // Only the ratio Types are clamped. The clamped value also overwrites the public field.
+            bool ratio = Type == ShooterAIPersonalDataType.aggressiveness || Type >= ShooterAIPersonalDataType.accuracy;
+            if (ratio && value <= 0.0f) value = 0.001f;
+            if (ratio && value >= 1.0f) value = 0.999f;
             // Any Type without a case writes nothing.
             switch (Type)
             {
