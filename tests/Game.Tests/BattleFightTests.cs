@@ -312,6 +312,32 @@ namespace Game.Tests
 			return fsm;
 		}
 
+		// A local shooter's automatic gun, not yet in any of the shooter's gun slots.
+		static BulletGun MyGun()
+		{
+			MAFIA.Player player = new GameObject("Player").AddComponent<MAFIA.Player>();
+			player.playerInfo = new cPlayerInfo { playerData = new cPlayerData { player_id = 1, localUser = true, controlledTarget = true } };
+			GameObject shooter = new GameObject("Shooter");
+			shooter.AddComponent<BattleGunManager>().enabled = false;
+			ShooterBase owner = shooter.AddComponent<ShooterBase>();
+			owner.player = player;
+			owner.shooterAddStat.InitData(new cShooterBaseInfo { gunInfos = new List<cGunInfo>(), costumeInfos = new Dictionary<DefsCostume.COSTUME_AVATA_TYPE, cAvataCostumeInfo>() });
+			owner.mafiaAnimator = shooter.AddComponent<MafiaShooterBaseAnimator>();
+			owner.mafiaAnimator.animator = shooter.AddComponent<Animator>();
+			BulletGun gun = new GameObject("Gun").AddComponent<BulletGun>();
+			gun.Owner = owner;
+			gun.OwnerManager = owner.gunManager;
+			gun.gunInfo = new cGunInfo { stat = new cGunStat() };
+			gun.gunData.NowGunStat = new cGunStat { fireRate = 0f };
+			gun.gunController = gun.gameObject.AddComponent<GunControlManager>();
+			gun.gunController.OwnerGun = gun;
+			gun.recoil = gun.gameObject.AddComponent<GunRecoil>();
+			gun.gunTriggerController = new BattleGunTriggerController_Auto { OwnerGun = gun };
+			gun.gunCommander = gun.gameObject.AddComponent<GunStateCommander>();
+			gun.gunCommander.InitData(gun);
+			return gun;
+		}
+
 		[Theory]
 		[InlineData(FSM_EventAI_Action_SetShooterAIPersonalData.ShooterAIPersonalDataType.fireSequentialMax, 3f, 3f)]
 		[InlineData(FSM_EventAI_Action_SetShooterAIPersonalData.ShooterAIPersonalDataType.fireTermSecMax, 2f, 2f)]
@@ -325,6 +351,20 @@ namespace Game.Tests
 			RunAction(new FSM_EventAI_Action_SetShooterAIPersonalData { shooterAIObj = new FsmGameObject { Value = ai.gameObject }, Type = type, value = value });
 
 			Assert.Equal(stored, (float)typeof(ShooterAIPersonalData).GetField(type.ToString()).GetValue(ai.shooterAIPersonalData));
+		}
+
+		[Fact]
+		public void PackingWithNoGunToSwapToStopsAtTheLoggedError()
+		{
+			Game.Reset();
+			BulletGun gun = MyGun();
+
+			PlayMakerFSM fsm = RunAction(new PackGunFsmAction { obj = new FsmGameObject { Value = gun.gameObject }, unpackGunId = new FsmInt() });
+			gun.Owner.mafiaAnimator.ChangeGunFromAnimation();
+
+			Assert.Null(gun.Owner.mafiaAnimator.changeGunCallback);
+			Assert.Equal("Run", fsm.ActiveStateName);
+			Assert.Equal(GUN_STATE_NEW.PACK, gun.gunCommander.gunStateData.state);
 		}
 	}
 }

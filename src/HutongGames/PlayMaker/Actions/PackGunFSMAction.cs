@@ -106,6 +106,7 @@ namespace HutongGames.PlayMaker.Actions
 			if (nextGun == null)
 			{
 				Debug.LogError("Cant find nextGun!! / PackGunFsmAction::_OnPackGunCallBack") ;
+				return ;
 			}
 
 			if (_data.gun.Owner.mafiaAnimator != null)
