@@ -366,5 +366,21 @@ namespace Game.Tests
 			Assert.Equal("Run", fsm.ActiveStateName);
 			Assert.Equal(GUN_STATE_NEW.PACK, gun.gunCommander.gunStateData.state);
 		}
+
+		[Fact]
+		public void ZoomingOutWaitsForTheFireRateThenFinishes()
+		{
+			Game.Reset();
+			BulletGun gun = MyGun();
+			// One shot now: the gun may fire again only after its fire rate (1 s here).
+			gun.gunTriggerController.Trigger();
+			gun.gunTriggerController.Update(0f);
+			gun.gunTriggerController.DetriggerForce();
+
+			PlayMakerFSM fsm = RunAction(new ZoomOutGunFsmAction { obj = new FsmGameObject { Value = gun.gameObject }, waitFirerate = ZoomOutGunFsmAction.WAIT_TYPE.WAIT_FIRERATE });
+
+			Assert.Equal("Run", fsm.ActiveStateName);
+			Game.RunUntil(() => fsm.ActiveStateName == "Done", 60);
+		}
 	}
 }

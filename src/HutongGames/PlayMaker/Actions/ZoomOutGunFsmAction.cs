@@ -107,7 +107,8 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnUpdate()
 		{
-			
+			_UpdateGun() ;
+			_EndCheckFirerate() ;
 		}
 
 		public override void OnExit()
