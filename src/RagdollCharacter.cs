@@ -44,6 +44,7 @@ public class RagdollCharacter : MonoBehaviour
         }
 
         // Runs before any ragdoll use so the rigidbodies start kinematic and the animator is on.
+        originParent = transform.parent;
         _DeActivate();
     }
 
@@ -79,7 +80,8 @@ public class RagdollCharacter : MonoBehaviour
             each.isTrigger = false;
         }
 
-        originParent = transform.parent;
+        if (transform.parent != null)
+            originParent = transform.parent;
         // Detaching from the parent keeps a moving parent from dragging the falling body along.
         // The parent is restored on deactivate.
         transform.parent = null;
@@ -138,7 +140,7 @@ public class RagdollCharacter : MonoBehaviour
 
     /// <summary>
     /// Restores the animated state. Colliders go back to triggers, and the object returns to the
-    /// parent saved on the last activation.
+    /// parent it had before the ragdoll went active.
     /// </summary>
     void _DeActivate()
     {

@@ -382,5 +382,23 @@ namespace Game.Tests
 			Assert.Equal("Run", fsm.ActiveStateName);
 			Game.RunUntil(() => fsm.ActiveStateName == "Done", 60);
 		}
+
+		[Fact]
+		public void ARagdollGoesBackUnderItsCarAfterStartingThereAndBeingBlownTwice()
+		{
+			Game.Reset();
+			GameObject car = new GameObject("Car");
+			GameObject body = new GameObject("Body");
+			body.transform.parent = car.transform;
+			RagdollCharacter ragdoll = body.AddComponent<RagdollCharacter>();
+			Assert.Same(car.transform, body.transform.parent);
+
+			ragdoll.Expolsion(60f, Vector3.zero, 5f, Vector3.zero);
+			ragdoll.Expolsion(60f, Vector3.zero, 5f, Vector3.zero);
+			Assert.Null(body.transform.parent);
+			ragdoll.SetActivateRagdoll(false);
+
+			Assert.Same(car.transform, body.transform.parent);
+		}
 	}
 }
