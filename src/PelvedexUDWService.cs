@@ -16,14 +16,14 @@ public class PelvedexUDWService : PelvedexServicePlatform
 			}
 			if( Singleton<BuildManager>.Instance.MafiaBuildType == BuildManager.BuildType.INTA_QA )
 			{
-				return "http://udw.game.example/udw/udw.php";
+				return "https://udw.game.example/udw/udw.php";
 			}
 			else if( Singleton<BuildManager>.Instance.MafiaBuildType == BuildManager.BuildType.SERVER_QA )
 			{
-				return "http://udw.game.example/udw/udw.php";
+				return "https://udw.game.example/udw/udw.php";
 			}
 			
-			return "http://udw-live.game.example/udw/udw.php";
+			return "https://udw-live.game.example/udw/udw.php";
 		}
 	}
 	

@@ -82,6 +82,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheLiveUdwCheckSendsTheSessionOverHttps()
+		{
+			BootWorld.Begin();
+			Singleton<BuildManager>.Instance.udwURL = null;
+
+			Assert.StartsWith("https://", new PelvedexUDWService().GetURL);
+			Assert.Contains("ssn=", new PelvedexUDWService().GetURL);
+		}
+
+		[Fact]
 		public void NewAssetBundlesAreDownloadedOnceThePlayerAgreesToTheirSize()
 		{
 			BootWorld.Graphs graphs = BootWorld.Begin();
