@@ -9,14 +9,14 @@ public class PelvedexExitService : PelvedexServicePlatform
 		{
 			if(Singleton<BuildManager>.Instance.MafiaBuildType == BuildManager.BuildType.INTA_QA)
 			{
-				return "http://endingpopup.game.example:10005/API/GetEndingInfo.aspx";
+				return "http://ts-endingpopup.game.example:10005/API/GetEndingInfo.aspx";
 			}
 			else if(Singleton<BuildManager>.Instance.MafiaBuildType == BuildManager.BuildType.SERVER_QA)
 			{
 				return "http://ts-endingpopup.game.example:10005/API/GetEndingInfo.aspx";
 			}
 			
-			return "http://ts-endingpopup.game.example:10005/API/GetEndingInfo.aspx";
+			return "http://endingpopup.game.example:10005/API/GetEndingInfo.aspx";
 		}
 	}
 	

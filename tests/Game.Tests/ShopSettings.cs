@@ -97,5 +97,15 @@ namespace Game.Tests
 			Assert.False(Singleton<PlatformManager>.Instance.IsPlatformLoggedin());
 			Assert.False(Social.localUser.authenticated);
 		}
+
+		[Fact]
+		public void TheLiveBuildAsksTheLiveHostForTheExitPopupAndInternalQaTheTestHost()
+		{
+			Game.Reset();
+			Assert.StartsWith("http://endingpopup.", new PelvedexExitService().GetURL);
+
+			Singleton<BuildManager>.Instance.MafiaBuildType = BuildManager.BuildType.INTA_QA;
+			Assert.StartsWith("http://ts-endingpopup.", new PelvedexExitService().GetURL);
+		}
 	}
 }
