@@ -23,13 +23,13 @@ public class EditorPlatform : BasePlatform {
    }
 
    public override void Login4Platform(Action<bool> loginCallback) {
+      // Uses the saved id from a previous session, null on first run.
+      platform_id = MafiaPlayerPrefs.GetString("platformID", null);
+
       if (null != loginCallback) {
          loginCallback(true);
          Debug.Log("[Platform]", " [Editor] loginCallback");
       }
-
-      // Uses the saved id from a previous session, null on first run.
-      platform_id = MafiaPlayerPrefs.GetString("platformID", null);
    }
 
    public override void LogoutPlatform() {

@@ -18,17 +18,16 @@ public class GuestPlatform : EditorPlatform {
    }
 
    /// <summary>
-   /// Reports success before platform_id is loaded; a caller reading platform_id inside the
-   /// callback sees the previous value.
+   /// Loads the saved platform_id, then reports success.
    /// </summary>
    public override void Login4Platform(Action<bool> loginCallback) {
+      // Null when no id was saved, which leaves the id to be assigned by the server.
+      platform_id = MafiaPlayerPrefs.GetString("platformID", null);
+
       if (null != loginCallback) {
          loginCallback(true);
          Debug.Log("[Platform]", " [Guest] loginCallback");
       }
-
-      // Null when no id was saved, which leaves the id to be assigned by the server.
-      platform_id = MafiaPlayerPrefs.GetString("platformID", null);
    }
 
    public override void LogoutPlatform() {

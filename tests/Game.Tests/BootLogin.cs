@@ -56,6 +56,19 @@ namespace Game.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData(WAS_PLATFORM_TYPE.PLATFORM_GUEST)]
+		[InlineData(WAS_PLATFORM_TYPE.PLATFORM_TEST)]
+		public void TheSavedPlatformIdIsLoadedWhenTheLoginReportsSuccess(WAS_PLATFORM_TYPE type)
+		{
+			Game.Reset();
+			MafiaPlayerPrefs.SetString("platformID", "g-1");
+			string seen = null;
+			Singleton<PlatformManager>.Instance.ManualLoginPlatform(type, ok => seen = Singleton<PlatformManager>.Instance.GetNowPlatform.platform_id);
+
+			Assert.Equal("g-1", seen);
+		}
+
 		[Fact]
 		public void SimpleRestartStartsTheGameWithoutLoggingInAgain()
 		{
