@@ -14,6 +14,8 @@ public class ChallengeInProgressStatus : ChallengeModeStatus
     {
 		cut = info;
 
+        if ( null != info )
+        {
 		labelWin.text = info.win.ToString("N0");
 
 		// Loss counts above 3 fall to default and show no marks at all.
@@ -43,8 +45,6 @@ public class ChallengeInProgressStatus : ChallengeModeStatus
 			break;
 		}
 		
-        if ( null != info )
-        {
             // The reward shown is the row for the current win count.
             MasterData.MasterChallengeReward reward = MasterTable.Instance.GetMasterChallengeReward(info.reward_id, info.win );
 			if( null != reward )

@@ -37,17 +37,16 @@ public class ChallengeRewardStatus : ChallengeModeStatus
 				this.prefabBoxMaker.Instance.CreateGachaBox(DefsBox.BoxType.ChallengeBox, masterChallengeReward.BoxIndex);
 				this.prefabBoxMaker.Instance.LoadedBox.PlayAnimation("TrigChallengeIdle");
 			}
-		}
-		this.labelWinCount.text = Localization.Format("CODE_WIN_CONDITION_Large", new object[]
-		{
-			this._curInfo.win.ToString("N0")
-		});
-		// info is dereferenced here without the null check used above.
-		if (info.Status == ChallengeStatus.Reward)
-		{
-			// Starts the countdown at once and then ticks every second. A repeated UpdateUI adds
-			// another repeating invoke.
-			base.InvokeRepeating("_UpdateTimer", 0f, 1f);
+			this.labelWinCount.text = Localization.Format("CODE_WIN_CONDITION_Large", new object[]
+			{
+				this._curInfo.win.ToString("N0")
+			});
+			if (info.Status == ChallengeStatus.Reward)
+			{
+				// Starts the countdown at once and then ticks every second. A repeated UpdateUI adds
+				// another repeating invoke.
+				base.InvokeRepeating("_UpdateTimer", 0f, 1f);
+			}
 		}
 		this.clickButton.isEnabled = true;
 		this.clickButton.onClick.Clear();

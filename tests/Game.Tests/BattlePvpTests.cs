@@ -119,5 +119,19 @@ namespace Game.Tests
 				Assert.Equal(4u, NetworkRsvDataHolder.Instance.battleResult.challengeWinCount);
 			}
 		}
+
+		[Theory]
+		[InlineData(typeof(ChallengeRewardStatus))]
+		[InlineData(typeof(ChallengeInProgressStatus))]
+		public void AChallengeCardWithNoChallengeLeftStillWiresItsButton(System.Type card)
+		{
+			Game.Reset();
+			ChallengeModeStatus status = (ChallengeModeStatus)new UnityEngine.GameObject("Card").AddComponent(card);
+			Prefab.Fill(status, 2);
+
+			status.UpdateUI(null);
+
+			Assert.Single(status.clickButton.onClick);
+		}
 	}
 }
