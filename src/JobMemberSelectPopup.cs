@@ -79,8 +79,6 @@ public class JobMemberSelectPopup : PopupBase
         _selectedMemberList.Clear();
 
         this.memberGrid.sortType = MemberListSort.GoldPerHour;
-        // The job time is passed in hours, e.g. 90 minutes gives 1.5.
-        this.memberGrid.UpdateCell(this._currentJob.job_time_min / 60f, base.gameObject);
 
         int i = 0;
         for (int length = this.upgradeMemberButtons.Length; i < length; i++)
@@ -99,6 +97,8 @@ public class JobMemberSelectPopup : PopupBase
             return;
         }
 
+        // The job time is passed in hours, e.g. 90 minutes gives 1.5.
+        this.memberGrid.UpdateCell(this._currentJob.job_time_min / 60f, base.gameObject);
         this.labelJobTime.text = ReadyJob.MinToString(this._currentJob.job_time_min);
         MasterData.MasterJobBackground masterJobBackgroundInfo = MasterTable.Instance.GetMasterJobBackgroundInfo(this._currentJob.job_background_master_id);
         if (masterJobBackgroundInfo != null)

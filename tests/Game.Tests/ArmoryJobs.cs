@@ -101,6 +101,26 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void PickingMembersForASlotWithNoJobStillOpensThePopup()
+		{
+			using (new ArmoryWorld())
+			{
+				Singleton<LocalUserData>.Instance.job = new WASObject_JobInfo[0];
+				Singleton<LocalUserData>.Instance.bingo = new WASObject_BingoRow[0];
+				JobMemberSelectPopup popup = Prefab.Popup<JobMemberSelectPopup>(p =>
+				{
+					p.buttonSelectedMember = new[] { Prefab.Make<UIButton>(), Prefab.Make<UIButton>(), Prefab.Make<UIButton>() };
+					p.upgradeMemberButtons = new[] { Prefab.Make<MafiaNewBuyButton>(), Prefab.Make<MafiaNewBuyButton>(), Prefab.Make<MafiaNewBuyButton>() };
+				});
+				bool opened = false;
+
+				popup.OnOpenEnter(new JobMemberSelectPopupData { job_slot_master_id = 4 }, () => opened = true);
+
+				Assert.True(opened);
+			}
+		}
+
 		static WASObject_BingoRow Row(uint number, bool complete, bool rewarded)
 		{
 			uint done = complete ? 1u : 0u;
