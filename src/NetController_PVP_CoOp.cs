@@ -323,12 +323,9 @@ public class NetController_PVP_CoOp : NetControllerBase
         cPlayerInfo_LOCAL.playerData.controlledTarget = true;
         cPlayerInfo_REMOTE.playerData.controlledTarget = false;
        
-        // Sorts before the null check below, so a missing wave_info or spawns list throws here
-        // instead of being skipped.
-        Singleton<NetworkRsvDataHolder>.Instance.wave_info.spawns.Sort((s1, s2) => Util.SortUserPlayer(s1, s2));
-       
         if (Singleton<NetworkRsvDataHolder>.Instance.wave_info != null && Singleton<NetworkRsvDataHolder>.Instance.wave_info.spawns != null)
         {
+            Singleton<NetworkRsvDataHolder>.Instance.wave_info.spawns.Sort((s1, s2) => Util.SortUserPlayer(s1, s2));
             for (int i = 0; i < Singleton<NetworkRsvDataHolder>.Instance.wave_info.spawns.Count; i++)
             {
                 if (Singleton<NetworkRsvDataHolder>.Instance.wave_info.spawns[i].spawned_context_info.spawn_type == MafiaPacket.SpawnTypeEnum.User
