@@ -838,8 +838,8 @@ public class ChatListController : MonoBehaviour
 		Dictionary<ulong, MessageContainer>.Enumerator enumerator = ChatManager.Instance.RequestDonationList.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			// Subscribes again on every call. Each call adds one more handler per request, and
-			// OnDisable removes only one of them.
+			// Removed first so a request seen again keeps a single handler for OnDisable to remove.
+			enumerator.Current.Value.updateCallback -= _OnUpdateDonation;
 			enumerator.Current.Value.updateCallback += _OnUpdateDonation;
 
 			if (_CheckAvailableRequestDonation(enumerator.Current.Value.Data))
@@ -865,6 +865,7 @@ public class ChatListController : MonoBehaviour
 
 		if (_aliveMyRequestDonation != null)
 		{
+			_aliveMyRequestDonation.updateCallback -= _UpdateMyRequestDonation;
 			_aliveMyRequestDonation.updateCallback += _UpdateMyRequestDonation;
 
 			RequestDonation requestMessage = _aliveMyRequestDonation.Data as RequestDonation;

@@ -208,6 +208,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AChatListTakenDownNoLongerHearsARequestItSawWithEachNewMessage()
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			DonationTables();
+			GameObject view = new GameObject("ChatView");
+			view.AddComponent<UIPanel>();
+			view.AddComponent<UIScrollView>();
+			ChatListController list = Prefab.Make<ChatListController>(view.transform, false, c => c.chatBinderPrefab = Prefab.Make<ChatBinder>().gameObject);
+			list.commonChatPrefab = list.requestDonationPrefab = null;
+			list.gameObject.SetActive(true);
+			ChatManager.Instance.AddLastMessage(Request(2002));
+			ChatManager.Instance.AddLastMessage(new CommonChat { chatIndex = 71, userIndex = 2002, sentTime = DateTime.Now, chatMessage = "Hi" });
+			MessageContainer request = ChatManager.Instance.RequestDonationList[70];
+
+			list.gameObject.SetActive(false);
+
+			Assert.DoesNotContain((request.updateCallback ?? (d => { })).GetInvocationList(), d => ReferenceEquals(d.Target, list));
+		}
+
+		[Fact]
 		public void TheDonationScreenFetchesTheDailyFamilyPointsAgainAtTheDailyReset()
 		{
 			Game.Reset();
