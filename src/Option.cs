@@ -64,7 +64,7 @@ public class Option : Singleton<Option>
     {
         if (MafiaPlayerPrefs.HasKey("AimType"))
         {
-            aimType = AimType.DPad;
+            aimType = (AimType)MafiaPlayerPrefs.GetInt("AimType");
         }
 
         // Stored values override the field defaults; a missing key keeps the default, e.g. volume

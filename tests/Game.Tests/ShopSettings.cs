@@ -34,6 +34,7 @@ namespace Game.Tests
 				options.UpdateVibration();
 				options.fpsToggle.value = true;
 				options.UpdateFPS();
+				Singleton<Option>.Instance.aimType = Option.AimType.Tilt;
 				options.Close();
 				Game.RunUntil(() => screen.Opened<OptionPopup>() == null && !options.gameObject.activeSelf);
 
@@ -44,6 +45,7 @@ namespace Game.Tests
 				Assert.False(next.enableVibration);
 				Assert.True(next.showFPS);
 				Assert.True(next.objectFPS.activeSelf);
+				Assert.Equal(Option.AimType.Tilt, next.aimType);
 			}
 		}
 
