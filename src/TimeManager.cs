@@ -42,19 +42,19 @@ public class TimeManager : Singleton<TimeManager> {
 	}
 
 	/// <summary>
-	/// A duration of zero or less sets the scale at once. Otherwise any blend already running is
-	/// replaced.
+	/// Stops any blend already running; a duration of zero or less then sets the scale at once,
+	/// otherwise a new blend starts.
 	/// </summary>
 	public void SetTimeScale(float toTimeSacle, float toTime)
 	{
+		if (_ToTimeSacleCoroutine != null)
+			StopCoroutine(_ToTimeSacleCoroutine);
+
 		if (toTime <= 0)
 		{
 			SetTimeScale(toTimeSacle);
 			return;
 		}
-
-		if (_ToTimeSacleCoroutine != null)
-			StopCoroutine(_ToTimeSacleCoroutine);
 
 		_ToTimeSacleCoroutine = StartCoroutine(_ToTimeSacle(toTimeSacle, toTime));
 	}

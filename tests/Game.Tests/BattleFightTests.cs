@@ -145,6 +145,19 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void TheVictoryFreezesTimeEvenWhileTheEndSlowdownIsStillBlending()
+		{
+			Game.Reset();
+			Singleton.Singleton<TimeManager>.Instance.SetTimeScale(0.2f, 0.5f);
+			Game.Frames(2);
+
+			new GameObject("Victory").AddComponent<VictoryPopup>()._Stop();
+			Game.Frames(2);
+
+			Assert.Equal(0f, Time.timeScale);
+		}
+
 		[Theory]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.NONE, 0f)]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.HP, 50f)]
