@@ -225,9 +225,9 @@ public class DamageNumberDisplay : MonoBehaviour
 
             if (UI != null)
             {
-                // Local transform is reset before parenting.
-                PluginUtil.InitLocalTransform(UI.transform);
+                // Parenting keeps the world pose, so the local transform is reset after it.
                 UI.transform.parent = transform;             
+                PluginUtil.InitLocalTransform(UI.transform);
                 // Returned to the pool after two seconds.
                 UI.Despawn(2.0f);
 

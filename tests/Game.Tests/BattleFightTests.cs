@@ -158,6 +158,24 @@ namespace Game.Tests
 			Assert.Equal(0f, Time.timeScale);
 		}
 
+		[Fact]
+		public void ACarsDamageLevelMarkSpawnsAtTheDisplaysOwnPlace()
+		{
+			Game.Reset();
+			World2ScreenUI mark = Prefab.Make<World2ScreenUI>();
+			mark.gameObject.AddComponent<mfObjectPoolElement>();
+			DamageNumberDisplay display = Prefab.Make<DamageNumberDisplay>(null, true);
+			display.carDamagePrefabList.Add(new CarDamageLevelType { level = DamagedLevel.Damaged2, prefab = mark.gameObject });
+			display.transform.position = new Vector3(5f, 0f, 0f);
+			display.transform.localScale = Vector3.one * 2f;
+
+			display.ShowCarDamageLevelUI(null, DamagedLevel.Damaged2);
+
+			Transform shown = display.GetComponentInChildren<World2ScreenUI>().transform;
+			Assert.Equal(Vector3.zero, shown.localPosition);
+			Assert.Equal(Vector3.one, shown.localScale);
+		}
+
 		[Theory]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.NONE, 0f)]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.HP, 50f)]
