@@ -78,14 +78,12 @@ public class PlayerFocusUI : MonoBehaviour
         if (targetMarker != null && _ready)
             targetMarker.SetActive(enable);
         
-        if (enable)
+        if (targetMarker != null && enable)
         {
-            // Reparented without a null check; a missing marker fails here even though SetActive
-            // skipped it.
             targetMarker.transform.parent = uiParentXZ;
             targetMarker.transform.InitLocalTransform();
         }
-        else
+        else if (targetMarker != null)
         {
             targetMarker.transform.parent = this.transform;
             targetMarker.transform.InitLocalTransform();
@@ -104,12 +102,12 @@ public class PlayerFocusUI : MonoBehaviour
         if (specialTargetMarker != null && _ready)
             specialTargetMarker.SetActive(enable);
         
-        if (enable)
+        if (specialTargetMarker != null && enable)
         {
             specialTargetMarker.transform.parent = uiParentXZ;
             specialTargetMarker.transform.InitLocalTransform();
         }
-        else
+        else if (specialTargetMarker != null)
         {
             specialTargetMarker.transform.parent = this.transform;
             specialTargetMarker.transform.InitLocalTransform();
@@ -120,14 +118,14 @@ public class PlayerFocusUI : MonoBehaviour
 
     void Update()
     {            
-        if (_activateTarget)
+        if (_activateTarget && targetMarker != null)
         {
             // x/z follow the body root while y follows the head bone plus the offset, e.g. head at
             // 1.6 gives 1.8.
             targetMarker.transform.position = new Vector3(uiParentXZ.transform.position.x, uiParentY.transform.position.y + targetMakerHeight, uiParentXZ.transform.position.z);
         }
 
-        if (_activateSpecial)
+        if (_activateSpecial && specialTargetMarker != null)
         {
             specialTargetMarker.transform.position = new Vector3(uiParentXZ.transform.position.x, uiParentY.transform.position.y + specialTargetMarkerHeight, uiParentXZ.transform.position.z);
         }

@@ -177,6 +177,26 @@ namespace Game.Tests
 		}
 
 		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void APlayersFocusUIWithOneMarkerMissingStillStartsAndEndsWithTheBattle(bool targetGiven)
+		{
+			Game.Reset();
+			PlayerFocusUI focus = new GameObject("Focus").AddComponent<PlayerFocusUI>();
+			GameObject marker = new GameObject("Marker");
+			if (targetGiven)
+				focus.targetMarker = marker;
+			else
+				focus.specialTargetMarker = marker;
+
+			focus.OnStartBattle();
+			focus.EnableAll(false);
+
+			Assert.False(marker.activeSelf);
+			Assert.Same(focus.transform, marker.transform.parent);
+		}
+
+		[Theory]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.NONE, 0f)]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.HP, 50f)]
 		public void AHitSmallerThanTheCastsInterruptBudgetDoesNotBreakTheCast(MAFIA.SKILL_CAST_INTURRUPT_TYPE type, float budget)
