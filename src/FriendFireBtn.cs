@@ -31,7 +31,7 @@ public class FriendFireBtn : MonoBehaviour
 
     public bool IsCoolTime()
     {
-        return driverSkillData.coolTimeNow < driverSkillData.coolTimeMax;
+        return driver && driverSkillData.coolTimeNow < driverSkillData.coolTimeMax;
     }
 
 }

@@ -196,6 +196,15 @@ namespace Game.Tests
 			Assert.Same(focus.transform, marker.transform.parent);
 		}
 
+		[Fact]
+		public void TheFriendSkillButtonWithNoDriverSkillIsNotCooling()
+		{
+			Game.Reset();
+			BattleSkillUIController skills = Prefab.Make<BattleSkillUIController>(null, true);
+
+			Assert.False(skills.IsCoolTime());
+		}
+
 		[Theory]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.NONE, 0f)]
 		[InlineData(MAFIA.SKILL_CAST_INTURRUPT_TYPE.HP, 50f)]
