@@ -462,7 +462,7 @@ public class BulletGun : GunBase
                 hitbox   = hitInfo.collider.GetComponent<HitBox>();
             }
             
-            if(hitbox == null)
+            if(hitbox == null && null != hitInfo.collider.transform.parent)
             {
                 hitbox    = hitInfo.collider.transform.parent.GetComponent<HitBox>();
             }
@@ -603,7 +603,7 @@ public class BulletGun : GunBase
 
                 if (_hitbox == null)
                     _hitbox = hitInfo.collider.GetComponent<HitBox>();
-                if (_hitbox == null)
+                if (_hitbox == null && null != hitInfo.collider.transform.parent)
                     _hitbox = hitInfo.collider.transform.parent.GetComponent<HitBox>();
 
                 if (_hitbox != null)
