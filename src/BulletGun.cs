@@ -619,7 +619,7 @@ public class BulletGun : GunBase
                     switch (_hitbox.health.OwnerUnit.GetBattleObjectType())
                     {
                         case BATTLE_OBJECT_TYPE.CAR:
-                            if ( p_defType == MafiaPacket.DefenseTypeEnum.DefCriticalBody )
+                            if ( _hitbox.defenseType == MafiaPacket.DefenseTypeEnum.DefCriticalBody )
                             {
                                 p_defType = MafiaPacket.DefenseTypeEnum.DefCarBody;
                                 bCritical = true;
@@ -628,7 +628,7 @@ public class BulletGun : GunBase
                                 p_defType = _hitbox.defenseType;
                             break;
                         case BATTLE_OBJECT_TYPE.SHOOTER:
-                            if ( p_defType == MafiaPacket.DefenseTypeEnum.DefCriticalBody )
+                            if ( _hitbox.defenseType == MafiaPacket.DefenseTypeEnum.DefCriticalBody )
                             {
                                 p_defType = MafiaPacket.DefenseTypeEnum.DefShooterBody;
                                 bCritical = true;
