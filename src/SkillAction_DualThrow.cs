@@ -100,10 +100,11 @@ public class SkillAction_DualThrow : SkillActionBase
 	{
 		for( int i = 0; i < packetData.targets.Count; i++ )
 		{
-			// Each target is looked up by unit id; the target unit isn't null-checked.
+			// Each target is looked up by unit id; a target whose unit is not found is skipped.
 			int targetID = System.Convert.ToInt32(packetData.targets[i].unitId);
 			
 			Unit target = Singleton.Singleton<BattlePlayerManager>.Instance.GetUnit(targetID);
+			if( target == null ) continue;
 			
 			Transform hand;
 			

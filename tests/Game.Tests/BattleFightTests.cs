@@ -282,6 +282,7 @@ namespace Game.Tests
 			SkillBehaviour behaviour = skill.AddComponent<SkillBehaviour>();
 			behaviour.OwnerObj = target;
 			behaviour.mafiaAnimator = animator;
+			behaviour.packetPlayer.targets.Add(new SkillTargetInfo { unitId = 12 });
 			behaviour.packetPlayer.targets.Add(new SkillTargetInfo { unitId = 11 });
 
 			action.gameObject.SetActive(true);
