@@ -116,11 +116,11 @@ public class CarSkinInfo : GridBase
 		_carStand.SetCar(masterCarInfo.DefaultSkin_TCarSkin_ID);
 
 		_isPurchasedCar = Singleton<LocalUserData>.Instance.IsPurchasedCar(_currentCarID);
-		// The grid is rebuilt only for owned vehicles with shop skins; otherwise the previous
-		// cells are not cleared.
+		// The previous cells are always cleared; the grid is refilled only for owned vehicles with
+		// shop skins.
+		ClearChilds();
 		if (_isPurchasedCar && MasterTableClassified.Instance.shop_car_skin_classified.ContainsKey(_currentCarID))
 		{
-			ClearChilds();
 			var cells = new List<CarSkinButtonData>();
 			// The default skin always comes first, before the shop skins.
 			cells.Add(new CarSkinButtonData(masterCarInfo.DefaultSkin_TCarSkin_ID, IsNewCarSkin(masterCarInfo.DefaultSkin_TCarSkin_ID)));

@@ -94,5 +94,26 @@ namespace Game.Tests
 				Assert.Equal(2, cell.statusSelector.SelectedIndex);
 			}
 		}
+
+		[Fact]
+		public void ShowingAnUnownedCarAfterAnOwnedOneWithShopSkinsLeavesNoSkinCellsOfTheFirst()
+		{
+			using (new ArmoryWorld())
+			{
+				Garage(0, 21);
+				MasterTable.Instance.master_car_client = new[] { new MasterCarInfo { CarID = 3, Level = 1, DefaultSkin_TCarSkin_ID = 21 }, new MasterCarInfo { CarID = 4, Level = 1 } };
+				MasterTableClassified.Instance.shop_car_skin_classified[3] = new System.Collections.Generic.List<MasterShop_CarSkin>(MasterTable.Instance.master_shop_car_skin);
+				Prefab.Make<CarStand>(null, true);
+				CarSkinInfo skins = Prefab.Make<CarSkinInfo>();
+				Prefab.Choices(Prefab.Cells<CarSkinButton>(skins).statusSelector, 3);
+				skins.gameObject.SetActive(true);
+				skins.SetCarInfo(3);
+				Assert.Equal(2, skins.cellList.Count);
+
+				skins.SetCarInfo(4);
+
+				Assert.Empty(skins.cellList);
+			}
+		}
 	}
 }
