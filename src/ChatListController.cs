@@ -144,8 +144,9 @@ public class ChatListController : MonoBehaviour
 	{
 		_LoadResourcePool();
 		// Waits for the chat server connection, so rows are not available in the same frame as
-		// Init.
-		StartCoroutine(_InitMessages());
+		// Init. A load still waiting from an earlier Init is stopped first, so only one fills rows.
+		StopCoroutine("_InitMessages");
+		StartCoroutine("_InitMessages");
 	}
 
 	void _LoadResourcePool()

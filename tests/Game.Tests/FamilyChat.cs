@@ -1,6 +1,7 @@
 using MAFIA.Chat;
 using Nettention.Proud;
 using Singleton;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -11,6 +12,44 @@ namespace Game.Tests
 		{
 			return "{\"family_chat_idx\":" + idx + ",\"family_idx\":500,\"account_idx\":" + account + ",\"user_nickname\":\"" + nickname + "\",\"family_chat_type\":" + type
 				+ ",\"family_chat_msg\":\"" + message + "\",\"family_chat_visible\":" + visible + ",\"family_chat_datetime\":\"" + time + "\"}";
+		}
+
+		// The family chat's message list in its scroll view, not yet loaded.
+		static ChatListController ChatList()
+		{
+			GameObject view = new GameObject("ChatView");
+			view.AddComponent<UIPanel>();
+			view.AddComponent<UIScrollView>();
+			CommonChatUI bubble = Prefab.Make<CommonChatUI>();
+			Prefab.Choices(bubble.messageSelector, typeof(CommonChatElement), typeof(CommonChatElement));
+			return Prefab.Make<ChatListController>(view.transform, true, c =>
+			{
+				c.chatBinderPrefab = Prefab.Make<ChatBinder>().gameObject;
+				c.commonChatPrefab = bubble.gameObject;
+			});
+		}
+
+		[Fact]
+		public void ReturningToTheGameWhileTheChatWaitsForItsServerShowsEachMessageOnce()
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			ChatServer chat = new ChatServer();
+			using (WasServer server = new WasServer())
+			using (Popups screen = new Popups())
+			{
+				server.Reply(WASPacket.WASAPI.RECV_FAMILY_CHAT_LIST, "{\"family_chat_list\":[" + Chat(40, 2002, "Sonny", "Hello", "2024-05-01 10:00:00") + "," + Chat(41, 3003, "Fredo", "Ciao", "2024-05-01 10:05:00") + "]}");
+				ChatListController list = ChatList();
+				list.Init();
+				RadioStation.ForgroundApplication();
+				Game.RunUntil(() => ChatManager.Instance.MessageCount == 2);
+
+				chat.ConnectGame();
+				Game.RunUntil(() => !screen.Indicator.activeSelf);
+				Game.Frames(3);
+
+				Assert.Equal(2, list.GetComponentsInChildren<ChatBinder>(true).Length);
+			}
 		}
 
 		[Fact]
