@@ -99,6 +99,9 @@ public class ChatListController : MonoBehaviour
 		// Rows are destroyed rather than pooled, so OnEnable plus Init must rebuild them from
 		// scratch.
 		_ClearBinderList();
+
+		// Deactivation stops a waiting _InitMessages before it can hide the indicator it showed.
+		CEO.Instance.ShowLoadingIndicator(false);
 	}
 
 	public void OnEnable()

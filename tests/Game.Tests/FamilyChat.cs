@@ -53,6 +53,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LeavingTheChatWhileItWaitsForItsServerTakesDownTheLoadingIndicator()
+		{
+			Game.Reset();
+			FamilyUi.Player(500);
+			using (Popups screen = new Popups())
+			{
+				ChatListController list = ChatList();
+				list.Init();
+				Game.Frames(3);
+				Assert.True(screen.Indicator.activeSelf);
+
+				list.gameObject.SetActive(false);
+
+				Assert.False(screen.Indicator.activeSelf);
+			}
+		}
+
+		[Fact]
 		public void EnteringTheFamilyChannelLoadsTheChatAndASentMessageIsAnnounced()
 		{
 			Game.Reset();
